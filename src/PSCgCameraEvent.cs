@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no fields or logic.
+/// </summary>
+public class PSCgCameraEvent : MonoBehaviour {
+}
