@@ -1,4 +1,3 @@
-using ManagedCsharp;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using LumenWorks.Framework.IO.Csv;
-using System.Data;
 
 /// <summary>
 /// DataLoad

@@ -717,7 +717,6 @@ public partial class DataLoad : CsharpSingleton<DataLoad>
         return null;
     }
     //洗练表
-    private Dictionary<int, JewelWash> m_dicJewelWash;
 
     private void ReadJewelWash(string file)
     {

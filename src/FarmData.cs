@@ -2,7 +2,6 @@ using UnityEngine;
 using clientmsg;
 using System.Collections.Generic;
 using System;
-using Zaldara;
 
 public class FarmData : CsharpSingleton<FarmData>
 {

@@ -1,4 +1,3 @@
-using AlviBex;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 

@@ -1,4 +1,3 @@
-using Apprentice;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using clientmsg;
-using Shared;
 using UnityEngine;
 
 /// <summary>

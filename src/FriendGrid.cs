@@ -1,6 +1,5 @@
 using UnityEngine;
 using clientmsg;
-using DG.Tweening;
 
 /// <summary>
 /// Scrolling grid of friend icons, each filled from an int.

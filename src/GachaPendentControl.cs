@@ -1,5 +1,4 @@
 using UnityEngine;
-using Extensions;
 
 /// <summary>
 /// Runs one lottery sequence: the camera animation, then the pendant's explode, then the callback

@@ -1,5 +1,4 @@
 using System;
-using Apprentice;
 using UnityEngine;
 
 /// <summary>

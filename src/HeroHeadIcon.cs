@@ -1,5 +1,4 @@
 using System;
-using CClient;
 using UnityEngine;
 
 public class HeroHeadIcon : MonoBehaviour

@@ -1,4 +1,3 @@
-using CClient;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -4,14 +4,7 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 
-using LC.Backend.ActorNewSchema;
-using LC.Backend.AmuletSchema;
-using LC.Backend.ConfigSchema;
-using LC.Backend.EquipSchema;
-using LC.Backend.ItemSchema;
-using LC.Backend.ProtocolSchema;
 using LanteDex;
-using GameEnum;
 
 public class ItemIcon : MonoBehaviour
 {

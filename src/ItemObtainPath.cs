@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Data.ClientData;
-using DataTable;
-using Module.Log;
-using NetMessage;
 using System;
 
 ///获取途径

@@ -3,13 +3,7 @@
 ///
 using System;
 using UnityEngine;
-using Module.Log;
-using Data.ClientData;
-using DataTable;
-using Module.ResourceLoad;
 using Object = UnityEngine.Object;
-using MessageID = DataTable.MessageID;
-using NetMessage;
 
 public class ItemPathIcon : MonoBehaviour
 {

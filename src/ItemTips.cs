@@ -1,7 +1,4 @@
 using UnityEngine;
-using Data.ClientData;
-using DataTable;
-using NetMessage;
 using clientmsg;
 
 

@@ -4,8 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using clientmsg;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GuildsBoss;
-using PSBattle;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Debug = UnityEngine.Debug;

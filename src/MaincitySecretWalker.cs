@@ -3,7 +3,6 @@ using System;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using System.Net.Mail;
-using ClientDataModel;
 
 public class MaincitySecretWalker : MainCityWalkControl
 {

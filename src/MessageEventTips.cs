@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 /// <summary>
 /// Event popup that shows one of three icons with a matching text; each Init hides the other two.
 /// </summary>

@@ -1,6 +1,5 @@
 using System.IO;
 using ProtoBuf;
-using rube;
 
 /// <summary>
 /// 超类消息处理

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Extensions;
 
 /// <summary>
 /// Shop keeper model: cycles idle animations, reacts to taps, fits its camera onto a UI area and

@@ -1,6 +1,4 @@
-using game;
 using UnityEngine;
-using PSSkill;
 
 /// <summary>
 /// 战斗的本方，需要实现复活

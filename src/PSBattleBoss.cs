@@ -1,5 +1,4 @@
 using UnityEngine;
-using PSSkill;
 
 public class PSBattleBoss : PSBattleDefender
 {

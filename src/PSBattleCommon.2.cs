@@ -623,6 +623,30 @@ public class PSBattleCommon<T> : CsharpSingleton<T> where T : PSBattleCommon<T> 
 	}
 
 
+	#region 戦闘キャラ
+	// AddSummonLoadと同じく、モデルを新規親に入れてスクリプトを付ける（Initは呼び出し側）
+	protected R	CreateRole<R>( GameObject obj, bool isLeft, bool isPvp ) where R : PSBattleRole
+	{
+		R role	= GetNewParent( obj ).AddComponent<R>();
+		role.isPVP		= isPvp;
+		role.isLeftRole	= isLeft;
+		return	role;
+	}
+
+	// Init後に表示周りのスクリプトを付けてリストに登録
+	protected GameObject	AddRoleControl( PSBattleRole role, List<PSBattleRole> listRole )
+	{
+		GameObject obj	= role.gameObject;
+		obj.AddComponent<PSRoleEffectControl>();
+		obj.AddComponent<PSRoleSoundControl>();
+		obj.AddComponent<PSRoleUIControl>();
+		obj.AddComponent<PSBattleStatistic>();
+		listRole.Add( role );
+		return	obj;
+	}
+	#endregion
+
+
 	#region 召喚獣
 	/// <summary>
 	/// Registers a loaded summon model as a template. Clones are made from these by GetSummonClone,

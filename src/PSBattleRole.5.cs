@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Fight;
-using FightSystem;
-using Battle;
 using UnityEngine;
 
 public partial class PSBattleRole : PauseObject, System.IComparable

@@ -1,6 +1,5 @@
 using UnityEngine ;
 
-using com.defer.codeblocks ;
 
 public class PSCgNpc : PSCgRole
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using ProtoBuf.Meta;
 using System.Text;
 using System;
-using EctypeLogic;
 /// <summary>
 /// 存放一些便于外部模块使用的方法
 /// </summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.Utility;
 
 /// <summary>
 /// Test and developer switches, copied into static auto-properties on Awake so code can read them

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Pelrirel;
 
 /// <summary>
 /// Pins this element over a 3D model's screen position, mapped from the model camera into the UI

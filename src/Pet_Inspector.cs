@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Pelrirel;
 
 /// <summary>
 /// Inspector for one pet, used in two modes: lineup ("Pit") and hunting ("Guild"), each with its

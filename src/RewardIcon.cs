@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Extensions;
 
 /// <summary>
 /// One reward slot that shows either a model with a star label or an item icon with a name. It is

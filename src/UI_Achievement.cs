@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using Table;
-using GPUSupport;
-using ZENDETO;
-using GameDefine;
 using UnityEngine;
 
 /// <summary>

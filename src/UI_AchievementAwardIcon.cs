@@ -2,9 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GPUSupport;
-using ZENDETO;
-using GameDefine;
 
 public class UI_AchievementAwardIcon : MonoBehaviour
 {

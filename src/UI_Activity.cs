@@ -2,9 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using LM.Utils.Timers;
 using clientmsg;
-using LM.Net;
 using Event = clientmsg.Event;
 using EventType = clientmsg.EventType;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using clientmsg;
 using System.Security.Cryptography;
 using LumenWorks.Framework.IO.Csv;
-using ClientServerCommon;
 
 /// <summary>
 /// One tab in the events list, for a single event. It shows the event name, a type-specific

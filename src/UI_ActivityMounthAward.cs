@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ClientServerCommon;
 
 /// <summary>
 /// Both buttons are empty.

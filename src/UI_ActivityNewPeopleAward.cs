@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using clientmsg;
-using ClientServerCommon;
 
 /// <summary>
 /// Panel for new players. It shows the first-tier reward total, the total across all tiers, and a

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
 using clientmsg;
-using ClientServerCommon;
 
 /// <summary>
 /// Share button. It shows the share reward and, once the platform reports a successful share,

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Mogo.Util;
 using UnityEngine;
 
 public class UI_BattleChallenge : PauseObject

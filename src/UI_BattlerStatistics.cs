@@ -1,4 +1,3 @@
-using MTUnityEx;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

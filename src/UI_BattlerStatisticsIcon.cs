@@ -1,4 +1,3 @@
-using MTUnityEx;
 using UnityEngine;
 
 public class UI_BattlerStatisticsIcon : MonoBehaviour

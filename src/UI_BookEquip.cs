@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using UnityEngine;
-using Logic;
 
 public class UI_BookEquip : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using clientmsg;
 using System.Collections.Generic;
-using IndieMMORPGCS;
 
 /// <summary>
 /// One row in the team list, showing the team name, the leader's level and head, a role logo per

@@ -1,6 +1,5 @@
 using UnityEngine;
 using clientmsg;
-using IndieMMORPGCS;
 /// <summary>
 /// Raid team window that switches between the team list and the joined-team panel, relays server
 /// replies, and shows guild chat briefly.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using com.game.module.test;
-using com.proto;
 using clientmsg;
 using ProtoBuf;
 

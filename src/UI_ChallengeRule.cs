@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using com.game.module.test;
 using UnityEngine;
 using clientmsg;
-using com.game.utils;
 using ProtoBuf;
 
 /*------------------------活动规则界面---------------*/

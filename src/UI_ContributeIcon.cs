@@ -1,5 +1,4 @@
 using System;
-using Cross;
 using UnityEngine;
 
 /// <summary>

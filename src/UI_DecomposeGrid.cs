@@ -1,5 +1,4 @@
 using clientmsg;
-using Deserter;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using bag;
 using clientmsg;
 
 public class UI_FarmField : MonoBehaviour

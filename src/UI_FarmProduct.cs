@@ -1,5 +1,4 @@
 using clientmsg;
-using Shared;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using clientmsg;
 using System;
 using System.Text.RegularExpressions;
-using ILD;
 /// <summary>
 /// Friends screen with three panels (friend list, suggestions, incoming requests); only one root is
 /// active at a time.

@@ -1,4 +1,3 @@
-using Data.Gacha;
 using UnityEngine;
 using System.Collections;
 using System;

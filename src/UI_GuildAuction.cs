@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Cross;
 
 /// <summary>
 /// Guild auction list. Each grid entry is an index into _listSaleId, not a sale id.

@@ -1,4 +1,3 @@
-using ASM;
 using clientmsg;
 using System;
 using System.Collections.Generic;

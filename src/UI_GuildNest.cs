@@ -1,4 +1,3 @@
-using LuaInterface;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

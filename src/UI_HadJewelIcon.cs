@@ -1,6 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
-using Games.Item;
 using clientmsg;
 using System.Collections.Generic;
 

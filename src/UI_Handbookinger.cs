@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using clientmsg;
-using UnityEngine.EventSystems;
 using System;
 
 /// <summary>

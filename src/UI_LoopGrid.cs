@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ScrollViewMovement;
 
 
 #region 用于UI界面多项循环实现代码

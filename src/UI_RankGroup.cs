@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using LuaInterface;
 using clientmsg;
 /// <summary>
 /// Looping grid that reuses UI_RankIcon cells for AllRankType entries.

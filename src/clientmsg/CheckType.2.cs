@@ -4,8 +4,8 @@ using ProtoBuf;
 namespace clientmsg
 {
 	/// <summary>
-	/// Begin (-1) and End (19) bracket the real checks, which run from Login at 0 to CanGetNum at
-	/// 18. A loop from Begin+1 to End-1 therefore covers all 19.
+	/// Begin (-1) and End (20) bracket the real checks, which run from Login at 0 to NotUse at
+	/// 19. A loop from Begin+1 to End-1 therefore covers all 20.
 	/// </summary>
 	[ProtoContract(Name = "CheckType"), XmlType(TypeName = "CheckType")]
 	public enum CheckType
@@ -53,11 +53,13 @@ namespace clientmsg
 		CheckType_DayPay,
 		[ProtoEnum(Name = "CheckType_CanGetNum", Value = 18), XmlEnum("CheckType_CanGetNum")]
 		CheckType_CanGetNum,
+		[ProtoEnum(Name = "CheckType_NotUse", Value = 19), XmlEnum("CheckType_NotUse")]
+		CheckType_NotUse,
 		/// <summary>
-		/// A new check placed before End takes 19 and moves End to 20. Both the C# value and the
+		/// A new check placed before End takes 20 and moves End to 21. Both the C# value and the
 		/// ProtoEnum Value must change together.
 		/// </summary>
-		[ProtoEnum(Name = "CheckType_End", Value = 19), XmlEnum("CheckType_End")]
+		[ProtoEnum(Name = "CheckType_End", Value = 20), XmlEnum("CheckType_End")]
 		CheckType_End
 	}
 }

@@ -283,9 +283,72 @@ namespace clientmsg
 		/// EventType_Login, so code can walk the kinds as the range between the two. A new kind
 		/// takes value 28 and End moves to 29, changing End's value on both wire formats.
 		/// </summary>
+		[XmlEnum("EventType_JJCPowerRank")]
+		[ProtoEnum(Name = "EventType_JJCPowerRank", Value = 28)]
+		EventType_JJCPowerRank = 28,
+		[XmlEnum("EventType_CostDiamond")]
+		[ProtoEnum(Name = "EventType_CostDiamond", Value = 29)]
+		EventType_CostDiamond = 29,
+		[XmlEnum("EventType_NormalInstancePass")]
+		[ProtoEnum(Name = "EventType_NormalInstancePass", Value = 30)]
+		EventType_NormalInstancePass = 30,
+		[XmlEnum("EventType_TeamLevel")]
+		[ProtoEnum(Name = "EventType_TeamLevel", Value = 31)]
+		EventType_TeamLevel = 31,
+		[XmlEnum("EventType_LYGActive")]
+		[ProtoEnum(Name = "EventType_LYGActive", Value = 32)]
+		EventType_LYGActive = 32,
+		[XmlEnum("EventType_CumulativeLogin")]
+		[ProtoEnum(Name = "EventType_CumulativeLogin", Value = 33)]
+		EventType_CumulativeLogin = 33,
+		[XmlEnum("EventType_CountLoginDay")]
+		[ProtoEnum(Name = "EventType_CountLoginDay", Value = 34)]
+		EventType_CountLoginDay = 34,
+		[XmlEnum("EventType_LevelUnLock")]
+		[ProtoEnum(Name = "EventType_LevelUnLock", Value = 35)]
+		EventType_LevelUnLock = 35,
+		[XmlEnum("EventType_HuntRewardProb")]
+		[ProtoEnum(Name = "EventType_HuntRewardProb", Value = 36)]
+		EventType_HuntRewardProb = 36,
+		[XmlEnum("EventType_SamurdCarnivalCount")]
+		[ProtoEnum(Name = "EventType_SamurdCarnivalCount", Value = 37)]
+		EventType_SamurdCarnivalCount = 37,
+		[XmlEnum("EventType_TXDouble")]
+		[ProtoEnum(Name = "EventType_TXDouble", Value = 38)]
+		EventType_TXDouble = 38,
+		[XmlEnum("EventType_HuntCount")]
+		[ProtoEnum(Name = "EventType_HuntCount", Value = 39)]
+		EventType_HuntCount = 39,
+		[XmlEnum("EventType_SamuraiCarnivalCashCost")]
+		[ProtoEnum(Name = "EventType_SamuraiCarnivalCashCost", Value = 40)]
+		EventType_SamuraiCarnivalCashCost = 40,
+		[XmlEnum("EventType_GembankRefreshCount")]
+		[ProtoEnum(Name = "EventType_GembankRefreshCount", Value = 41)]
+		EventType_GembankRefreshCount = 41,
+		[XmlEnum("EventType_TaixuCount")]
+		[ProtoEnum(Name = "EventType_TaixuCount", Value = 42)]
+		EventType_TaixuCount = 42,
+		[XmlEnum("EventType_GembankPurchase")]
+		[ProtoEnum(Name = "EventType_GembankPurchase", Value = 43)]
+		EventType_GembankPurchase = 43,
+		[XmlEnum("EventType_BuyGemBankGiftType")]
+		[ProtoEnum(Name = "EventType_BuyGemBankGiftType", Value = 44)]
+		EventType_BuyGemBankGiftType = 44,
+		[XmlEnum("EventType_CumulativeNonRacial")]
+		[ProtoEnum(Name = "EventType_CumulativeNonRacial", Value = 45)]
+		EventType_CumulativeNonRacial = 45,
+		[XmlEnum("EventType_VipFuyou")]
+		[ProtoEnum(Name = "EventType_VipFuyou", Value = 46)]
+		EventType_VipFuyou = 46,
+		[XmlEnum("EventType_CumulativeDayDiamondRecruit")]
+		[ProtoEnum(Name = "EventType_CumulativeDayDiamondRecruit", Value = 47)]
+		EventType_CumulativeDayDiamondRecruit = 47,
+		[XmlEnum("EventType_NotUse")]
+		[ProtoEnum(Name = "EventType_NotUse", Value = 48)]
+		EventType_NotUse = 48,
 		[XmlEnum("EventType_End")]
-		[ProtoEnum(Name = "EventType_End", Value = 28)]
-		EventType_End = 28, // 如果增加类型时，把结束类型向后移动
+		[ProtoEnum(Name = "EventType_End", Value = 49)]
+		EventType_End = 49, // 如果增加类型时，把结束类型向后移动
 	}
 	
 

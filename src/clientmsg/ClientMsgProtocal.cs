@@ -133,7 +133,11 @@ namespace clientmsg {
     
     [global::ProtoBuf.ProtoEnum(Name=@"Error_HaveGuild", Value=31)]
     [global::System.Xml.Serialization.XmlEnumAttribute(@"Error_HaveGuild")]
-    Error_HaveGuild = 31
+    Error_HaveGuild = 31,
+    
+    [global::ProtoBuf.ProtoEnum(Name=@"OK", Value=0)]
+    [global::System.Xml.Serialization.XmlEnumAttribute(@"OK")]
+    OK = 0
   }
   
   [global::ProtoBuf.ProtoContract(Name=@"enumGachaType")]

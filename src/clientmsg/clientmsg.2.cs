@@ -1,4 +1,3 @@
-using fogs.proto.msg;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

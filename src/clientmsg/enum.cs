@@ -377,7 +377,11 @@ namespace clientmsg
 
         [global::System.Xml.Serialization.XmlEnumAttribute("ENUM_CAMPTYPE_BL")]
         [global::ProtoBuf.ProtoEnum(Name = @"ENUM_CAMPTYPE_BL", Value = 2)]
-        ENUM_CAMPTYPE_BL = 2
+        ENUM_CAMPTYPE_BL = 2,
+
+        [global::System.Xml.Serialization.XmlEnumAttribute("ENUM_CAMPTYPE_NULL")]
+        [global::ProtoBuf.ProtoEnum(Name = @"ENUM_CAMPTYPE_NULL", Value = 0)]
+        ENUM_CAMPTYPE_NULL = 0
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using UnityEngine;
-using rube;
 using ProtoBuf;
 namespace clientmsg
 {

@@ -1,0 +1,93 @@
+// Stand-in for Unity's player: builds the first scene, answers scene loads, runs frames and reads commands (show/click/call/type/wait/quit).
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+
+static class Program
+{
+    const float Step = 1f / 30f;
+
+    // scene name -> the root scripts that the code finds in it; "UI_Xxx" -> the form class UI_Xxx
+    static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
+    {
+        { "LoginScene", new[] { typeof(Login) } },
+        { "CreateRoleScene", new[] { typeof(UI_CreateRole) } },
+        { "NoviceLoginScene", new[] { typeof(PSNoviceLogin) } },
+        { "Ectype_0100_lm", new[] { typeof(MainCity) } },
+        { "Ectype_0200_bl", new[] { typeof(MainCity) } },
+    };
+
+    static void Main()
+    {
+        string dir = Directory.GetCurrentDirectory();
+        while (!Directory.Exists(Path.Combine(dir, "Assets/Resources"))) dir = Path.GetDirectoryName(dir);
+        EngineHost.ResourcesRoot = Path.Combine(dir, "Assets/Resources");
+        EngineHost.SceneResolver = Resolve;
+        new GameObject("PSTestSetting").AddComponent<PSTestSetting>();
+        new GameObject("SceneStart").AddComponent<SceneStart>();
+        new GameObject("SceneCommon").AddComponent<SceneCommon>();
+
+        var lines = new BlockingCollection<string>();
+        new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
+        while (!EngineHost.QuitRequested && !lines.IsCompleted)
+        {
+            Frame();
+            string line;
+            if (!lines.TryTake(out line)) continue;
+            string[] a = line.Trim().Split(' ', 4);
+            GameObject go = a.Length > 1 && a[0] != "wait" ? EngineHost.Find(a[1]) : null;
+            if (a.Length > 1 && a[0] != "wait" && go == null) { Console.WriteLine("not found: " + a[1]); continue; }
+            switch (a[0])
+            {
+                case "show": Show(); break;
+                case "click": UICamera.Click(go); break;
+                case "call": if (!EngineHost.Call(go, a[2], a.Length > 3 ? a[3] : null)) Console.WriteLine("no " + a[2] + " on " + a[1]); break;
+                case "type": go.GetComponent<UIInput>().value = a.Length > 2 ? line.Trim().Split(' ', 3)[2] : string.Empty; break;
+                case "wait": for (float t = 0; t < float.Parse(a[1]); t += Step) Frame(); break;
+                case "quit": return;
+            }
+        }
+    }
+
+    static void Frame()
+    {
+        EngineHost.Step(Step);
+        Thread.Sleep((int)(Step * 1000));
+    }
+
+    static IEnumerable<Type> Resolve(string scene)
+    {
+        Type[] types;
+        if (Scenes.TryGetValue(scene, out types)) return types;
+        Type form = typeof(UIForm).Assembly.GetType(scene);
+        UIFlag flag;
+        if (form == null || !Enum.TryParse(scene, out flag)) return Type.EmptyTypes;
+        return Form(form, flag);
+    }
+
+    // The form registers itself on Awake; it is given its flag as its scene would, then registered under it.
+    static IEnumerable<Type> Form(Type form, UIFlag flag)
+    {
+        yield return form;
+        UIForm ui = (UIForm)UnityEngine.Object.FindObjectOfType(form);
+        typeof(UIForm).GetField("m_UIID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ui, flag);
+        CsharpSingleton<UIManager>.Instance.RegisterUI(flag, ui);
+    }
+
+    static void Show()
+    {
+        foreach (GameObject root in EngineHost.Roots) Show(root.transform);
+    }
+
+    static void Show(Transform t)
+    {
+        if (!t.gameObject.activeInHierarchy) return;
+        UILabel label = t.GetComponent<UILabel>();
+        Console.WriteLine(EngineHost.PathOf(t.gameObject) + (label != null && !string.IsNullOrEmpty(label.text) ? "  \"" + label.text + "\"" : ""));
+        for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i));
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary> 连线目标信息 </summary>
+public class ChainTargetInfo
+{
+    public ChainTargetType chainTargetType;
+    public int chainTargetId;
+    public bool isMyself;
+}

@@ -1,0 +1,6 @@
+public class EquipSetData
+{
+    public int SetID;
+    public string SetName;
+    public int SetReqNum;
+}

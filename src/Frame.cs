@@ -1,0 +1,7 @@
+public class Frame
+{
+    public int FrameID;
+    public string Icon;
+    public string Name;
+    public int ItemID;
+}

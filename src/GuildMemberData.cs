@@ -1,0 +1,7 @@
+public class GuildMemberData
+{
+    public int MemberIndex;
+    public bool CanImpeach;
+    public int OffLineTime;
+    public int ForceTime;
+}

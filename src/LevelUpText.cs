@@ -1,0 +1,6 @@
+public class LevelUpText
+{
+    public int Id;
+    public string Text;
+    public bool IsShowGirl;
+}

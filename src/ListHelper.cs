@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+
+public static class ListHelper
+{
+    public static readonly List<int> IntEmpty = new List<int>();
+
+    public static bool IsNullOrEmpty<T>(ICollection<T> list)
+    {
+        return list == null || list.Count == 0;
+    }
+
+    public static void AddHash<T>(List<T> list, T item)
+    {
+        if (!list.Contains(item)) list.Add(item);
+    }
+
+    public static void AddRangeHash<T>(List<T> list, IEnumerable<T> items)
+    {
+        foreach (T item in items) AddHash(list, item);
+    }
+}

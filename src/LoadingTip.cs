@@ -1,0 +1,4 @@
+public class LoadingTip
+{
+    public string Text;
+}

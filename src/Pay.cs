@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+public class Pay
+{
+    public int Index;
+    public int ProductNo;
+    public List<string> ListChannel = new List<string>();
+    public string ProductID;
+    public string ProductName;
+    public int Money;
+    public int Diamond;
+    public int Send;
+    public int ShouChongBeishu;
+    public string ShouChongBeishuImage;
+    public bool MonthCard;
+    public bool IsOpen;
+}

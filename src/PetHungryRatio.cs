@@ -1,0 +1,6 @@
+public class PetHungryRatio
+{
+    public int Type;
+    public int Hungry;
+    public int SpeicialValue;
+}

@@ -1,0 +1,6 @@
+public class PetLoveRatio
+{
+    public int Type;
+    public int Love;
+    public int SpeicialValue;
+}

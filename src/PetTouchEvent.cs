@@ -1,0 +1,6 @@
+public class PetTouchEvent
+{
+    public int Index;
+    public int PetExp;
+    public string Text;
+}

@@ -1,0 +1,6 @@
+public class Rank
+{
+    public int index;
+    public string Name;
+    public int RefreshType;
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+public class SpecialEctypeGuide
+{
+    public int id;
+    public List<int> listEctypeId = new List<int>();
+    public bool onlyOnce;
+    public int HelperJobId;
+    public int HelperLevel;
+    public int HelperSessionId;
+    public int HelperDelay;
+    public int HelperTalkId;
+    public int HelperTalkDelay;
+}

@@ -1,0 +1,359 @@
+// Stand-in for Unity's player loop: life cycle, frames, coroutines, timers, destroy, instantiate, scene loads; EngineHost is the host's handle.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        public static string ResourcesRoot { get => Resources.root; set => Resources.root = value; }
+        public static string PersistentDataPath { get => Application.persistentPath; set => Application.persistentPath = value; }
+        public static RuntimePlatform Platform { get => Application.platform; set => Application.platform = value; }
+        public static Func<string, IEnumerable<Type>> SceneResolver { get; set; }
+        public static void Step(float deltaTime) => Engine.Step(deltaTime);
+        public static GameObject[] Roots => Engine.Scene().Where(g => g.transform.parent == null).ToArray();
+        public static GameObject Find(string path) => Engine.Find(path, true);
+        public static string PathOf(GameObject g) => g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
+        public static bool Call(GameObject target, string method, string arg) => Engine.HostCall(target, method, arg);
+        public static bool QuitRequested => Application.quit;
+    }
+
+    static class Engine
+    {
+        internal class Timer { public MonoBehaviour owner; public string method; public float at, repeat; }
+        internal static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly List<Timer> invokes = new List<Timer>();
+        static readonly List<(Object o, float at)> doomed = new List<(Object, float)>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static (string name, bool additive, AsyncOperation op)? sceneLoad;
+        static bool endOfFrame;
+
+        internal static IEnumerable<GameObject> Scene() => objects.Where(g => !g.destroyed && !g.transform.root.gameObject.isAsset).ToList();
+
+        internal static GameObject Find(string path, bool includeInactive = false)
+        {
+            var parts = path.TrimStart('/').Split(new[] { '/' }, 2);
+            foreach (var r in Scene().Where(g => g.transform.parent == null && g.name == parts[0]))
+            {
+                var t = parts.Length > 1 ? r.transform.Find(parts[1]) : r.transform;
+                if (t != null && (includeInactive || t.gameObject.activeInHierarchy)) return t.gameObject;
+            }
+            if (parts.Length == 1 && !path.StartsWith("/"))
+                return Scene().FirstOrDefault(g => g.name == path && (includeInactive || g.activeInHierarchy));
+            return null;
+        }
+
+        internal static GameObject Root(Object o) => ((o as GameObject) ?? (o as Component)?.gameObject)?.transform.root.gameObject;
+
+        // ---- life cycle ----
+        static MethodInfo Method(Type t, string name)
+        {
+            if (methods.TryGetValue((t, name), out var m)) return m;
+            for (var k = t; m == null && k != null && k != typeof(MonoBehaviour); k = k.BaseType)
+                m = k.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(x => x.Name == name && x.GetParameters().Length <= 1).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+            return methods[(t, name)] = m;
+        }
+
+        internal static object Call(object target, string name, object arg, bool withArg)
+        {
+            var m = Method(target.GetType(), name);
+            if (m == null) return null;
+            try { return m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { withArg ? arg : null }); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
+        }
+
+        static void Message(Component c, string name)
+        {
+            if (c is MonoBehaviour mb && Call(mb, name, null, false) is IEnumerator e) StartCoroutine(mb, e);
+        }
+
+        internal static void Attach(GameObject g, Component c)
+        {
+            c.go = g;
+            g.components.Add(c);
+            if (c is MonoBehaviour mb) behaviours.Add(mb);
+        }
+
+        internal static Component Add(GameObject g, Type t, List<Type> chain)
+        {
+            var c = (Component)Create(t);
+            Attach(g, c);
+            if (c is MonoBehaviour) Fill(c, chain ?? new List<Type>());
+            if (g.activeInHierarchy) Wake(c);
+            return c;
+        }
+
+        static object Create(Type t)
+        {
+            try { return Activator.CreateInstance(t, true); }
+            catch (MissingMethodException) { return RuntimeHelpers.GetUninitializedObject(t); }
+        }
+
+        static void Wake(Component c)
+        {
+            if (c.destroyed) return;
+            if (!c.awoken) { c.awoken = true; Message(c, "Awake"); }
+            if (c is Behaviour b && b.on && !c.destroyed && c.go.activeInHierarchy) Message(c, "OnEnable");
+        }
+
+        static readonly string[] standIns = { typeof(Object).Assembly.GetName().Name, "NGUI" };
+        static IEnumerable<FieldInfo> Serialized(Type t, bool backing)
+        {
+            for (var k = t; k != null && k != typeof(MonoBehaviour) && k != typeof(Behaviour) && k != typeof(Component); k = k.BaseType)
+                foreach (var f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField))) || backing && f.Name.EndsWith("k__BackingField"))
+                        yield return f;
+        }
+
+        static void Fill(Component c, List<Type> chain)
+        {
+            chain.Add(c.GetType());
+            foreach (var f in Serialized(c.GetType(), false))
+            {
+                if (f.GetValue(c) != null || standIns.Contains(f.DeclaringType.Assembly.GetName().Name)) continue;
+                var ft = f.FieldType;
+                if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), new int[ft.GetArrayRank()]));
+                else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+                else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && chain.Count < 3 && !chain.Contains(ft))
+                {
+                    var child = new GameObject(f.Name);
+                    child.transform.SetParent(c.transform, false);
+                    f.SetValue(c, ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : Add(child, ft, chain));
+                }
+            }
+            chain.RemoveAt(chain.Count - 1);
+        }
+
+        internal static bool HostCall(GameObject g, string name, string arg)
+        {
+            var mb = g.components.OfType<MonoBehaviour>().FirstOrDefault(c => Method(c.GetType(), name) != null);
+            if (mb == null) return false;
+            var p = Method(mb.GetType(), name).GetParameters();
+            Call(mb, name, p.Length == 0 ? null : p[0].ParameterType == typeof(GameObject) ? g : Convert.ChangeType(arg, p[0].ParameterType), true);
+            return true;
+        }
+
+        internal static void Send(GameObject g, string name, object arg, SendMessageOptions opt)
+        {
+            bool any = false;
+            if (g.activeInHierarchy)
+                foreach (var c in g.components.OfType<MonoBehaviour>().ToList())
+                    if (Method(c.GetType(), name) != null) { any = true; Call(c, name, arg, true); }
+            if (!any && opt == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
+        }
+
+        internal static void SetEnabled(Behaviour b, bool v)
+        {
+            if (b.on == v) return;
+            b.on = v;
+            if (b.go == null || !b.go.activeInHierarchy || b.destroyed) return;
+            if (v) Wake(b); else Message(b, "OnDisable");
+        }
+
+        internal static void SetActive(GameObject g, bool v)
+        {
+            if (g.active == v) return;
+            bool was = g.activeInHierarchy;
+            g.active = v;
+            ActiveChanged(g, was);
+        }
+
+        internal static void ActiveChanged(GameObject g, bool was)
+        {
+            if (g.activeInHierarchy != was) Toggle(g, was);
+        }
+
+        static void Toggle(GameObject g, bool was)
+        {
+            foreach (var c in g.components.ToList())
+                if (was) { if (c is Behaviour b && b.on && c.awoken) Message(c, "OnDisable"); if (c is MonoBehaviour mb) coroutines.RemoveAll(k => k.owner == mb); }
+                else Wake(c);
+            foreach (var t in g.transform.children.ToList()) if (t.gameObject.active && !t.gameObject.destroyed) Toggle(t.gameObject, was);
+        }
+
+        static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.SelectMany(c => Tree(c.gameObject)));
+
+        // ---- destroy ----
+        internal static void Destroy(Object o, float t) { if (!ReferenceEquals(o, null)) doomed.Add((o, Time.time + t)); }
+
+        internal static void DestroyNow(Object o)
+        {
+            if (ReferenceEquals(o, null) || o.destroyed) return;
+            if (o is GameObject g)
+            {
+                foreach (var c in g.transform.children.ToList()) DestroyNow(c.gameObject);
+                foreach (var c in g.components.ToList()) Kill(c);
+                g.destroyed = true;
+                g.transform.parent?.children.Remove(g.transform);
+                objects.Remove(g);
+            }
+            else if (o is Transform tr) DestroyNow(tr.gameObject);
+            else if (o is Component c) Kill(c);
+            else o.destroyed = true;
+        }
+
+        static void Kill(Component c)
+        {
+            bool live = c.go.activeInHierarchy;
+            if (c is Behaviour b && b.on && live && c.awoken) Message(c, "OnDisable");
+            if (c.awoken) Message(c, "OnDestroy");
+            c.destroyed = true;
+            if (!(c is Transform)) c.go.components.Remove(c);
+            if (c is MonoBehaviour mb) { behaviours.Remove(mb); coroutines.RemoveAll(k => k.owner == mb); invokes.RemoveAll(k => k.owner == mb); }
+        }
+
+        // ---- instantiate ----
+        internal static Object Clone(Object o)
+        {
+            var src = (o as GameObject) ?? (o as Component)?.gameObject;
+            if (src == null) return o.Copy();
+            var map = new Dictionary<Object, Object>();
+            var copy = CopyTree(src, map);
+            copy.name = src.name + "(Clone)";
+            foreach (var kv in map.Where(kv => kv.Key is Component && !(kv.Key is Transform)).ToList())
+                foreach (var f in Serialized(kv.Key.GetType(), true)) f.SetValue(kv.Value, Remap(f.GetValue(kv.Key), map));
+            foreach (var g in Tree(copy).Where(x => x.activeInHierarchy).ToList())
+                foreach (var c in g.components.ToList()) Wake(c);
+            return map[o];
+        }
+
+        static GameObject CopyTree(GameObject s, Dictionary<Object, Object> map)
+        {
+            var g = new GameObject(s.name) { active = s.active, layer = s.layer };
+            map[s] = g;
+            map[s.transform] = g.transform;
+            g.transform.localPosition = s.transform.localPosition;
+            g.transform.localRotation = s.transform.localRotation;
+            g.transform.localScale = s.transform.localScale;
+            foreach (var c in s.components.Where(c => !(c is Transform)))
+            {
+                var n = (Component)Create(c.GetType());
+                if (c is Behaviour b) ((Behaviour)n).on = b.on;
+                Attach(g, n);
+                map[c] = n;
+            }
+            foreach (var ch in s.transform.children) CopyTree(ch.gameObject, map).transform.SetParent(g.transform, false);
+            return g;
+        }
+
+        static object Remap(object v, Dictionary<Object, Object> map)
+        {
+            if (v is Object o) return map.TryGetValue(o, out var n) ? n : o;
+            if (v is Array a)
+            {
+                var r = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
+                for (int i = 0; i < a.Length; i++) r.SetValue(Remap(a.GetValue(i), map), i);
+                return r;
+            }
+            if (v is IList l && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var r = (IList)Activator.CreateInstance(v.GetType());
+                foreach (var x in l) r.Add(Remap(x, map));
+                return r;
+            }
+            return v;
+        }
+
+        // ---- coroutines ----
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator e)
+        {
+            if (e == null) return null;
+            if (!mb.go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!"); return null; }
+            var co = new Coroutine { owner = mb };
+            co.stack.Push(e);
+            coroutines.Add(co);
+            Advance(co);
+            return co;
+        }
+
+        static void Advance(Coroutine co)
+        {
+            while (true)
+            {
+                var top = co.stack.Peek();
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception ex) { Debug.LogException(ex); more = false; co.stack.Clear(); }
+                if (!more)
+                {
+                    if (co.stack.Count > 0) co.stack.Pop();
+                    if (co.stack.Count == 0) { co.done = true; coroutines.Remove(co); return; }
+                    continue;
+                }
+                var y = top.Current;
+                if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
+                co.wait = y;
+                co.frame = Time.frameCount;
+                co.endPhase = endOfFrame;
+                co.until = y is WaitForSeconds w ? Time.time + w.seconds : 0f;
+                return;
+            }
+        }
+
+        static bool Ready(Coroutine co) => co.wait switch
+        {
+            WaitForEndOfFrame _ => endOfFrame && !(co.endPhase && co.frame == Time.frameCount),
+            WaitForSeconds _ => Time.time >= co.until,
+            Coroutine c => c.done,
+            AsyncOperation a => a.isDone,
+            _ => !endOfFrame && co.frame < Time.frameCount,
+        };
+
+        static void RunCoroutines()
+        {
+            foreach (var co in coroutines.ToList())
+                if (coroutines.Contains(co) && !co.owner.destroyed && Ready(co)) Advance(co);
+        }
+
+        // ---- frame ----
+        internal static void Step(float dt)
+        {
+            Time.Advance(dt);
+            foreach (var b in Live()) if (!b.started) { b.started = true; Message(b, "Start"); }
+            while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
+            {
+                Time.fixedTime += Time.fixedDeltaTime;
+                Each("FixedUpdate");
+            }
+            Each("Update");
+            foreach (var t in invokes.Where(t => t.at <= Time.time).ToList())
+            {
+                if (t.repeat < 0) invokes.Remove(t); else t.at += Math.Max(t.repeat, 0.0001f);
+                if (!t.owner.destroyed) Call(t.owner, t.method, null, false);
+            }
+            RunCoroutines();
+            Each("LateUpdate");
+            endOfFrame = true;
+            RunCoroutines();
+            endOfFrame = false;
+            foreach (var d in doomed.Where(d => d.at <= Time.time).ToList()) { doomed.Remove(d); DestroyNow(d.o); }
+            if (sceneLoad is var (name, additive, op))
+            {
+                sceneLoad = null;
+                if (!additive) foreach (var g in Scene().Where(g => g.transform.parent == null && !g.dontDestroy).ToList()) DestroyNow(g);
+                foreach (var t in EngineHost.SceneResolver?.Invoke(name) ?? Type.EmptyTypes) new GameObject(t.Name).AddComponent(t);
+                op.done = true;
+            }
+        }
+
+        static List<MonoBehaviour> Live() => behaviours.Where(b => !b.destroyed && b.on && b.awoken && b.go.activeInHierarchy).ToList();
+        static void Each(string method)
+        {
+            foreach (var b in Live()) if (b.started && !b.destroyed && b.isActiveAndEnabled && Method(b.GetType(), method) != null) Call(b, method, null, false);
+        }
+
+        internal static AsyncOperation LoadScene(string name, bool additive)
+        {
+            var op = new AsyncOperation();
+            sceneLoad = (name, additive, op);
+            return op;
+        }
+    }
+}
