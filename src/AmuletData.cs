@@ -21,4 +21,9 @@ public class AmuletData
     public int NeedItemNum2;
     public int Rank;
     public List<int> PorfessionalNeed = new List<int>();
+
+    public int GetProindexNeed()
+    {
+        return PorfessionalNeed.Count > 0 ? PorfessionalNeed[0] : 0;
+    }
 }

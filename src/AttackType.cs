@@ -12,4 +12,5 @@ public enum AttackType
     Boss = 6,
     ForceAI = 7,
     Begin = 8,
+    Common = Normal,
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 public class BattleFailRule
 {
     public int Index;
@@ -11,4 +13,16 @@ public class BattleFailRule
     public int TeamLevelUpperLimit;
     public int TeamLevelLowerLimit;
     public int CheckValue;
+    public List<string> Lackhero = new List<string>();
+
+    // The rule applies to team levels from TeamLevelLowerLimit to TeamLevelUpperLimit.
+    public bool CheckCondition(int level)
+    {
+        return TeamLevelLowerLimit <= level && level <= TeamLevelUpperLimit;
+    }
+
+    public bool IsReach(int value)
+    {
+        return value >= CheckValue;
+    }
 }

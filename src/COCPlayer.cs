@@ -3,12 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using clientmsg;
 
-public enum enumClashPlayerState
-{
-    Normal = 0,
-    Resurgence
-}
-
 /// <summary>
 /// Client-side state for one player in the camp battle: HP, power, position on the map, action
 /// points and purchase counts.

@@ -123,6 +123,12 @@ public partial class DataLoad : CsharpSingleton<DataLoad>
                     }
                 }
 
+                // Forge groups are item|count|main, e.g. 31001|5|1 marks the main material.
+                foreach (int[] forge in line.Value.ToTwoArray("Forge"))
+                {
+                    itemData.ForgeList.Add(new ForgeData { ItemID = forge[0], ItemNum = forge[1], MainItem = forge.Length > 2 && forge[2] == 1 });
+                }
+
                 //add new data {farm product & farm product compose lev}
                 itemData.FarmProductAct = line.Value.ToInt("ComposeAct");
                 itemData.FarmProductLevel = line.Value.ToInt("ComposeLevel");

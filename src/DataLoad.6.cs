@@ -11,7 +11,7 @@ public partial class DataLoad : CsharpSingleton<DataLoad>
     {
         // When NeedRead reports false, the method returns before touching either dictionary, so
         // whatever they already hold is kept.
-        if (!base.NeedRead(file))
+        if (!NeedRead(file))
         {
             return;
         }
@@ -19,7 +19,7 @@ public partial class DataLoad : CsharpSingleton<DataLoad>
 
         // If the file cannot be opened, both dictionaries keep their previous contents. They are
         // rebuilt only after a successful open.
-        if (base.OpenCSVFile(ref data, file))
+        if (OpenCSVFile(ref data, file))
         {
             m_dicAmuletStrength = new Dictionary<int, AmuletStrength>(data.Rows.Count);
             // This dictionary groups rows by ItemID. Each list keeps CSV row order, and the level

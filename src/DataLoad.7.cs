@@ -128,6 +128,7 @@ public partial class DataLoad : CsharpSingleton<DataLoad>
                 model.RetinueExp = pNode.Value.ToInt("RetinueExp");
                 model.ArrayExp = pNode.Value.ToInt("ArrayExp");
                 model.ActionMax = pNode.Value.ToInt("ActionMax");
+                model.ListEquipsDisposalQ = pNode.Value.ToIntList("EquipsDisposalQ");
                 m_LevelupExp[model.Level] = model;
             }
         }

@@ -15,7 +15,7 @@ public static class DateTimeHelper
         return DateTimeOffset.FromUnixTimeSeconds(seconds).LocalDateTime;
     }
 
-    public static DateTime FromTimestamp(ulong seconds)
+    public static DateTime FromTimestamp(this ulong seconds)
     {
         return FromTimestamp((long)seconds);
     }

@@ -9,4 +9,6 @@ public enum EctypeSubType
     SoloDamage,        //单人伤害
     TeamCure,          //团队治疗
     TeamKill,          //团队击杀
+    TeamAll,
+    EctypeSubTypeNone,
 }

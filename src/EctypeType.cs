@@ -15,4 +15,7 @@ public enum EctypeType
 	Wrestle = 10, //摔角
 	Encounter = 11, //轮转
 	Challenge = 12, //挑战副本
+	Tonden = 13,
+	Pass = 14,
+	None = -1,
 }

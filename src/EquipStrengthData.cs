@@ -15,4 +15,21 @@ public class EquipStrengthData
     public int MagCritHit;
     public int LvLimit;
     public int StarLimit;
+
+    public int GetAttrValue(int attrType)
+    {
+        switch ((AttrType)attrType)
+        {
+            case AttrType.PhyAtk: return PhyAtk;
+            case AttrType.MagAtk: return MagAtk;
+            case AttrType.PhyDef: return PhyDef;
+            case AttrType.MagDef: return MagDef;
+            case AttrType.Hit: return Hit;
+            case AttrType.Dodge: return Dodge;
+            case AttrType.MaxHp: return MaxHp;
+            case AttrType.PhyCritHit: return PhyCritHit;
+            case AttrType.MagCritHit: return MagCritHit;
+        }
+        return 0;
+    }
 }

@@ -374,7 +374,7 @@ public class FightBuff
 		{
 			return false;
 		}
-		if (statusType == BuffType.AttrInfo)
+		if (statusType == BuffType.Attribute)
 		{
 			return IsWeak(status);
 		}
@@ -541,7 +541,7 @@ public class FightBuff
 				UseAttribute();
 				_userRole.PlayStatusEffect(this, _status.effectName, 1f);
 			}
-			if (_buffType == BuffType.AttrInfo)
+			if (_buffType == BuffType.Attribute)
 			{
 				EnterAttribute();
 			}
@@ -643,7 +643,7 @@ public class FightBuff
 		// the amount added.
 		ClearAttribute();
 		_userRole.StopStatusEffect(this, _status.effectName);
-		if (_buffType == BuffType.AttrInfo)
+		if (_buffType == BuffType.Attribute)
 		{
 			ExitAttribute();
 		}
@@ -728,7 +728,7 @@ public class FightBuff
 	private bool IsTrigger(TriggerType triggerType, List<int> listCondition)
 	{
 		bool result = false;
-		if (triggerType == TriggerType.NoneTrigger)
+		if (triggerType == TriggerType.None)
 		{
 			result = true;
 		}
@@ -1030,7 +1030,7 @@ public class FightBuff
 
 	private bool CanClear(Status status)
 	{
-		if (status.clearType == ClearType.CanClear)
+		if (status.clearType == ClearType.None)
 		{
 			return true;
 		}
@@ -1039,7 +1039,7 @@ public class FightBuff
 
 	private bool CanRemove(Status status)
 	{
-		if (status.clearType == ClearType.CanClear)
+		if (status.clearType == ClearType.None)
 		{
 			return true;
 		}
@@ -1052,7 +1052,7 @@ public class FightBuff
 
 	private bool CanDelete(Status status)
 	{
-		if (status.clearType == ClearType.CanClear)
+		if (status.clearType == ClearType.None)
 		{
 			return true;
 		}

@@ -1320,7 +1320,7 @@ public class FightSkill
                         break;
                     }
 
-                    if (listOrigin[i].fightInfo.roleType == HeroLogic.FightRoleType.Leader)
+                    if (listOrigin[i].fightInfo.roleType == RoleType.Leader)
                     {
                         listFilter.Add(listOrigin[i]);
                         selectNum++;
@@ -1338,7 +1338,7 @@ public class FightSkill
                         break;
                     }
 
-                    if (listOrigin[i].fightInfo.roleType != HeroLogic.FightRoleType.Leader)
+                    if (listOrigin[i].fightInfo.roleType != RoleType.Leader)
                     {
                         listFilter.Add(listOrigin[i]);
                         selectNum++;

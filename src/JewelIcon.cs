@@ -41,7 +41,7 @@ public class JewelIcon : MonoBehaviour
         m_SpriteIcon.SetActiveEx(true);
 
         // 宝石信息
-        JewelData itemInfo = CsharpSingleton<DataLoad>.Instance.GetJewelData(id);
+        Jewel itemInfo = CsharpSingleton<DataLoad>.Instance.GetJewelData(id);
         if (null == itemInfo)
         {
             return;

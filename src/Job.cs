@@ -58,4 +58,10 @@ public class Job
     public int AttackPower;
     public int LivePower;
     public int HealPower;
+
+    // The sprite of a job location: JobLogo0 for All to JobLogo4 for Cure.
+    public static string JobLogo(JobLocationType type)
+    {
+        return "JobLogo" + (int)type;
+    }
 }

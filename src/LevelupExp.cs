@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 public class LevelupExp
 {
     public int Level;
@@ -5,4 +7,5 @@ public class LevelupExp
     public int RetinueExp;
     public int ArrayExp;
     public int ActionMax;
+    public List<int> ListEquipsDisposalQ = new List<int>();
 }

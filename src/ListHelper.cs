@@ -4,7 +4,7 @@ public static class ListHelper
 {
     public static readonly List<int> IntEmpty = new List<int>();
 
-    public static bool IsNullOrEmpty<T>(ICollection<T> list)
+    public static bool IsNullOrEmpty<T>(this ICollection<T> list)
     {
         return list == null || list.Count == 0;
     }
@@ -18,4 +18,9 @@ public static class ListHelper
     {
         foreach (T item in items) AddHash(list, item);
     }
+}
+
+public static class ListEmpty<T>
+{
+    public static readonly List<T> Empty = new List<T>();
 }

@@ -47,7 +47,7 @@ public class MessageDecomposeHerosYseNo : MonoBehaviour
 	/// yesStyle shows both buttons; otherwise only Yes is shown. Each call replaces the callback,
 	/// the parameter and the item list.
 	/// </summary>
-	public void SetText(string text, List<KeyValuePair<int, int>> list, bool yesStyle, DelegateObject callback, object param)
+	public void SetText(string text, List<KeyValuePair<int, int>> list, bool yesStyle, DelegateObject callback, object param = null)
     {
         if (m_ScrollView != null)
         {

@@ -2118,7 +2118,7 @@ public class NetMsg : NetSocket
 
     #region 宝石
 
-    public void SendmsgReqEquipJewel(uint heroindex, uint jewelid, bool master)
+    public void SendmsgReqEquipJewel(uint heroindex, uint jewelid, bool master = false)
     {
         var msg = new msgReqEquipJewel();
         msg.id = heroindex;
@@ -2129,7 +2129,7 @@ public class NetMsg : NetSocket
         SceneCommon.Instance.ShowLoading<msgAckEquipJewel>();
     }
 
-    public void SendmsgReqUnEquipJewel(uint heroindex, uint jewelid, bool master)
+    public void SendmsgReqUnEquipJewel(uint heroindex, uint jewelid, bool master = false)
     {
         var msg = new msgReqUnEquipJewel();
         msg.id = heroindex;
@@ -2140,7 +2140,7 @@ public class NetMsg : NetSocket
         SceneCommon.Instance.ShowLoading<msgAckUnEquipJewel>();
     }
 
-    public void SendmsgReqStrJewel(uint heroindex, uint jewelid, bool master, bool oneKey)
+    public void SendmsgReqStrJewel(uint heroindex, uint jewelid, bool master = false, bool oneKey = false)
     {
         var msg = new msgReqStrJewel();
         msg.id = heroindex;
@@ -2165,7 +2165,7 @@ public class NetMsg : NetSocket
         SceneCommon.Instance.ShowLoading<msgAckWashJewel>();
     }
 
-    public void SendmsgReqSaveWashJewel(uint heroindex, uint jewelid, bool master)
+    public void SendmsgReqSaveWashJewel(uint heroindex, uint jewelid, bool master = false)
     {
         var msg = new msgReqSaveWashJewel();
         msg.id = heroindex;
@@ -2177,7 +2177,7 @@ public class NetMsg : NetSocket
         SceneCommon.Instance.ShowLoading<msgAckSaveWashJewel>();
     }
 
-    public void SendmsgReqRecoinJewel(uint heroindex, uint jewelid, bool master)
+    public void SendmsgReqRecoinJewel(uint heroindex, uint jewelid, bool master = false)
     {
         var msg = new msgReqRecoinJewel();
         msg.id = heroindex;
@@ -2357,7 +2357,7 @@ public class NetMsg : NetSocket
 
     #region 符文
 
-    public void SendmsgReqCompoundRelic(List<uint> index, uint HeroIndex, uint itemid, bool master)
+    public void SendmsgReqCompoundRelic(List<uint> index, uint HeroIndex, uint itemid, bool master = false)
     {
         var msg = new msgReqCompoundRelic();
         msg.gridid = index;
@@ -2385,7 +2385,7 @@ public class NetMsg : NetSocket
         Send(msg);
     }
 
-    public void SendmsgReqUnEquipRelic(uint heroIndex, uint itemid, bool master)
+    public void SendmsgReqUnEquipRelic(uint heroIndex, uint itemid, bool master = false)
     {
         var msg = new msgReqUnEquipRelic();
         msg.id = heroIndex;
@@ -2400,7 +2400,7 @@ public class NetMsg : NetSocket
     /// <summary>
     /// grid is the first argument and goes to gridid; heroindex goes to id.
     /// </summary>
-    public void SendmsgReqEquipRelic(uint grid, uint heroindex, bool master)
+    public void SendmsgReqEquipRelic(uint grid, uint heroindex, bool master = false)
     {
         var msg = new msgReqEquipRelic();
         msg.gridid = grid;

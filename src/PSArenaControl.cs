@@ -1412,7 +1412,7 @@ public class PSArenaControl : PSBattleControl
 			}
 			// If several roles are leaders the last one wins; with none, the leader number keeps
 			// its prior value.
-			if (listRole[i].fightInfo.roleType == FightRoleType.Leader)
+			if (listRole[i].fightInfo.roleType == RoleType.Leader)
 			{
 				leaderNo									= i;
 			}

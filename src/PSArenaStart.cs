@@ -124,7 +124,7 @@ public class PSArenaStart : PSBattleStart
         {
             GameObject goRole = null;
             // A master is added by jobId and a retinue hero by its index.
-            if (RoleType.MASTER == lp.roleType)
+            if (RoleType.Leader == lp.roleType)
             {
                 goRole = _arenaCommon.AddLeftBattler(
                     lp.objRole,
@@ -154,7 +154,7 @@ public class PSArenaStart : PSBattleStart
                 continue;
             }
 
-            if (RoleType.MASTER == lp.roleType)
+            if (RoleType.Leader == lp.roleType)
             {
                 psRole.decharation = PlayerData.Instance.Decharation;
             }
@@ -214,7 +214,7 @@ public class PSArenaStart : PSBattleStart
         foreach (LoadParams lp in _arenaCommon.dicRightBattler.Values)
         {
             GameObject goRole = null;
-            if(RoleType.MASTER == lp.roleType)
+            if(RoleType.Leader == lp.roleType)
             {
                 goRole = _arenaCommon.AddRightBattler(
                                             lp.objRole,
@@ -244,7 +244,7 @@ public class PSArenaStart : PSBattleStart
                 continue;
             }
 
-            if (RoleType.MASTER == lp.roleType)
+            if (RoleType.Leader == lp.roleType)
             {
                 psRole.decharation = CsharpSingleton<GlobalSet>.Instance.PvpPlayer.Decharation;
             }

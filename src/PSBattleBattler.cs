@@ -40,7 +40,7 @@ public class PSBattleBattler:PSBattleRole
     protected bool IsLoadRoleDataFromPvp()
     {
         // An explicit Pvp or Pve setting overrides _isPVP; only NoConfig falls back to it.
-        if (_loadRoleDataFromType == LoadRoleDataFromType.NoConfig)//如果this没设置
+        if (_loadRoleDataFromType == LoadRoleDataFromType.None)//如果this没设置
         {
             return _isPVP;
         }

@@ -633,7 +633,7 @@ public class PSBattleCommon<T> : CsharpSingleton<T> where T : PSBattleCommon<T> 
 		return	role;
 	}
 
-	// Init後に表示周りのスクリプトを付けてリストに登録
+	// Init後に表示周りのスクリプトを付けてリストに登録（listRoleがnullなら登録しない）
 	protected GameObject	AddRoleControl( PSBattleRole role, List<PSBattleRole> listRole )
 	{
 		GameObject obj	= role.gameObject;
@@ -641,7 +641,7 @@ public class PSBattleCommon<T> : CsharpSingleton<T> where T : PSBattleCommon<T> 
 		obj.AddComponent<PSRoleSoundControl>();
 		obj.AddComponent<PSRoleUIControl>();
 		obj.AddComponent<PSBattleStatistic>();
-		listRole.Add( role );
+		if ( null != listRole ) listRole.Add( role );
 		return	obj;
 	}
 	#endregion

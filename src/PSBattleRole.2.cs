@@ -96,9 +96,9 @@ public partial class PSBattleRole : PauseObject, IComparable
 
 	public override bool PauseUnUltra()
 	{
-		if (vo != null)
+		if (On_PauseUnUltra != null)
 		{
-			vo();
+			On_PauseUnUltra();
 		}
 
 		if (!base.PauseUnUltra())
@@ -111,9 +111,9 @@ public partial class PSBattleRole : PauseObject, IComparable
 
 	public override bool ResumeUnUltra()
 	{
-		if (vp != null)
+		if (On_ResumeUnUltra != null)
 		{
-			vp();
+			On_ResumeUnUltra();
 		}
 
 		if (!base.ResumeUnUltra())
@@ -466,7 +466,7 @@ public partial class PSBattleRole : PauseObject, IComparable
 		        }
 		        else
 		        {
-		            if (skillData.aiType == AiType.None)
+		            if (skillData.aiType == AIType.None)
 		            {
 		                // Dictionary.Add throws on a duplicate key, so each skill id may arrive
 		                // here only once per role.
@@ -567,7 +567,7 @@ public partial class PSBattleRole : PauseObject, IComparable
 		// equipped set. Everyone else gets an empty dictionary.
 		if (_isLeftRole)
 		{
-			if (_fightInfo.roleType == RoleType.Main || _fightInfo.roleType == RoleType.Retinue || _fightInfo.roleType == RoleType.Helper)
+			if (_fightInfo.roleType == RoleType.Leader || _fightInfo.roleType == RoleType.Retinue || _fightInfo.roleType == RoleType.Helper)
 			{
 				dicPraySkill = new Dictionary<int, int>(CsharpSingleton<PSBattlePrayData>.Instance.dicEquipSkill);
 			}
@@ -684,9 +684,9 @@ public partial class PSBattleRole : PauseObject, IComparable
 
 		_fightInfo.curMp += addMp;
 
-		if (wj != null)
+		if (On_MpChange != null)
 		{
-			wj(this);
+			On_MpChange(this);
 		}
 
 		// This is re-evaluated on every nonzero change, so a drop below MAX_MP clears the full
@@ -695,7 +695,7 @@ public partial class PSBattleRole : PauseObject, IComparable
 
 		if (!_isPVP)
 		{
-			if (_fightInfo.roleType == RoleType.Main)
+			if (_fightInfo.roleType == RoleType.Leader)
 			{
 				if (PSBattleRoleExtensions.Valid(this))
 				{
@@ -898,9 +898,9 @@ public partial class PSBattleRole : PauseObject, IComparable
 			return;
 		}
 
-		if (wg != null)
+		if (On_AutoUseUltra != null)
 		{
-			wg(this);
+			On_AutoUseUltra(this);
 		}
 	}
 
@@ -920,9 +920,9 @@ public partial class PSBattleRole : PauseObject, IComparable
 		}
 		PlayUnLifeEffect(_auraEffectName);
 
-		if (_showName.Valid() && wt != null)
+		if (_showName.Valid() && On_EnterShowName != null)
 		{
-			wt(_showName);
+			On_EnterShowName(_showName);
 		}
 	}
 
@@ -1018,9 +1018,9 @@ public partial class PSBattleRole : PauseObject, IComparable
 
 	public void EnterVanish()
 	{
-        if (vu != null)
+        if (On_Vanish != null)
         {
-			vu(this);
+			On_Vanish(this);
 		}
 
 		ChangeState(State.Death);
@@ -1205,9 +1205,9 @@ public partial class PSBattleRole : PauseObject, IComparable
 			return;
 		}
 
-		if (ww != null)
+		if (On_RoleSpeak != null)
 		{
-			ww(content);
+			On_RoleSpeak(content);
 		}
 	}
 

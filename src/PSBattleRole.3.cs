@@ -392,12 +392,12 @@ public partial class PSBattleRole : PauseObject, System.IComparable
 
     private void OnSummonDie(PSBattleRole role)
     {
-        if (null != onSummonDie)
+        if (null != On_SummonDie)
         {
-            onSummonDie(role);
+            On_SummonDie(role);
         }
         // Unsubscribes after handling, so each summon reports its death only once.
-        role.onDie -= OnSummonDie;
+        role.On_Die -= OnSummonDie;
     }
 
     // ********************
@@ -1078,8 +1078,8 @@ public partial class PSBattleRole : PauseObject, System.IComparable
         // unit stopped running.
         if (_isOpenUltra && _isFullUltra && _canUseUltra)
         {
-            if (onUseUltra != null)
-                onUseUltra(this);
+            if (On_AutoUseUltra != null)
+                On_AutoUseUltra(this);
         }
 
         if (_isArrive && IsAttack())
@@ -1122,8 +1122,8 @@ public partial class PSBattleRole : PauseObject, System.IComparable
         }
         else
         {
-            if (onEnterRun != null)
-                onEnterRun();
+            if (On_EnterRun != null)
+                On_EnterRun();
 
             // A timed "Arrive" ends the run. ExitRun cancels it so that a run cut short by another
             // state does not arrive later.
@@ -1153,8 +1153,8 @@ public partial class PSBattleRole : PauseObject, System.IComparable
 
     protected virtual void ExitRun()
     {
-        if (onExitRun != null)
-            onExitRun();
+        if (On_ExitRun != null)
+            On_ExitRun();
 
         // Must be cancelled here, otherwise a stale Arrive could fire in a later state.
         CancelGameInvoke("Arrive");

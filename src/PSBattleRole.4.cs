@@ -79,17 +79,17 @@ public partial class PSBattleRole : PauseObject, System.IComparable
         _animSpeed = _curSkill.attackType == AttackType.Ultra ? 1f : 0.0001f * (int)fightAttribute.GetClampValue(AttrType.AtkSpeed);
         if (PSPerformanceSetting.rolePreAttackEffectNum > 0)
         {
-            if (null != xc)
+            if (null != On_PlayActEffect)
             {
-                xc(_curSkill.preAttackEffect, _animSpeed);
+                On_PlayActEffect(_curSkill.preAttackEffect, _animSpeed);
             }
         }
         if (_curSkill.attackType == AttackType.Skill)
         {
             #region 通知玩家释放技能
-            if (null != vy)
+            if (null != On_EnterPreAttack)
             {
-                vy(_curSkillId);
+                On_EnterPreAttack(_curSkillId);
             }
             #endregion
             PlayUnLifeEffect(_normalSkillAttachEffectName, _animSpeed);
@@ -97,9 +97,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
         else if (_curSkill.attackType == AttackType.Ultra)
         {
             #region 通知玩家释放技能
-            if (null != vy)
+            if (null != On_EnterPreAttack)
             {
-                vy(_curSkillId);
+                On_EnterPreAttack(_curSkillId);
             }
             #endregion
             if (PSPerformanceSetting.roleCommmonEffect)
@@ -108,9 +108,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
             }
             if (!_isLeftRole && _isBattling)
             {
-                if (null != vq)
+                if (null != On_EnterBossUltimate)
                 {
-                    vq(this);
+                    On_EnterBossUltimate(this);
                 }
             }
             PlayVoice(VoiceType.Ultra);
@@ -118,9 +118,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
         else if (_curSkill.attackType == AttackType.Boss)
         {
             #region 通知玩家释放技能
-            if (null != vy)
+            if (null != On_EnterPreAttack)
             {
-                vy(_curSkillId);
+                On_EnterPreAttack(_curSkillId);
             }
             #endregion
             if (PSPerformanceSetting.roleCommmonEffect)
@@ -129,9 +129,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
             }
             if (_isBattling)
             {
-                if (null != vq)
+                if (null != On_EnterBossUltimate)
                 {
-                    vq(this);
+                    On_EnterBossUltimate(this);
                 }
             }
         }      
@@ -182,9 +182,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
             #region 技能施放失败，通知玩家技能退出吟唱状态
             if (_curSkill.attackType == AttackType.Skill)
             {
-                if (null != vz)
+                if (null != On_BreakPreAttack)
                 {
-                    vz(_curSkillId);
+                    On_BreakPreAttack(_curSkillId);
                 }
             }
             else if (_curSkill.attackType == AttackType.Ultra)
@@ -195,14 +195,14 @@ public partial class PSBattleRole : PauseObject, System.IComparable
                 }
                 if (!_isLeftRole && _isBattling)
                 {
-                    if (null != vr)
+                    if (null != On_ExitBossUltimate)
                     {
-                        vr(this);
+                        On_ExitBossUltimate(this);
                     }
                 }
-                if (null != vz)
+                if (null != On_BreakPreAttack)
                 {
-                    vz(_curSkillId);
+                    On_BreakPreAttack(_curSkillId);
                 }
             }
             else if (_curSkill.attackType == AttackType.Boss)
@@ -213,23 +213,23 @@ public partial class PSBattleRole : PauseObject, System.IComparable
                 }
                 if (_isBattling)
                 {
-                    if (null != vr)
+                    if (null != On_ExitBossUltimate)
                     {
-                        vr(this);
+                        On_ExitBossUltimate(this);
                     }
                 }
-                if (null != vz)
+                if (null != On_BreakPreAttack)
                 {
-                    vz(_curSkillId);
+                    On_BreakPreAttack(_curSkillId);
                 }
             }
             #endregion
         }
         if (PSPerformanceSetting.rolePreAttackEffectNum > 0)
         {
-            if (null != xd)
+            if (null != On_StopActEffect)
             {
-                xd(_curSkill.preAttackEffect, 1f);
+                On_StopActEffect(_curSkill.preAttackEffect, 1f);
             }
         }
         if (_curSkill.attackType == AttackType.Skill)
@@ -327,9 +327,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
             }
             if (!_isLeftRole && _isBattling)
             {
-                if (null != vr)
+                if (null != On_ExitBossUltimate)
                 {
-                    vr(this);
+                    On_ExitBossUltimate(this);
                 }
             }
         }
@@ -341,9 +341,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
             }
             if (_isBattling)
             {
-                if (null != vr)
+                if (null != On_ExitBossUltimate)
                 {
-                    vr(this);
+                    On_ExitBossUltimate(this);
                 }
             }
         }
@@ -512,13 +512,13 @@ public partial class PSBattleRole : PauseObject, System.IComparable
         _roleAnim.SetSpeed(1f);
         UpdateForceAI(AITriggerType.Death,null);
         DeleteAllBattleState();
-        if (StringHelper.Valid(_showName) && null != wu)
+        if (StringHelper.Valid(_showName) && null != On_ExitShowName)
         {
-            wu();
+            On_ExitShowName();
         }
-        if (null != vs)
+        if (null != On_Die)
         {
-            vs(this);
+            On_Die(this);
         }
         _dieDuration = GetAnimLength("Death");
         PlayVoice(VoiceType.Death);
@@ -537,9 +537,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
         {
             StopUnLifeEffect(_shadowEffectName);
         }
-        if (null != vt)
+        if (null != On_Died)
         {
-            vt(this);
+            On_Died(this);
         }
     }
     protected virtual void EnterWin()
@@ -564,9 +564,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     protected virtual void EnterTeamRun()
     {
         CanUseUltra(false);
-        if (null != wk)
+        if (null != On_EnterRun)
         {
-            wk();
+            On_EnterRun();
         }
         if (PSPerformanceSetting.roleRunEffect)
         {
@@ -578,9 +578,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     }
     protected virtual void ExitTeamRun()
     {
-        if (null != wl)
+        if (null != On_ExitRun)
         {
-            wl();
+            On_ExitRun();
         }
         if (PSPerformanceSetting.roleRunEffect)
         {

@@ -387,9 +387,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
 		float delay = SHOW_TEXT_INTERVAL * _listFightShowText.Count;
 		_listFightShowText.Add(fightShowText);
 		yield return new WaitForSeconds(delay);
-		if(wr != null)
+		if(On_EnterShowText != null)
 		{
-			wr(statusId, fightShowText);
+			On_EnterShowText(statusId, fightShowText);
 		}
 		_listFightShowText.Remove(fightShowText);
 	}
@@ -467,17 +467,17 @@ public partial class PSBattleRole : PauseObject, System.IComparable
 		
 	public void EnterSkill(int skillId)
 	{
-		if(null != wp)
+		if(null != On_EnterSkill)
 		{
-			wp(skillId);
+			On_EnterSkill(skillId);
 		}
 	}
 		
 	public void ExitSkill(int skillId)
 	{
-		if(null != wq)
+		if(null != On_ExitSkill)
 		{
-			wq(skillId);
+			On_ExitSkill(skillId);
 		}
 	}
 		
@@ -578,10 +578,10 @@ public partial class PSBattleRole : PauseObject, System.IComparable
 			return 1;
 		}
 			
-		// Only learned skills of non-Common, non-Talent, non-Born types gain LearnSkillLv.
+		// Only learned skills of non-Normal, non-Talent, non-Born types gain LearnSkillLv.
 		// Example: base level 2 with LearnSkillLv 3 gives 5.
 		int inherit = 0;
-		if(AttackType.Common != skill.attackType &&
+		if(AttackType.Normal != skill.attackType &&
 			AttackType.Talent != skill.attackType &&
 			AttackType.Born != skill.attackType)
 		{
@@ -1160,7 +1160,7 @@ public partial class PSBattleRole : PauseObject, System.IComparable
 			summonRole.EnterBattleState();
 			summonRole.UseAttackCD();
 			summonRole.ShowDecharation();
-			summonRole.vs += OnSummonDie;
+			summonRole.On_Die += OnSummonDie;
 			seqId += 2;
 		}
 	}
@@ -1382,13 +1382,13 @@ public partial class PSBattleRole : PauseObject, System.IComparable
 			summonRole.EnterBattleState();
 			summonRole.InitAttackCD();
 			summonRole.UseStartSkill();
-			summonRole.vs += OnSummonDie;
+			summonRole.On_Die += OnSummonDie;
 			_listJustNowSummonRole.Add(summonRole);
 		}
 		// Runs even if no summon was created; _listJustNowSummonRole then stays empty.
-		if(null != wn)
+		if(null != On_Summon)
 		{
-			wn(this);
+			On_Summon(this);
 		}
 	}
 		
@@ -1402,9 +1402,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
 		{
 			return;
 		}
-		if(null != wo)
+		if(null != On_Switch)
 		{
-			wo(this, skill.id);
+			On_Switch(this, skill.id);
 		}
 	}
 		
@@ -1429,9 +1429,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
 		enumerator.Dispose();
 			
 		gameObject.SetActive(false);
-		if(null != wm)
+		if(null != On_Flee)
 		{
-			wm();
+			On_Flee();
 		}
 	}
 		

@@ -58,14 +58,14 @@ public partial class PSBattleRole : PauseObject, IComparable
 
         if (isOpen)
         {
-            if (!_isBorning && _canUseUltra && _isFullUltra && increaseUltra != null)
+            if (!_isBorning && _canUseUltra && _isFullUltra && On_EnableUseUltra != null)
             {
-                increaseUltra(this);
+                On_EnableUseUltra(this);
             }
         }
-        else if (decreaseUltra != null)
+        else if (On_DisableUseUltra != null)
         {
-            decreaseUltra(this);
+            On_DisableUseUltra(this);
         }
     }
 
@@ -85,9 +85,9 @@ public partial class PSBattleRole : PauseObject, IComparable
 
         if (canUse)
         {
-            if (!_isBorning && _isOpenUltra && _isFullUltra && increaseUltra != null)
+            if (!_isBorning && _isOpenUltra && _isFullUltra && On_EnableUseUltra != null)
             {
-                increaseUltra(this);
+                On_EnableUseUltra(this);
             }
         }
         else
@@ -97,9 +97,9 @@ public partial class PSBattleRole : PauseObject, IComparable
             {
                 return;
             }
-            if (decreaseUltra != null)
+            if (On_DisableUseUltra != null)
             {
-                decreaseUltra(this);
+                On_DisableUseUltra(this);
             }
         }
     }
@@ -124,14 +124,14 @@ public partial class PSBattleRole : PauseObject, IComparable
 
         if (full)
         {
-            if (!_isBorning && _isOpenUltra && _canUseUltra && increaseUltra != null)
+            if (!_isBorning && _isOpenUltra && _canUseUltra && On_EnableUseUltra != null)
             {
-                increaseUltra(this);
+                On_EnableUseUltra(this);
             }
         }
-        else if (decreaseUltra != null)
+        else if (On_DisableUseUltra != null)
         {
-            decreaseUltra(this);
+            On_DisableUseUltra(this);
         }
     }
 
@@ -468,14 +468,14 @@ public partial class PSBattleRole : PauseObject, IComparable
         _isForceOpens[index] = isOpen;
         if (isOpen)
         {
-            if (enableChangeJob != null)
+            if (On_EnableChangeJob != null)
             {
-                enableChangeJob(this, index);
+                On_EnableChangeJob(this, index);
             }
         }
-        else if (disableChangeJob != null)
+        else if (On_DisableChangeJob != null)
         {
-            disableChangeJob(this, index);
+            On_DisableChangeJob(this, index);
         }
     }
 
@@ -494,14 +494,14 @@ public partial class PSBattleRole : PauseObject, IComparable
 
         if (isOpen)
         {
-            if (enableChangeJob != null)
+            if (On_EnableChangeJob != null)
             {
-                enableChangeJob(this, index);
+                On_EnableChangeJob(this, index);
             }
         }
-        else if (disableChangeJob != null)
+        else if (On_DisableChangeJob != null)
         {
-            disableChangeJob(this, index);
+            On_DisableChangeJob(this, index);
         }
     }
 
@@ -716,7 +716,7 @@ public partial class PSBattleRole : PauseObject, IComparable
 
         // Attribute values are in units of 1/10000, so Refelect 2500 gives a ratio of 0.25. The
         // reflect uses the amounts before the link split.
-        float refelectRatio = 0.0001f * (int)_fightAttribute.GetClampValue(AttrType.Refelect);
+        float refelectRatio = 0.0001f * (int)fightAttribute.GetClampValue(AttrType.Refelect);
         if (refelectRatio > 0 && atkRole.Valid())
         {
             atkRole.DealRefelectDamage(this, normalDamage, attachDamage, refelectRatio, formulaInfo.formulaType, true);
@@ -733,7 +733,7 @@ public partial class PSBattleRole : PauseObject, IComparable
 
         // DealBeDamageAddHp is only reached while the role is still valid, so a killing blow gives
         // no heal-back.
-        float damageAddHpRatio = 0.0001f * (int)_fightAttribute.GetClampValue(AttrType.BeDamageAddHp);
+        float damageAddHpRatio = 0.0001f * (int)fightAttribute.GetClampValue(AttrType.BeDamageAddHp);
         if (damageAddHpRatio > 0 && this.Valid())
         {
             DealBeDamageAddHp(normalDamage, attachDamage, damageAddHpRatio, true);
@@ -805,7 +805,7 @@ public partial class PSBattleRole : PauseObject, IComparable
 
         Int32 attachDamage = 0;
 
-        float refelectRatio = 0.0001f * (int)_fightAttribute.GetClampValue(AttrType.Refelect);
+        float refelectRatio = 0.0001f * (int)fightAttribute.GetClampValue(AttrType.Refelect);
         if (refelectRatio > 0 && atkRole.Valid())
         {
             atkRole.DealRefelectDamage(this, normalDamage, attachDamage, refelectRatio, formulaInfo.formulaType, true);
@@ -815,7 +815,7 @@ public partial class PSBattleRole : PauseObject, IComparable
         DealChain(ref normalDamage, ref attachDamage, atkRole, formulaInfo.isNormalCrit, false, false, buffData.isShowDamage);
         DealDamage(atkRole, powerDamage, normalDamage, 0, formulaInfo.isNormalCrit, false, false, buffData.isShowDamage);
 
-        float damageAddHpRatio = 0.0001f * (int)_fightAttribute.GetClampValue(AttrType.BeDamageAddHp);
+        float damageAddHpRatio = 0.0001f * (int)fightAttribute.GetClampValue(AttrType.BeDamageAddHp);
         if (damageAddHpRatio > 0 && this.Valid())
         {
             DealBeDamageAddHp(normalDamage, attachDamage, damageAddHpRatio, buffData.isShowDamage);
@@ -862,11 +862,11 @@ public partial class PSBattleRole : PauseObject, IComparable
         ClampBeDamageAddHp(ref normalDamage, ref attachDamage);
 
         DealChain(ref normalDamage, ref attachDamage, this, false, false, false, isShow);
-        // Both values are zero or less, so subtracting them adds the healed amount to TempHp.
-        _fightAttribute[AttrType.TempHp].actualValue -= (normalDamage + attachDamage);
+        // Both values are zero or less, so subtracting them adds the healed amount to BeDamageAddCurHp.
+        fightAttribute[(int)AttrType.BeDamageAddCurHp].actualValue -= (normalDamage + attachDamage);
 
         // Once the healed total reaches its cap, the sink buff is dropped.
-        if ((int)_fightAttribute.GetFormulaValue(AttrType.BeDamageAddCurHp) >= (int)_fightAttribute.GetFormulaValue(AttrType.BeDamageAddMaxHp))
+        if ((int)fightAttribute.GetFormulaValue(AttrType.BeDamageAddCurHp) >= (int)fightAttribute.GetFormulaValue(AttrType.BeDamageAddMaxHp))
         {
             RemoveBuff(BuffType.BeDamageAddHpSink);
         }
@@ -881,7 +881,7 @@ public partial class PSBattleRole : PauseObject, IComparable
     /// </summary>
     private void ClampBeDamageAddHp(ref Int32 normalDamage, ref Int32 attachDamage)
     {
-        Int32 canAddHp = (int)_fightAttribute.GetFormulaValue(AttrType.BeDamageAddMaxHp) - (int)_fightAttribute.GetFormulaValue(AttrType.BeDamageAddCurHp);
+        Int32 canAddHp = (int)fightAttribute.GetFormulaValue(AttrType.BeDamageAddMaxHp) - (int)fightAttribute.GetFormulaValue(AttrType.BeDamageAddCurHp);
         if (canAddHp <= 0)
         {
             normalDamage = 0;
@@ -930,9 +930,9 @@ public partial class PSBattleRole : PauseObject, IComparable
             }
         }
 
-        if (_fightInfo.curHp <= 0 && dieToRole != null)
+        if (_fightInfo.curHp <= 0 && On_WillDie != null)
         {
-            dieToRole(this);
+            On_WillDie(this);
         }
 
         // The WaitRevive/Death check means a role already down gives no second kill reward and no
@@ -962,7 +962,7 @@ public partial class PSBattleRole : PauseObject, IComparable
         // Ultra energy is only spent when the bar is at MAX_MP.
         if (_fightInfo.curMp >= _fightInfo.MAX_MP)
         {
-            ChangeMp(-(Int32)_fightAttribute.GetClampValue(AttrType.UltraUseMp));
+            ChangeMp(-(Int32)fightAttribute.GetClampValue(AttrType.UltraUseMp));
         }
     }
 
@@ -1002,9 +1002,9 @@ public partial class PSBattleRole : PauseObject, IComparable
             return;
         }
 
-        if (printDamage != null)
+        if (On_UIShowHp != null)
         {
-            printDamage(damage, isCrit, isShow);
+            On_UIShowHp(damage, isCrit, isShow);
         }
     }
 
@@ -1015,9 +1015,9 @@ public partial class PSBattleRole : PauseObject, IComparable
             return;
         }
 
-        if (printEnergy != null)
+        if (On_UIShowMp != null)
         {
-            printEnergy(energy);
+            On_UIShowMp(energy);
         }
     }
 
@@ -1055,17 +1055,17 @@ public partial class PSBattleRole : PauseObject, IComparable
 
     public void ExportDamage(Int32 damage)
     {
-        if (exportDamage != null)
+        if (On_ExportDamage != null)
         {
-            exportDamage(damage);
+            On_ExportDamage(damage);
         }
     }
 
     void BeDamage(Int32 damage)
     {
-        if (beDamage != null)
+        if (On_BeDamage != null)
         {
-            beDamage(damage);
+            On_BeDamage(damage);
         }
     }
 
@@ -1129,7 +1129,7 @@ public partial class PSBattleRole : PauseObject, IComparable
     void KillReward(PSBattleRole atkRole)
     {
         // Every killer gets the victim's KillAddHp, with no check on the killer's type.
-        int ext_hp = (int)_fightAttribute.GetClampValue(AttrType.KillAddHp);
+        int ext_hp = (int)fightAttribute.GetClampValue(AttrType.KillAddHp);
         atkRole.ChangeCurHp(ext_hp);
         atkRole.ShowDamage(-ext_hp, false);
 
@@ -1140,7 +1140,7 @@ public partial class PSBattleRole : PauseObject, IComparable
             atkRole.ChangeMp(300);
             atkRole.ShowText(ShowTextType.KillAddMp);
 
-            int ext_energy = (int)_fightAttribute.GetClampValue(AttrType.KillAddMp);
+            int ext_energy = (int)fightAttribute.GetClampValue(AttrType.KillAddMp);
             atkRole.ChangeMp(ext_energy);
             atkRole.ShowEnergy(ext_energy);
         }

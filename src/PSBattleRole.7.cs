@@ -430,22 +430,22 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     /// <summary>
     /// 播放生命周期内的特效
     /// </summary>
-    public void PlayLifeEffect(string effectName, float playSpeed)
+    public void PlayLifeEffect(string effectName, float playSpeed = 1f)
     {
-        if (null != wz)
+        if (null != On_PlayLifeEffect)
         {
-            wz(effectName, playSpeed);
+            On_PlayLifeEffect(effectName, playSpeed);
         }
     }
 
     /// <summary>
     /// 播放非生命周期内的特效
     /// </summary>
-    public void PlayUnLifeEffect(string effectName, float playSpeed)
+    public void PlayUnLifeEffect(string effectName, float playSpeed = 1f)
     {
-        if (null != xa)
+        if (null != On_PlayUnLifeEffect)
         {
-            xa(effectName, playSpeed);
+            On_PlayUnLifeEffect(effectName, playSpeed);
         }
     }
 
@@ -454,9 +454,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     /// </summary>
     public void StopUnLifeEffect(string effectName)
     {
-        if (null != xb)
+        if (null != On_StopUnLifeEffect)
         {
-            xb(effectName);
+            On_StopUnLifeEffect(effectName);
         }
     }
 
@@ -465,9 +465,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     /// </summary>
     public void PlayBeHitEffect(string effectName, float playSpeed)
     {
-        if (null != xe)
+        if (null != On_PlayBeHitEffect)
         {
-            xe(effectName, playSpeed);
+            On_PlayBeHitEffect(effectName, playSpeed);
         }
     }
 
@@ -476,9 +476,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     /// </summary>
     public void StopBeHitEffect(string effectName)
     {
-        if (null != xf)
+        if (null != On_StopBeHitEffect)
         {
-            xf(effectName);
+            On_StopBeHitEffect(effectName);
         }
     }
 
@@ -487,9 +487,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     /// </summary>
     public void PlaySkillEffect(FightSkill fightSkill, string effectName, float playSpeed)
     {
-        if (null != xg)
+        if (null != On_PlaySkillEffect)
         {
-            xg(fightSkill, effectName, playSpeed);
+            On_PlaySkillEffect(fightSkill, effectName, playSpeed);
         }
     }
 
@@ -498,9 +498,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     /// </summary>
     public void StopSkillEffect(FightSkill fightSkill, string effectName)
     {
-        if (null != xh)
+        if (null != On_StopSkillEffect)
         {
-            xh(fightSkill, effectName);
+            On_StopSkillEffect(fightSkill, effectName);
         }
     }
 
@@ -509,9 +509,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     /// </summary>
     public void PlayStatusEffect(FightBuff fightBuff, string effectName, float playSpeed)
     {
-        if (null != xi)
+        if (null != On_PlayStatusEffect)
         {
-            xi(fightBuff, effectName, playSpeed);
+            On_PlayStatusEffect(fightBuff, effectName, playSpeed);
         }
 
         // Halo buffs and buffs marked not to show damage never produce floating text.
@@ -526,17 +526,17 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     /// </summary>
     public void StopStatusEffect(FightBuff fightBuff, string effectName)
     {
-        if (null != xj)
+        if (null != On_StopStatusEffect)
         {
-            xj(fightBuff, effectName);
+            On_StopStatusEffect(fightBuff, effectName);
         }
 
         // Floating text for halo buffs is left alone when their effect stops.
         if (!fightBuff.isHalo)
         {
-            if (null != ws)
+            if (null != On_ExitShowText)
             {
-                ws(fightBuff.id); // 如果是Halo类型的状态导致特效停止，跳过
+                On_ExitShowText(fightBuff.id); // 如果是Halo类型的状态导致特效停止，跳过
             }
         }
     }
@@ -546,9 +546,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     /// </summary>
     public void PlaySound(string name)
     {
-        if (null != wx)
+        if (null != On_PlaySound)
         {
-            wx(name);
+            On_PlaySound(name);
         }
     }
 
@@ -557,9 +557,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
     /// </summary>
     public void PlayVoice(VoiceType voiceType)
     {
-        if (null != wy)
+        if (null != On_PlayVoice)
         {
-            wy(_modelName, voiceType);
+            On_PlayVoice(_modelName, voiceType);
         }
     }
 

@@ -29,18 +29,18 @@ public class PSBattleSummoner : PSBattleRole
 	public void Inherit(HeroAttribute ownerAttr, float inheritRatio)
 	{
 		// 叠加属性
-		this.baseAttribute[(int)AttrType.PhyAttack].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.PhyAttack].actualValue);
-		this.baseAttribute[(int)AttrType.PhyDefence].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.PhyDefence].actualValue);
-		this.baseAttribute[(int)AttrType.Precise].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.Precise].actualValue);
+		this.baseAttribute[(int)AttrType.PhyAtk].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.PhyAtk].actualValue);
+		this.baseAttribute[(int)AttrType.PhyDef].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.PhyDef].actualValue);
+		this.baseAttribute[(int)AttrType.Hit].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.Hit].actualValue);
 		this.baseAttribute[(int)AttrType.Dodge].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.Dodge].actualValue);
-		this.baseAttribute[(int)AttrType.Crit].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.Crit].actualValue);
+		this.baseAttribute[(int)AttrType.PhyCritHit].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.PhyCritHit].actualValue);
 
 		// 叠加属性
-		this.fightAttribute[(int)AttrType.PhyAttack].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.PhyAttack].actualValue);
-		this.fightAttribute[(int)AttrType.PhyDefence].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.PhyDefence].actualValue);
-		this.fightAttribute[(int)AttrType.Precise].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.Precise].actualValue);
+		this.fightAttribute[(int)AttrType.PhyAtk].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.PhyAtk].actualValue);
+		this.fightAttribute[(int)AttrType.PhyDef].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.PhyDef].actualValue);
+		this.fightAttribute[(int)AttrType.Hit].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.Hit].actualValue);
 		this.fightAttribute[(int)AttrType.Dodge].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.Dodge].actualValue);
-		this.fightAttribute[(int)AttrType.Crit].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.Crit].actualValue);
+		this.fightAttribute[(int)AttrType.PhyCritHit].actualValue += (int)(inheritRatio * ownerAttr[(int)AttrType.PhyCritHit].actualValue);
 
 		// 重算Hp和Mp
 		int maxHp = (int)fightAttribute.GetClampValue(AttrType.MaxHp);

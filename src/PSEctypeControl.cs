@@ -1427,7 +1427,7 @@ public class PSEctypeControl : PSBattleControl
         }
 
         // 剧情、困难、活动、任务副本类型
-        else if (_ectypeType == EctypeType.Story ||
+        else if (_ectypeType == EctypeType.Normal ||
                  _ectypeType == EctypeType.Hard ||
                  _ectypeType == EctypeType.Activity ||
                  _ectypeType == EctypeType.RandomBoss)
@@ -2183,7 +2183,7 @@ public class PSEctypeControl : PSBattleControl
         // only for the first active ultimate.
         for (int i = 0; i < 11; i++)
         {
-            if (_isRightUltimateStates[groudpId, posId])
+            if (_isRightUltimateStates[groudpId, i])
             {
                 isExistOtherUltra = true;
                 break;
@@ -2236,7 +2236,7 @@ public class PSEctypeControl : PSBattleControl
         bool isExistOtherUltra = false;
         for (int i = 0; i < 11; i++)
         {
-            if (_isRightUltimateStates[groudpId, posId])
+            if (_isRightUltimateStates[groudpId, i])
             {
                 isExistOtherUltra = true;
                 break;

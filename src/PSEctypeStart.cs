@@ -525,7 +525,7 @@ public class PSEctypeStart : PSBattleStart
 
         foreach(LoadParams loadParams in _ectypeCommon.dicLeftBattler.Values)
         {
-            if(loadParams.roleType != RoleType.Master)
+            if(loadParams.roleType != RoleType.Leader)
             {
                 continue;
             }
@@ -571,12 +571,12 @@ public class PSEctypeStart : PSBattleStart
         foreach(LoadParams loadParams in _ectypeCommon.dicLeftBattler.Values)
         {
             GameObject objLeftRole = null;
-            if(loadParams.roleType == RoleType.Master)
+            if(loadParams.roleType == RoleType.Leader)
             {
                 //主角上浮时间
                 _leaderUpTime = loadParams.upTime;
             }
-            if(loadParams.roleType == RoleType.Master)
+            if(loadParams.roleType == RoleType.Leader)
             {
                 //主角
                 objLeftRole = _ectypeCommon.AddLeftRole(loadParams.objRole, loadParams.jobId, true, loadParams.upTime, null, false);
@@ -594,7 +594,7 @@ public class PSEctypeStart : PSBattleStart
                 continue;
             }
 
-            if(loadParams.roleType == RoleType.Master)
+            if(loadParams.roleType == RoleType.Leader)
             {
                 roleCom.decharation = PlayerData.Instance.Decharation;
             }
@@ -802,7 +802,7 @@ public class PSEctypeStart : PSBattleStart
         foreach(LoadParams loadParams in rightBattlerList.Values)
         {
             GameObject objSession = null;
-            if(loadParams.roleType == RoleType.Master)
+            if(loadParams.roleType == RoleType.Leader)
             {
                 objSession = _ectypeCommon.AddRightRole(loadParams.objRole, groupId, index, loadParams.jobId, true, player, LoadRoleDataFromType.Pvp);
             }
@@ -865,7 +865,7 @@ public class PSEctypeStart : PSBattleStart
         foreach(LoadParams loadParams in rightBattlerList.Values)
         {
             GameObject objSession = null;
-            if(loadParams.roleType == RoleType.Master)
+            if(loadParams.roleType == RoleType.Leader)
             {
                 objSession = _ectypeCommon.AddRightRole(loadParams.objRole, groupId, index, loadParams.jobId, true, enemyData, LoadRoleDataFromType.Pvp);
             }
@@ -878,7 +878,7 @@ public class PSEctypeStart : PSBattleStart
             {
                 continue;
             }
-            if(loadParams.roleType == RoleType.Master)
+            if(loadParams.roleType == RoleType.Leader)
             {
                 roleCom.showName = enemyData.Name;
             }
@@ -1489,7 +1489,7 @@ public class PSEctypeStart : PSBattleStart
                 continue;
             }
 
-            if(_ectypeCommon.listLeftRole[i].fightInfo.roleType == RoleType.Master)
+            if(_ectypeCommon.listLeftRole[i].fightInfo.roleType == RoleType.Leader)
             {
                 checkRoleIndex = i;
                 break;

@@ -5,7 +5,7 @@ public class PSEffectManager : CsharpSingleton<PSEffectManager>
 {
 	private Dictionary<string,List<PSEffect>> _dicEffect = new Dictionary<string, List<PSEffect>>();
 	
-	public PSEffect GetEffect(string name,bool isLeft)
+	public PSEffect GetEffect(string name,bool isLeft = true)
 	{
 		if (false == StringHelper.Valid(name))
 			return null;

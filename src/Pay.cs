@@ -2,6 +2,8 @@ using System.Collections.Generic;
 
 public class Pay
 {
+    public const int None = 0;
+
     public int Index;
     public int ProductNo;
     public List<string> ListChannel = new List<string>();

@@ -9,4 +9,5 @@ public class Pet
     public string Head;
     public int SkillId;
     public string Des;
+    public CfgHeroAttrInfo cfgHeroAttrInfo = new CfgHeroAttrInfo();
 }

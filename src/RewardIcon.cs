@@ -81,7 +81,7 @@ internal class RewardIcon
         this.SetStars(star);
     }
 
-    public void SetItemIcon(ItemData item, int num, GameObject _effectGo)
+    public void SetItemIcon(ItemData item, int num, GameObject _effectGo = null)
     {
         if (item == null)
         {

@@ -16,4 +16,6 @@ public enum RoleType
     Helper = 6, //助战
     BossGold = 7, //金血Boss
     BossSilver = 8, //银血Boss 
+    Master = 9,
+    Owner = 10,
 }

@@ -777,7 +777,7 @@ public class SceneCommon : MonoBehaviour
     /// Entries already there are kept and not rebuilt. Any failed lookup or spawn returns at once,
     /// so the units after it are not loaded.
     /// </summary>
-    public void LoadBattlers(Dictionary<int, LoadParams> dicBattles, List<int> array, CHero curMaster, bool isPvp)
+    public void LoadBattlers(Dictionary<int, LoadParams> dicBattles, List<int> array, CHero curMaster, bool isPvp = false)
     {
         if (dicBattles == null) return;
         if (array == null) return;
@@ -1372,7 +1372,7 @@ public class SceneCommon : MonoBehaviour
     }
 
     // 显示奖励
-    public void ShowReward(List<KeyValuePair<int, int>> rewardList, int money, int exp, int honor, int guild, int diamond)
+    public void ShowReward(List<KeyValuePair<int, int>> rewardList, int money = 0, int exp = 0, int honor = 0, int guild = 0, int diamond = 0)
     {
 
         // 获得奖励文本
@@ -1450,7 +1450,7 @@ public class SceneCommon : MonoBehaviour
     }
 
     public void OpenMessageBoxItems(string text, List<KeyValuePair<int, int>> _listItems,
-                                MessageBox.DelegateObject callback, object param)
+                                MessageBox.DelegateObject callback = null, object param = null)
     {
         if (null != m_MessageBoxItems)
         {

@@ -8,7 +8,7 @@ public class SpecialEctypeGuide
     public int HelperJobId;
     public int HelperLevel;
     public int HelperSessionId;
-    public int HelperDelay;
+    public float HelperDelay;
     public int HelperTalkId;
-    public int HelperTalkDelay;
+    public float HelperTalkDelay;
 }

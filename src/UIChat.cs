@@ -773,7 +773,7 @@ public class UIChat : UIForm
                 return;
             }
                         
-            NetMsg.Instance.SendRequestAddFriend(_memberMenu.RoleName, EmFriendOpt.EmApply);
+            NetMsg.Instance.SendRequestAddFriend(_memberMenu.RoleName, 0);
             SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UIChat15"), true);
 		}
 	}
@@ -1026,7 +1026,7 @@ public class UIChat : UIForm
                 return;
             }
 
-            NetMsg.Instance.SendRequestAddFriend(_chooseName, EmFriendOpt.EmApply);
+            NetMsg.Instance.SendRequestAddFriend(_chooseName, 0);
 			SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UIChat15"), true);
 		}
 	}

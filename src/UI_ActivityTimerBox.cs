@@ -218,7 +218,7 @@ public class UI_ActivityTimerBox : MonoBehaviour
         // from the event table. Tier values live in the event table, counts in player data.
         if (CsharpSingleton<ActivityData>.Instance.m_DicPlayerActivityEvent[_EventID].awardData[0].check[0].value >= CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent[_EventID].bin.eventAward[0].check[0].value2)
         {
-            if (_Type == (int)(Type_Activity.Activity_BoxBuy))
+            if (_Type == (int)(EventType.EventType_LimitBox))
             {
                 SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ActivityTimerBox1"), true, TipsType.None);
             } 
@@ -309,7 +309,7 @@ public class UI_ActivityTimerBox : MonoBehaviour
             int honor = ItemHelper.GetActivityResource((int)RES.RES_HERO_COIN, ref lst);
 
 
-            SceneCommon.Instance.ShowReward(lst, gold, diamond, arenaCoin, contribute, honor);
+            SceneCommon.Instance.ShowReward(lst, gold, honor, arenaCoin, contribute, diamond);
         }
         // Local decrement keeps the remaining label current until the next server sync in
         // AckBoxNum overwrites BoxNUm.

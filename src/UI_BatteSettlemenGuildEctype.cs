@@ -115,7 +115,7 @@ public class UI_BatteSettlemenGuildEctype : UI_BattleSettlement {
                 }
                 if (result.user_id == CsharpSingleton<GuildData>.Instance.ListRaidPlayer[i].charinfo.charid)
                 {
-                    dkp = result.dkp;
+                    dkp = (int)result.dkp;
                     player = CsharpSingleton<GuildData>.Instance.ListRaidPlayer[i];
                 }
             }

@@ -569,7 +569,7 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
                 ub.ChangeProtectedBloodBar(valueTemp);
             }
             //任务更新头像血量
-            if (roleType == RoleType.Retinue || roleType == RoleType.Master || roleType == RoleType.Helper)
+            if (roleType == RoleType.Retinue || roleType == RoleType.Leader || roleType == RoleType.Helper)
             {
                 for (int i = 0; i < _listRoleIcons.Count; i++)
                 {
@@ -1023,7 +1023,7 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
     {   
         // Each mode returns to its own screen. GlobalSet battle data is cleared only after the
         // target has been chosen. The early returns on a missing ectype skip that clear.
-        if (_ectypetype == EctypeType.Tonden || _ectypetype == EctypeType.Hard)
+        if (_ectypetype == EctypeType.Normal || _ectypetype == EctypeType.Hard)
         {
             Ectype ectype = DataLoad.Instance.GetEctype(EctypeID);
             if (ectype == null)
@@ -1379,7 +1379,7 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
             {
                 continue;
             }
-            int roleId = _ectypeCommon.listLeftRole[i].fightInfo.roleType != RoleType.Master 
+            int roleId = _ectypeCommon.listLeftRole[i].fightInfo.roleType != RoleType.Leader 
                             ? _ectypeCommon.listLeftRole[i].fightInfo.id : 0;
             var pairTmp = new KeyValuePair<int, bool>(roleId,!_ectypeCommon.listLeftRole[i].Valid());
             winPairList.Add(pairTmp);
@@ -1389,7 +1389,7 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
         if (isWin 
             || _ectypetype == EctypeType.Tower 
             || _ectypetype == EctypeType.Hard 
-            || _ectypetype == EctypeType.Tonden
+            || _ectypetype == EctypeType.Normal
             || _ectypetype == EctypeType.Activity)
         {
           _BatteSettlementEctype.InitPreWinIcon(winPairList);
@@ -1438,7 +1438,7 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
         {
             for (int i = 0; i < listRole.Count; i++)
             {
-                if (listRole[i].fightInfo.roleType == RoleType.Master)
+                if (listRole[i].fightInfo.roleType == RoleType.Leader)
                 {
                     _battleChallenge.InitSolo(listRole[i],false);
                     _battleChallenge.SetActiveEx(true);
@@ -1477,7 +1477,7 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
         {
             return;
         }
-        if (role.fightInfo.roleType != RoleType.Master)
+        if (role.fightInfo.roleType != RoleType.Leader)
         {
             return;
         }
@@ -1501,7 +1501,7 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
         {
             return;
         }
-        if (role.fightInfo.roleType != RoleType.Master)
+        if (role.fightInfo.roleType != RoleType.Leader)
         {
             return;
         }
@@ -1552,7 +1552,7 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
             {
                 helperCount++;
             }
-            if (listRole[i].fightInfo.roleType == RoleType.Master
+            if (listRole[i].fightInfo.roleType == RoleType.Leader
                 && ectypeType != EctypeType.Arena
                 && ectypeType != EctypeType.Wrestle
                 && ectypeType != EctypeType.Raid)
@@ -1566,10 +1566,10 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
         for (int i = 0; i < roleCount; i++)
         {
             if (null == listRole[i]) continue;
-            if (listRole[i].fightInfo.roleType != RoleType.Retinue && listRole[i].fightInfo.roleType != RoleType.Master) continue;
+            if (listRole[i].fightInfo.roleType != RoleType.Retinue && listRole[i].fightInfo.roleType != RoleType.Leader) continue;
             // In Arena, Wrestle and Raid the master gets no fixed icon. It is laid out as an
             // ordinary cloned retinue cell instead, and its click is not bound.
-            if (listRole[i].fightInfo.roleType == RoleType.Master
+            if (listRole[i].fightInfo.roleType == RoleType.Leader
                 && ectypeType != EctypeType.Arena
                 && ectypeType != EctypeType.Wrestle
                 && ectypeType != EctypeType.Raid) continue;
@@ -1677,7 +1677,7 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
     void OnMsgFightEndRes(clientmsg.msgFightEndRes msg)
     {
         PSMusicManager.Instance.Stop();
-        if (_ectypetype == EctypeType.Tonden 
+        if (_ectypetype == EctypeType.Normal 
             || _ectypetype == EctypeType.Hard
             || _ectypetype == EctypeType.RandomBoss
             || _ectypetype == EctypeType.Activity)

@@ -107,13 +107,13 @@ public class UI_BattlerIcon : MonoBehaviour
         m_HeadIcon.SetTextureEx(CsharpSingleton<PSLoadPrefab>.Instance.GetIcon(jobData.BattleHead), true);
         m_headVeil.SetTextureEx(CsharpSingleton<PSLoadPrefab>.Instance.GetIcon(jobData.BattleHead), true);
         m_LevelLabel.SetTextEx(_role.fightInfo.level.ToString());
-        m_SpriteCategoryLogo.SetSpriteEx(CsharpSingleton<UICommom>.Instance.GetHeroJobLogo((JobLocation)jobData.JobLoaction), true);
-        m_SpriteCategoryLogoVeil.SetSpriteEx(CsharpSingleton<UICommom>.Instance.GetHeroJobLogo((JobLocation)jobData.JobLoaction), true);
+        m_SpriteCategoryLogo.SetSpriteEx(CsharpSingleton<UICommom>.Instance.GetHeroJobLogo((JobLocationType)jobData.JobLoaction), true);
+        m_SpriteCategoryLogoVeil.SetSpriteEx(CsharpSingleton<UICommom>.Instance.GetHeroJobLogo((JobLocationType)jobData.JobLoaction), true);
         for (int i = 0; i < _listSpriteViels.Count; i++)
         {
             _listSpriteViels[i].SetActiveEx(false);
         }
-        if (_role.fightInfo.roleType == RoleType.Owner)
+        if (_role.fightInfo.roleType == RoleType.Leader)
         {
             // This is activated before the null check, so a null m_ChangeJob reaches SetActiveEx
             // first.

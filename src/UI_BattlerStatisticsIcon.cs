@@ -30,7 +30,7 @@ public class UI_BattlerStatisticsIcon : MonoBehaviour
         {
             return;
         }
-        _HeroIcon.Init(jobData.Star, battle.fightInfo.level, 0, jobData.Head, (JobLocation)jobData.JobLoaction, battle.fightInfo.id);
+        _HeroIcon.Init(jobData.Star, battle.fightInfo.level, 0, jobData.Head, (JobLocationType)jobData.JobLoaction, battle.fightInfo.id);
         // Totals of 10 or less are shown as 0, and the bar below uses the same cutoff so the
         // number and bar agree.
         StartCoroutine(CsharpSingleton<UICommom>.Instance.TweeenNumWithOutSign(_LabelExportDamage, 0, info.exportDamage > 10 ? info.exportDamage : 0));

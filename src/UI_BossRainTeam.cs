@@ -80,7 +80,7 @@ public class UI_BossRainTeam : UIForm
 
     private void AckCreatGuildBOSSRaidTeam(msgAckCreateGuildBossTeam msg)
     {
-        if (msg.result == msgAckCreateGuildBossTeam.Result.Result_Success)
+        if (msg.result == msgAckCreateGuildBossTeam.Result.Result_Succ)
         {
             // The panel switches only if the new team is already in the GuildData cache; otherwise
             // the list stays shown.

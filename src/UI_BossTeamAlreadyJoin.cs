@@ -151,7 +151,7 @@ public class UI_BossTeamAlreadyJoin : MonoBehaviour {
 
     private void AckKickGuildBoss(msgAckKickGuildBossTeamMember msg)
     {
-        if (msg.result == msgAckKickGuildBossTeamMember.Result.Result_Success)
+        if (msg.result == msgAckKickGuildBossTeamMember.Result.Result_Succ)
         {
             SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_BossTeamAlreadyJoin2"));
         }

@@ -57,7 +57,7 @@ public class UI_COC : UIForm
 		///新手引导
 		CsharpSingleton<GuideAgent>.Instance.EnterModule("Clash");
 
-		string strModuleName = PlayerData.Instance.GetExtraData(EUpDataType.MODULELOG);
+		string strModuleName = PlayerData.Instance.GetExtraData(1);
 		// The guide runs only the first time: marker 60000 is recorded so it is not started again.
 		if (!strModuleName.Contains("{60000}"))
 		{

@@ -375,7 +375,7 @@ public class UI_Challenge : UIForm
     /// </summary>
     private void OnMsgAckChallengeRuleRank()
     {
-        if (CsharpSingleton<DataLoad>.Instance.GetArenaAwardIndex(CsharpSingleton<ChallengeData>.Instance.SelfRank) == CsharpSingleton<DataLoad>.Instance.GetChallengeAwardStartIndex())
+        if (CsharpSingleton<DataLoad>.Instance.GetChallengeAwardIndex(CsharpSingleton<ChallengeData>.Instance.SelfRank) == CsharpSingleton<DataLoad>.Instance.GetChallengeAwardStartIndex())
         {
             if (null != _Ruletip)
             {

@@ -146,7 +146,7 @@ public class UI_ChallengeLevelLookUp : MonoBehaviour
     /// </summary>
     void InitTypeName(UILabel labeltype, EctypeSubType subType)
     {
-        if (subType == EctypeSubType.TeamAll)
+        if (subType == EctypeSubType.None)
         {
             labeltype.SetTextEx(DataLoad.Instance.GetClientTips("UI_ChallengeAll1"));
         }

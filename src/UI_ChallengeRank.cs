@@ -183,7 +183,7 @@ public class UI_ChallengeRank : MonoBehaviour
 
     public void SetRankName(EctypeSubType subType)
     {
-        if (subType == EctypeSubType.EctypeSubTypeNone)
+        if (subType == EctypeSubType.None)
         {
             _LabelTypeSelf.SetTextEx(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ChallengeAll"));
         }

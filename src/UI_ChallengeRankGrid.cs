@@ -7,7 +7,7 @@ public class ChallengeRankData
 {
     public SingleChallengeOrderBriefInfo Msg = null;
     public int RankNum = 0;
-    public EctypeSubType SubType = EctypeSubType.EctypeSubTypeNone;
+    public EctypeSubType SubType = EctypeSubType.None;
     
     public ChallengeRankData(SingleChallengeOrderBriefInfo msg, int rankNum, EctypeSubType subType)
     {

@@ -132,7 +132,7 @@ public class UI_ChallengeRankIcon : MonoBehaviour
     /// </summary>
     public void SetRankName(EctypeSubType subType)
     {
-        if (subType == EctypeSubType.EctypeSubTypeNone)
+        if (subType == EctypeSubType.None)
         {
             _LabelType.SetTextEx(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ChallengeAll"));
         }

@@ -242,7 +242,7 @@ public class UI_Compose : MonoBehaviour, IItemDescribe
             des += "\n" + descrip;
         }
 
-        string strenth = ItemHelper.GetItemEquipStrenthDes(new CItem(Item.ItemId));
+        string strenth = ItemHelper.GetItemEquipStrenthDes(new CItem(Item.ItemId, 0));
         if (!string.IsNullOrEmpty(strenth))
         {
             // Closes a colour tag the strength text may open, so the colour does not spill past
@@ -348,7 +348,7 @@ public class UI_Compose : MonoBehaviour, IItemDescribe
         //合成
         if (msg.type == ItemUseType.ItemUseType_SYNTHETIC || msg.type == ItemUseType.ItemUseType_SYNTHETIC_OneKey)
         {
-            StartCoroutine(ComposeHero(msg.item_index, msg.item_id));
+            StartCoroutine(ComposeHero((int)msg.item_index, (int)msg.item_id));
         }
     }
 

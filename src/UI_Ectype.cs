@@ -18,7 +18,7 @@ public struct EctypeParam
     public enumComeFrom _Comefrom;
 
 
-    public EctypeParam(int ectypeId, int star, enumComeFrom from = enumComeFrom.None)
+    public EctypeParam(int ectypeId, int star = 0, enumComeFrom from = enumComeFrom.None)
     {
         EctypeID = ectypeId;
         Star = star;

@@ -473,7 +473,7 @@ public class UI_Friend : UIForm
 					continue;
 				m_HeroList[cnt].SetActiveEx(true);
 				m_HeroList[cnt].Init(job.Star, hero.Level, hero.Power, job.Head, job.JobLoaction, hero.Index);
-                m_HeroList[cnt].ShowTag(true, true); 
+                m_HeroList[cnt].ShowTag(true, true, true); 
 				continue;
 			}
 			else

@@ -11,7 +11,7 @@ public class UI_Guild : UIForm
 
     void OnEnable()
     {
-        CsharpSingleton<GuideAgent>.Instance.EnterModule(GuideModule.Guild);
+        CsharpSingleton<GuideAgent>.Instance.EnterModule("Guild");
         // A GuildID of 0 means no guild. Both panels stay hidden until the server reply arrives
         // and its handler picks one.
         if (0 == CsharpSingleton<GuildData>.Instance.GuildID)
@@ -37,7 +37,7 @@ public class UI_Guild : UIForm
 
     void OnDisable()
     {
-        CsharpSingleton<GuideAgent>.Instance.ExitModule(GuideModule.Guild);
+        CsharpSingleton<GuideAgent>.Instance.ExitModule("Guild");
         MessageDispatcher.msgCreateGuildRes -= this.OnMsgCreate;
         MessageDispatcher.msgDestroyGuildRes -= this.OnMsgDismiss;
         MessageDispatcher.msgQuitFromGuildRes -= this.OnMsgExit;

@@ -45,7 +45,7 @@ public class UI_GuildApply : UI_LoopGrid<Cell_GuildApply, String>
 
     public void OnBtnReturn()
     {
-        CsharpSingleton<GuideAgent>.Instance.EndGuide(GuideModule.Guild,GuideCommand.ApplyClose);
+        CsharpSingleton<GuideAgent>.Instance.EndGuide("Guild", "ApplyClose");
         this.SetActiveEx(false);
     }
 
@@ -55,7 +55,7 @@ public class UI_GuildApply : UI_LoopGrid<Cell_GuildApply, String>
     /// </summary>
     void OnApply(String roleName, bool agree)
     {
-        CsharpSingleton<GuideAgent>.Instance.EndGuide(GuideModule.Guild, GuideCommand.Apply1);
+        CsharpSingleton<GuideAgent>.Instance.EndGuide("Guild", "Apply1");
         RemoveItem(roleName);
         CsharpSingleton<GuildData>.Instance.ApplyList.Remove(roleName);
         if(CsharpSingleton<GuildData>.Instance.DelegateApplyNum != null)

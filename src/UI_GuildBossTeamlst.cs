@@ -159,7 +159,7 @@ public class UI_GuildBossTeamlst : MonoBehaviour {
     #region Msg
     public void AckEnterGuildBossTeam(clientmsg.msgAckEnterGuildBossTeam msg)
     {
-        if (msg.result == msgAckEnterGuildBossTeam.Result.Result_Success)
+        if (msg.result == msgAckEnterGuildBossTeam.Result.Result_Succ)
         {
             // With no cached teams a success is ignored, so neither view changes.
             if (CsharpSingleton<GuildData>.Instance.m_DicGuildBossTeam.Count == 0)

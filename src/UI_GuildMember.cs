@@ -371,7 +371,7 @@ public class UI_GuildMember : UI_LoopGrid<Cell_GuildMember, string> {
                 }
             }
         }
-        if (!DateTimeHelper.SameDate(CsharpSingleton<GuildData>.Instance.SignTime, DateTimeHelper.Now, enumTimeZone.enumTimeZone_Rank)) {
+        if (!DateTimeHelper.SameDate(CsharpSingleton<GuildData>.Instance.SignTime, DateTimeHelper.Now, 5)) {
             m_SignTip.SetActiveEx(true);
         }
         if (m_chatList.Count != 0)
@@ -464,7 +464,7 @@ public class UI_GuildMember : UI_LoopGrid<Cell_GuildMember, string> {
     public void OnBtnSign() {
         CsharpSingleton<GuideAgent>.Instance.EndGuide("Guild", "Sign");
         // Signing in is allowed once per day, where the day boundary follows the rank time zone.
-        if (!DateTimeHelper.SameDate(CsharpSingleton<GuildData>.Instance.SignTime, DateTimeHelper.Now, enumTimeZone.enumTimeZone_Rank)) {
+        if (!DateTimeHelper.SameDate(CsharpSingleton<GuildData>.Instance.SignTime, DateTimeHelper.Now, 5)) {
             NetMsg.Instance.SendGuildSign();
         }
         else {

@@ -85,7 +85,7 @@ public class UI_Hero : MonoBehaviour {
 
 	private void Start() {
 		CsharpSingleton<GuideAgent>.Instance.EnterModule("Hero");
-		var data = PlayerData.Instance.GetExtraData(DataType.CompletedGuides);
+		var data = PlayerData.Instance.GetExtraData(enumExtraData.Guide);
 		bool record = data.Contains("{47000}");
 		if (!record && PlayerData.Instance.Level >= CsharpSingleton<DataLoad>.Instance.enumValue("MasterStarUnlock")) {
 			CsharpSingleton<GuideAgent>.Instance.RecordGuide(47000);

@@ -2,7 +2,6 @@
 //
 
 using UnityEngine;
-using NetMsg = clientmsg;
 using System.Collections.Generic;
 
 public class UI_JewelAward : MonoBehaviour
@@ -20,7 +19,7 @@ public class UI_JewelAward : MonoBehaviour
     /// <summary>
     /// 初始化
     /// </summary>
-    public void Init(NetMsg.JewelInfo info)
+    public void Init(clientmsg.JewelInfo info)
     {
         _Icon.Init((int)info.jewelID, 0, false);
         //属性奖励的icon的初始化
@@ -30,7 +29,7 @@ public class UI_JewelAward : MonoBehaviour
     /// Shows the bonus tiers for the first non-zero attribute among Attr1, Attr2, Attr3 only; the
     /// later attributes are never shown once an earlier one is set.
     /// </summary>
-    private void InitAwardIcon(int id, NetMsg.JewelInfo info)
+    private void InitAwardIcon(int id, clientmsg.JewelInfo info)
     {
         //先将属性奖励icon隐藏
         for(int i=0;i< m_lstJewelAwardIcon.Count;i++)
@@ -64,7 +63,7 @@ public class UI_JewelAward : MonoBehaviour
     /// Every tier slot gets the same wash queue and count; the slot position i + 1 picks which tier
     /// (1 to 3) it shows.
     /// </summary>
-    private void SetAwardIcon(int atttype, NetMsg.JewelInfo info)
+    private void SetAwardIcon(int atttype, clientmsg.JewelInfo info)
     {
         JewelWash data_jewelWash = CsharpSingleton<DataLoad>.Instance.GetJewelWashByAttType(atttype);
         if(null == data_jewelWash)
@@ -88,7 +87,7 @@ public class UI_JewelAward : MonoBehaviour
         {
             // If the attribute appears more than once, the last entry wins; if it is absent, the
             // count stays 0.
-            foreach (NetMsg.SingleAttrVal attr in info.wash.lst_attrval)
+            foreach (clientmsg.SingleAttrVal attr in info.wash.lst_attrval)
             {
                 if(attr.attrId== atttype)
                 {

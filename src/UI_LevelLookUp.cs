@@ -1026,7 +1026,7 @@ public class UI_LevelLookUp : MonoBehaviour
         {
            Skill skill = CsharpSingleton<DataLoad>.Instance.GetSkill(skillItem.Key);
            // Common attacks are left out of the skill list.
-           if (skill.attackType == AttackType.Common)
+           if (skill.attackType == AttackType.Normal)
            {
                continue;
            }

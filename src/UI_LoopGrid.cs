@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using static ScrollViewMovement;
 
 
 #region 用于UI界面多项循环实现代码

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using clientmsg;
 
 public class UI_MailContainer : UI_LoopGrid<UI_MailIcon, int>
 {

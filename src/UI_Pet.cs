@@ -388,7 +388,7 @@ public class UI_Pet : UIForm
         {
             if (i < _ListNpc.Count)
             {
-                _ListNpc[i].ResetPara(true, pair.Value.name);
+                _ListNpc[i].ResetPara(true, pair.Value.name, 1f);
                 _ListNpc[i].SetModel(pair.Value, pair.Value.transform.localScale.x);
             }
             ++i;

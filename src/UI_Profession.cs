@@ -465,7 +465,7 @@ public class UI_Profession : UIForm
 		// only returns once.
 		if (GlobalSet.Instance.CanReturnEmbattle)
         {
-            SceneCommon.Instance.OpenUI(UIFlag.UI_Embattle, new EmbattleOpenData(true));
+            SceneCommon.Instance.OpenUI(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1));
             UIManager.Instance.CloseUI(UIID);
             GlobalSet.Instance.CanReturnEmbattle = false;
 			

@@ -43,7 +43,7 @@ public class UI_ProfessionNode : MonoBehaviour {
     /// Re-initialises the card for a job. Effects, the button and any old model are reset before
     /// the job lookup, so an unknown job id still leaves a clean locked card.
     /// </summary>
-    public void Init(int JobId ,int UnLockLv) 
+    public void Init(int JobId = 0, int UnLockLv = 0) 
     {
         _JobId = JobId;
         _UnLockLv = UnLockLv;

@@ -78,7 +78,7 @@ public class UI_Siege : UIForm
     {
         CsharpSingleton<GuideAgent>.Instance.EnterModule("Siege");
         //第一次进入会师
-        string extraData = PlayerData.Instance.GetExtraData((ExtraTypes)1);
+        string extraData = PlayerData.Instance.GetExtraData(1);
         // The guide step record is stored in the player's extra data, so the first-entry guide
         // starts only while "{55000}" is absent from it.
         if (!extraData.Contains("{55000}"))

@@ -302,7 +302,7 @@ public class UI_Tower : UIForm
 		{
 			if (i < _ItemsTowerOutput.Count && null != _ItemsTowerOutput[i])
 			{
-				_ItemsTowerOutput[i].Init(TowerData.TowerOutput[i], 0L, 0L);
+				_ItemsTowerOutput[i].Init(TowerData.TowerOutput[i], 0, 0);
 			}
 		}
 	}

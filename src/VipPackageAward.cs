@@ -2,6 +2,8 @@ using System.Collections.Generic;
 
 public class VipPackageAward
 {
+    public const int Type_3 = 3;
+
     public int AwardID;
     public int Group;
     public int Type;

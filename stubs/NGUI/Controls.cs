@@ -67,7 +67,7 @@ public class UIScrollBar : UISlider
 public class UIScrollView : MonoBehaviour
 {
     public UIProgressBar horizontalScrollBar, verticalScrollBar;
-    public Action onDragStarted;
+    [NonSerialized] public Action onDragStarted;
 
     public void MoveRelative(Vector3 relative)
     {
@@ -87,7 +87,7 @@ public class UIScrollView : MonoBehaviour
 public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200f;
-    public Action onReposition;
+    [NonSerialized] public Action onReposition;
 
     void Update() { Reposition(); enabled = false; }
 
@@ -118,7 +118,7 @@ public class UIGrid : MonoBehaviour
 public class UITextList : MonoBehaviour
 {
     public UILabel textLabel;
-    public Action DelegateUpdateText, DelegateScrow;
+    [NonSerialized] public Action DelegateUpdateText, DelegateScrow;
     readonly List<string> mLines = new List<string>();
     float mScroll;
 

@@ -35,8 +35,8 @@ public class UIEventListener : MonoBehaviour
     public delegate void VoidDelegate(GameObject go);
     public delegate void BoolDelegate(GameObject go, bool state);
 
-    public VoidDelegate onClick, onDoubleClick;
-    public BoolDelegate onPress;
+    [NonSerialized] public VoidDelegate onClick, onDoubleClick;
+    [NonSerialized] public BoolDelegate onPress;
 
     public static UIEventListener Get(GameObject go)
     {
@@ -55,7 +55,6 @@ public class UICamera : MonoBehaviour
     public static RaycastHit lastHit;
 
     public Camera cachedCamera => GetComponent<Camera>();
-    public new Camera camera => GetComponent<Camera>();
 
     // The host's click: a press and release on go, then the click (UICamera.onClick, the object's
     // UIEventListener.onClick, then OnClick sent to its components: UIButton, UIToggle, scripts).

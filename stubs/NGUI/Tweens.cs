@@ -86,8 +86,9 @@ public class TweenScale : UITweener
     }
 }
 
-// its from/to transforms come from the missing prefabs, so it only keeps the tween's state
+// their from/to come from the missing prefabs, so they only keep the tween's state
 public class TweenTransform : UITweener { }
+public class TweenPositionX : UITweener { }
 
 public class UIPlayTween : MonoBehaviour
 {

@@ -24,7 +24,7 @@ public class UIWidget : UIRect
     public Color color = Color.white;
     public int depth;
     public Pivot pivot = Pivot.Center;
-    public Action onChange;
+    [NonSerialized] public Action onChange;
     [SerializeField] int mWidth = 100, mHeight = 100;
 
     public override float alpha { get { return color.a; } set { color.a = value; } }
@@ -104,7 +104,7 @@ public class UILabel : UIWidget
 
 public class UIPanel : UIRect
 {
-    public Action<UIPanel> onClipMove;
+    [NonSerialized] public Action<UIPanel> onClipMove;
     [SerializeField] Vector2 mClipOffset;
 
     public Vector2 clipOffset

@@ -57,6 +57,7 @@ namespace UnityEngine
         }
 
         public void SendMessage(string method, object arg = null, SendMessageOptions opt = SendMessageOptions.RequireReceiver) => Engine.Send(this, method, arg, opt);
+        public void SendMessage(string method, SendMessageOptions opt) => Engine.Send(this, method, null, opt);
 
         public static GameObject Find(string path) => Engine.Find(path);
     }

@@ -15,7 +15,7 @@ namespace UnityEngine
         public static RuntimePlatform Platform { get => Application.platform; set => Application.platform = value; }
         public static Func<string, IEnumerable<Type>> SceneResolver { get; set; }
         public static void Step(float deltaTime) => Engine.Step(deltaTime);
-        public static GameObject[] Roots => Engine.Scene().Where(g => g.transform.parent == null).ToArray();
+        public static GameObject[] Roots => Engine.Scene().Where(g => g.transform.parent == null && g.activeSelf).ToArray();
         public static GameObject Find(string path) => Engine.Find(path, true);
         public static string PathOf(GameObject g) => g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
         public static bool Call(GameObject target, string method, string arg) => Engine.HostCall(target, method, arg);
@@ -217,6 +217,8 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             var copy = CopyTree(src, map);
             copy.name = src.name + "(Clone)";
+            copy.transform.position = src.transform.position;
+            copy.transform.rotation = src.transform.rotation;
             foreach (var kv in map.Where(kv => kv.Key is Component && !(kv.Key is Transform)).ToList())
                 foreach (var f in Serialized(kv.Key.GetType(), true)) f.SetValue(kv.Value, Remap(f.GetValue(kv.Key), map));
             foreach (var g in Tree(copy).Where(x => x.activeInHierarchy).ToList())

@@ -26,6 +26,7 @@ namespace UnityEngine
 
         public static void Destroy(Object o) => Engine.Destroy(o, 0f);
         public static void Destroy(Object o, float t) => Engine.Destroy(o, t);
+        public static void DestroyObject(Object o) => Engine.Destroy(o, 0f);
         public static void DestroyImmediate(Object o) => Engine.DestroyNow(o);
         public static void DontDestroyOnLoad(Object o) { var g = Engine.Root(o); if (g != null) g.dontDestroy = true; }
 

@@ -19,6 +19,7 @@ namespace UnityEngine
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public float[] layerCullDistances { get; set; } = new float[32];
+        public int pixelWidth => (int)(rect.width * Screen.width);
 
         float aspect => rect.width * Screen.width / (rect.height * Screen.height);
         // Half extents of the view at distance z from the camera.
@@ -67,6 +68,7 @@ namespace UnityEngine
         }
         // Art is missing: a renderer without a material gets a blank one when asked.
         public Material material { get => sharedMaterial ?? (sharedMaterial = new Material()); set => sharedMaterial = value; }
+        public Material[] materials => sharedMaterials;
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }

@@ -70,7 +70,7 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public string text => Encoding.UTF8.GetString(bytes);
+        public string text => Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF');
         public byte[] bytes { get; internal set; }
     }
 
@@ -95,7 +95,7 @@ namespace UnityEngine
             if (type == typeof(TextAsset))
             {
                 var dir = Path.Combine(root, Path.GetDirectoryName(path) ?? "");
-                var file = Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name) : null;
+                var file = Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) : null;
                 o = file == null ? null : new TextAsset { name = name, bytes = File.ReadAllBytes(file) };
             }
             else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))

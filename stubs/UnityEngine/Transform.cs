@@ -79,6 +79,9 @@ namespace UnityEngine
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }
 
+        public Matrix4x4 localToWorldMatrix => new Matrix4x4(this, false);
+        public Matrix4x4 worldToLocalMatrix => new Matrix4x4(this, true);
+
         public void Rotate(Vector3 euler, Space space = Space.Self)
         {
             var q = Quaternion.Euler(euler);
@@ -98,5 +101,15 @@ namespace UnityEngine
             var d = target - position;
             if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
         }
+    }
+
+    // the transform's point mapping (or its inverse) in place of the 4x4 numbers
+    public struct Matrix4x4
+    {
+        readonly Transform t;
+        readonly bool inverse;
+        internal Matrix4x4(Transform t, bool inverse) { this.t = t; this.inverse = inverse; }
+        public Vector3 MultiplyPoint(Vector3 p) => inverse ? t.InverseTransformPoint(p) : t.TransformPoint(p);
+        public Vector3 MultiplyPoint3x4(Vector3 p) => MultiplyPoint(p);
     }
 }

@@ -1,0 +1,5 @@
+public enum ACHIEVEMENT_TYPE
+{
+    PET_INVASION_EVENT = 20,
+    PET_INVASION = 21,
+}

@@ -1,0 +1,4 @@
+public static class ACTIONTYPE_SHOW
+{
+    public const int ACTIONTYPE_SHOW_WIN = 1;
+}

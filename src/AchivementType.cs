@@ -1,0 +1,4 @@
+public enum AchivementType
+{
+    AchivementType_5 = 5,
+}

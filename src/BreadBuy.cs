@@ -1,0 +1,5 @@
+public class BreadBuy
+{
+    public int Times;
+    public int Diamonds;
+}

@@ -1,0 +1,5 @@
+public class CfgAttrInfo
+{
+    public float baseValue;
+    public float growValue;
+}

@@ -1,0 +1,1 @@
+public class ChatBlackListGrid : UI_LoopGrid<ChatBlackListCell, BlackListInfo> { }

@@ -1,0 +1,1 @@
+public class ChatGrid : UI_LoopGrid<ChatCell, ChatMsg> { }

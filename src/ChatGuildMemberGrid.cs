@@ -1,0 +1,1 @@
+public class ChatGuildMemberGrid : UI_LoopGrid<FriendIcon, GuildMember> { }

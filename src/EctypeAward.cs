@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+public class EctypeAward
+{
+    public int Index;
+    public List<ItemDrop> DropList = new List<ItemDrop>();
+    public List<ItemDrop> WillDropList = new List<ItemDrop>();
+}

@@ -1,0 +1,4 @@
+public static class EctypeConfig
+{
+    public const int ECTYPE_INVALID = -1;
+}

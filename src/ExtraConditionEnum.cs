@@ -1,0 +1,4 @@
+public static class ExtraConditionEnum
+{
+    public const int COMPLETE_GUIDE = 1;
+}

@@ -1,0 +1,6 @@
+public class ForgeData
+{
+    public int ItemID;
+    public int ItemNum;
+    public bool MainItem;
+}

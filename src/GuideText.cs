@@ -1,0 +1,6 @@
+public class GuideText
+{
+    public int MinLevel;
+    public int MaxLevel;
+    public string Text;
+}

@@ -1,0 +1,5 @@
+public class MoneyBuy
+{
+    public int Times;
+    public int Diamonds;
+}

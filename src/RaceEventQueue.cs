@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class RaceEventQueue
+{
+    public int Index;
+    public List<int> events = new List<int>();
+}

@@ -1,0 +1,4 @@
+public enum RequestType
+{
+    RequestType_Player = 0,
+}

@@ -1,0 +1,7 @@
+public class RoleVoice
+{
+    public string model;
+    public string bornSound;
+    public string deathSound;
+    public string ultraSound;
+}

@@ -1,0 +1,5 @@
+public enum pvp_type
+{
+    ECTYPE = 1,
+    ARENA = 2,
+}
