@@ -15,10 +15,15 @@ static class Program
     static readonly Dictionary<string, Type[]> Scenes = new Dictionary<string, Type[]>
     {
         { "LoginScene", new[] { typeof(Login) } },
-        { "CreateRoleScene", new[] { typeof(UI_CreateRole) } },
         { "NoviceLoginScene", new[] { typeof(PSNoviceLogin) } },
-        { "Ectype_0100_lm", new[] { typeof(MainCity) } },
-        { "Ectype_0200_bl", new[] { typeof(MainCity) } },
+    };
+
+    // UI scene -> its form class, where the two names differ
+    static readonly Dictionary<string, string> FormNames = new Dictionary<string, string>
+    {
+        { "UI_Embattle", "UI_EmbattleControl" },
+        { "UI_HeroArray", "UI_FasetSetArry" },
+        { "UI_Gacha", "UI_GachaControl" },
     };
 
     static void Main()
@@ -29,7 +34,10 @@ static class Program
         EngineHost.SceneResolver = Resolve;
         new GameObject("PSTestSetting").AddComponent<PSTestSetting>();
         new GameObject("SceneStart").AddComponent<SceneStart>();
-        new GameObject("SceneCommon").AddComponent<SceneCommon>();
+        Panel(new GameObject("SceneCommon").AddComponent<SceneCommon>(), "m_Loading");
+        new GameObject("UI_Load").AddComponent<UI_Load>();
+        // the guide's mask covers the whole screen in its prefab
+        new GameObject("UI_Guide").AddComponent<UI_Guide>().transform.Find("m_Guide").GetComponent<UIWidget>().SetDimensions(1280, 720);
 
         var lines = new BlockingCollection<string>();
         new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
@@ -62,8 +70,11 @@ static class Program
     static IEnumerable<Type> Resolve(string scene)
     {
         Type[] types;
+        if (scene == "CreateRoleScene") return CreateRole();
+        if (scene == "Ectype_0100_lm" || scene == "Ectype_0200_bl") return MainCityScene();
         if (Scenes.TryGetValue(scene, out types)) return types;
-        Type form = typeof(UIForm).Assembly.GetType(scene);
+        string name;
+        Type form = typeof(UIForm).Assembly.GetType(FormNames.TryGetValue(scene, out name) ? name : scene);
         UIFlag flag;
         if (form == null || !Enum.TryParse(scene, out flag)) return Type.EmptyTypes;
         return Form(form, flag);
@@ -76,6 +87,44 @@ static class Program
         UIForm ui = (UIForm)UnityEngine.Object.FindObjectOfType(form);
         typeof(UIForm).GetField("m_UIID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ui, flag);
         CsharpSingleton<UIManager>.Instance.RegisterUI(flag, ui);
+    }
+
+    // The profession panel stands beside the camp panel (which hides itself on confirming) and starts hidden.
+    static IEnumerable<Type> CreateRole()
+    {
+        yield return typeof(UI_CreateRole);
+        Transform select = UnityEngine.Object.FindObjectOfType<UI_CreateRole>().transform.Find("_ProSelect");
+        select.SetParent(null, false);
+        select.gameObject.SetActive(false);
+        // the stand-in fills parts two levels deep: the profession grid gets its own parts here
+        ProfessionToggleGrid grid = new GameObject("_GridToggles").AddComponent<ProfessionToggleGrid>();
+        grid.transform.SetParent(select, false);
+        UnityEngine.Object.Destroy(select.Find("_GridToggles").gameObject);
+        typeof(UI_ProfessionSlect).GetField("_GridToggles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(select.GetComponent<UI_ProfessionSlect>(), grid);
+    }
+
+    // The city's camera rig holds its Camera in a child; MainCity looks the rig up on Awake. The settings panel is open.
+    static IEnumerable<Type> MainCityScene()
+    {
+        yield return typeof(MainCityCamera);
+        MainCityCamera rig = UnityEngine.Object.FindObjectOfType<MainCityCamera>();
+        Camera camera = new GameObject("Camera").AddComponent<Camera>();
+        camera.transform.SetParent(rig.transform, false);
+        typeof(MainCityCamera).GetField("_camera", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(rig, camera);
+        yield return typeof(MainCity);
+        MainCity city = UnityEngine.Object.FindObjectOfType<MainCity>();
+        Panel(city, "m_FeastTip");
+        Panel(city, "m_LabelOnlineTimeAward");
+        Panel(city, "m_GuildBossTip");
+        yield return typeof(MainSetting);
+    }
+
+    // A widget that the code shows and hides through its parent (SetParentActiveEx) sits in a panel of its own in the prefab.
+    static void Panel(Component owner, string field)
+    {
+        Transform panel = new GameObject(field + "Panel").transform;
+        panel.SetParent(owner.transform, false);
+        owner.transform.Find(field).SetParent(panel, false);
     }
 
     static void Show()

@@ -1,4 +1,5 @@
 public enum ActivityType
 {
     EXP,
+    share,
 }

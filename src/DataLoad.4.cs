@@ -821,7 +821,7 @@ public partial class DataLoad : CsharpSingleton<DataLoad>
     /// Only start entries are checked. When several match, the one returned depends on Dictionary
     /// enumeration order, which is unspecified.
     /// </summary>
-    public NPCTalk GetNPCTalk(int ectypeId, int battleIndex, bool isBattleEnd)
+    public NPCTalk GetNPCTalk(int ectypeId, int battleIndex, bool isBattleEnd = false)
     {
         foreach (var item in m_NPCTalk)
         {

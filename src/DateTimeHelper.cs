@@ -32,8 +32,10 @@ public static class DateTimeHelper
         return time;
     }
 
-    public static bool SameDate(DateTime a, DateTime b)
+    // a day that starts at the given hour, e.g. 5: 04:00 still counts as the day before
+    public static bool SameDate(DateTime a, DateTime b, int hour = 0)
     {
-        return a.Date == b.Date;
+        long shift = hour * TimeSpan.TicksPerHour;
+        return (a.Ticks - shift) / TimeSpan.TicksPerDay == (b.Ticks - shift) / TimeSpan.TicksPerDay;
     }
 }

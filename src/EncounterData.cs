@@ -92,7 +92,7 @@ using System;
             {
                 return;
             }
-            if (msg.result == clientmsg.msgAckEngagementHelp.Result.R_Success)
+            if (msg.result == clientmsg.msgAckEngagementHelp.Result.R_Succ)
             {
                 IsHaveHelper = true;
                 // Local count only; InitEncounterData and the notify message overwrite it with the

@@ -4,4 +4,9 @@ public static class FileHelper
     {
         return System.IO.Path.Combine(paths);
     }
+
+    public static string PathCombine(string path, string[] paths)
+    {
+        return System.IO.Path.Combine(path, System.IO.Path.Combine(paths));
+    }
 }

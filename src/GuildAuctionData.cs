@@ -175,7 +175,7 @@ public class GuildAuctionData : CsharpSingleton<GuildAuctionData>
 	/// <param name="isShowHand">秀手的方式</param>
 	public void AskBuyItem(int saleId, int price, bool isShowHand)
 	{
-		clientmsg.msgReqAuctionGuildItem.AuctionType showHand = isShowHand ? clientmsg.msgReqAuctionGuildItem.AuctionType.SHOW_HAND : clientmsg.msgReqAuctionGuildItem.AuctionType.BID_PRICE;
+		clientmsg.msgReqAuctionGuildItem.AuctionType showHand = isShowHand ? clientmsg.msgReqAuctionGuildItem.AuctionType.AuctionType_Showhand : clientmsg.msgReqAuctionGuildItem.AuctionType.AuctionType_Normal;
 		if (Test_GuildAutionData.useTestData)
 		{
 			CsharpSingleton<Test_GuildAutionData>.Instance.SendAuctionGuildItem(saleId, showHand, price);

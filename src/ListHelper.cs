@@ -9,12 +9,12 @@ public static class ListHelper
         return list == null || list.Count == 0;
     }
 
-    public static void AddHash<T>(List<T> list, T item)
+    public static void AddHash<T>(this List<T> list, T item)
     {
         if (!list.Contains(item)) list.Add(item);
     }
 
-    public static void AddRangeHash<T>(List<T> list, IEnumerable<T> items)
+    public static void AddRangeHash<T>(this List<T> list, IEnumerable<T> items)
     {
         foreach (T item in items) AddHash(list, item);
     }

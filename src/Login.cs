@@ -12,6 +12,7 @@ public class Login : MonoBehaviour
     private UILabel m_ServerName;
 
     public static Login Instance { get; private set; }
+    private bool m_IsPlatformLogin;
 
     void Awake()
     {
@@ -23,6 +24,7 @@ public class Login : MonoBehaviour
         MessageDispatcher.msgReqServerListRes += OnMsgServerList;
         MessageDispatcher.LoginResponse += OnMsgLoginResponse;
         MessageDispatcher.ClientInit += OnMsgClientInit;
+        PlatformFactory.User.On_LoginCallback += OnPlatformLogin;
     }
 
     void Start()
@@ -44,6 +46,7 @@ public class Login : MonoBehaviour
         MessageDispatcher.msgReqServerListRes -= OnMsgServerList;
         MessageDispatcher.LoginResponse -= OnMsgLoginResponse;
         MessageDispatcher.ClientInit -= OnMsgClientInit;
+        PlatformFactory.User.On_LoginCallback -= OnPlatformLogin;
         ServerMsg.Instance.CloseSocket();
         LoginMsg.Instance.CloseSocket();
         Instance = null;
@@ -60,7 +63,17 @@ public class Login : MonoBehaviour
         if (state == SocketState.StateConnected)
         {
             CsharpSingleton<LoginData>.Instance.OnCenterConnected();
+            if (m_IsPlatformLogin) ServerMsg.Instance.SendServerList(true);
+            m_IsPlatformLogin = false;
         }
+    }
+
+    // Signed in on the platform (the SDK, or the Syrimex account): the server list comes from the center server.
+    private void OnPlatformLogin(bool result)
+    {
+        if (!result) return;
+        if (ServerMsg.Instance.GetSocketState() == SocketState.StateConnected) ServerMsg.Instance.SendServerList(true);
+        else m_IsPlatformLogin = true;
     }
 
     private void OnMsgServerList(msgReqServerListRes msg)

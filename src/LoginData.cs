@@ -122,7 +122,6 @@ public class LoginData : CsharpSingleton<LoginData>
         PlayerPrefs.Save();
         PlatformFactory.User.Uid = msg.platform_account;
         PlatformFactory.User.LoginCallback(true, null);
-        ServerMsg.Instance.SendServerList(true);
     }
 
     public void OnMsgRegisteredPlatformRes(msgRegisteredPlatformRes msg)

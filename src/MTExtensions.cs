@@ -62,6 +62,16 @@ public static class MTExtensions
         transform.localPosition = pos;
     }
 
+    public static void SetLocalPos(this GameObject go, Vector3 pos)
+    {
+        go.transform.localPosition = pos;
+    }
+
+    public static float GetLocalScaleX(this Transform transform)
+    {
+        return transform.localScale.x;
+    }
+
     public static void SetLocalScale(this Transform transform, float scale)
     {
         transform.localScale = Vector3.one * scale;

@@ -106,7 +106,7 @@ public class MainCityCamera : MonoBehaviour
         return true;
     }
 
-    public bool GazeAt(Transform target, float duration, Vector3 offset, float fieldOfView)
+    public bool GazeAt(Transform target, float duration, Vector3 offset, float fieldOfView = 0f)
     {
         if (_state == State.Gaze)
         {

@@ -2247,7 +2247,7 @@ public class NetMsg : NetSocket
     /// Every account and device field is forwarded exactly as given, along with the oneKey and
     /// isLock flags.
     /// </summary>
-    public void SendRegisterPlatform(string bindName,string platformAccount,string platformPassWord,string deviceNumber,string passWordBack,bool oneKey,bool isLock)
+    public void SendRegisterPlatform(string bindName,string platformAccount,string platformPassWord,string deviceNumber,string passWordBack,bool oneKey = false,bool isLock = false)
     {
         var msg = new msgBindPlatform();
         msg.bind_name= bindName;

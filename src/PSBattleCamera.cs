@@ -517,7 +517,7 @@ public class PSBattleCamera : MonoBehaviour
 		
 		// At the start the camera stays on the pet with index 2; while running it follows the pet
 		// with the smallest x.
-		if(_raceControl.state == PSRaceControl.State.Start)
+		if(_raceControl.state == PSRaceControl.State.PreRun)
 		{
 			runner = listRacePet.Find((PSRacePet info) =>
 			{

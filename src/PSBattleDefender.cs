@@ -97,7 +97,7 @@ public class PSBattleDefender : PSBattleRole
         _auraEffectName = monster.auraEffect;
         _jobLocationType = monster.jobLocationType;
         _modelName = monster.model;
-        _mass = monster.mass;
+        _mass = (int)monster.mass;
         _listStartSkillId.Add(monster.startSkillId);
         InitAllSkill(monster.dicSkill.ToInt());
     }

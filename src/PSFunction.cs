@@ -81,6 +81,19 @@ public static class PSFunction
         return center;
     }
 
+    // the smallest x, y and z over the points
+    public static Vector3 GetMinPos(params Vector3[] poss)
+    {
+        Vector3 min = poss[0];
+        for (int i = 1; i < poss.Length; i++)
+        {
+            min.x = Mathf.Min(min.x, poss[i].x);
+            min.y = Mathf.Min(min.y, poss[i].y);
+            min.z = Mathf.Min(min.z, poss[i].z);
+        }
+        return min;
+    }
+
     /// <summary>
     /// 获取技能解释文本内容
     /// </summary>

@@ -37,14 +37,14 @@ public class PSRaceStart : MonoBehaviour
 		Transform petRoot = new GameObject("PetRoot").transform;
 		foreach (var kvPair in todayOrYesterdayData.dicRacePet)
 		{
-			Pet pet = CsharpSingleton<DataLoad>.Instance.GetPet(kvPair.Value.petTableID);
+			Pet pet = CsharpSingleton<DataLoad>.Instance.GetPet((int)kvPair.Value.petTableID);
 			if (null == pet) { continue; }
 			GameObject modelObj = CsharpSingleton<PSLoadPrefab>.Instance.InstantiateModel(pet.Model);
 			if (null == modelObj) {  continue; }
 			// raceIndex is one-based while _initPoints is zero-based, so raceIndex 1 stands on
 			// _initPoints[0].
-			int index = kvPair.Value.raceIndex - 1;
-			int rank = kvPair.Value.rank;
+			int index = (int)kvPair.Value.raceIndex - 1;
+			int rank = (int)kvPair.Value.rank;
 			// Run speed is chosen by final rank, not by lane: the pet ranked 3 takes events[2].
 			int runSpeed = raceEventQueue.events[rank - 1];
 			string masterName = kvPair.Value.petMasterName + CsharpSingleton<DataLoad>.Instance.GetClientTips("PSRaceStart1") + pet.Name;

@@ -263,6 +263,18 @@ public class PauseObject : PauseChildObject
         }
     }
 
+    public void CancelGameInvoke(InvokeHander method)
+    {
+        if (!_validInvokeInfos || method == null) return;
+        for (int i = 0; i < _invokeInfos.Count; i++)
+        {
+            if (method.Equals(_invokeInfos[i].method))
+            {
+                _invokeInfos[i].canRemove = true;
+            }
+        }
+    }
+
     ///<summary>
     ///该函数为CancelInvoke修改函数，仅用于使用GameInvoke的调用。
     ///该函数不指定具体的todo函数，将会取消该物体上所有用GameInvoke的调用。

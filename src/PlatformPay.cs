@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
-public abstract class PlatformPay
+public abstract class PlatformPay : MonoBehaviour
 {
     public Action<bool> On_PayCallback;
 

@@ -11,6 +11,7 @@ public class PlayerData : CPlayer
 	/// starts empty.
 	/// </summary>
 	static PlayerData s_Instance;
+	public const int SEEKPETNUM = 3;	//寻宝宠物数
 
 	public ObscuredInt RoleExp;//经验
 	ObscuredInt _Action;

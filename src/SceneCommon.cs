@@ -869,7 +869,7 @@ public class SceneCommon : MonoBehaviour
     /// failed lookup only skips that hero, while a missing charm bone or effect still ends the
     /// whole call.
     /// </summary>
-    public void LoadBattlers(Dictionary<int, LoadParams> dicBattlers, CPlayer cPlayer, CHero curMaster, bool isPvp)
+    public void LoadBattlers(Dictionary<int, LoadParams> dicBattlers, CPlayer cPlayer, CHero curMaster, bool isPvp = false)
     {
         LoadParams master = GetMaster(curMaster, cPlayer, isPvp);
         if (master == null) return;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using clientmsg;
 
 public class SetCampCameraPos : MonoBehaviour
 {

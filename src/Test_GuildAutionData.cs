@@ -101,7 +101,7 @@ public class Test_GuildAutionData : CsharpSingleton<Test_GuildAutionData>
         }
         else if (saleId == 102)
         {
-            if (auctionType == msgReqAuctionGuildItem.AuctionType.Show_Price)
+            if (auctionType == msgReqAuctionGuildItem.AuctionType.AuctionType_Normal)
             {
                 msgAuction.result = msgAckAuctionGuildItem.Result.Result_Fail_DkpLimit;
                 foreach (var item in _listGuildItem)
@@ -124,7 +124,7 @@ public class Test_GuildAutionData : CsharpSingleton<Test_GuildAutionData>
         }
         else
         {
-            if (auctionType == msgReqAuctionGuildItem.AuctionType.Show_Price)
+            if (auctionType == msgReqAuctionGuildItem.AuctionType.AuctionType_Normal)
             {
                 msgAuction.result = msgAckAuctionGuildItem.Result.Result_Succ_Wait;
                 foreach (var item in _listGuildItem)

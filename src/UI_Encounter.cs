@@ -302,7 +302,7 @@ public class UI_Encounter : UIForm
             {
                 return;
             }
-            _HelperHead.Init( tempJob.Star, (int)tempHero.Level, (int)tempHero.Power, tempJob.Head );
+            _HelperHead.Init( tempJob.Star, (int)tempHero.Level, (int)tempHero.Power, tempJob.Head, JobLocationType.All, 0 );
         }
     }
 

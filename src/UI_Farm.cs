@@ -67,7 +67,7 @@ public class UI_Farm : UIForm
 
     void OnDisable()
     {
-        CsharpSingleton<GuideAgent>.Instance.EnterModule("Valley");
+        CsharpSingleton<GuideAgent>.Instance.ExitModule("Valley");
         _Farm.On_BtnMine -= BtnField;
         _Farm.On_BtnProduct -= BtnProduct;
         MessageDispatcher.ClientInit -= ReLogin;

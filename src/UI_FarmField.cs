@@ -127,9 +127,7 @@ public class UI_FarmField : MonoBehaviour
             for (int i = 0; i < FarmData.Instance.m_MineInfo.lstMineGrid.Count; i++)
             {
                 FarmFieldBoxIcon a = Instantiate(icon) as FarmFieldBoxIcon;
-                // This checks the prefab, not the new instance, so a null result from Instantiate
-                // is not skipped here.
-                if (null == icon)
+                if (null == a)
                 {
                     continue;
                 }

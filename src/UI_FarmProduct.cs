@@ -119,9 +119,7 @@ public class UI_FarmProduct : MonoBehaviour
         {
             m_LabelNpcTalk.SetTextEx((this._NacTalklst[this._Index]));
         }
-        // The index wraps after two steps, so a third talk line is never shown; with fewer lines
-        // the label keeps its old text for the missing slot.
-        if (++this._Index >= 2)
+        if (++this._Index >= this._NacTalklst.Count)
         {
             this._Index = 0;
         }

@@ -164,7 +164,7 @@ public class UI_LevelLookUpTower : MonoBehaviour
         // runs on the same entry, and an empty list throws here.
         if (_listTowerHeroEnermys[0] != null)
         {
-            _listTowerHeroEnermys[0].Init((int)masterJob.Star, (int)curMaster.Level, (int)curMaster.Power, masterJob.Head, JobLocationType.All);
+            _listTowerHeroEnermys[0].Init((int)masterJob.Star, (int)curMaster.Level, (int)curMaster.Power, masterJob.Head, JobLocationType.All, 0);
         }
         _listTowerHeroEnermys[0].SetActiveEx(true);
 
@@ -189,7 +189,7 @@ public class UI_LevelLookUpTower : MonoBehaviour
             // below does nothing.
             if (j < _listTowerHeroEnermys.Count && _listTowerHeroEnermys[j] != null)
             {
-                _listTowerHeroEnermys[j].Init((int)job.Star, (int)curRetinue.Level, (int)curRetinue.Power, job.Head, job.JobLoaction);
+                _listTowerHeroEnermys[j].Init((int)job.Star, (int)curRetinue.Level, (int)curRetinue.Power, job.Head, job.JobLoaction, 0);
             }
             ++j;
         }
@@ -219,7 +219,7 @@ public class UI_LevelLookUpTower : MonoBehaviour
 
         if (_listTowerHeroEnermys[0] != null)
         {
-            _listTowerHeroEnermys[0].Init((int)masterJob.Star, (int)curMaster.Level, (int)curMaster.Power, masterJob.Head, JobLocationType.All);
+            _listTowerHeroEnermys[0].Init((int)masterJob.Star, (int)curMaster.Level, (int)curMaster.Power, masterJob.Head, JobLocationType.All, 0);
         }
         _listTowerHeroEnermys[0].SetActiveEx(true);
 
@@ -242,7 +242,7 @@ public class UI_LevelLookUpTower : MonoBehaviour
 
             if (j < _listTowerHeroEnermys.Count && _listTowerHeroEnermys[j] != null)
             {
-                _listTowerHeroEnermys[j].Init((int)job.Star, (int)curRetinue.Level, (int)curRetinue.Power, job.Head, job.JobLoaction);
+                _listTowerHeroEnermys[j].Init((int)job.Star, (int)curRetinue.Level, (int)curRetinue.Power, job.Head, job.JobLoaction, 0);
             }
             ++j;
         }

@@ -88,8 +88,8 @@ public class UI_StarControl : UIForm
         CsharpSingleton<UIManager>.Instance.OnOpenUI += OnOpenUI;
         CsharpSingleton<UIManager>.Instance.OnCloseUI += OnCloseUI;
 
-        m_CurrentHero.ShowTag(false);
-		m_NextHero.ShowTag(false);
+        m_CurrentHero.ShowTag(false, false, false);
+		m_NextHero.ShowTag(false, false, false);
 
 		List<CHero> tempHeroList = new List<CHero>();
 		tempHeroList.AddRange(PlayerData.Instance.MasterList.Values);

@@ -19,6 +19,7 @@ static class Program
     static readonly Assembly Msgs = typeof(clientmsg.ClientInit).Assembly;
     static readonly Dictionary<string, string> Replies = new Dictionary<string, string>();
     static readonly List<NetworkStream> Clients = new List<NetworkStream>();
+    static readonly Dictionary<string, int> Turns = new Dictionary<string, int>();
     static JsonObject Seed;
     static readonly JsonSerializerOptions Json = new JsonSerializerOptions
     {
@@ -65,22 +66,29 @@ static class Program
         return t != null && typeof(ProtoBuf.IExtensible).IsAssignableFrom(t) ? t : null;
     }
 
-    static object Build(string name, JsonNode json, object request)
+    static object Build(string name, JsonNode json, object request, bool deep = false)
     {
         Type t = MsgType(name);
         if (t == null) return null;
         json = json ?? Seed[name];
-        if (json != null) return json.Deserialize(t, Json);
-        object msg = Activator.CreateInstance(t);
-        if (request != null)
-            foreach (PropertyInfo p in t.GetProperties())
-            {
-                PropertyInfo q = request.GetType().GetProperty(p.Name);
-                if (q == null || q.PropertyType != p.PropertyType) continue;
-                if (p.CanWrite) p.SetValue(msg, q.GetValue(request));
-                else if (p.GetValue(msg) is IList list) foreach (object o in (IList)q.GetValue(request)) list.Add(o);
-            }
+        // a list in the seed gives one reply after the other, the last one for good
+        if (json is JsonArray turns) lock (Turns) { Turns.TryGetValue(name, out int i); Turns[name] = i + 1; json = turns[Math.Min(i, turns.Count - 1)]; }
+        object msg = json != null ? json.Deserialize(t, Json) : Activator.CreateInstance(t);
+        if (request != null) Copy(msg, request, json as JsonObject, deep);
         return msg;
+    }
+
+    // the request's same-named fields go into the reply where the seed does not set them; deep: into its messages too
+    static void Copy(object msg, object request, JsonObject seeded, bool deep)
+    {
+        foreach (PropertyInfo p in msg.GetType().GetProperties())
+        {
+            if (seeded != null && seeded.ContainsKey(p.Name)) { if (deep && seeded[p.Name] is JsonObject inner && p.GetValue(msg) is ProtoBuf.IExtensible m) Copy(m, request, inner, deep); continue; }
+            PropertyInfo q = request.GetType().GetProperty(p.Name);
+            if (q == null || q.PropertyType != p.PropertyType) continue;
+            if (p.CanWrite) p.SetValue(msg, q.GetValue(request));
+            else if (p.GetValue(msg) is IList list) foreach (object o in (IList)q.GetValue(request)) list.Add(o);
+        }
     }
 
     static void Serve(TcpClient client)
@@ -104,6 +112,9 @@ static class Program
                 Replies.TryGetValue(t.Name, out reply);
                 Console.WriteLine("<- " + t.Name + " " + JsonSerializer.Serialize(req, t, Json) + (reply != null ? " -> " + reply : ""));
                 if (reply != null) Send(s, Build(reply, null, req));
+                // a reply that the real server sends after the answer (the seed's "then"), built with the request's fields
+                string then = (string)Seed["then"]?[t.Name];
+                if (then != null) Send(s, Build(then, null, req, true));
             }
         }
         catch (Exception e) { Console.WriteLine(e.Message); }

@@ -7,6 +7,7 @@ namespace UnityEngine
     {
         public static AssetBundle CreateFromFile(string path) => null;
         public Object mainAsset { get; }
+        public Object Load(string name) => mainAsset;
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 

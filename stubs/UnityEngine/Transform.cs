@@ -61,7 +61,11 @@ namespace UnityEngine
         {
             get { var s = localScale; var p = pt == null ? Vector3.one : pt.lossyScale; return new Vector3(s.x * p.x, s.y * p.y, s.z * p.z); }
         }
-        public Vector3 forward => rotation * Vector3.forward;
+        public Vector3 forward
+        {
+            get => rotation * Vector3.forward;
+            set => rotation = Quaternion.LookRotation(value);
+        }
         public Vector3 up => rotation * Vector3.up;
         public Vector3 right => rotation * Vector3.right;
 
@@ -71,6 +75,7 @@ namespace UnityEngine
             var v = localPosition + localRotation * new Vector3(p.x * s.x, p.y * s.y, p.z * s.z);
             return pt == null ? v : pt.TransformPoint(v);
         }
+        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             var q = pt == null ? p : pt.InverseTransformPoint(p);

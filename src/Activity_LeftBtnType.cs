@@ -1,0 +1,5 @@
+// The mode that UI_Activity opens in (exData[1])
+public enum Activity_LeftBtnType
+{
+    GetItem = 2,
+}
