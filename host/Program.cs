@@ -26,6 +26,12 @@ static class Program
         { "UI_Gacha", "UI_GachaControl" },
     };
 
+    // UI scene -> widgets (paths under its form) that the code shows and hides through their parent: each sits in a panel of its own
+    static readonly Dictionary<string, string[]> FormPanels = new Dictionary<string, string[]>
+    {
+        { "UI_Bag", new[] { "m_UIDesc", "m_UIDescPanel/m_UIDesc/m_LabelPrice" } },
+    };
+
     static void Main()
     {
         string dir = Directory.GetCurrentDirectory();
@@ -35,7 +41,9 @@ static class Program
         new GameObject("PSTestSetting").AddComponent<PSTestSetting>();
         new GameObject("SceneStart").AddComponent<SceneStart>();
         Panel(new GameObject("SceneCommon").AddComponent<SceneCommon>(), "m_Loading");
+        SceneCommon.Instance.Hide(); // its pop-ups start hidden, as in its prefab
         new GameObject("UI_Load").AddComponent<UI_Load>();
+        new GameObject("Notification").AddComponent<Notification>();
         // the guide's mask covers the whole screen in its prefab
         new GameObject("UI_Guide").AddComponent<UI_Guide>().transform.Find("m_Guide").GetComponent<UIWidget>().SetDimensions(1280, 720);
 
@@ -87,6 +95,22 @@ static class Program
         UIForm ui = (UIForm)UnityEngine.Object.FindObjectOfType(form);
         typeof(UIForm).GetField("m_UIID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ui, flag);
         CsharpSingleton<UIManager>.Instance.RegisterUI(flag, ui);
+        string[] panels;
+        if (FormPanels.TryGetValue(flag.ToString(), out panels))
+            foreach (string path in panels)
+            {
+                int i = path.LastIndexOf('/');
+                Panel(i < 0 ? ui.transform : ui.transform.Find(path.Substring(0, i)), path.Substring(i + 1));
+            }
+        // the bag's tabs: the prefab wires each to OnToggleChange with its index
+        UI_Bag bag = ui as UI_Bag;
+        if (bag != null)
+            for (int i = 1; i <= 5; i++)
+            {
+                int index = i;
+                UIToggle tab = bag.transform.Find("_ContainerTypeToggle" + i).GetComponent<UIToggle>();
+                EventDelegate.Add(tab.onChange, () => bag.OnToggleChange(tab, index));
+            }
     }
 
     // The profession panel stands beside the camp panel (which hides itself on confirming) and starts hidden.

@@ -1,6 +1,3 @@
-/// <summary>
-/// One shielded player in the chat black list.
-/// </summary>
 public class BlackListInfo
 {
     public string Name = string.Empty;

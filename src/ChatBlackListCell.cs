@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// One shielded player; its remove button hands the name to DelegateChatButtonDown.
-/// </summary>
 public class ChatBlackListCell : MonoBehaviour
 {
     public delegate void HandlerName(GameObject go, string name);

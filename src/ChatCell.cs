@@ -1,9 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// One chat line: the sender's head, name, time and text. A click on it hands the message to
-/// DelegateChatButtonDown.
-/// </summary>
 public class ChatCell : MonoBehaviour
 {
     public delegate void HandlerChat(GameObject go, ChatMsg msg);

@@ -30,7 +30,16 @@ public class Login : MonoBehaviour
     void Start()
     {
         ServerMsg.Instance.Connect(CsharpSingleton<LoaderManager>.Instance.CenterServerIP, CsharpSingleton<LoaderManager>.Instance.CenterServerPort);
-        PlatformFactory.User.Login();
+        // a Syrimex account that logged out signs in again with its account, not through the platform
+        if (CsharpSingleton<LoginData>.Instance.IsReLogin)
+        {
+            CsharpSingleton<LoginData>.Instance.IsReLogin = false;
+            LoginSyrimex();
+        }
+        else
+        {
+            PlatformFactory.User.Login();
+        }
     }
 
     void Update()
@@ -63,6 +72,7 @@ public class Login : MonoBehaviour
         if (state == SocketState.StateConnected)
         {
             CsharpSingleton<LoginData>.Instance.OnCenterConnected();
+            ServerMsg.Instance.SendMsgReqFunctionalManage();
             if (m_IsPlatformLogin) ServerMsg.Instance.SendServerList(true);
             m_IsPlatformLogin = false;
         }

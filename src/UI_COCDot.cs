@@ -1,10 +1,6 @@
 using UnityEngine;
 using clientmsg;
 
-/// <summary>
-/// One numbered point on the camp-war map. A click focuses it and, while marching, asks to move
-/// there; a drag pans the map.
-/// </summary>
 public class UI_COCDot : MonoBehaviour
 {
     public delegate void HandlerDot(UI_COCDot dot);

@@ -1,9 +1,6 @@
 using UnityEngine;
 using clientmsg;
 
-/// <summary>
-/// One leaderboard row; the row's board type picks which field of AllRankType it reads.
-/// </summary>
 public class UI_RankIcon : MonoBehaviour
 {
     public delegate void HandlerGuild(SingleGuildOrderBriefInfo info);

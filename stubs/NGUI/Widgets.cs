@@ -113,9 +113,10 @@ public class UIPanel : UIRect
         set { if (mClipOffset == value) return; mClipOffset = value; onClipMove?.Invoke(this); }
     }
 
-    public Vector4 finalClipRegion => new Vector4(mClipOffset.x, mClipOffset.y, 0f, 0f);
-    public Vector2 mMin => mClipOffset;
-    public Vector2 mMax => mClipOffset;
+    // no clipping set: the region is the screen, as NGUI gives for a panel without clipping
+    public Vector4 finalClipRegion => new Vector4(mClipOffset.x, mClipOffset.y, Screen.width, Screen.height);
+    public Vector2 mMin => mClipOffset - new Vector2(Screen.width, Screen.height) * 0.5f;
+    public Vector2 mMax => mClipOffset + new Vector2(Screen.width, Screen.height) * 0.5f;
     public void UpdateTransformMatrix() { }
 }
 

@@ -83,9 +83,10 @@ namespace UnityEngine
 
         internal static Component Add(GameObject g, Type t, List<Type> chain)
         {
+            foreach (var r in t.GetCustomAttributes<RequireComponent>(true)) if (g.GetComponent(r.type) == null) Add(g, r.type, chain);
             var c = (Component)Create(t);
             Attach(g, c);
-            if (c is MonoBehaviour) Fill(c, chain ?? new List<Type>());
+            if (c is MonoBehaviour) Fill(c, c, chain ?? new List<Type>());
             if (g.activeInHierarchy) Wake(c);
             return c;
         }
@@ -112,24 +113,46 @@ namespace UnityEngine
                         yield return f;
         }
 
-        static void Fill(Component c, List<Type> chain)
+        // Unity fills serialized fields from the scene; here a null field, or a null slot of an array the code itself sized, gets a blank
+        // placeholder: a child object for a GameObject or Component, an instance (filled the same way) for a [Serializable] class of the game's.
+        // It goes down to a fixed depth and skips a type already being filled up the chain.
+        internal static int depth = int.TryParse(Environment.GetEnvironmentVariable("E2DEPTH"), out var d) ? d : 3;
+        static void Fill(object o, Component host, List<Type> chain)
         {
-            chain.Add(c.GetType());
-            foreach (var f in Serialized(c.GetType(), false))
+            chain.Add(o.GetType());
+            foreach (var f in Serialized(o.GetType(), false))
             {
-                if (f.GetValue(c) != null || standIns.Contains(f.DeclaringType.Assembly.GetName().Name)) continue;
+                if (standIns.Contains(f.DeclaringType.Assembly.GetName().Name)) continue;
                 var ft = f.FieldType;
-                if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), new int[ft.GetArrayRank()]));
-                else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-                else if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && chain.Count < 3 && !chain.Contains(ft))
-                {
-                    var child = new GameObject(f.Name);
-                    child.transform.SetParent(c.transform, false);
-                    f.SetValue(c, ft == typeof(GameObject) ? child : ft == typeof(Transform) ? child.transform : Add(child, ft, chain));
-                }
+                var v = f.GetValue(o);
+                if (v is Array a && a.Rank == 1)
+                    for (int i = 0; i < a.Length; i++) { if (a.GetValue(i) == null) a.SetValue(Placeholder(host, f.Name + "[" + i + "]", ft.GetElementType(), chain), i); }
+                else if (v != null) continue;
+                else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), new int[ft.GetArrayRank()]));
+                else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
+                else f.SetValue(o, Placeholder(host, f.Name, ft, chain));
             }
             chain.RemoveAt(chain.Count - 1);
         }
+
+        static object Placeholder(Component host, string name, Type t, List<Type> chain)
+        {
+            if (t.IsAbstract || chain.Count >= depth && t != typeof(GameObject) || chain.Contains(t)) return null;
+            if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
+            {
+                var child = new GameObject(name);
+                child.transform.SetParent(host.transform, false);
+                return t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : Add(child, t, chain);
+            }
+            if (!Inline(t)) return null;
+            var o = Create(t);
+            Fill(o, host, chain);
+            return o;
+        }
+
+        // A [Serializable] class of the game's, which Unity keeps inline in the component that holds it.
+        static bool Inline(Type t) => t.IsClass && !t.IsGenericType && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t)
+            && !typeof(Object).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly && !standIns.Contains(t.Assembly.GetName().Name);
 
         internal static bool HostCall(GameObject g, string name, string arg)
         {
@@ -248,6 +271,12 @@ namespace UnityEngine
         static object Remap(object v, Dictionary<Object, Object> map)
         {
             if (v is Object o) return map.TryGetValue(o, out var n) ? n : o;
+            if (v != null && Inline(v.GetType()))
+            {
+                var r = Create(v.GetType());
+                foreach (var f in Serialized(v.GetType(), true)) f.SetValue(r, Remap(f.GetValue(v), map));
+                return r;
+            }
             if (v is Array a)
             {
                 var r = Array.CreateInstance(a.GetType().GetElementType(), a.Length);

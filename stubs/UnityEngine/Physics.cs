@@ -63,11 +63,11 @@ namespace UnityEngine
         }
     }
 
-    // No Java here: the class has no static fields to give.
+    // No Java here: a static object (the activity) is a stand-in that only logs the calls made on it.
     public class AndroidJavaObject
     {
-        public T GetStatic<T>(string field) => default;
-        public void Call(string method, params object[] args) { }
+        public T GetStatic<T>(string field) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default;
+        public void Call(string method, params object[] args) => Debug.Log("Java " + method + "(" + string.Join(", ", args) + ")");
     }
 
     public class AndroidJavaClass : AndroidJavaObject
