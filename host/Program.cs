@@ -7,7 +7,7 @@ using System.Linq;
 using System.Threading;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
     const float Step = 1f / 30f;
 
@@ -32,7 +32,24 @@ static class Program
         { "UI_Bag", new[] { "m_UIDesc", "m_UIDescPanel/m_UIDesc/m_LabelPrice" } },
     };
 
+    // Real time between frames; a test may shorten it (the game's own clock still moves by Step).
+    public static int FrameMilliseconds = (int)(Step * 1000);
+
     static void Main()
+    {
+        Boot();
+        var lines = new BlockingCollection<string>();
+        new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
+        while (!EngineHost.QuitRequested && !lines.IsCompleted)
+        {
+            Frame();
+            string line;
+            if (lines.TryTake(out line) && !Run(line)) return;
+        }
+    }
+
+    // The first scene: the engine pointed at Assets/Resources, then the objects that the first scene holds.
+    public static void Boot()
     {
         string dir = Directory.GetCurrentDirectory();
         while (!Directory.Exists(Path.Combine(dir, "Assets/Resources"))) dir = Path.GetDirectoryName(dir);
@@ -46,33 +63,30 @@ static class Program
         new GameObject("Notification").AddComponent<Notification>();
         // the guide's mask covers the whole screen in its prefab
         new GameObject("UI_Guide").AddComponent<UI_Guide>().transform.Find("m_Guide").GetComponent<UIWidget>().SetDimensions(1280, 720);
-
-        var lines = new BlockingCollection<string>();
-        new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
-        while (!EngineHost.QuitRequested && !lines.IsCompleted)
-        {
-            Frame();
-            string line;
-            if (!lines.TryTake(out line)) continue;
-            string[] a = line.Trim().Split(' ', 4);
-            GameObject go = a.Length > 1 && a[0] != "wait" ? EngineHost.Find(a[1]) : null;
-            if (a.Length > 1 && a[0] != "wait" && go == null) { Console.WriteLine("not found: " + a[1]); continue; }
-            switch (a[0])
-            {
-                case "show": Show(); break;
-                case "click": UICamera.Click(go); break;
-                case "call": if (!EngineHost.Call(go, a[2], a.Length > 3 ? a[3] : null)) Console.WriteLine("no " + a[2] + " on " + a[1]); break;
-                case "type": go.GetComponent<UIInput>().value = a.Length > 2 ? line.Trim().Split(' ', 3)[2] : string.Empty; break;
-                case "wait": for (float t = 0; t < float.Parse(a[1]); t += Step) Frame(); break;
-                case "quit": return;
-            }
-        }
     }
 
-    static void Frame()
+    // One command; false on quit.
+    public static bool Run(string line)
+    {
+        string[] a = line.Trim().Split(' ', 4);
+        GameObject go = a.Length > 1 && a[0] != "wait" ? EngineHost.Find(a[1]) : null;
+        if (a.Length > 1 && a[0] != "wait" && go == null) { Console.WriteLine("not found: " + a[1]); return true; }
+        switch (a[0])
+        {
+            case "show": Show(); break;
+            case "click": UICamera.Click(go); break;
+            case "call": if (!EngineHost.Call(go, a[2], a.Length > 3 ? a[3] : null)) Console.WriteLine("no " + a[2] + " on " + a[1]); break;
+            case "type": go.GetComponent<UIInput>().value = a.Length > 2 ? line.Trim().Split(' ', 3)[2] : string.Empty; break;
+            case "wait": for (float t = 0; t < float.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture); t += Step) Frame(); break;
+            case "quit": return false;
+        }
+        return true;
+    }
+
+    public static void Frame()
     {
         EngineHost.Step(Step);
-        Thread.Sleep((int)(Step * 1000));
+        Thread.Sleep(FrameMilliseconds);
     }
 
     static IEnumerable<Type> Resolve(string scene)
@@ -102,6 +116,9 @@ static class Program
                 int i = path.LastIndexOf('/');
                 Panel(i < 0 ? ui.transform : ui.transform.Find(path.Substring(0, i)), path.Substring(i + 1));
             }
+        // the money gacha's NPC model carries its animations
+        if (ui is UI_GachaControl)
+            ui.transform.Find("_NPCMoney").gameObject.AddComponent<Animation>();
         // the bag's tabs: the prefab wires each to OnToggleChange with its index
         UI_Bag bag = ui as UI_Bag;
         if (bag != null)

@@ -14,7 +14,7 @@ using System.Text.Json.Serialization;
 using System.Text.RegularExpressions;
 using System.Threading;
 
-static class Program
+public static class Program
 {
     static readonly Assembly Msgs = typeof(clientmsg.ClientInit).Assembly;
     static readonly Dictionary<string, string> Replies = new Dictionary<string, string>();
@@ -28,10 +28,26 @@ static class Program
         Converters = { new JsonStringEnumConverter() },
     };
 
+    static TcpListener Listener;
+
     static void Main(string[] args)
     {
+        Start(args.Length > 0 ? args[0] : null);
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] parts = line.Trim().Split(' ', 3);
+            if (parts[0] == "push" && parts.Length > 1 && !Push(parts[1], parts.Length > 2 ? parts[2] : null)) Console.WriteLine("unknown type " + parts[1]);
+        }
+    }
+
+    // Loads the seed (the sample beside the program when none is named) and listens, once; a later call only changes the seed.
+    public static void Start(string seedPath)
+    {
         string dir = AppContext.BaseDirectory;
-        Seed = JsonNode.Parse(File.ReadAllText(args.Length > 0 ? args[0] : Path.Combine(dir, "seed.json"))).AsObject();
+        Seed = JsonNode.Parse(File.ReadAllText(seedPath ?? Path.Combine(dir, "seed.json"))).AsObject();
+        lock (Turns) Turns.Clear();
+        Replies.Clear();
         // request -> reply: the type a method sends together with the ShowLoading<Reply> it waits for
         foreach (string file in new[] { "NetMsg.cs", "ServerMsg.cs", "LoginMsg.cs" })
             foreach (string method in Regex.Split(File.ReadAllText(Path.Combine(dir, file)), @"\n\s*(?:public|private|protected)\s[^\n;=]*\("))
@@ -44,20 +60,21 @@ static class Program
             }
         foreach (var pair in Seed["replies"]?.AsObject() ?? new JsonObject())
             Replies[pair.Key] = (string)pair.Value;
+        if (Listener != null) return;
         int port = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "VersionVerify.json")))["CenterServerPort"].GetValue<int>();
-        var listener = new TcpListener(IPAddress.Loopback, port);
-        listener.Start();
+        Listener = new TcpListener(IPAddress.Loopback, port);
+        Listener.Start();
         Console.WriteLine("GameServer on 127.0.0.1:" + port + ", " + Replies.Count + " request/reply pairs");
-        new Thread(() => { while (true) { TcpClient c = listener.AcceptTcpClient(); new Thread(() => Serve(c)) { IsBackground = true }.Start(); } }) { IsBackground = true }.Start();
-        string line;
-        while ((line = Console.ReadLine()) != null)
-        {
-            string[] parts = line.Trim().Split(' ', 3);
-            if (parts[0] != "push" || parts.Length < 2) continue;
-            object msg = Build(parts[1], parts.Length > 2 ? JsonNode.Parse(parts[2]) : null, null);
-            if (msg == null) { Console.WriteLine("unknown type " + parts[1]); continue; }
-            lock (Clients) foreach (NetworkStream s in Clients.ToArray()) Send(s, msg);
-        }
+        new Thread(() => { while (true) { TcpClient c = Listener.AcceptTcpClient(); new Thread(() => Serve(c)) { IsBackground = true }.Start(); } }) { IsBackground = true }.Start();
+    }
+
+    // Sends a notification of that type (from the JSON, else from the seed) to every client.
+    public static bool Push(string type, string json)
+    {
+        object msg = Build(type, json != null ? JsonNode.Parse(json) : null, null);
+        if (msg == null) return false;
+        lock (Clients) foreach (NetworkStream s in Clients.ToArray()) Send(s, msg);
+        return true;
     }
 
     static Type MsgType(string name)

@@ -14,6 +14,8 @@ namespace UnityEngine
         public static string PersistentDataPath { get => Application.persistentPath; set => Application.persistentPath = value; }
         public static RuntimePlatform Platform { get => Application.platform; set => Application.platform = value; }
         public static Func<string, IEnumerable<Type>> SceneResolver { get; set; }
+        // The scripts that a prefab loaded from Resources (path as asked, e.g. "Prefab/Model/TYmeinv") holds, as its scene holds a root's.
+        public static Func<string, IEnumerable<Type>> PrefabResolver { get; set; }
         public static void Step(float deltaTime) => Engine.Step(deltaTime);
         public static GameObject[] Roots => Engine.Scene().Where(g => g.transform.parent == null && g.activeSelf).ToArray();
         public static GameObject Find(string path) => Engine.Find(path, true);
@@ -115,8 +117,9 @@ namespace UnityEngine
 
         // Unity fills serialized fields from the scene; here a null field, or a null slot of an array the code itself sized, gets a blank
         // placeholder: a child object for a GameObject or Component, an instance (filled the same way) for a [Serializable] class of the game's.
-        // It goes down to a fixed depth and skips a type already being filled up the chain.
-        internal static int depth = int.TryParse(Environment.GetEnvironmentVariable("E2DEPTH"), out var d) ? d : 3;
+        // It skips a type already being filled up the chain and stops at a depth of 10, where the guard has ended every fill in src/ anyway
+        // (the biggest forms, e.g. EquipMgr, make about 2000 objects in under 0.3 s).
+        const int depth = 10;
         static void Fill(object o, Component host, List<Type> chain)
         {
             chain.Add(o.GetType());
@@ -235,6 +238,7 @@ namespace UnityEngine
         // ---- instantiate ----
         internal static Object Clone(Object o)
         {
+            if (!o) throw new ArgumentException("The Object you want to instantiate is null.");
             var src = (o as GameObject) ?? (o as Component)?.gameObject;
             if (src == null) return o.Copy();
             var map = new Dictionary<Object, Object>();

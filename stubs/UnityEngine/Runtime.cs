@@ -100,8 +100,11 @@ namespace UnityEngine
             }
             else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
+                // A model or effect prefab carries its Animation, and the scripts that the host names for its path.
                 var g = new GameObject(name) { isAsset = true };
-                o = type == typeof(GameObject) ? g : type == typeof(Transform) ? g.transform : type.IsAbstract ? null : g.AddComponent(type);
+                g.AddComponent<Animation>();
+                foreach (var t in EngineHost.PrefabResolver?.Invoke(path) ?? Type.EmptyTypes) g.AddComponent(t);
+                o = type == typeof(GameObject) ? g : type == typeof(Transform) ? g.transform : type.IsAbstract ? null : g.GetComponent(type) ?? g.AddComponent(type);
             }
             else if (!type.IsAbstract)
             {

@@ -53,6 +53,7 @@ public class NetworkTests
     [Fact]
     public void RequestCrossesTheWireAndTheReplyReachesItsHandler()
     {
+        Play.Boot();
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         var socket = new NetSocket();
@@ -80,7 +81,7 @@ public class NetworkTests
             Until(() => { socket.Update(); return got != null; });
             Assert.Equal(42u, got.user_num);
             peer.GetStream().Write(b, 6, b.Length - 6);
-            Until(() => { socket.Update(); Console.WriteLine(socket.GetSocketState() + " " + got.center_id); return got.center_id == 4; });
+            Until(() => { socket.Update(); return got.center_id == 4; });
             Assert.Equal(7u, got.user_num);
         }
         finally

@@ -1,0 +1,70 @@
+extern alias server;
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine, the game's singletons and the server stand-in are one per process: tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Drives the program as host/ joins it (its first scene, scene table and commands), against the server stand-in on loopback.
+public static class Play
+{
+    static bool booted;
+
+    public static void Boot()
+    {
+        if (booted) return;
+        booted = true;
+        Directory.SetCurrentDirectory(Path.Combine(Here(), "../.."));
+        server::Program.Start(null);
+        EngineHost.PersistentDataPath = Directory.CreateTempSubdirectory("game-tests").FullName;
+        Program.FrameMilliseconds = 1;
+        Program.Boot();
+        Assert.True(Until(() => Find("Login") != null), "the login scene opens");
+    }
+
+    static string Here([System.Runtime.CompilerServices.CallerFilePath] string file = "") => Path.GetDirectoryName(file);
+
+    public static void Run(params string[] lines)
+    {
+        foreach (string line in lines) Assert.True(Program.Run(line), line);
+    }
+
+    // Runs frames until done holds, for at most the given game seconds.
+    public static bool Until(Func<bool> done, float seconds = 10)
+    {
+        for (float t = 0; t < seconds; t += 1 / 30f)
+        {
+            if (done()) return true;
+            Program.Frame();
+        }
+        return done();
+    }
+
+    public static GameObject Find(string path)
+    {
+        GameObject go = EngineHost.Find(path);
+        return go != null && go.activeInHierarchy ? go : null;
+    }
+
+    public static T Get<T>(string path) where T : Component
+    {
+        GameObject go = EngineHost.Find(path);
+        return go == null ? null : go.GetComponent<T>();
+    }
+
+    // Job 2 as a user does it, from the login scene to the main city, unless the city is already up.
+    public static void InCity(string account = "tester")
+    {
+        Boot();
+        if (UnityEngine.Object.FindObjectOfType<MainCity>() != null) return;
+        Run("call Login LoginSyrimex", "call Login/m_SyrimexLogin InitLoginForm",
+            "type Login/m_SyrimexLogin/_LoginInputAccount " + account, "type Login/m_SyrimexLogin/_LoginInputPwd pw",
+            "call Login/m_SyrimexLogin OnBtnLogin_Login");
+        Assert.True(Until(() => CsharpSingleton<LoginData>.Instance.ServerList.Count > 0), "the server list arrives");
+        Run("call Login OnBtnSelectServer 1", "call Login OnBtnEnterGame");
+        Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "the main city opens");
+        Run("wait 1");
+    }
+}
