@@ -88,7 +88,7 @@ namespace UnityEngine
             foreach (var r in t.GetCustomAttributes<RequireComponent>(true)) if (g.GetComponent(r.type) == null) Add(g, r.type, chain);
             var c = (Component)Create(t);
             Attach(g, c);
-            if (c is MonoBehaviour) Fill(c, c, chain ?? new List<Type>());
+            if (c is MonoBehaviour) Fill(c, c, "", chain ?? new List<Type>());
             if (g.activeInHierarchy) Wake(c);
             return c;
         }
@@ -116,11 +116,12 @@ namespace UnityEngine
         }
 
         // Unity fills serialized fields from the scene; here a null field, or a null slot of an array the code itself sized, gets a blank
-        // placeholder: a child object for a GameObject or Component, an instance (filled the same way) for a [Serializable] class of the game's.
+        // placeholder: a child object for a GameObject or Component, an instance (filled the same way, its
+        // placeholders named field.member) for a [Serializable] class of the game's.
         // It skips a type already being filled up the chain and stops at a depth of 10, where the guard has ended every fill in src/ anyway
         // (the biggest forms, e.g. EquipMgr, make about 2000 objects in under 0.3 s).
         const int depth = 10;
-        static void Fill(object o, Component host, List<Type> chain)
+        static void Fill(object o, Component host, string prefix, List<Type> chain)
         {
             chain.Add(o.GetType());
             foreach (var f in Serialized(o.GetType(), false))
@@ -129,11 +130,11 @@ namespace UnityEngine
                 var ft = f.FieldType;
                 var v = f.GetValue(o);
                 if (v is Array a && a.Rank == 1)
-                    for (int i = 0; i < a.Length; i++) { if (a.GetValue(i) == null) a.SetValue(Placeholder(host, f.Name + "[" + i + "]", ft.GetElementType(), chain), i); }
+                    for (int i = 0; i < a.Length; i++) { if (a.GetValue(i) == null) a.SetValue(Placeholder(host, prefix + f.Name + "[" + i + "]", ft.GetElementType(), chain), i); }
                 else if (v != null) continue;
                 else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), new int[ft.GetArrayRank()]));
                 else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
-                else f.SetValue(o, Placeholder(host, f.Name, ft, chain));
+                else f.SetValue(o, Placeholder(host, prefix + f.Name, ft, chain));
             }
             chain.RemoveAt(chain.Count - 1);
         }
@@ -149,7 +150,7 @@ namespace UnityEngine
             }
             if (!Inline(t)) return null;
             var o = Create(t);
-            Fill(o, host, chain);
+            Fill(o, host, name + ".", chain);
             return o;
         }
 
