@@ -24,6 +24,9 @@ public static class Program
         { "UI_Embattle", "UI_EmbattleControl" },
         { "UI_HeroArray", "UI_FasetSetArry" },
         { "UI_Gacha", "UI_GachaControl" },
+        { "UI_Chat", "UIChat" },
+        { "UI_FirstPayAward", "UI_FirstPay" },
+        { "UI_Book", "UI_HandbookControl" },
     };
 
     // UI scene -> widgets (paths under its form) that the code shows and hides through their parent: each sits in a panel of its own
@@ -55,6 +58,8 @@ public static class Program
         while (!Directory.Exists(Path.Combine(dir, "Assets/Resources"))) dir = Path.GetDirectoryName(dir);
         EngineHost.ResourcesRoot = Path.Combine(dir, "Assets/Resources");
         EngineHost.SceneResolver = Resolve;
+        // a model prefab carries its animation script
+        EngineHost.PrefabResolver = path => path.StartsWith("Prefab/Model/") ? new[] { typeof(PSRoleAnim) } : Type.EmptyTypes;
         new GameObject("PSTestSetting").AddComponent<PSTestSetting>();
         new GameObject("SceneStart").AddComponent<SceneStart>();
         Panel(new GameObject("SceneCommon").AddComponent<SceneCommon>(), "m_Loading");
@@ -119,6 +124,12 @@ public static class Program
         // the money gacha's NPC model carries its animations
         if (ui is UI_GachaControl)
             ui.transform.Find("_NPCMoney").gameObject.AddComponent<Animation>();
+        // the guild's create panel and its own guild's panel hold their scripts in the prefab
+        if (ui is UI_Guild)
+        {
+            ui.transform.Find("m_GuildList/m_GuildCreate").gameObject.AddComponent<UI_GuildCreate>();
+            ui.transform.Find("m_GuildRoot").gameObject.AddComponent<UI_GuildMember>();
+        }
         // the bag's tabs: the prefab wires each to OnToggleChange with its index
         UI_Bag bag = ui as UI_Bag;
         if (bag != null)

@@ -116,10 +116,9 @@ namespace UnityEngine
         }
 
         // Unity fills serialized fields from the scene; here a null field, or a null slot of an array the code itself sized, gets a blank
-        // placeholder: a child object for a GameObject or Component, an instance (filled the same way, its
-        // placeholders named field.member) for a [Serializable] class of the game's.
-        // It skips a type already being filled up the chain and stops at a depth of 10, where the guard has ended every fill in src/ anyway
-        // (the biggest forms, e.g. EquipMgr, make about 2000 objects in under 0.3 s).
+        // placeholder: a child object for a GameObject or Component; for a [Serializable] class of the game's an instance filled the same way
+        // (its children named field.member). A type already being filled up the chain is skipped; the fill stops at depth 10, where the
+        // guard has ended every fill in src/ anyway (the biggest forms, e.g. EquipMgr, make about 2000 objects in under 0.3 s).
         const int depth = 10;
         static void Fill(object o, Component host, string prefix, List<Type> chain)
         {
