@@ -100,6 +100,7 @@ public static class Program
         if (scene == "CreateRoleScene") return CreateRole();
         if (scene == "Ectype_0100_lm" || scene == "Ectype_0200_bl") return MainCityScene();
         if (Scenes.TryGetValue(scene, out types)) return types;
+        if (scene == "WorldMap") return Form(typeof(UI_WorldMapControl), UIFlag.UI_WorldMap);
         string name;
         Type form = typeof(UIForm).Assembly.GetType(FormNames.TryGetValue(scene, out name) ? name : scene);
         UIFlag flag;
@@ -121,6 +122,16 @@ public static class Program
                 int i = path.LastIndexOf('/');
                 Panel(i < 0 ? ui.transform : ui.transform.Find(path.Substring(0, i)), path.Substring(i + 1));
             }
+        // the heroes' screen: the lists that the prefab fills (five line-up places, eight equipment slots)
+        UI_EmbattleControl embattle = ui as UI_EmbattleControl;
+        if (embattle != null)
+        {
+            Component heroes = (Component)Field(embattle, "m_HeroMgr").GetValue(embattle);
+            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" })
+                Slots(heroes, list, 5);
+            Slots(embattle, "ItemList", 8);
+            Slots(embattle, "m_lstEquiMark", 8);
+        }
         // the money gacha's NPC model carries its animations
         if (ui is UI_GachaControl)
             ui.transform.Find("_NPCMoney").gameObject.AddComponent<Animation>();
@@ -129,6 +140,24 @@ public static class Program
         {
             ui.transform.Find("m_GuildList/m_GuildCreate").gameObject.AddComponent<UI_GuildCreate>();
             ui.transform.Find("m_GuildRoot").gameObject.AddComponent<UI_GuildMember>();
+        }
+        // the world map's chapter icons and progress marks, a chapter's level icons, star boxes and their award icons are laid out in the prefab
+        UI_WorldMapControl map = ui as UI_WorldMapControl;
+        if (map != null)
+        {
+            UI_WorldMapChapterIcon chapter = (UI_WorldMapChapterIcon)Items(map, "_ChapterIconList", 1)[0];
+            chapter.LMChapterId = chapter.BLChapterId = 1;
+            Items(map, "m_lstWorldMapRate", 2);
+            Component ectype = map.transform.Find("_mapEctype").GetComponent<UI_MapEctype>();
+            foreach (string list in new[] { "_ListLevelIcons", "m_lstBoxOpenGobj", "m_lstBoxCloseGobj", "m_lstOpenEffect" }) Items(ectype, list, list == "_ListLevelIcons" ? 2 : 3);
+            Items(ectype, "m_lstAwardIcon", 5);
+        }
+        // the chat's and the rank's tabs: the prefab wires each to its handler
+        foreach (string tab in ui is UIChat ? new[] { "Camp", "World", "Guild", "Friend", "Shield" } : ui is UI_Rank ? new[] { "Arena", "Tower", "Worldboss" } : new string[0])
+        {
+            UIToggle toggle = ui.transform.Find(ui is UIChat ? "_toggle" + tab : "m_Toogle" + (tab == "Arena" ? "Arean" : tab == "Worldboss" ? "WorldBoss" : tab)).GetComponent<UIToggle>();
+            string handler = (ui is UIChat ? "OnToggle" : "OnToogle") + tab;
+            EventDelegate.Add(toggle.onChange, () => EngineHost.Call(ui.gameObject, handler, null));
         }
         // the bag's tabs: the prefab wires each to OnToggleChange with its index
         UI_Bag bag = ui as UI_Bag;
@@ -139,6 +168,21 @@ public static class Program
                 UIToggle tab = bag.transform.Find("_ContainerTypeToggle" + i).GetComponent<UIToggle>();
                 EventDelegate.Add(tab.onChange, () => bag.OnToggleChange(tab, index));
             }
+    }
+
+    // A list that the prefab fills: n children named field0.., each of the list's element type.
+    static System.Collections.IList Items(Component owner, string field, int n)
+    {
+        System.Reflection.FieldInfo f = owner.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+        System.Collections.IList list = (System.Collections.IList)f.GetValue(owner);
+        Type t = f.FieldType.GetGenericArguments()[0];
+        for (int i = 0; i < n; i++)
+        {
+            GameObject go = new GameObject(field + i);
+            go.transform.SetParent(owner.transform, false);
+            list.Add(t == typeof(GameObject) ? go : (object)go.AddComponent(t));
+        }
+        return list;
     }
 
     // The profession panel stands beside the camp panel (which hides itself on confirming) and starts hidden.
@@ -172,6 +216,25 @@ public static class Program
     }
 
     // A widget that the code shows and hides through its parent (SetParentActiveEx) sits in a panel of its own in the prefab.
+    static System.Reflection.FieldInfo Field(object owner, string field)
+    {
+        return owner.GetType().GetField(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+    }
+
+    // a serialized list that the prefab fills: placeholder children up to count
+    static void Slots(Component owner, string field, int count)
+    {
+        System.Reflection.FieldInfo f = Field(owner, field);
+        System.Collections.IList list = (System.Collections.IList)f.GetValue(owner);
+        Type type = f.FieldType.GetGenericArguments()[0];
+        for (int i = list.Count; i < count; i++)
+        {
+            GameObject go = new GameObject(field + "[" + i + "]");
+            go.transform.SetParent(owner.transform, false);
+            list.Add(type == typeof(GameObject) ? (object)go : go.AddComponent(type));
+        }
+    }
+
     static void Panel(Component owner, string field)
     {
         Transform panel = new GameObject(field + "Panel").transform;

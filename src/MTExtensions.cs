@@ -127,7 +127,7 @@ public static class MTExtensions
 
     public static Transform[] GetAllChildren(this Transform transform)
     {
-        return transform.GetComponentsInChildren<Transform>(true);
+        return System.Array.FindAll(transform.GetComponentsInChildren<Transform>(true), t => t != transform);
     }
 
     public static GameObject[] GetAllChildren(this GameObject go)
