@@ -16,6 +16,7 @@ public static class Program
     {
         { "LoginScene", new[] { typeof(Login) } },
         { "NoviceLoginScene", new[] { typeof(PSNoviceLogin) } },
+        { "UI_Battle", new[] { typeof(UI_BattleControl) } },
     };
 
     // UI scene -> its form class, where the two names differ
@@ -58,9 +59,10 @@ public static class Program
         while (!Directory.Exists(Path.Combine(dir, "Assets/Resources"))) dir = Path.GetDirectoryName(dir);
         EngineHost.ResourcesRoot = Path.Combine(dir, "Assets/Resources");
         EngineHost.SceneResolver = Resolve;
-        // a model prefab carries its animation script
-        EngineHost.PrefabResolver = path => path.StartsWith("Prefab/Model/") ? new[] { typeof(PSRoleAnim) } : Type.EmptyTypes;
+        // a model prefab carries its animation script and its collider
+        EngineHost.PrefabResolver = path => path.StartsWith("Prefab/Model/") ? new[] { typeof(PSRoleAnim), typeof(BoxCollider) } : Type.EmptyTypes;
         new GameObject("PSTestSetting").AddComponent<PSTestSetting>();
+        new GameObject("PSPerformanceSetting").AddComponent<PSPerformanceSetting>();
         new GameObject("SceneStart").AddComponent<SceneStart>();
         Panel(new GameObject("SceneCommon").AddComponent<SceneCommon>(), "m_Loading");
         SceneCommon.Instance.Hide(); // its pop-ups start hidden, as in its prefab
@@ -100,6 +102,7 @@ public static class Program
         if (scene == "CreateRoleScene") return CreateRole();
         if (scene == "Ectype_0100_lm" || scene == "Ectype_0200_bl") return MainCityScene();
         if (Scenes.TryGetValue(scene, out types)) return types;
+        if (CsharpSingleton<DataLoad>.Instance.GetEctype(CsharpSingleton<GlobalSet>.Instance.EctypeId)?.mapResourse == scene) return EctypeScene();
         if (scene == "WorldMap") return Form(typeof(UI_WorldMapControl), UIFlag.UI_WorldMap);
         string name;
         Type form = typeof(UIForm).Assembly.GetType(FormNames.TryGetValue(scene, out name) ? name : scene);
@@ -134,7 +137,15 @@ public static class Program
         }
         // the money gacha's NPC model carries its animations
         if (ui is UI_GachaControl)
+        {
             ui.transform.Find("_NPCMoney").gameObject.AddComponent<Animation>();
+            // each draw pendant carries its Animation, which it looks up on Awake
+            foreach (GachaPendent pendent in ui.GetComponentsInChildren<GachaPendent>(true))
+            {
+                pendent.gameObject.AddComponent<Animation>();
+                EngineHost.Call(pendent.gameObject, "Awake", null);
+            }
+        }
         // the guild's create panel and its own guild's panel hold their scripts in the prefab
         if (ui is UI_Guild)
         {
@@ -152,13 +163,29 @@ public static class Program
             foreach (string list in new[] { "_ListLevelIcons", "m_lstBoxOpenGobj", "m_lstBoxCloseGobj", "m_lstOpenEffect" }) Items(ectype, list, list == "_ListLevelIcons" ? 2 : 3);
             Items(ectype, "m_lstAwardIcon", 5);
         }
-        // the chat's and the rank's tabs: the prefab wires each to its handler
-        foreach (string tab in ui is UIChat ? new[] { "Camp", "World", "Guild", "Friend", "Shield" } : ui is UI_Rank ? new[] { "Arena", "Tower", "Worldboss" } : new string[0])
+        // the chat's and the rank's tabs: the prefab wires each toggle to its handler
+        string[] tabs = ui is UIChat ? new[] { "_toggleCamp", "OnToggleCamp", "_toggleWorld", "OnToggleWorld", "_toggleGuild", "OnToggleGuild", "_toggleFriend", "OnToggleFriend", "_toggleShield", "OnToggleShield" }
+            : ui is UI_Rank ? new[] { "m_ToogleArean", "OnToogleArena", "m_ToogleTower", "OnToogleTower", "m_ToogleWorldBoss", "OnToogleWorldboss" } : new string[0];
+        for (int i = 0; i < tabs.Length; i += 2)
         {
-            UIToggle toggle = ui.transform.Find(ui is UIChat ? "_toggle" + tab : "m_Toogle" + (tab == "Arena" ? "Arean" : tab == "Worldboss" ? "WorldBoss" : tab)).GetComponent<UIToggle>();
-            string handler = (ui is UIChat ? "OnToggle" : "OnToogle") + tab;
-            EventDelegate.Add(toggle.onChange, () => EngineHost.Call(ui.gameObject, handler, null));
+            string handler = tabs[i + 1];
+            EventDelegate.Add(((UIToggle)Field(ui, tabs[i]).GetValue(ui)).onChange, () => EngineHost.Call(ui.gameObject, handler, null));
         }
+        // the mail's lists and reader refer to the form and its writer, as in its prefab
+        if (ui is UI_Mail)
+        {
+            foreach (UI_MailContainer list in ui.GetComponentsInChildren<UI_MailContainer>(true))
+            {
+                Field(list, "_mail").SetValue(list, ui);
+                list.OnInit();
+            }
+            UI_MailRead read = ui.GetComponentsInChildren<UI_MailRead>(true)[0];
+            Field(read, "_Mail").SetValue(read, ui);
+            Field(read, "_MailWrite").SetValue(read, Field(ui, "_MailWrite").GetValue(ui));
+        }
+        // the siege's prayer panel starts hidden
+        if (ui is UI_Siege)
+            ui.transform.Find("_PraySkill").gameObject.SetActive(false);
         // the bag's tabs: the prefab wires each to OnToggleChange with its index
         UI_Bag bag = ui as UI_Bag;
         if (bag != null)
@@ -213,6 +240,65 @@ public static class Program
         Panel(city, "m_LabelOnlineTimeAward");
         Panel(city, "m_GuildBossTip");
         yield return typeof(MainSetting);
+    }
+
+    static System.Reflection.FieldInfo Field(Component c, string name) => c.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+    // A dungeon scene (its map name is the ectype's): the battle camera; the map's way line and monster points, which
+    // PSBattleInit hands on; the party's and the monsters' roots; the control with its talk; then the start.
+    static IEnumerable<Type> EctypeScene()
+    {
+        const System.Reflection.BindingFlags F = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        GameObject camera = new GameObject("BattleCamera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<Animation>();
+        camera.AddComponent<PSBattleCamera>();
+        GameObject init = new GameObject("BattleInit");
+        init.SetActive(false);
+        GameObject line = new GameObject("WayLine");
+        line.SetActive(false);
+        line.transform.SetParent(init.transform, false);
+        PSWayLine wayLine = line.AddComponent<PSWayLine>();
+        Transform[] points = new Transform[5];
+        for (int i = 0; i < points.Length; i++)
+        {
+            PSWayPoint point = new GameObject("WayPoint" + i).AddComponent<PSWayPoint>();
+            point.transform.SetParent(line.transform, false);
+            point.transform.position = new Vector3(-10 + 20 * i, 0, 0);
+            point.wayPointNo = i;
+            foreach (PSWayPoint.CameraInfo info in new[] { point.cameraInfo, point.battleCameraInfo })
+            {
+                info.euler = new Vector3(15, -90, 0);
+                info.distance = 12;
+                info.height = 4;
+            }
+            points[i] = point.transform;
+        }
+        wayLine.wayPointList.items = points;
+        GameObject defender = new GameObject("DefenderInfo");
+        defender.SetActive(false);
+        defender.transform.SetParent(init.transform, false);
+        PSDefenderInfo defenderInfo = defender.AddComponent<PSDefenderInfo>();
+        for (int group = 1; group <= 4; group++)
+            for (int pos = 1; pos <= 9; pos++)
+            {
+                PSDefenderPoint point = new GameObject("Point" + group + "_" + pos).AddComponent<PSDefenderPoint>();
+                point.transform.SetParent(defender.transform, false);
+                point.transform.position = new Vector3(15 * group + (pos - 1) / 3 * 1.5f, 0, ((pos - 1) % 3 - 1) * 1.5f);
+                point.transform.rotation = Quaternion.Euler(0, -90, 0);
+                typeof(PSDefenderPoint).GetField("_groupId", F).SetValue(point, group);
+                typeof(PSDefenderPoint).GetField("_posId", F).SetValue(point, pos);
+            }
+        PSBattleInit battleInit = init.AddComponent<PSBattleInit>();
+        typeof(PSBattleInit).GetField("_cgInfo", F).SetValue(battleInit, null);
+        typeof(PSBattleInit).GetField("_wayLines", F).SetValue(battleInit, new[] { wayLine });
+        typeof(PSBattleInit).GetField("_defenderInfos", F).SetValue(battleInit, new[] { defenderInfo });
+        init.SetActive(true);
+        new GameObject("Player");
+        new GameObject("Monster");
+        yield return typeof(PSEctypeControl);
+        yield return typeof(PSEctypeStart);
+        UnityEngine.Object.FindObjectOfType<PSEctypeControl>().gameObject.AddComponent<PSBattleTalk>();
     }
 
     // A widget that the code shows and hides through its parent (SetParentActiveEx) sits in a panel of its own in the prefab.

@@ -97,6 +97,7 @@ public class ChatData : CsharpSingleton<ChatData>
     {
         msgSendChatToUser msg = new msgSendChatToUser();
         msg.chat_type = type;
+        msg.sender_name = string.Empty;
         msg.content = content;
         msg.send_time = (ulong)DateTimeHelper.ToTimestamp(DateTimeHelper.Now);
         Process(msg);

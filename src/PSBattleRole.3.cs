@@ -1011,6 +1011,7 @@ public partial class PSBattleRole : PauseObject, System.IComparable
         _fsm.RegisterState(State.Wait, _fsmWait);
         _fsm.RegisterState(State.TeamRun, _fsmTeamRun);
         _fsm.RegisterState(State.WaitRevive, _fsmWaitRevive);
+        ChangeState(State.None);
     }
 
     // 销毁状态机

@@ -1,14 +1,218 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Part 1: the start, the login, the create role, the guide, the settings and the notifications (jobs 1, 2, 3, 36, 38, 41).
+// Part 1: the start, the login, the create role, the guide, the settings and the notifications (jobs 1, 2, 3, 36, 38, 41); part 2: the messages.
 public class StartTests
 {
+    // How many shown tips read text.
+    static int Tips(string text) =>
+        EngineHost.Find("SceneCommon/m_GameTipsCamera").GetComponentsInChildren<UILabel>().Count(l => l.text == text);
+
+    static string Text(string path) => Play.Get<UILabel>(path).text;
+
+    // What the program (and the server stand-in, in the same process) writes while act runs.
+    static string Log(Action act, bool errors = false)
+    {
+        TextWriter old = errors ? Console.Error : Console.Out;
+        var log = new StringWriter();
+        if (errors) Console.SetError(log); else Console.SetOut(log);
+        try { act(); }
+        finally { if (errors) Console.SetError(old); else Console.SetOut(old); old.Write(log); }
+        return log.ToString();
+    }
+
+    // Log out as the settings do: the confirmation box, then yes.
+    static void Logout()
+    {
+        Play.Run("call MainSetting OnReturnLogin", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => Play.Find("Login/m_SyrimexLogin") != null && UnityEngine.Object.FindObjectOfType<MainCity>() == null), "back at the login scene");
+    }
+
+    static void LoginToServerList(string account)
+    {
+        Play.Run("call Login/m_SyrimexLogin InitLoginForm", "type Login/m_SyrimexLogin/_LoginInputAccount " + account,
+            "type Login/m_SyrimexLogin/_LoginInputPwd pw", "call Login/m_SyrimexLogin OnBtnLogin_Login");
+        Assert.True(Play.Until(() => Play.Find("Login/m_ServerForm") != null), "the server list shows");
+    }
+
+    // A new account on the new-role seed: log out, log in, enter the game, choose the camp and profession; leaves the name input.
+    static void ToProfessionSelect()
+    {
+        Play.InCity();
+        server::Program.Start("stubs/GameServer/seed-newrole.json");
+        Logout();
+        LoginToServerList("newbie");
+        Play.Run("call Login OnBtnEnterGame");
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<UI_CreateRole>() != null), "the create-role scene opens");
+        Play.Run("wait 3", "call UI_CreateRole OnBtnLM", "wait 2", "call UI_CreateRole OnConfirmClick", "wait 2");
+        Assert.NotNull(Play.Find("_ProSelect"));
+        Play.Run("call _ProSelect/_GridToggles/itemParent/itemPrefab(Clone) OnToggle true");
+    }
+
+    // Back to the sample seed's role in the main city.
+    static void BackToSampleRole()
+    {
+        server::Program.Start(null);
+        if (UnityEngine.Object.FindObjectOfType<MainCity>() != null) Logout();
+        Play.InCity();
+        Assert.Equal("Hero", PlayerData.Instance.Name);
+    }
+
     [Fact]
     public void LoginReachesTheMainCityWithTheSeedsRole()
     {
         Play.InCity();
         Assert.Equal("Hero", PlayerData.Instance.Name);
         Assert.Equal(50000, (int)PlayerData.Instance.Money);
+    }
+
+    [Fact]
+    public void StartLoadsConfigAndTablesAndTheLoginSceneListsTheServers()
+    {
+        Play.InCity();
+        Assert.Equal("127.0.0.1", CsharpSingleton<LoaderManager>.Instance.CenterServerIP);
+        Assert.Equal(17000, CsharpSingleton<LoaderManager>.Instance.CenterServerPort);
+        Assert.Equal("Loading...", CsharpSingleton<DataLoad>.Instance.GetClientTips("Loading"));
+        Assert.Equal(11001, CsharpSingleton<DataLoad>.Instance.GetGuide(11000).Next);
+        Assert.NotNull(CsharpSingleton<DataLoad>.Instance.GetLevelupExp(1));
+        Logout();
+        Assert.Equal("Last account: tester", Text("Login/m_SyrimexLogin/_LoginLabelTip"));
+        LoginToServerList("tester");
+        Assert.Equal("Local 1", Text("Login/m_ServerName"));
+        Assert.Equal(17000u, CsharpSingleton<LoginData>.Instance.GetServer(1).server_port);
+        Play.Run("call Login OnBtnEnterGame");
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "the main city opens");
+    }
+
+    [Fact]
+    public void LoginRefusesAnEmptyAccountOrPasswordWithItsTip()
+    {
+        Play.InCity();
+        Logout();
+        int account = Tips("Please enter your account."), pwd = Tips("Please enter your password.");
+        Play.Run("call Login/m_SyrimexLogin InitLoginForm", "type Login/m_SyrimexLogin/_LoginInputAccount", "type Login/m_SyrimexLogin/_LoginInputPwd pw",
+            "call Login/m_SyrimexLogin OnBtnLogin_Login", "type Login/m_SyrimexLogin/_LoginInputAccount tester", "type Login/m_SyrimexLogin/_LoginInputPwd",
+            "call Login/m_SyrimexLogin OnBtnLogin_Login", "wait 1");
+        Assert.Equal(account + 1, Tips("Please enter your account."));
+        Assert.Equal(pwd + 1, Tips("Please enter your password."));
+        Assert.Null(Play.Find("Login/m_ServerForm"));
+        Play.InCity();
+    }
+
+    [Fact]
+    public void CreateRoleRefusesAnEmptyNameThenANamedRoleReachesTheMainCity()
+    {
+        try
+        {
+            ToProfessionSelect();
+            int tips = Tips("Please enter a name for your hero.");
+            string log = Log(() => Play.Run("call _ProSelect OnBtnCreate", "wait 1"));
+            Assert.Equal(tips + 1, Tips("Please enter a name for your hero."));
+            Assert.DoesNotContain("msgCreatRole", log);
+            log = Log(() =>
+            {
+                Play.Run("type _ProSelect/_InputName Aldric", "call _ProSelect OnBtnCreate");
+                Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "the main city opens");
+            });
+            Assert.Contains("<- msgCreatRole {\"job_type\":1,\"name\":\"Aldric\",\"camp\":\"ENUM_CAMPTYPE_LM\"}", log);
+            Assert.Equal(1002u, (uint)PlayerData.Instance.RoleID);
+            Assert.Null(UnityEngine.Object.FindObjectOfType<UI_CreateRole>());
+        }
+        finally { BackToSampleRole(); }
+    }
+
+    [Fact]
+    public void GuideStartsAfterANewRoleAndRecordsItsSteps()
+    {
+        try
+        {
+            // a step left running by an earlier login of the sample role would hold the new one back
+            CsharpSingleton<GuideAgent>.Instance.Hide();
+            ToProfessionSelect();
+            string log = Log(() =>
+            {
+                Play.Run("type _ProSelect/_InputName Aldric", "call _ProSelect OnBtnCreate");
+                Assert.True(Play.Until(() => CsharpSingleton<GuideAgent>.Instance.CurrentGuide == 11000, 20), "the first step starts");
+            });
+            Assert.Equal("{11000}", PlayerData.Instance.GetExtraData(1));
+            Assert.Contains("\"newbie_guide\":{\"key\":1,\"value\":\"{11000}\"}", log);
+            Assert.Equal("Welcome to the kingdom! The forest needs your heroes.", Text("UI_Guide/m_LabelTalk"));
+            // a talk step ends on a tap anywhere, a hand step only on its own button
+            Play.Run("call UI_Guide OnBtnNext", "wait 1", "call UI_Guide OnBtnNext");
+            Assert.Equal(11001, CsharpSingleton<GuideAgent>.Instance.CurrentGuide);
+            Assert.True(CsharpSingleton<GuideAgent>.Instance.EndGuide("MainCity", "Battle"));
+            Assert.Equal(0, CsharpSingleton<GuideAgent>.Instance.CurrentGuide);
+            Assert.Equal("{11000}{11001}", PlayerData.Instance.GetExtraData(1));
+            Assert.Null(Play.Find("UI_Guide/m_Guide"));
+        }
+        finally { BackToSampleRole(); }
+    }
+
+    [Fact]
+    public void SettingsSaveTheSoundAndLogOutOnlyOnConfirm()
+    {
+        Play.InCity();
+        Play.Run("call MainSetting OnToggleSound true");
+        Assert.Equal(1, PlayerPrefs.GetInt("ProjectS_Sound"));
+        Assert.True(PSAudioController.isOpenSound);
+        Play.Run("call MainSetting OnToggleSound false");
+        Assert.Equal(0, PlayerPrefs.GetInt("ProjectS_Sound"));
+        Assert.False(PSAudioController.isOpenSound);
+        Assert.Equal(0f, NGUITools.soundVolume);
+        Play.Run("call MainSetting OnReturnLogin");
+        Assert.Equal("Return to the login screen?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonNo", "wait 1");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<MainCity>());
+        Logout();
+        Assert.Null(Play.Find("Login/m_ServerForm"));
+        Play.InCity();
+    }
+
+    [Fact]
+    public void PauseSchedulesTheRemindersStillAheadAndResumeClearsThem()
+    {
+        Play.InCity();
+        TimeSpan offset = DateTimeHelper.Now - DateTime.Now;
+        try
+        {
+            DateTimeHelper.Now = DateTime.Today.AddHours(8);
+            string log = Log(() => Play.Run("call Notification OnApplicationPause true"));
+            Assert.Contains("Java AddLocalNotification(1, ", log);
+            Assert.Contains("Java AddLocalNotification(4, ", log);
+            // the lunch reminder is off in the settings; at 12:10 only dinner is still ahead
+            Play.Run("call MainSetting OnToggleLuanchAction false");
+            log = Log(() => Play.Run("call Notification OnApplicationPause true"));
+            Assert.DoesNotContain("AddLocalNotification(1, ", log);
+            Assert.Contains("Java AddLocalNotification(4, ", log);
+            Play.Run("call MainSetting OnToggleLuanchAction true");
+            DateTimeHelper.Now = DateTime.Today.AddHours(12).AddMinutes(10);
+            log = Log(() => Play.Run("call Notification OnApplicationPause true"));
+            Assert.DoesNotContain("AddLocalNotification(1, ", log);
+            Assert.Contains("Java AddLocalNotification(4, ", log);
+            log = Log(() => Play.Run("call Notification OnApplicationPause false"));
+            Assert.Contains("Java ClearLocalNotifications()", log);
+            Assert.DoesNotContain("AddLocalNotification", log);
+        }
+        finally { DateTimeHelper.Now = DateTime.Now + offset; }
+    }
+
+    [Fact]
+    public void EveryListedHandlerIsRegisteredUnderItsMessageAndAnUnknownNameIsDropped()
+    {
+        Play.InCity();
+        var handlers = (System.Collections.Generic.Dictionary<string, IMessageHandler>)typeof(MessageDispatcher)
+            .GetField("s_Handlers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        FieldInfo[] fields = typeof(MessageDispatcher).GetFields(BindingFlags.Public | BindingFlags.Static)
+            .Where(f => typeof(IMessageHandler).IsAssignableFrom(f.FieldType)).ToArray();
+        Assert.Equal(fields.Length, handlers.Count);
+        foreach (FieldInfo f in fields)
+            Assert.Same(f.GetValue(null), handlers[f.FieldType.GetGenericArguments()[0].ToString()]);
+        string log = Log(() => MessageDispatcher.Dispatch("clientmsg.msgNoSuchMessage", new MemoryStream(new byte[3])), true);
+        Assert.Contains("clientmsg.msgNoSuchMessageSerializedSize = 3", log);
     }
 }
