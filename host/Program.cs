@@ -36,6 +36,13 @@ public static class Program
         { "UI_Bag", new[] { "m_UIDesc", "m_UIDescPanel/m_UIDesc/m_LabelPrice" } },
     };
 
+    // UI scene -> an icon list of its form that its prefab fills, and how many icons the prefab holds
+    static readonly Dictionary<string, (string field, int count)> FormLists = new Dictionary<string, (string, int)>
+    {
+        { "UI_Sign", ("m_ItemList", 31) },
+        { "UI_Task", ("m_RewardIcons", 3) },
+    };
+
     // Real time between frames; a test may shorten it (the game's own clock still moves by Step).
     public static int FrameMilliseconds = (int)(Step * 1000);
 
@@ -114,8 +121,24 @@ public static class Program
     // The form registers itself on Awake; it is given its flag as its scene would, then registered under it.
     static IEnumerable<Type> Form(Type form, UIFlag flag)
     {
-        yield return form;
-        UIForm ui = (UIForm)UnityEngine.Object.FindObjectOfType(form);
+        (string field, int count) icons;
+        UIForm ui = null;
+        if (FormLists.TryGetValue(flag.ToString(), out icons))
+        {
+            // built asleep, so that its Awake and OnEnable find the icons, as they do in the prefab; UIManager wakes it
+            GameObject go = new GameObject(form.Name);
+            go.SetActive(false);
+            ui = (UIForm)go.AddComponent(form);
+            var items = (List<ItemIcon>)form.GetField(icons.field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ui);
+            for (int i = 0; i < icons.count; i++)
+            {
+                ItemIcon icon = new GameObject(icons.field + i).AddComponent<ItemIcon>();
+                icon.transform.SetParent(go.transform, false);
+                items.Add(icon);
+            }
+        }
+        else yield return form;
+        ui = ui ?? (UIForm)UnityEngine.Object.FindObjectOfType(form);
         typeof(UIForm).GetField("m_UIID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ui, flag);
         CsharpSingleton<UIManager>.Instance.RegisterUI(flag, ui);
         string[] panels;
@@ -139,7 +162,8 @@ public static class Program
         if (ui is UI_GachaControl)
         {
             ui.transform.Find("_NPCMoney").gameObject.AddComponent<Animation>();
-            // each draw pendant carries its Animation, which it looks up on Awake
+            // each draw's camera clip is named and its pendant carries its Animation, which it looks up on Awake
+            foreach (GachaPendentControl draw in ui.GetComponentsInChildren<GachaPendentControl>(true)) draw.StrCameraAnimtionName = "Take 001";
             foreach (GachaPendent pendent in ui.GetComponentsInChildren<GachaPendent>(true))
             {
                 pendent.gameObject.AddComponent<Animation>();
@@ -156,12 +180,13 @@ public static class Program
         UI_WorldMapControl map = ui as UI_WorldMapControl;
         if (map != null)
         {
-            UI_WorldMapChapterIcon chapter = (UI_WorldMapChapterIcon)Items(map, "_ChapterIconList", 1)[0];
+            Slots(map, "_ChapterIconList", 1);
+            UI_WorldMapChapterIcon chapter = ((List<UI_WorldMapChapterIcon>)Field(map, "_ChapterIconList").GetValue(map))[0];
             chapter.LMChapterId = chapter.BLChapterId = 1;
-            Items(map, "m_lstWorldMapRate", 2);
+            Slots(map, "m_lstWorldMapRate", 2);
             Component ectype = map.transform.Find("_mapEctype").GetComponent<UI_MapEctype>();
-            foreach (string list in new[] { "_ListLevelIcons", "m_lstBoxOpenGobj", "m_lstBoxCloseGobj", "m_lstOpenEffect" }) Items(ectype, list, list == "_ListLevelIcons" ? 2 : 3);
-            Items(ectype, "m_lstAwardIcon", 5);
+            foreach (string field in new[] { "_ListLevelIcons", "m_lstBoxOpenGobj", "m_lstBoxCloseGobj", "m_lstOpenEffect" }) Slots(ectype, field, field == "_ListLevelIcons" ? 2 : 3);
+            Slots(ectype, "m_lstAwardIcon", 5);
         }
         // the chat's and the rank's tabs: the prefab wires each toggle to its handler
         string[] tabs = ui is UIChat ? new[] { "_toggleCamp", "OnToggleCamp", "_toggleWorld", "OnToggleWorld", "_toggleGuild", "OnToggleGuild", "_toggleFriend", "OnToggleFriend", "_toggleShield", "OnToggleShield" }
@@ -174,10 +199,10 @@ public static class Program
         // the mail's lists and reader refer to the form and its writer, as in its prefab
         if (ui is UI_Mail)
         {
-            foreach (UI_MailContainer list in ui.GetComponentsInChildren<UI_MailContainer>(true))
+            foreach (UI_MailContainer mails in ui.GetComponentsInChildren<UI_MailContainer>(true))
             {
-                Field(list, "_mail").SetValue(list, ui);
-                list.OnInit();
+                Field(mails, "_mail").SetValue(mails, ui);
+                mails.OnInit();
             }
             UI_MailRead read = ui.GetComponentsInChildren<UI_MailRead>(true)[0];
             Field(read, "_Mail").SetValue(read, ui);
@@ -195,21 +220,6 @@ public static class Program
                 UIToggle tab = bag.transform.Find("_ContainerTypeToggle" + i).GetComponent<UIToggle>();
                 EventDelegate.Add(tab.onChange, () => bag.OnToggleChange(tab, index));
             }
-    }
-
-    // A list that the prefab fills: n children named field0.., each of the list's element type.
-    static System.Collections.IList Items(Component owner, string field, int n)
-    {
-        System.Reflection.FieldInfo f = owner.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
-        System.Collections.IList list = (System.Collections.IList)f.GetValue(owner);
-        Type t = f.FieldType.GetGenericArguments()[0];
-        for (int i = 0; i < n; i++)
-        {
-            GameObject go = new GameObject(field + i);
-            go.transform.SetParent(owner.transform, false);
-            list.Add(t == typeof(GameObject) ? go : (object)go.AddComponent(t));
-        }
-        return list;
     }
 
     // The profession panel stands beside the camp panel (which hides itself on confirming) and starts hidden.

@@ -56,7 +56,7 @@ public static class Formula
         if (type == FormulaType.Cure || type == FormulaType.CureMaxHp || type == FormulaType.CureSubHp)
         {
             result *= Ratio(Get(atk, AttrType.CureRatio) + Get(def, AttrType.BeCureRatio)) * skillRatio;
-            info.value = UnityEngine.Mathf.Max(0, UnityEngine.Mathf.RoundToInt(result + Get(def, AttrType.BeCureValue)));
+            info.value = UnityEngine.Mathf.Max(0, UnityEngine.Mathf.RoundToInt(result + Get(atk, AttrType.CureValue) + Get(def, AttrType.BeCureValue)));
             return info;
         }
         if (!isPhy && !isMag && type != FormulaType.MaxPhyMag)
@@ -79,7 +79,8 @@ public static class Formula
             result = UnityEngine.Mathf.Max(1f, result - defValue);
         }
         result *= Ratio(Get(atk, isMag ? AttrType.MagRatio : AttrType.PhyRatio) - Get(def, isMag ? AttrType.BeMagRatio : AttrType.BePhyRatio)
-            - Get(def, isMag ? AttrType.MagRed : AttrType.PhyRed) + Get(atk, AttrType.AllDamageRatio) - Get(def, AttrType.BeAllDamageRatio) - Get(def, AttrType.FinalRed));
+            - Get(def, isMag ? AttrType.MagRed : AttrType.PhyRed) + Get(atk, AttrType.AllDamageRatio) - Get(def, AttrType.BeAllDamageRatio) - Get(def, AttrType.FinalRed)
+            + (def.IsHuman() ? Get(atk, AttrType.HumanRatio) : 0) - (atk.IsHuman() ? Get(def, AttrType.BeHumanRatio) : 0));
 
         AttrType critHit = isMag ? AttrType.MagCritHit : AttrType.PhyCritHit;
         AttrType antiCrit = isMag ? AttrType.AntiMagCritHit : AttrType.AntiPhyCritHit;

@@ -45,6 +45,7 @@ public class UIEventListener : MonoBehaviour
     }
 }
 
+[RequireComponent(typeof(Camera))]
 public class UICamera : MonoBehaviour
 {
     public delegate void BoolDelegate(GameObject go, bool state);

@@ -88,4 +88,64 @@ public class HeroItemTests
         Assert.True(Play.Until(() => Shows("UI_GachaControl", "Iron Ore"), 15), "the ten draw is shown");
         Play.Run("call UI_GachaControl OnCloseClick", "wait 1");
     }
+    [Fact]
+    public void HeroEatsJustEnoughExpPotionsButNotPastThePlayer()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        clientmsg.msgUserOperateItemRes res = null;
+        MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
+        MessageDispatcher.msgUserOperateItemRes += h;
+        // the Mage at level 8 with 10 of 260 exp: 100-exp potions, three of them
+        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl BtnEatExp", "wait 0.5");
+        Assert.Equal("10/260", Play.Get<UILabel>("UI_EmbattleControl/m_EatExp/m_LabelExpNum").text);
+        Play.Run("call UI_EmbattleControl/m_EatExp OnBtnLevelUp");
+        Assert.True(Play.Until(() => res != null));
+        Assert.Equal(clientmsg.ItemUseType.ItemUseType_USE, res.type);
+        Assert.Equal(3u, res.item_num);
+        // the master stands at the player's level: a tip, nothing sent
+        res = null;
+        Play.Run("call UI_EmbattleControl/m_EatExp OnBtnClose", "call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl BtnEatExp", "wait 0.5", "call UI_EmbattleControl/m_EatExp OnBtnLevelUp", "wait 0.5");
+        Assert.True(Tip("HeroEatExp4"));
+        Assert.Null(res);
+        MessageDispatcher.msgUserOperateItemRes -= h;
+        Play.Run("call UI_EmbattleControl/m_EatExp OnBtnClose", "call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
+
+    [Fact]
+    public void FormationTakesAHeroOffAndPutsItBack()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        var team = PlayerData.Instance.EctypeArray;
+        Assert.Equal(5, team[1].HeroIndex);
+        // picking the hero already in place takes it off; on the empty place it goes back
+        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl OnEmbattle 5");
+        Assert.True(Play.Until(() => !team.ContainsKey(1)), "the Mage leaves the team");
+        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl OnEmbattle 5");
+        Assert.True(Play.Until(() => team.ContainsKey(1) && team[1].HeroIndex == 5), "the Mage is back");
+        Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
+    [Fact]
+    public void BagExpPotionFeedsAHeroOnATap()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Bag);
+        clientmsg.msgUserOperateItemRes res = null;
+        MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
+        MessageDispatcher.msgUserOperateItemRes += h;
+        ClickSlot(1);
+        Play.Run("call UI_Bag OnUseClick", "wait 0.5");
+        UI_BagEatExpWater eat = Play.Get<UI_BagEatExpWater>("UI_Bag/_EatExpWater");
+        Assert.True(eat.gameObject.activeInHierarchy);
+        eat.OnHeroTypeToggleChange(true, 2);
+        Play.Run("wait 0.5");
+        HeroHeadIcon mage = eat.GetComponentsInChildren<HeroHeadIcon>().First(i => i.Index == 5);
+        Assert.True(EngineHost.Call(mage.gameObject, "OnPress", "true") && EngineHost.Call(mage.gameObject, "OnPress", "false"));
+        Assert.True(Play.Until(() => res != null));
+        Assert.Equal(clientmsg.ItemUseType.ItemUseType_USE, res.type);
+        Assert.Equal(1u, res.item_num);
+        MessageDispatcher.msgUserOperateItemRes -= h;
+        Play.Run("call UI_Bag/_EatExpWater OnBtnClose", "call UI_Bag OnCloseClick", "wait 1");
+    }
 }

@@ -54,11 +54,20 @@ public static class Play
         return go == null ? null : go.GetComponent<T>();
     }
 
-    // Job 2 as a user does it, from the login scene to the main city, unless the city is already up.
+    // Back in the main city with no screen open, whatever an earlier test left; from the login scene by job 2, as a user does it.
     public static void InCity(string account = "tester")
     {
         Boot();
+        UIManager ui = CsharpSingleton<UIManager>.Instance;
+        for (int i = 0; i < 20 && ui.GetShowUIFrom() != null; i++) ui.CloseUI(ui.GetShowUIFrom().UIID);
         if (UnityEngine.Object.FindObjectOfType<MainCity>() != null) return;
+        if (Find("Login") == null)
+        {
+            SceneCommon.Instance.ReturnCityAndOpenUI(UIFlag.None);
+            Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "back to the main city");
+            Run("wait 1");
+            return;
+        }
         Run("call Login LoginSyrimex", "call Login/m_SyrimexLogin InitLoginForm",
             "type Login/m_SyrimexLogin/_LoginInputAccount " + account, "type Login/m_SyrimexLogin/_LoginInputPwd pw",
             "call Login/m_SyrimexLogin OnBtnLogin_Login");

@@ -131,6 +131,18 @@ public class PlayerDataTests
     }
 
     [Fact]
+    public void StaminaGrowsOnePointATimeUpToTheLevelsCap()
+    {
+        Play.InCity();
+        int cap = CsharpSingleton<DataLoad>.Instance.GetLevelupExp(P.Level).ActionMax, step = CsharpSingleton<DataLoad>.Instance.enumValue("Action");
+        long now = DateTimeHelper.ToTimestamp(DateTimeHelper.Now);
+        Push("msgRefreshAction", "{\"action\":10,\"action_check_time\":" + (now - 2 * step - 10) + "}", () => P.Action == 12);
+        Push("msgRefreshAction", "{\"action\":" + (cap - 1) + ",\"action_check_time\":" + (now - 10 * step) + "}", () => P.Action == cap);
+        Push("msgRefreshAction", "{\"action\":" + (cap + 30) + ",\"action_check_time\":" + (now - 10 * step) + "}", () => P.Action == cap + 30); // above the cap it neither grows nor drops
+        Push("msgRefreshAction", "{\"action\":60}", () => P.ActionUpdateTime == DateTimeHelper.FromTimestamp(0));
+    }
+
+    [Fact]
     public void ShopGoodsAreMarkedBoughtAndTheDayResetsTheCounts()
     {
         Play.InCity();
@@ -223,6 +235,20 @@ public class PlayerDataTests
         ChatMsg notice = chat.GetChatListLast(new System.Collections.Generic.List<enumChatType> { enumChatType.ENUM_CHATTYPE_CAMP })[0];
         Assert.Equal("The gates open", notice.Content);
         Assert.NotNull(notice.Sender);
+    }
+
+    [Fact]
+    public void ArenaTakesOnlyTheOwnFiveVersusFiveRankAndCountsTheDaysFights()
+    {
+        Play.InCity();
+        ArenaData arena = CsharpSingleton<ArenaData>.Instance;
+        int rank = arena.m_SelfRank, fights = arena.m_FightNum;
+        Push("msgRankRefreshRes", "{\"refresh\":{\"data\":[{\"type\":\"FivePVPOrder\",\"name\":\"Hero\",\"rank\":42},{\"type\":\"OnePVPOrder\",\"name\":\"Hero\",\"rank\":1},{\"type\":\"FivePVPOrder\",\"name\":\"Alice\",\"rank\":2}]}}",
+            () => arena.m_SelfRank == 42);
+        Push("msgPVPFightRequestRes", "{}", () => arena.m_FightNum == fights + 1);
+        Push("msgClearDayDataNotify", "{}", () => arena.m_FightNum == 0);
+        Push("msgRankRefreshRes", "{\"refresh\":{\"data\":[{\"type\":\"FivePVPOrder\",\"name\":\"Hero\",\"rank\":" + rank + "}]}}", () => arena.m_SelfRank == rank);
+        arena.m_FightNum = fights;
     }
 
     [Fact]

@@ -80,7 +80,7 @@ public class SocialTests
         Assert.Equal(0, CsharpSingleton<Maildata>.Instance.UnreadMailCount);
         Play.Run("call UI_Mail OnBtnWriteMail", "type UI_Mail/_MailWrite/_LabelTitle Hi", "type UI_Mail/_MailWrite/_LabelAddresseer Pal",
             "type UI_Mail/_MailWrite/_LabelContant See you", "call UI_Mail/_MailWrite OnBtnSendMail", "wait 1");
-        Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxYesNo"));
+        Assert.Equal("UI_Mail2", Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes", "call UI_Mail OnBtnClose", "wait 1");
         Assert.Null(Play.Find("UI_Mail"));
     }
@@ -143,6 +143,7 @@ public class SocialTests
         Assert.Equal("UI_GuildMember10", Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes", "wait 0.2");
         Assert.Equal(7, CsharpSingleton<GuildData>.Instance.GuildID);
+        // the sign-in of another day, as the other tests find it
         server::Program.Push("msgGuildSignRes", "{}");
         Assert.True(Play.Until(() => Play.Find("UI_Guild/m_GuildRoot/m_GuildSign") != null));
         Play.Run("call UI_Guild/m_GuildRoot/m_GuildSign OnBtnClose");

@@ -131,12 +131,13 @@ public class StartTests
     {
         try
         {
+            ToProfessionSelect();
             // a step left running by an earlier login of the sample role would hold the new one back
             CsharpSingleton<GuideAgent>.Instance.Hide();
-            ToProfessionSelect();
             string log = Log(() =>
             {
                 Play.Run("type _ProSelect/_InputName Aldric", "call _ProSelect OnBtnCreate");
+                Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "the main city opens");
                 Assert.True(Play.Until(() => CsharpSingleton<GuideAgent>.Instance.CurrentGuide == 11000, 20), "the first step starts");
             });
             Assert.Equal("{11000}", PlayerData.Instance.GetExtraData(1));
@@ -150,6 +151,7 @@ public class StartTests
             Assert.Equal("{11000}{11001}", PlayerData.Instance.GetExtraData(1));
             Assert.Null(Play.Find("UI_Guide/m_Guide"));
         }
+        catch (Exception e) { Console.WriteLine("DBG " + e.Message + " city=" + (UnityEngine.Object.FindObjectOfType<MainCity>() != null) + " cr=" + (UnityEngine.Object.FindObjectOfType<UI_CreateRole>() != null) + " guide=" + CsharpSingleton<GuideAgent>.Instance.CurrentGuide); throw; }
         finally { BackToSampleRole(); }
     }
 
