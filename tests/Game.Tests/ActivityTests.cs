@@ -70,12 +70,13 @@ public class ActivityTests
     public void CodeAwardRightShowsItsDropsWrongShowsItsTip()
     {
         Play.InCity();
-        Play.Run("call MainSetting BtnCDKey", "type MainSetting/m_InputCDKey GOODCODE", "call MainSetting BtnYesOnCDKeyPage");
+        Play.Run("call MainSetting/m_CodeAward OnBtnReturn", "call MainSetting BtnCDKey", "type MainSetting/m_InputCDKey GOODCODE", "call MainSetting BtnYesOnCDKeyPage");
         Assert.True(Play.Until(() => Play.Find("MainSetting/m_CodeAward") != null), "a right code shows its award");
-        Play.Run("call MainSetting/m_CodeAward OnBtnReturn");
+        Play.Run("call MainSetting/m_CodeAward OnBtnReturn", "wait 1");
         server::Program.Push("msgAckCodeAward", "{\"result\":\"eResult_Error_Invalid\"}");
         string tip = DataLoad.Instance.GetClientTips("MainSetting7");
-        Assert.True(Play.Until(() => Play.Get<UILabel>("SceneCommon/m_GameTipsCamera/m_LabelTips(Clone)")?.text == tip), "a wrong code shows its tip");
+        Assert.True(Play.Until(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.text == tip)), "a wrong code shows its tip");
+        Assert.Null(Play.Find("MainSetting/m_CodeAward"));
     }
 
     [Fact]

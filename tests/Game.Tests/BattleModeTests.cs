@@ -1,3 +1,4 @@
+extern alias server;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,7 @@ public class BattleModeTests
         Play.InCity();
         SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(1002, 1, EctypeParam.enumComeFrom.WorldMap));
         Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the look-up opens");
+        Play.Run("wait 0.2");
         Assert.Equal("Mage Tower", Text("UI_Ectype/m_Lookup/_LevelName"));
         Play.Run("call UI_Ectype/m_Lookup OnBtnSwip1");
         Assert.Null(Play.Find("SceneCommon/m_MessageBoxYesNo"));
@@ -57,10 +59,11 @@ public class BattleModeTests
     public void BreadAndGoldTouchCountTheBuysLeft()
     {
         Play.InCity();
+        server::Program.Push("msgRefreshAction", "{\"action\":60,\"action_check_time\":" + System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + "}");
+        Assert.True(Play.Until(() => PlayerData.Instance.Action == 60), "stamina 60, checked now");
         SceneCommon.Instance.OpenUI(UIFlag.UI_Bread);
-        Assert.True(Play.Until(() => Play.Find("UI_Bread/_LabelFullReverTime") != null), "the bread opens");
-        Play.Run("wait 0.5");
-        Assert.StartsWith("00:4", Text("UI_Bread/_LabelFullReverTime")); // 10 points to 70 at 300 s each
+        Assert.True(Play.Until(() => Play.Find("UI_Bread/_LabelFullReverTime") != null && Text("UI_Bread/_LabelFullReverTime") != ""), "the bread counts down");
+        Assert.Matches("^00:(4[5-9]|50):", Text("UI_Bread/_LabelFullReverTime")); // 10 points to the level's 70 at 300 s each
         Assert.Equal("[00ff00]4[-]/4", Text("UI_Bread/_LeftTime"));
         Play.Run("call UI_Bread OnBtnBuyBread");
         Assert.True(Play.Until(() => PlayerData.Instance.BuyBreadTimes == 1), "one bread bought");

@@ -18,14 +18,18 @@ public class BattleTests
 
     static PSBattleRole Side(bool human) => Object.FindObjectsOfType<PSBattleRole>().FirstOrDefault(r => r.Valid() && r.maxHp > 0 && r.fightAttribute.IsHuman() == human);
 
-    // Frames run until one side falls; the client's fight end comes back from the server and the settlement opens; its return button leads to the city.
+    // Frames run until one side falls; the client's fight end comes back from the server and the settlement opens; its return button leads to the world map, and that one's to the city.
     void FightToTheSettlementAndReturn()
     {
+        end = null;
         MessageHandler<clientmsg.msgFightEndRes>.DelegateProcess h = m => end = m;
         MessageDispatcher.msgFightEndRes += h;
-        Assert.True(Play.Until(() => Play.Find("UI_BattleControl/_BatteSettlementEctype") != null, 300), "the settlement opens");
+        Assert.True(Play.Until(() => end != null && Play.Find("UI_BattleControl/_BatteSettlementEctype") != null, 300), "the settlement opens");
         MessageDispatcher.msgFightEndRes -= h;
         Play.Run("wait 1", "call UI_BattleControl/_BatteSettlementEctype OnBtnReturn");
+        Assert.True(Play.Until(() => Object.FindObjectOfType<UI_WorldMapControl>() != null, 30), "back on the world map");
+        Play.Run("wait 1");
+        Object.FindObjectOfType<UI_WorldMapControl>().OnReturnBtnClick();
         Assert.True(Play.Until(() => Object.FindObjectOfType<MainCity>() != null, 30), "back in the main city");
         Play.Run("wait 1");
     }

@@ -27,6 +27,13 @@ public class HeroItemTests
         Play.Run("wait 0.5");
     }
 
+    // the seed's coins again, as the server's follow-up to an item request changes them
+    static void SeedCoins()
+    {
+        server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":300,\"guild\":120}");
+        Assert.True(Play.Until(() => PlayerData.Instance.Money == 50000));
+    }
+
     [Fact]
     public void BagSellBringsCoinsBackAndKeepsUntradeable()
     {
@@ -41,6 +48,7 @@ public class HeroItemTests
         Play.Run("call UI_Bag/m_UIDescPanel/m_UIDesc OnSell");
         Assert.True(Tip("UI_ItemDesc1"));
         Assert.Null(Play.Find("SceneCommon/m_MessageBoxItemYesNo"));
+        SeedCoins();
         Play.Run("call UI_Bag OnCloseClick", "wait 1");
         Assert.Null(Play.Find("UI_Bag"));
     }
@@ -70,6 +78,7 @@ public class HeroItemTests
         Assert.Null(res);
         MessageDispatcher.msgUserOperateItemRes -= h;
         server::Program.Push("msgRefreshItem", "{\"item_list\":[{\"grid_id\":4,\"item_id\":31001,\"item_num\":12}]}");
+        SeedCoins();
         Play.Run("call UI_Bag OnCloseClick", "wait 1");
     }
 
@@ -86,6 +95,7 @@ public class HeroItemTests
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 100000));
         Play.Run("call UI_GachaControl OnBtnHideItem", "call UI_GachaControl OnGachaTenClick", "wait 0.5", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => Shows("UI_GachaControl", "Iron Ore"), 15), "the ten draw is shown");
+        SeedCoins();
         Play.Run("call UI_GachaControl OnCloseClick", "wait 1");
     }
     [Fact]
@@ -109,6 +119,7 @@ public class HeroItemTests
         Assert.True(Tip("HeroEatExp4"));
         Assert.Null(res);
         MessageDispatcher.msgUserOperateItemRes -= h;
+        SeedCoins();
         Play.Run("call UI_EmbattleControl/m_EatExp OnBtnClose", "call UI_EmbattleControl OnBtnClose", "wait 1");
     }
 
@@ -146,6 +157,7 @@ public class HeroItemTests
         Assert.Equal(clientmsg.ItemUseType.ItemUseType_USE, res.type);
         Assert.Equal(1u, res.item_num);
         MessageDispatcher.msgUserOperateItemRes -= h;
+        SeedCoins();
         Play.Run("call UI_Bag/_EatExpWater OnBtnClose", "call UI_Bag OnCloseClick", "wait 1");
     }
 }

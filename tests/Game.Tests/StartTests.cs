@@ -139,6 +139,7 @@ public class StartTests
                 Play.Run("type _ProSelect/_InputName Aldric", "call _ProSelect OnBtnCreate");
                 Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "the main city opens");
                 Assert.True(Play.Until(() => CsharpSingleton<GuideAgent>.Instance.CurrentGuide == 11000, 20), "the first step starts");
+                Play.Run("wait 1");
             });
             Assert.Equal("{11000}", PlayerData.Instance.GetExtraData(1));
             Assert.Contains("\"newbie_guide\":{\"key\":1,\"value\":\"{11000}\"}", log);
@@ -151,7 +152,6 @@ public class StartTests
             Assert.Equal("{11000}{11001}", PlayerData.Instance.GetExtraData(1));
             Assert.Null(Play.Find("UI_Guide/m_Guide"));
         }
-        catch (Exception e) { Console.WriteLine("DBG " + e.Message + " city=" + (UnityEngine.Object.FindObjectOfType<MainCity>() != null) + " cr=" + (UnityEngine.Object.FindObjectOfType<UI_CreateRole>() != null) + " guide=" + CsharpSingleton<GuideAgent>.Instance.CurrentGuide); throw; }
         finally { BackToSampleRole(); }
     }
 
