@@ -208,6 +208,13 @@ public static class Program
             Field(read, "_Mail").SetValue(read, ui);
             Field(read, "_MailWrite").SetValue(read, Field(ui, "_MailWrite").GetValue(ui));
         }
+        // the level look-up's swipe rewards refer to the form's own look-up, as in its prefab (not a second one that also answers the fight request)
+        if (ui is UI_Ectype)
+        {
+            Component swipe = (Component)Field(ui, "m_SwipeRewards").GetValue(ui);
+            UnityEngine.Object.Destroy(((Component)Field(swipe, "_LevelLookUp").GetValue(swipe)).gameObject);
+            Field(swipe, "_LevelLookUp").SetValue(swipe, Field(ui, "m_Lookup").GetValue(ui));
+        }
         // the siege's prayer panel starts hidden
         if (ui is UI_Siege)
             ui.transform.Find("_PraySkill").gameObject.SetActive(false);

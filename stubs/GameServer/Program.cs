@@ -39,6 +39,7 @@ public static class Program
             string[] parts = line.Trim().Split(' ', 3);
             if (parts[0] == "push" && parts.Length > 1 && !Push(parts[1], parts.Length > 2 ? parts[2] : null)) Console.WriteLine("unknown type " + parts[1]);
         }
+        Thread.Sleep(Timeout.Infinite); // with no input left (run in the background) it goes on serving
     }
 
     // Loads the seed (the sample beside the program when none is named) and listens, once; a later call only changes the seed.

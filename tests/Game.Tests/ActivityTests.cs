@@ -24,6 +24,7 @@ public class ActivityTests
         Play.Run("call UI_Shop/m_GoodsList[0] OnBuyClick", "call SceneCommon/m_MessageBoxItem OnButtonYes");
         Assert.True(Play.Until(() => !PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy), "the bought goods are sold out");
         Close("UI_Shop", "OnBtnClose");
+        PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy = true;
     }
 
     [Fact]

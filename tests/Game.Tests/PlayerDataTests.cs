@@ -27,7 +27,7 @@ public class PlayerDataTests
         Assert.Equal(8, P.RetinueList[5].Level);
         Assert.Equal(2, P.m_ArrayList[1][0].PartEquip[enumPartsType.enumParts_Weapon]);
         Assert.True(P.IsPutOnArray(2));
-        Assert.Equal(1, CsharpSingleton<Maildata>.Instance.UnreadMailCount);
+        Assert.Equal("GM", CsharpSingleton<Maildata>.Instance.GetMailFromId(1).send_mail_name);
         Assert.Equal("Pal", CsharpSingleton<FriendData>.Instance.GetFriend(3003).Name);
         Assert.Equal("Asker", CsharpSingleton<FriendData>.Instance.GetApply(2002).Name);
         GuildData guild = CsharpSingleton<GuildData>.Instance;
