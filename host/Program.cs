@@ -16,7 +16,6 @@ public static class Program
     {
         { "LoginScene", new[] { typeof(Login) } },
         { "NoviceLoginScene", new[] { typeof(PSNoviceLogin) } },
-        { "UI_Battle", new[] { typeof(UI_BattleControl) } },
     };
 
     // UI scene -> its form class, where the two names differ
@@ -28,12 +27,18 @@ public static class Program
         { "UI_Chat", "UIChat" },
         { "UI_FirstPayAward", "UI_FirstPay" },
         { "UI_Book", "UI_HandbookControl" },
+        { "UI_Star", "UI_StarControl" },
+        { "UI_GuildBossRaid", "UI_BossRainTeam" },
+        { "UI_GuildEctype", "UI_GuildNestLookup" },
+        { "UI_GuildChapter", "UI_GuildNestChapter" },
     };
 
     // UI scene -> widgets (paths under its form) that the code shows and hides through their parent: each sits in a panel of its own
     static readonly Dictionary<string, string[]> FormPanels = new Dictionary<string, string[]>
     {
         { "UI_Bag", new[] { "m_UIDesc", "m_UIDescPanel/m_UIDesc/m_LabelPrice" } },
+        { "UI_Achievement", new[] { "_Grid", "_AwardGrid" } },
+        { "UI_Star", new[] { "m_GoldNum", "m_MatNum", "m_HeroNum" } },
     };
 
     // UI scene -> an icon list of its form that its prefab fills, and how many icons the prefab holds
@@ -73,6 +78,9 @@ public static class Program
         new GameObject("SceneStart").AddComponent<SceneStart>();
         Panel(new GameObject("SceneCommon").AddComponent<SceneCommon>(), "m_Loading");
         SceneCommon.Instance.Hide(); // its pop-ups start hidden, as in its prefab
+        // the set bonus pop-up holds its set panels
+        Component sets = (Component)Field(SceneCommon.Instance, "_EquipeSet").GetValue(SceneCommon.Instance);
+        Slots(sets, "_listIcons", 2);
         new GameObject("UI_Load").AddComponent<UI_Load>();
         new GameObject("Notification").AddComponent<Notification>();
         // the guide's mask covers the whole screen in its prefab
@@ -111,6 +119,9 @@ public static class Program
         if (Scenes.TryGetValue(scene, out types)) return types;
         if (CsharpSingleton<DataLoad>.Instance.GetEctype(CsharpSingleton<GlobalSet>.Instance.EctypeId)?.mapResourse == scene) return EctypeScene();
         if (scene == "WorldMap") return Form(typeof(UI_WorldMapControl), UIFlag.UI_WorldMap);
+        if (scene == "Ectype_0105_jjc") return ArenaScene();
+        if (scene == "UI_Battle") return BattleUI();
+        if (scene == "Ectype_0203_pet02") return RaceScene();
         string name;
         Type form = typeof(UIForm).Assembly.GetType(FormNames.TryGetValue(scene, out name) ? name : scene);
         UIFlag flag;
@@ -137,6 +148,25 @@ public static class Program
                 items.Add(icon);
             }
         }
+        else if (form == typeof(UI_Arena))
+        {
+            // built asleep too: the arena's root reads on OnEnable the five line-up heads and marks that the prefab lays out
+            GameObject go = new GameObject(form.Name);
+            go.SetActive(false);
+            ui = (UIForm)go.AddComponent(form);
+            Component root = (Component)Field(ui, "m_ArenaRoot").GetValue(ui);
+            Slots(root, "_HerosIcon", 5);
+            Slots(root, "m_lstZhuIcon", 5);
+        }
+        else if (form == typeof(UI_Siege))
+        {
+            // built asleep too: the siege's prayer panel starts hidden, before its prayers arrive; it holds an icon for each of its three
+            GameObject go = new GameObject(form.Name);
+            go.SetActive(false);
+            ui = (UIForm)go.AddComponent(form);
+            ui.transform.Find("_PraySkill").gameObject.SetActive(false);
+            Slots(ui.transform.Find("_PraySkill").GetComponent<UI_SiegeParySkill>(), "_PraySkillIcons", 3);
+        }
         else yield return form;
         ui = ui ?? (UIForm)UnityEngine.Object.FindObjectOfType(form);
         typeof(UIForm).GetField("m_UIID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ui, flag);
@@ -155,8 +185,68 @@ public static class Program
             Component heroes = (Component)Field(embattle, "m_HeroMgr").GetValue(embattle);
             foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" })
                 Slots(heroes, list, 5);
+            // a row of the hero panel's bond list shows a head for each of up to five companions
+            Component kizuna = (Component)Field(heroes, "m_Kizuna").GetValue(heroes);
+            Component bonds = (Component)Field(kizuna, "_Grid").GetValue(kizuna);
+            Slots((Component)bonds.GetType().BaseType.GetField("itemPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(bonds), "m_LstHeadIcon", 5);
+            // the hero's skill panel holds a row for the ultra skill and each talent
+            Component skills = (Component)Field(heroes, "m_ContainerSkill").GetValue(heroes);
+            Field(skills, "m_SkillList").SetValue(skills, Enumerable.Range(0, 4).Select(i =>
+            {
+                GameObject row = new GameObject("m_SkillList[" + i + "]");
+                row.transform.SetParent(skills.transform, false);
+                return row.AddComponent<UI_HeroSkill>();
+            }).ToArray());
             Slots(embattle, "ItemList", 8);
             Slots(embattle, "m_lstEquiMark", 8);
+            // the jewel panel starts hidden until a jewel is picked, and holds one cost icon with its label
+            Component jewelPanel = (Component)Field(embattle, "_JewelStrength").GetValue(embattle);
+            jewelPanel.gameObject.SetActive(false);
+            Slots(jewelPanel, "m_lstLevelUpCost", 1);
+            Slots(jewelPanel, "m_lstlabelCost", 1);
+            // the relic panel's four skill rows and its five material slots with their counts
+            Component relic = (Component)Field(embattle, "_Amulet").GetValue(embattle);
+            Slots(relic, "m_lstSkillIcon", 4);
+            Slots(relic, "m_lstNeedMaterial", 5);
+            Slots(relic, "m_LabelNeedCost", 5);
+            // a row of its grades list holds three grades, each with its icon, frame, effect, back and lock
+            Component grades = (Component)Field(relic, "_Grid").GetValue(relic);
+            Component row = (Component)grades.GetType().BaseType.GetField("itemPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(grades);
+            foreach (string list in new[] { "m_lstSkillIcon", "m_lstSpriteKuang", "m_lstEffect", "m_lstSpriteBg", "m_lstLabelLock" })
+                Slots(row, list, 3);
+            // the gear panel's containers are the form's own, and its tabs are one toggle group wired to OnToggleClick
+            Component equip = (Component)Field(embattle, "m_EquipMgr").GetValue(embattle);
+            foreach (string part in new[] { "m_ContainerEquipe", "m_ContainerStr", "m_ContainerEnchant" })
+            {
+                UnityEngine.Object.Destroy(((Component)Field(equip, part).GetValue(equip)).gameObject);
+                Field(equip, part).SetValue(equip, Field(embattle, part).GetValue(embattle));
+            }
+            // the jewel page's six slots, its list of one kind's jewels and their effects; its jewel panel is the form's own
+            Component jewel = (Component)Field(equip, "_Jewel").GetValue(equip);
+            Slots(jewel, "m_lstJewel", 6);
+            Slots(jewel, "m_lstJewelDetialIcon", 3);
+            Slots(jewel, "m_lstEffect", 6);
+            UnityEngine.Object.Destroy(((Component)Field(jewel, "_JewelStrength").GetValue(jewel)).gameObject);
+            Field(jewel, "_JewelStrength").SetValue(jewel, Field(embattle, "_JewelStrength").GetValue(embattle));
+            // the decompose tab's page holds the disposal screen, shown with its tab; its filter's all-qualities toggle lists every piece
+            GameObject disposal = new GameObject("_EquipDisposal");
+            disposal.SetActive(false);
+            disposal.transform.SetParent(equip.transform, false);
+            UI_ContainerEquipDisposal screen = disposal.AddComponent<UI_ContainerEquipDisposal>();
+            EquipsDisposalFilter filter = (EquipsDisposalFilter)Field(screen, "_EquipFilter").GetValue(screen);
+            Slots(filter, "_ToggleFilters", 1);
+            UIToggle all = ((List<UIToggle>)Field(filter, "_ToggleFilters").GetValue(filter))[0];
+            EventDelegate.Add(all.onChange, () => filter.OnToggle(all.value, 0));
+            UIToggle decompose = (UIToggle)Field(equip, "m_ToggleDecompose").GetValue(equip);
+            EventDelegate.Add(decompose.onChange, () => disposal.SetActive(decompose.value));
+            UIToggle[] pages = new[] { "m_ToggleEquip", "m_ToggleEnchant", "m_ToggleStrength", "m_ToggleDecompose", "m_ToggleJewel" }.Select(t => (UIToggle)Field(equip, t).GetValue(equip)).ToArray();
+            foreach (UIToggle page in pages)
+                EventDelegate.Add(page.onChange, () =>
+                {
+                    if (!page.value) return;
+                    foreach (UIToggle other in pages) if (other != page) other.SetState(false);
+                    EngineHost.Call(equip.gameObject, "OnToggleClick", "true");
+                });
         }
         // the money gacha's NPC model carries its animations
         if (ui is UI_GachaControl)
@@ -175,6 +265,9 @@ public static class Program
         {
             ui.transform.Find("m_GuildList/m_GuildCreate").gameObject.AddComponent<UI_GuildCreate>();
             ui.transform.Find("m_GuildRoot").gameObject.AddComponent<UI_GuildMember>();
+            // its auction panel and the panel's bid confirmation hold their scripts too
+            UI_GuildAuction auction = ui.transform.Find("m_GuildRoot/m_AuctionPanel").gameObject.AddComponent<UI_GuildAuction>();
+            auction.transform.Find("_objConfirmPanel").gameObject.AddComponent<UI_GuildAuctionConfirm>();
         }
         // the world map's chapter icons and progress marks, a chapter's level icons, star boxes and their award icons are laid out in the prefab
         UI_WorldMapControl map = ui as UI_WorldMapControl;
@@ -187,6 +280,19 @@ public static class Program
             Component ectype = map.transform.Find("_mapEctype").GetComponent<UI_MapEctype>();
             foreach (string field in new[] { "_ListLevelIcons", "m_lstBoxOpenGobj", "m_lstBoxCloseGobj", "m_lstOpenEffect" }) Slots(ectype, field, field == "_ListLevelIcons" ? 2 : 3);
             Slots(ectype, "m_lstAwardIcon", 5);
+            // each star box, open or closed, is a button that the prefab wires to BtnBox with its index
+            for (int i = 0; i < 3; i++)
+            {
+                int box = i;
+                foreach (string list in new[] { "m_lstBoxOpenGobj", "m_lstBoxCloseGobj" })
+                    UIEventListener.Get(((List<GameObject>)Field(ectype, list).GetValue(ectype))[box]).onClick += go => ((UI_MapEctype)ectype).BtnBox(box);
+            }
+        }
+        // the rank's board tab (a template for each board of the table) shows its board in the form's own list, as in its prefab
+        if (ui is UI_Rank)
+        {
+            Component group = (Component)Field(ui, "ToogleGroup").GetValue(ui);
+            Field(group, "m_ArenaRank").SetValue(group, Field(ui, "m_ArenaRank").GetValue(ui));
         }
         // the chat's and the rank's tabs: the prefab wires each toggle to its handler
         string[] tabs = ui is UIChat ? new[] { "_toggleCamp", "OnToggleCamp", "_toggleWorld", "OnToggleWorld", "_toggleGuild", "OnToggleGuild", "_toggleFriend", "OnToggleFriend", "_toggleShield", "OnToggleShield" }
@@ -208,18 +314,174 @@ public static class Program
             Field(read, "_Mail").SetValue(read, ui);
             Field(read, "_MailWrite").SetValue(read, Field(ui, "_MailWrite").GetValue(ui));
         }
-        // the level look-up's swipe rewards refer to the form's own look-up, as in its prefab (not a second one that also answers the fight request)
+        // the level look-up's swipe rewards refer to the form's own look-up, as in its prefab (not a second one that also answers the fight request);
+        // the look-up shows its sweep's result in that same panel
         if (ui is UI_Ectype)
         {
-            Component swipe = (Component)Field(ui, "m_SwipeRewards").GetValue(ui);
+            Component swipe = (Component)Field(ui, "m_SwipeRewards").GetValue(ui), lookup = (Component)Field(ui, "m_Lookup").GetValue(ui);
             UnityEngine.Object.Destroy(((Component)Field(swipe, "_LevelLookUp").GetValue(swipe)).gameObject);
-            Field(swipe, "_LevelLookUp").SetValue(swipe, Field(ui, "m_Lookup").GetValue(ui));
+            Field(swipe, "_LevelLookUp").SetValue(swipe, lookup);
+            UnityEngine.Object.Destroy(((Component)Field(lookup, "_Reward").GetValue(lookup)).gameObject);
+            Field(lookup, "_Reward").SetValue(lookup, swipe);
         }
-        // the siege's prayer panel starts hidden
-        if (ui is UI_Siege)
-            ui.transform.Find("_PraySkill").gameObject.SetActive(false);
+        // the tower's floors and its rank list are laid out in the prefab
+        if (ui is UI_Tower)
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                UI_TowerFloor floor = new GameObject("_listTowerFloors[" + i + "]").AddComponent<UI_TowerFloor>();
+                floor.transform.SetParent(ui.transform, false);
+                ((UI_Tower)ui)._listTowerFloors.Add(floor);
+            }
+            Slots((Component)Field(ui, "_TowerRank").GetValue(ui), "_listRankIcons", 3);
+        }
+        // the challenge's level icons (each team icon stands for its sub-type) and its star box's award icons are laid out in the prefab
+        if (ui is UI_Challenge)
+        {
+            Slots(ui, "_ListSoloIcons", 3);
+            Slots(ui, "_ListTeamIcons", 2);
+            ((List<UI_ChallengeTeamLevelIcon>)Field(ui, "_ListTeamIcons").GetValue(ui))[0].Subtype = EctypeSubType.TeamCure;
+            ((List<UI_ChallengeTeamLevelIcon>)Field(ui, "_ListTeamIcons").GetValue(ui))[1].Subtype = EctypeSubType.TeamKill;
+            Slots(ui, "_lstAwardIcon", 5);
+        }
+        // the achievements' tabs: the prefab wires the team toggles to ToggleClick and the award toggle to BtnAward; an award icon holds two award slots
+        UI_Achievement achieve = ui as UI_Achievement;
+        if (achieve != null)
+        {
+            foreach (string tab in new[] { "_ToggleTeam", "_ToggleResource", "_ToggleEctype", "_ToggleTask", "_ToggleAward" })
+            {
+                UIToggle toggle = (UIToggle)Field(achieve, tab).GetValue(achieve);
+                if (tab == "_ToggleAward") EventDelegate.Add(toggle.onChange, () => achieve.BtnAward(toggle.value));
+                else EventDelegate.Add(toggle.onChange, () => achieve.ToggleClick(toggle.value));
+            }
+            Slots(achieve.transform.Find("_AwardGridPanel/_AwardGrid/itemPrefab").GetComponent<UI_AchievementAwardIcon>(), "m_lstAward", 2);
+        }
+        // the handbook's tabs: the prefab wires each toggle to OnToggleClick with its page (equipment 1, heroes 2, relics 3); they are one
+        // radio group: a tab turned on turns the others off
+        UI_HandbookControl book = ui as UI_HandbookControl;
+        if (book != null)
+            foreach (string tab in new[] { "_ToggleEquipe", "_ToggleHero", "_ToggleRelic" })
+            {
+                UIToggle toggle = (UIToggle)Field(book, tab).GetValue(book);
+                int page = tab == "_ToggleEquipe" ? 1 : tab == "_ToggleHero" ? 2 : 3;
+                EventDelegate.Add(toggle.onChange, () => book.OnToggleClick(toggle.value, page));
+                EventDelegate.Add(toggle.onChange, () => { if (toggle.value) foreach (string other in new[] { "_ToggleEquipe", "_ToggleHero", "_ToggleRelic" }) if (other != tab) ((UIToggle)Field(book, other).GetValue(book)).value = false; });
+            }
+        // the handbook pages' own tabs: each equipment toggle to OnToggleEquipeQuality with its quality, each hero toggle to OnToggleHeroType with its type
+        if (book != null)
+        {
+            UI_BookEquip equips = book.GetComponentsInChildren<UI_BookEquip>(true)[0];
+            UI_BookHero heroes = book.GetComponentsInChildren<UI_BookHero>(true)[0];
+            foreach ((Component page, string tab, int value) in new (Component, string, int)[] { (equips, "_ToggleWhite", 1), (equips, "_ToggleGreen", 2), (equips, "_ToggleBlue", 3), (equips, "_TogglePurple", 4),
+                (equips, "_ToggleOrange", 5), (heroes, "_ToggleCure", 1), (heroes, "_ToggleMagic", 2), (heroes, "_ToggleDefend", 3), (heroes, "_TogglePhysical", 4) })
+            {
+                UIToggle toggle = (UIToggle)Field(page, tab).GetValue(page);
+                EventDelegate.Add(toggle.onChange, () => { if (page == equips) equips.OnToggleEquipeQuality(toggle.value, value); else heroes.OnToggleHeroType(toggle.value, value); });
+            }
+        }
+        // the sign-in's 31 days each hold a tick, a claim-again mark and a VIP badge in a frame of its own; five chest labels
+        if (ui is UI_Sign)
+        {
+            UISprite[] ticks = (UISprite[])Field(ui, "m_SignList").GetValue(ui);
+            for (int i = 0; i < ticks.Length; i++)
+            {
+                ticks[i] = new GameObject("m_SignList[" + i + "]").AddComponent<UISprite>();
+                ticks[i].transform.SetParent(ui.transform, false);
+            }
+            Slots(ui, "m_SpriiteSignBg", 31);
+            Slots(ui, "m_SpriiteVipLv", 31);
+            for (int i = 0; i < 31; i++) Panel(ui, "m_SpriiteVipLv[" + i + "]");
+            Slots(ui, "m_lstLabelCheckBox", 5);
+        }
+        // the feast page: its three tier toggles wired to OnFeastToggleValue, a tip mark per tier, the shortfall label in a panel of its own;
+        // a milestone row holds four award icons
+        if (ui is UI_Activity)
+        {
+            UI_FeastActivity feast = ui.GetComponentsInChildren<UI_FeastActivity>(true)[0];
+            Panel(feast, "m_LabelNeedBuy");
+            foreach (string tab in new[] { "_ToggleLevel1", "_ToggleLevel2", "_ToggleLevel3" })
+            {
+                UIToggle toggle = (UIToggle)Field(feast, tab).GetValue(feast);
+                EventDelegate.Add(toggle.onChange, () => feast.OnFeastToggleValue(toggle.value));
+            }
+            Slots(feast, "m_lstToggleTip", 3);
+            Component grid = (Component)Field(feast, "_Grid").GetValue(feast);
+            Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(grid), "m_lstAwardIcon", 4);
+        }
+        // the task screen's tabs: the prefab wires each toggle to its handler with its state
+        UI_Task task = ui as UI_Task;
+        if (task != null)
+        {
+            UIToggle main = (UIToggle)Field(task, "m_ToggleMain").GetValue(task), daily = (UIToggle)Field(task, "m_ToggleDaily").GetValue(task);
+            EventDelegate.Add(main.onChange, () => task.OnToggleMain(main.value));
+            EventDelegate.Add(daily.onChange, () => task.OnToggleDaily(daily.value));
+        }
+        // the pay form: the VIP page's paging arrows each sit in a button of their own; its pages' pay buttons show the form's pay goods page
+        if (ui is UI_Pay)
+        {
+            UI_VIPManager vip = ui.GetComponentsInChildren<UI_VIPManager>(true)[0];
+            foreach (string arrow in new[] { "_LeftSignGo", "_RightSignGo" })
+            {
+                Panel(vip, arrow);
+                vip.transform.Find(arrow + "Panel").gameObject.AddComponent<UIButton>();
+            }
+            foreach (Component page in new Component[] { vip.GetComponentsInChildren<UI_VIP>(true)[0], vip.GetComponentsInChildren<UI_VIPSuper>(true)[0] })
+                Field(page, "_PayGo").SetValue(page, ui.transform.Find("_PayGo").gameObject);
+        }
+        // the raid teams: the team list and the joined team's panel refer to the form's own ones (the list to itself), as in its prefab;
+        // a team's icon holds a job logo for each of its places
+        if (ui is UI_BossRainTeam)
+        {
+            Component list = (Component)Field(ui, "m_GuildBossLst").GetValue(ui), join = (Component)Field(ui, "m_TeamJoin").GetValue(ui);
+            foreach ((Component owner, string field, Component part) in new[] { (list, "m_TeamJoin", join), (list, "m_GuildBossLst", list), (join, "m_GuildBossLst", list) })
+            {
+                Component placeholder = (Component)Field(owner, field).GetValue(owner);
+                if (placeholder != null) { placeholder.gameObject.SetActive(false); UnityEngine.Object.Destroy(placeholder.gameObject); }
+                Field(owner, field).SetValue(owner, part);
+            }
+            Component grid = (Component)Field(list, "m_Grid").GetValue(list);
+            Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(grid), "m_SpriteLogo", 5);
+        }
+        // the guild line-up's five helper place marks are laid out in the prefab
+        if (ui is UI_GuildEmbattle)
+            Slots(ui, "m_HirePosMarks", 5);
+        // the encounter's award icons are laid out in the prefab
+        if (ui is UI_Encounter)
+            Slots(ui, "_listAwardItems", 3);
+        // the pet screen's three food icons and three pet places
+        if (ui is UI_Pet)
+        {
+            Slots(ui, "_listFoodIcons", 3);
+            Slots(ui, "_ListPetIcons", 3);
+        }
+        // the guild pets' scene: three hunting places, each with its head, gift badge and count, bars, model root and lock
+        if (ui is UI_GuildPet)
+            foreach (string list in new[] { "m_lstSheepHeadIcon", "m_GobjAwardTip", "m_GobjSlider", "m_lstLabel", "m_lstPetRoot", "m_LockPet" })
+                Slots(ui, list, 3);
+        // the profession screen's three job nodes, each button with its press scale
+        if (ui is UI_Profession)
+        {
+            Slots(ui, "_ProfessionNodes", 3);
+            foreach (UI_ProfessionNode node in (List<UI_ProfessionNode>)Field(ui, "_ProfessionNodes").GetValue(ui))
+                node._Button.gameObject.AddComponent<UIButtonScale>();
+        }
+        // the camp war's map holds a point for each row of the dot table, in its order
+        if (ui is UI_COC)
+        {
+            Component dots = (Component)Field(ui, "_MapDots").GetValue(ui);
+            Slots(dots, "_listDots", 3);
+            // its situation panel's fighter lists sit in a scroll view
+            ((Component)Field(ui, "_suituation").GetValue(ui)).gameObject.AddComponent<UIScrollView>();
+        }
         // the bag's tabs: the prefab wires each to OnToggleChange with its index
         UI_Bag bag = ui as UI_Bag;
+        // the bag's grid lays its icons five to a row, a hundred apart
+        if (bag != null)
+        {
+            Component grid = bag.transform.Find("_Grid").GetComponent<BagGrid>();
+            foreach (var (cell, value) in new[] { ("maxPerLine", 5), ("cellWidth", 100), ("cellHeight", 100) })
+                typeof(BagGrid).BaseType.GetField(cell, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(grid, value);
+        }
         if (bag != null)
             for (int i = 1; i <= 5; i++)
             {
@@ -232,6 +494,13 @@ public static class Program
     // The profession panel stands beside the camp panel (which hides itself on confirming) and starts hidden.
     static IEnumerable<Type> CreateRole()
     {
+        // the scene's battle init (pvp) hands its map info to the arena data, which the profession's model reads
+        GameObject init = new GameObject("BattleInit");
+        init.SetActive(false);
+        PSBattleInit battleInit = init.AddComponent<PSBattleInit>();
+        Field(battleInit, "_isPvp").SetValue(battleInit, true);
+        Field(battleInit, "_cgInfo").SetValue(battleInit, null);
+        init.SetActive(true);
         yield return typeof(UI_CreateRole);
         Transform select = UnityEngine.Object.FindObjectOfType<UI_CreateRole>().transform.Find("_ProSelect");
         select.SetParent(null, false);
@@ -257,6 +526,10 @@ public static class Program
         Panel(city, "m_LabelOnlineTimeAward");
         Panel(city, "m_GuildBossTip");
         yield return typeof(MainSetting);
+        // the GM command panel stands in the city, hidden
+        GameObject gm = new GameObject("UI_GMCmd");
+        gm.SetActive(false);
+        gm.AddComponent<UI_GMCmd>();
     }
 
     static System.Reflection.FieldInfo Field(Component c, string name) => c.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
@@ -315,7 +588,85 @@ public static class Program
         new GameObject("Monster");
         yield return typeof(PSEctypeControl);
         yield return typeof(PSEctypeStart);
+        yield return typeof(PSSpecialEctypeControl); // in every dungeon scene; it drops itself where no guide names the dungeon
         UnityEngine.Object.FindObjectOfType<PSEctypeControl>().gameObject.AddComponent<PSBattleTalk>();
+    }
+
+    // The pet race scene: its camera (in race mode); the start with its five start points, which it reads on Awake; the control and its UI.
+    static IEnumerable<Type> RaceScene()
+    {
+        const System.Reflection.BindingFlags F = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        GameObject camera = new GameObject("BattleCamera");
+        camera.SetActive(false);
+        camera.AddComponent<Camera>();
+        camera.AddComponent<Animation>();
+        typeof(PSBattleCamera).GetField("_isRace", F).SetValue(camera.AddComponent<PSBattleCamera>(), true);
+        camera.SetActive(true);
+        GameObject start = new GameObject("RaceStart");
+        start.SetActive(false);
+        Transform[] points = new Transform[5];
+        for (int i = 0; i < points.Length; i++)
+        {
+            points[i] = new GameObject("InitPoint" + i).transform;
+            points[i].SetParent(start.transform, false);
+            points[i].position = new Vector3(0, 0, 2 * i);
+        }
+        typeof(PSRaceStart).GetField("_initPoints", F).SetValue(start.AddComponent<PSRaceStart>(), points);
+        start.SetActive(true);
+        yield return typeof(PSRaceControl);
+        yield return typeof(PSRaceUIControl);
+    }
+
+    // The battle form: its challenge panel and the name plate that it copies start hidden in its prefab.
+    static IEnumerable<Type> BattleUI()
+    {
+        yield return typeof(UI_BattleControl);
+        UI_BattleControl ui = UnityEngine.Object.FindObjectOfType<UI_BattleControl>();
+        foreach (string field in new[] { "_battleChallenge", "_PlayerName" }) ((Component)Field(ui, field).GetValue(ui)).gameObject.SetActive(false);
+        // the challenge panel's three skill icons are laid out in the prefab
+        Slots((Component)Field(ui, "_battleChallenge").GetValue(ui), "_ListSkillsIcons", 3);
+        // the raid settlement's other members: four heads with their dkp, laid out in the prefab
+        foreach (string list in new[] { "_listRiadHeros", "_listRiadLabelDKP" }) Slots((Component)Field(ui, "_BatteSettlemenGuildEctype").GetValue(ui), list, 4);
+        // each settlement panel plays the show of its kind, which its prefab sets
+        foreach ((string field, ShowType show) in new[] { ("_BatteSettlementEctype", ShowType.Ectype), ("_BatteSettlemenGuildEctype", ShowType.GuildEctype),
+            ("_BatteSettlemenWorldboss", ShowType.Siege), ("_BatteSettlementEncounter", ShowType.Encounter), ("_BattleSettlementChallenge", ShowType.Challenge) })
+            ((UI_BattleSettlement)Field(ui, field).GetValue(ui))._ShowType = show;
+    }
+
+    // The arena scene: the battle camera; the init (pvp) with its map info and way line; the sides' roots; the start with its two start
+    // points, which it reads on Awake; the control, which sleeps until the start wakes it.
+    static IEnumerable<Type> ArenaScene()
+    {
+        const System.Reflection.BindingFlags F = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        GameObject camera = new GameObject("BattleCamera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<Animation>();
+        camera.AddComponent<PSBattleCamera>();
+        GameObject init = new GameObject("BattleInit");
+        init.SetActive(false);
+        GameObject line = new GameObject("WayLine");
+        line.transform.SetParent(init.transform, false);
+        PSWayLine wayLine = line.AddComponent<PSWayLine>();
+        wayLine.wayPointList.items = new[] { new GameObject("WayPoint0").transform, new GameObject("WayPoint1").transform };
+        for (int i = 0; i < 2; i++)
+        {
+            wayLine.wayPointList.items[i].SetParent(wayLine.transform, false);
+            wayLine.wayPointList.items[i].position = new Vector3(-20 + 40 * i, 0, 0);
+        }
+        PSBattleInit battleInit = init.AddComponent<PSBattleInit>();
+        typeof(PSBattleInit).GetField("_isPvp", F).SetValue(battleInit, true);
+        typeof(PSBattleInit).GetField("_cgInfo", F).SetValue(battleInit, null);
+        typeof(PSBattleInit).GetField("_wayLines", F).SetValue(battleInit, new[] { wayLine });
+        init.SetActive(true);
+        new GameObject("LeftBattler");
+        new GameObject("RightBattler");
+        yield return typeof(PSArenaControl);
+        GameObject start = new GameObject("ArenaStart");
+        start.SetActive(false);
+        PSArenaStart arenaStart = start.AddComponent<PSArenaStart>();
+        ((Transform)typeof(PSArenaStart).GetField("_leftInitPoint", F).GetValue(arenaStart)).position = new Vector3(-4, 0, 0);
+        ((Transform)typeof(PSArenaStart).GetField("_rightInitPoint", F).GetValue(arenaStart)).position = new Vector3(6, 0, 0);
+        start.SetActive(true);
     }
 
     // A widget that the code shows and hides through its parent (SetParentActiveEx) sits in a panel of its own in the prefab.

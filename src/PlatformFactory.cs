@@ -7,6 +7,7 @@ public static class PlatformFactory
     static PlatformUser s_User;
     static PlatformShare s_Share;
     static PlatformAnalytics s_Analytics;
+    static PlatformPay s_Pay;
 
     static bool Mobile
     {
@@ -44,6 +45,21 @@ public static class PlatformFactory
     public static PlatformShare Share
     {
         get { return s_Share ?? (s_Share = new EmptyPlatformShare()); }
+    }
+
+    public static PlatformPay Pay
+    {
+        get
+        {
+            if (s_Pay == null)
+            {
+                GameObject go = new GameObject("PlatformPay");
+                Object.DontDestroyOnLoad(go);
+                s_Pay = Mobile ? (PlatformPay)go.AddComponent<AnyPlatformPay>() : go.AddComponent<EmptyPlatformPay>();
+                s_Pay.Init();
+            }
+            return s_Pay;
+        }
     }
 
     public static PlatformAnalytics Analytics

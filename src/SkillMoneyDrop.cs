@@ -5,7 +5,7 @@ public class SkillMoneyDrop
 
     public SkillMoneyDrop(int level, int cost)
     {
-        level = level;
-        cost = cost;
+        this.level = level;
+        this.cost = cost;
     }
 }

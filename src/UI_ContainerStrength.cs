@@ -434,10 +434,10 @@ public class UI_ContainerStrength : MonoBehaviour {
 	/// </summary>
 	private bool  StrengthVerfiy() {
 		if( null == m_Formation)
-			return SceneCommon.Instance.ShowTips( CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ContainerStrength6"));
+			return SceneCommon.Instance.ShowTips( CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ContainerStrength6"), false);
 		CItem _item = PlayerData.Instance.GetItemFromIndex(m_Formation.GetEquipFromPart( m_Part));
 		if( null == _item)
-			return SceneCommon.Instance.ShowTips( CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ContainerStrength6"));
+			return SceneCommon.Instance.ShowTips( CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ContainerStrength6"), false);
 		EquipData equipData = _item.EquipData;
 		if( null == equipData)
 			return false;
@@ -447,7 +447,7 @@ public class UI_ContainerStrength : MonoBehaviour {
 		EquipStrengthData strengData = CsharpSingleton<DataLoad>.Instance.GetEquipStrengthData(
 				(int)_item.ItemID, (int)_item.StrengthLv + 1);
 		if( null == strengData)
-			return SceneCommon.Instance.ShowTips( CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ContainerStrength1"));
+			return SceneCommon.Instance.ShowTips( CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ContainerStrength1"), false);
 		
 		// 校验金币
 		if( PlayerData.Instance.Money < strengData.StrengthGold)
@@ -457,7 +457,7 @@ public class UI_ContainerStrength : MonoBehaviour {
 		if ((int)_item.EnchantLv < enchantData.MaxEnchantLv
 			&& strengData.StrengthLv > CsharpSingleton<DataLoad>.Instance.GetNowEnchantLvMaxStrenthLv((int)_item.ItemID, (int)_item.EnchantLv))
 		{
-			return SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ContainerStrength7"));
+			return SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ContainerStrength7"), false);
 		}
 
 		// 校验材料
@@ -470,7 +470,7 @@ public class UI_ContainerStrength : MonoBehaviour {
 
 		// 校验等级
 		if (PlayerData.Instance.Level < strengData.LvLimit)
-			return SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ContainerStrength9"));
+			return SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ContainerStrength9"), false);
 		
 
 		return true;

@@ -42,6 +42,12 @@ public class UI_RankIcon : MonoBehaviour
             _name = d.char_name; rank = (int)d.rank; level = (int)d.char_lv; head = (int)d.char_head; headFrame = (int)d.headframe;
             value = d.world_boss_damage.ToString();
         }
+        else if ((type == RankData.RankType.Power || type == RankData.RankType.Star) && data.m_PlayerData != null)
+        {
+            SinglePlayerOrderBriefInfo d = data.m_PlayerData;
+            _name = d.char_name; level = (int)d.level; head = (int)d.head; headFrame = (int)d.head_frame;
+            value = d.value.ToString();
+        }
         else if (type == RankData.RankType.Guild && data.m_GuildData != null)
         {
             _name = data.m_GuildData.guild_name;

@@ -198,10 +198,10 @@ public class UI_StarControl : UIForm
             MTExtensions.SetActiveEx(m_Normal, true);
 
             // A clone is used so the preview of the next profession does not change the live hero.
-            // ParseAttribute fills in the power it would have.
+            // ParseAttribute fills in the power it would have, without announcing it as the hero's.
             CHero tempRole = mainRole.Clone();
             tempRole.Profession = mainRole.StarTarget;
-            PlayerData.Instance.ParseAttribute(tempRole, null);
+            PlayerData.Instance.ParseAttribute(tempRole, null, false);
 
             m_CurrentHero.Init(mainRole.Star, mainRole.Level, mainRole.Power, mainRole.Head, mainRole.JobLoaction, mainRole.Index, -1f);
             m_CurrentHero.SetPowerValue(0);
@@ -381,12 +381,12 @@ public class UI_StarControl : UIForm
 
         if (PlayerData.Instance.Level < CsharpSingleton<DataLoad>.Instance.enumValue("MasterStarUnlock"))
         {
-            return SceneCommon.Instance.ShowTips(StringHelper.FormatEx(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_StarControl1"), CsharpSingleton<DataLoad>.Instance.enumValue("MasterStarUnlock")));
+            return SceneCommon.Instance.ShowTips(StringHelper.FormatEx(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_StarControl1"), CsharpSingleton<DataLoad>.Instance.enumValue("MasterStarUnlock")), false);
         }
 
         if (PlayerData.Instance.Money < role.StarMoney)
 		{
-            return SceneCommon.Instance.OpenMessageBoxPurchase(PurchaseType.Gold);
+            return SceneCommon.Instance.OpenMessageBoxPurchase(PurchaseType.Gold, false);
 		}
 
         int psCount = PlayerData.Instance.GetItemNumFromID(role.StarItem);
@@ -404,14 +404,14 @@ public class UI_StarControl : UIForm
         {
             if (heroItemCount < role.StarCardNum)
             {
-                return SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_StarControl3"));
+                return SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_StarControl3"), false);
             }
         }
         else
         {
             if (heroItemCount + heroPSItemCount < role.StarCardNum)
             {
-                return SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_StarControl3"));
+                return SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_StarControl3"), false);
             }
         }
 
@@ -419,7 +419,7 @@ public class UI_StarControl : UIForm
 
         if (!canStarLv)
         {
-            return SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_StarControl4"));
+            return SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_StarControl4"), false);
         }
 
 		return true;

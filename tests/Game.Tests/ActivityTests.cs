@@ -2,7 +2,7 @@ extern alias server;
 using System;
 using Xunit;
 
-// Part 9: the shop and mystery shop, tasks, achievements, sign-in, code award, first pay and handbook (jobs 28, 30-33, 35).
+// Part 9: shop and mystery shop, tasks, achievements, activities (sign-in, code award, first pay, month card), VIP and pay, farm, handbook, GM commands (jobs 28, 30-35, 39).
 public class ActivityTests
 {
     // the form is shown once UIManager has opened it (its OnShowForm has run)
@@ -91,5 +91,328 @@ public class ActivityTests
         Assert.Equal(0, (int)PlayerData.Instance._Pay);
         Assert.Equal(diamond, (int)PlayerData.Instance.Diamond);
         Close("UI_FirstPay", "CloseBtnClick");
+    }
+
+    // A tip or box text is on screen.
+    static bool Showing(string text) => Play.Until(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.text == text));
+
+    [Fact]
+    public void ShopRefreshAsksThenRenewsAndShortOfDiamondsOffersPay()
+    {
+        Play.InCity();
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Shop, clientmsg.enumShopType.enumShopType_Comm);
+        Assert.True(Shown("UI_Shop"));
+        server::Program.Push("msgCommShopRes", "{\"shop_type\":\"enumShopType_Comm\",\"item_info\":{\"shop_type\":\"enumShopType_Comm\",\"item_info\":[{\"index\":1,\"item_id\":10001,\"item_num\":2,\"can_buy\":true,\"res_type\":\"ResourceType_MONEY\",\"price\":100}],\"refresh_time\":" + DateTimeOffset.Now.ToUnixTimeSeconds() + ",\"refresh_num\":0}}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).RefreshNum == 0));
+        Play.Run("call UI_Shop OnBtnRefresh");
+        Assert.True(Showing("Refresh the goods for 1000 gold?"), "the refresh asks its price");
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).ItemId == 40001), "the goods are renewed");
+        Close("UI_Shop", "OnBtnClose");
+        // the mystery shop refreshes for diamonds: without them the purchase box offers to pay
+        long now = DateTimeOffset.Now.ToUnixTimeSeconds();
+        server::Program.Push("msgSecretShopNotyfy", "{\"star_time\":" + now + "}");
+        server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":5}");
+        server::Program.Push("msgCommShopRes", "{\"shop_type\":\"enumShopType_Secret\",\"item_info\":{\"shop_type\":\"enumShopType_Secret\",\"item_info\":[{\"index\":1,\"item_id\":20001,\"item_num\":1,\"can_buy\":true,\"res_type\":\"ResourceType_DIAMOND\",\"price\":50}],\"refresh_time\":" + now + "}}");
+        Assert.True(Play.Until(() => UI_Shop.IsSecretShopAppear && (int)PlayerData.Instance.Diamond == 5 && PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Secret) != null));
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Shop, clientmsg.enumShopType.enumShopType_Secret);
+        Assert.True(Shown("UI_Shop"));
+        Play.Run("call UI_Shop OnBtnRefresh", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Showing(DataLoad.Instance.GetClientTips("MessagePurchase3")), "short of diamonds, the purchase box opens");
+        Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnYes");
+        Assert.True(Shown("UI_Pay"), "its yes opens the pay screen");
+        server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":300}");
+        Assert.True(Play.Until(() => (int)PlayerData.Instance.Diamond == 300));
+    }
+
+    [Fact]
+    public void VipPagesPageTheTableAndPayEndsUnpaid()
+    {
+        Play.InCity();
+        int diamond = (int)PlayerData.Instance.Diamond;
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Pay, true); // PlayerIcon's VIP button
+        Assert.True(Shown("UI_Pay"));
+        const string vip = "UI_Pay/m_VipManager/m_VipNormal";
+        Assert.Equal("VIP1", Play.Get<UILabel>(vip + "/_LabelCenterLv1").text);
+        Assert.Equal("0/300", Play.Get<UILabel>(vip + "/_LabelExp").text);
+        Assert.Null(Play.Find("UI_Pay/m_VipManager/_LeftSignGoPanel"));
+        Play.Run("call UI_Pay/m_VipManager BtnRight");
+        Assert.Equal("VIP2", Play.Get<UILabel>(vip + "/_LabelCenterLv1").text);
+        Assert.Equal(2, Array.FindAll(Play.Find(vip + "/_VipGrid/itemParent").GetComponentsInChildren<UI_VIPPrivilegeIcon>(), i => i.gameObject.activeInHierarchy).Length);
+        Assert.NotNull(Play.Find("UI_Pay/m_VipManager/_LeftSignGoPanel"));
+        Play.Run("call UI_Pay/m_VipManager BtnLeft");
+        Assert.Equal("VIP1", Play.Get<UILabel>(vip + "/_LabelCenterLv1").text);
+        Assert.Null(Play.Find("UI_Pay/m_VipManager/_LeftSignGoPanel"));
+        // the pay page: the billing service answers unpaid, and nothing is credited
+        Play.Run("call " + vip + " OnBtnPayClick");
+        Assert.NotNull(Play.Find("UI_Pay/_PayGo"));
+        Play.Run("call UI_Pay OnBtnPay 1", "wait 1");
+        Assert.Equal(0, (int)PlayerData.Instance._Pay);
+        Assert.Equal(0, PlayerData.Instance.VipExp);
+        Assert.Equal(diamond, (int)PlayerData.Instance.Diamond);
+        Close("UI_Pay", "OnBtnClose");
+    }
+
+    [Fact]
+    public void VipPackIsClaimedOnceThenRefused()
+    {
+        Play.InCity();
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Pay, true);
+        Assert.True(Shown("UI_Pay"));
+        const string cell = "UI_Pay/m_VipManager/m_VipNormal/_VipAwards/_Grid/itemParent/itemPrefab(Clone)";
+        Play.Run("call UI_Pay/m_VipManager/m_VipNormal OnBtnVipPackage");
+        Assert.Equal("VIP 2 pack", Play.Get<UILabel>(cell + "/_LableName")?.text);
+        Assert.False(PlayerData.Instance.IsVipAwardAllGained(2));
+        Play.Run("call " + cell + " OnBtnObtain");
+        Assert.True(Play.Until(() => PlayerData.Instance.IsVipAwardAllGained(2)), "the pack is claimed");
+        Play.Run("call " + cell + " OnBtnObtain");
+        Assert.True(Showing(DataLoad.Instance.GetClientTips("UI_VipAwardCell3")), "a second claim is refused");
+        Close("UI_Pay", "OnBtnClose");
+    }
+
+    [Fact]
+    public void GmCommandsReachTheServerAndItsReplyLands()
+    {
+        Play.InCity();
+        UnityEngine.EngineHost.Find("UI_GMCmd").SetActive(true); // nothing in the first commit opens the panel
+        const string cell = "UI_GMCmd/itemParent/itemPrefab(Clone)";
+        Assert.True(Play.Until(() => Play.Get<UILabel>(cell + "/_lblName")?.text == "Add a potion"), "the panel lists the GM table");
+        string removed = "{\"item_list\":[{\"grid_id\":20,\"item_id\":10001,\"item_num\":0}]}";
+        Play.Run("call " + cell + " OnSendCmd");
+        Assert.True(Play.Until(() => PlayerData.Instance.ItemList.ContainsKey(20)), "the server's reply adds the item");
+        server::Program.Push("msgRefreshItem", removed);
+        Assert.True(Play.Until(() => !PlayerData.Instance.ItemList.ContainsKey(20)));
+        Play.Run("call UI_GMCmd OnClose", "type MainCity/m_TestForm/m_Input additem id=10001 num=1", "call MainCity/m_TestForm OnEnter");
+        Assert.True(Play.Until(() => PlayerData.Instance.ItemList.ContainsKey(20)), "a typed command too");
+        server::Program.Push("msgRefreshItem", removed);
+        Assert.True(Play.Until(() => !PlayerData.Instance.ItemList.ContainsKey(20)));
+    }
+
+    [Fact]
+    public void FarmShowsFieldsAndProduceAndDiggingLevelsTheMineUp()
+    {
+        Play.InCity();
+        Play.Run("call MainCity OnValley");
+        Assert.True(Play.Until(() => Play.Find("UI_Farm/MainInfo") != null), "the valley opens");
+        Assert.Equal("Workshop:Farmer", Play.Get<UILabel>("UI_Farm/m_LabelProductLevel").text);
+        Play.Run("call UI_Farm/_Farm OnProduct"); // touching the workshop
+        Assert.Equal("3/100", Play.Get<UILabel>("UI_Farm/_FarmProduct/m_LabelExp")?.text);
+        Play.Run("call UI_Farm BtnCloseProduct", "call UI_Farm/_Farm OnMine");
+        Assert.NotNull(Play.Find("UI_Farm/_FarmField/_Grid/icon(Clone)"));
+        Play.Run("call UI_Farm/_FarmField/_Grid/icon(Clone) BtnClick");
+        Assert.True(Play.Until(() => Play.Find("UI_Farm/_MineLevelUp") != null), "the dig's reply levels the mine up");
+        Assert.Equal(2u, FarmData.Instance.m_MineInfo.level);
+        Play.Run("call UI_Farm CloseFarm");
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "back to the city");
+    }
+
+    [Fact]
+    public void DoneTaskIsClaimedForItsAwardAndAnUndoneOneIsNot()
+    {
+        Play.InCity();
+        server::Program.Push("msgTask", "{\"quests\":{\"only_quests\":[{\"quests_id\":1},{\"quests_id\":2}]}}");
+        Assert.True(Play.Until(() => PlayerData.Instance.m_MainTask.Count == 2));
+        Play.Run("call MainCity OnTaskClick");
+        Assert.True(Shown("UI_Task"));
+        TaskIcon Icon(int id) => Array.Find(Play.Find("UI_Task/m_Grid/itemParent").GetComponentsInChildren<TaskIcon>(), i => i.Index == id);
+        Assert.True(Play.Until(() => Icon(1) != null && Icon(2) != null), "the task list");
+        UI_Task tasks = Play.Get<UI_Task>("UI_Task");
+        tasks.OnTaskSelect(Icon(1)); // the icon's button, as the prefab wires it
+        Play.Run("call UI_Task OnBtnReward", "wait 1");
+        Assert.True(PlayerData.Instance.m_MainTask.ContainsKey(1), "a task not done is not claimed");
+        tasks.OnTaskSelect(Icon(2));
+        Play.Run("call UI_Task OnBtnReward");
+        Assert.True(Play.Until(() => !PlayerData.Instance.m_MainTask.ContainsKey(2) && Icon(2) == null), "the done task is claimed and leaves the list");
+        Close("UI_Task", "OnBtnClose");
+        server::Program.Push("msgTask", "{\"quests\":{\"only_quests\":[{\"quests_id\":1},{\"quests_id\":2}]}}"); // the seed's tasks back
+        Assert.True(Play.Until(() => PlayerData.Instance.m_MainTask.Count == 2));
+    }
+
+    [Fact]
+    public void AchievementAwardIsTakenOnceAndAboveTheGradeNotOffered()
+    {
+        Play.InCity();
+        Play.Run("call MainCity BtnAchievement");
+        Assert.True(Shown("UI_Achievement"));
+        Play.Run("click UI_Achievement/_ToggleAward");
+        UI_AchievementAwardIcon Award(string text) => Array.Find(Play.Find("UI_Achievement/_AwardGridPanel/_AwardGrid/itemParent").GetComponentsInChildren<UI_AchievementAwardIcon>(), i => i.transform.Find("m_labelDes").GetComponent<UILabel>().text == text);
+        bool Active(UI_AchievementAwardIcon icon, string part) => icon.transform.Find(part).gameObject.activeInHierarchy;
+        Assert.True(Play.Until(() => Award("10 achievement points") != null), "the award list");
+        Assert.False(Active(Award("99 achievement points"), "m_BtnAwardGobj"), "above the grade no button");
+        Assert.True(Active(Award("10 achievement points"), "m_BtnAwardGobj"));
+        Assert.True(UnityEngine.EngineHost.Call(Award("10 achievement points").gameObject, "BtnAward", null));
+        Assert.True(Play.Until(() => Active(Award("10 achievement points"), "AlreadyAwardGobj")), "taken");
+        Assert.False(Active(Award("10 achievement points"), "m_BtnAwardGobj"), "and not offered again");
+        Close("UI_Achievement", "BtnClose");
+    }
+
+    [Fact]
+    public void MonthCardAwardIsTakenOncePerDay()
+    {
+        Play.InCity();
+        server::Program.Push("msgAckNormalMonthCardAward", "{\"awardtime\":0}");
+        Assert.True(Play.Until(() => PlayerData.Instance.ReceiveMonthCard.Year == 1970));
+        int answers = 0;
+        MessageHandler<clientmsg.msgAckNormalMonthCardAward>.DelegateProcess count = m => answers++;
+        MessageDispatcher.msgAckNormalMonthCardAward += count;
+        Play.Run("call MainCity OnMonthCardAwardClick");
+        Assert.True(Play.Until(() => answers == 1), "the server answers the tap");
+        Assert.True(Showing("Gained 100 diamonds"), "with the month card's daily diamonds");
+        // the server's answer stamps today: a second tap the same day asks nothing
+        server::Program.Push("msgAckNormalMonthCardAward", "{\"awardtime\":" + DateTimeOffset.Now.ToUnixTimeSeconds() + "}");
+        Assert.True(Play.Until(() => answers == 2 && PlayerData.Instance.ReceiveMonthCard.Year > 1970));
+        Play.Run("call MainCity OnMonthCardAwardClick", "wait 1");
+        MessageDispatcher.msgAckNormalMonthCardAward -= count;
+        Assert.Equal(2, answers);
+    }
+
+    [Fact]
+    public void ActivityListShowsItsEventsAndTheVipTabItsPacks()
+    {
+        Play.InCity();
+        long now = DateTimeOffset.Now.ToUnixTimeSeconds();
+        server::Program.Push("msgNotifyEvent", "{\"event\":[{\"ID\":7,\"type\":\"EventType_TotalLogin\",\"name\":\"Log in daily\",\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + ",\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":" + (now + 86400) + "}]}");
+        Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(7)));
+        Play.Run("call MainCity OnBtnActivity");
+        Assert.True(Shown("UI_Activity"));
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Activity/_GridGroup/m_ActivityToggle(Clone)/_LabelToggle")?.text == "Log in daily"), "the event's tab");
+        Play.Run("call UI_Activity/_GridGroup/_VipToggle(Clone) OnVipToggleClick True");
+        Assert.Equal("VIP 2 pack", Play.Get<UILabel>("UI_Activity/_VipPackage/_Grid/itemParent/itemPrefab(Clone)/_LableName")?.text);
+        Close("UI_Activity", "OnBtnClose");
+        server::Program.Push("msgNotifyEvent", "{\"event\":[]}");
+        Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.Count == 0));
+    }
+
+    [Fact]
+    public void HandbookTabsShowOnePageEach()
+    {
+        Play.InCity();
+        Play.Run("call MainCity OnBtnHandleBook");
+        Assert.True(Shown("UI_HandbookControl"));
+        string[] pages = { "_bookEquipe", "_bookHero", "_bookRelic" };
+        string Open() => string.Join(",", Array.FindAll(pages, p => Play.Find("UI_HandbookControl/" + p) != null));
+        Assert.True(Play.Until(() => Open() == "_bookEquipe"), "equipment first");
+        Play.Run("click UI_HandbookControl/_ToggleHero");
+        Assert.Equal("_bookHero", Open());
+        Play.Run("click UI_HandbookControl/_ToggleRelic");
+        Assert.Equal("_bookRelic", Open());
+        Close("UI_HandbookControl", "OnBtnClose");
+    }
+
+    // Job 32, sign-in: today's day of a month-sign event is claimed through the server; a second claim the same day is refused.
+    [Fact]
+    public void SignInClaimsTodayOnceThenRefusesTheNextDay()
+    {
+        Play.InCity();
+        long now = DateTimeOffset.Now.ToUnixTimeSeconds();
+        string Day(int id) => "{\"ID\":" + id + ",\"check\":[{\"type\":\"CheckType_Sign\",\"value\":" + id + "}],\"awardItem\":{\"drop\":[{\"id\":10001,\"num\":" + id + "}]}}";
+        server::Program.Push("msgNotifyAddEvent", "{\"event\":[{\"ID\":71,\"type\":\"EventType_MonthSign\",\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + ",\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":" + (now + 86400) + ",\"bin\":{\"eventAward\":[" + Day(1) + "," + Day(2) + "]}}]}");
+        Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(71)));
+        Play.Run("call MainCity OnBtnSign");
+        Assert.True(Shown("UI_Sign"));
+        Assert.Equal(10001, Play.Get<ItemIcon>("UI_Sign/m_ItemList0").ItemId);
+        Assert.Null(Play.Find("UI_Sign/m_ItemList2"));
+        int answers = 0;
+        MessageHandler<clientmsg.msgAckEventSign>.DelegateProcess count = m => answers++;
+        MessageDispatcher.msgAckEventSign += count;
+        Play.Run("click UI_Sign/m_ItemList0");
+        Assert.True(Play.Until(() => answers == 1), "the server answers the claim");
+        // the server's answer counts the claim and stamps today
+        server::Program.Push("msgAckEventSign", "{\"eventID\":71,\"awardID\":1,\"signNum\":1,\"lastEventSignTime\":" + now + "}");
+        Assert.True(Play.Until(() => answers == 2 && Play.Find("UI_Sign/m_SignList[0]") != null), "day 1 is ticked");
+        Assert.Equal("Signed in 1 days this month", Play.Get<UILabel>("UI_Sign/m_LabelTotel").text);
+        Play.Run("click UI_Sign/m_ItemList1", "wait 1");
+        MessageDispatcher.msgAckEventSign -= count;
+        Assert.Equal(2, answers);
+        Assert.True(Showing(DataLoad.Instance.GetClientTips("UI_Sign3")), "day 2 waits for tomorrow");
+        Close("UI_Sign", "OnBtnClose");
+        server::Program.Push("msgNotifyDelEvent", "{\"id\":[71]}");
+        Assert.True(Play.Until(() => !CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(71)));
+    }
+
+    // Job 32, feast: the fund is not sold short of the pay it needs; paid up it is bought; bought, a reached day's award is taken and
+    // a day not reached is refused (the server's three answers are the seed's msgAckNewActivityInfo list).
+    [Fact]
+    public void FeastFundIsSoldWhenPaidUpAndPaysReachedDaysOnly()
+    {
+        Play.InCity();
+        const string feast = "UI_Activity/_NewActivityPage";
+        Play.Run("call MainCity BtnNewActivity");
+        Assert.True(Shown("UI_Activity"));
+        Assert.True(Play.Until(() => Play.Get<UILabel>(feast + "/m_LabelCost").text == "200"), "the fund's price");
+        UI_FeastActivityCell Row(string title) => Array.Find(Play.Find(feast + "/_Grid/itemParent").GetComponentsInChildren<UI_FeastActivityCell>(), c => c.transform.Find("m_LabelTittle").GetComponent<UILabel>().text == title);
+        Assert.NotNull(Row("Day 1"));
+        Assert.NotNull(Row("Day 9999"));
+        Play.Run("call " + feast + " BuyFeast");
+        Assert.True(Showing("Pay 200 more diamonds to buy this fund."), "short of its pay the fund is not sold");
+        Close("UI_Activity", "OnBtnClose");
+        Play.Run("call MainCity BtnNewActivity");
+        Assert.True(Shown("UI_Activity"));
+        Play.Run("call " + feast + " BuyFeast", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => Play.Find(feast + "/_AlreadyBuyObj") != null && Play.Find(feast + "/_BuyButtonObj") == null), "the fund is bought");
+        Close("UI_Activity", "OnBtnClose");
+        Play.Run("call MainCity BtnNewActivity");
+        Assert.True(Shown("UI_Activity"));
+        Play.Run("click " + feast + "/_ToggleLevel3"); // the open form keeps its tab: a tap on it redraws the bought tier's days
+        Assert.True(Play.Until(() => Row("Day 1")?.transform.Find("m_LabelCanGet").GetComponent<UILabel>().text == "Collect"));
+        int answers = 0;
+        MessageHandler<clientmsg.msgAckGetNewActivityAward>.DelegateProcess count = m => answers++;
+        MessageDispatcher.msgAckGetNewActivityAward += count;
+        Assert.True(UnityEngine.EngineHost.Call(Row("Day 1").gameObject, "BtnGet", null));
+        Assert.True(Play.Until(() => answers == 1), "a reached day's award is taken");
+        Assert.True(UnityEngine.EngineHost.Call(Row("Day 9999").gameObject, "BtnGet", null));
+        Assert.True(Showing("This award cannot be collected yet."), "a day not reached is refused");
+        MessageDispatcher.msgAckGetNewActivityAward -= count;
+        Assert.Equal(1, answers);
+        Close("UI_Activity", "OnBtnClose");
+    }
+
+    // Job 35: each page lists its own entries: green gear, the guard and mage heroes by their type (a hero never had in grey), the relics.
+    [Fact]
+    public void HandbookPagesListTheirGearHeroesAndRelics()
+    {
+        Play.InCity();
+        Play.Run("call MainCity OnBtnHandleBook");
+        Assert.True(Shown("UI_HandbookControl"));
+        string[] Names(string page) => Array.ConvertAll(Array.FindAll(Play.Find("UI_HandbookControl/" + page + "/_Grid/itemParent").GetComponentsInChildren<ItemIcon>(), i => i.gameObject.activeInHierarchy), i => i.transform.Find("m_LabelShowName").GetComponent<UILabel>().text);
+        bool Grey(string page, string name) => Array.Find(Play.Find("UI_HandbookControl/" + page + "/_Grid/itemParent").GetComponentsInChildren<ItemIcon>(), i => i.transform.Find("m_LabelShowName").GetComponent<UILabel>().text == name).transform.Find("m_SpriteIcon").GetComponent<UIWidget>().color == UnityEngine.Color.gray;
+        Play.Run("click UI_HandbookControl/_bookEquipe/_ToggleGreen");
+        Assert.Contains("Iron Sword", Names("_bookEquipe"));
+        Assert.Contains("Iron Helmet", Names("_bookEquipe"));
+        Play.Run("click UI_HandbookControl/_ToggleHero", "click UI_HandbookControl/_bookHero/_ToggleDefend");
+        Assert.Equal(new[] { "Knight" }, Names("_bookHero"));
+        Assert.Equal("[000000]1/1[-]", Play.Get<UILabel>("UI_HandbookControl/_bookHero/_LablePage").text);
+        Assert.False(Grey("_bookHero", "Knight"), "a hero the player has had");
+        Play.Run("click UI_HandbookControl/_bookHero/_ToggleMagic");
+        Assert.Equal(new[] { "Mage" }, Names("_bookHero"));
+        Assert.True(Grey("_bookHero", "Mage"), "a hero never had");
+        Play.Run("click UI_HandbookControl/_ToggleRelic");
+        Assert.Equal(new[] { "Iron Charm" }, Names("_bookRelic"));
+        Close("UI_HandbookControl", "OnBtnClose");
+    }
+
+    // Job 32, swipe rewards (the sweep's result panel; BattleModeTests checks its gold, exp and rows): its return goes back to the
+    // look-up, and a mystery shop that appears meanwhile is offered there and opens in the city.
+    [Fact]
+    public void SweepResultOffersAMysteryShopThatOpensInTheCity()
+    {
+        Play.InCity();
+        const string swipe = "UI_Ectype/m_SwipeRewards";
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(1001, 3, EctypeParam.enumComeFrom.WorldMap));
+        Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null));
+        string[] sweep = { "wait 0.2", "call UI_Ectype/m_Lookup OnBtnSwip1", "call SceneCommon/m_MessageBoxYesNo OnButtonYes" };
+        Play.Run(sweep);
+        Assert.True(Play.Until(() => Play.Find(swipe + "/_CloseBtnGo") != null, 20), "the sweep's result");
+        Play.Run("call " + swipe + " OnBtnReturn");
+        Assert.Null(Play.Find(swipe));
+        Assert.NotNull(Play.Find("UI_Ectype/m_Lookup"));
+        Play.Run(sweep);
+        Assert.True(Play.Until(() => Play.Find(swipe + "/_CloseBtnGo") != null, 20));
+        Assert.Null(Play.Find(swipe + "/_ShopBtnGo"));
+        server::Program.Push("msgSecretShopNotyfy", "{\"star_time\":" + DateTimeOffset.Now.ToUnixTimeSeconds() + "}");
+        Assert.True(Play.Until(() => Play.Find(swipe + "/_ShopBtnGo") != null), "the mystery shop is offered");
+        Play.Run("call " + swipe + " OnBtnShop");
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null && CsharpSingleton<UIManager>.Instance.GetShowUIFrom()?.name == "UI_Shop", 20), "in the city the mystery shop opens");
+        Close("UI_Shop", "OnBtnClose");
     }
 }

@@ -1,4 +1,5 @@
 extern alias server;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +16,7 @@ public class BattleModeTests
         Play.Run("wait 1");
     }
 
-    // Job 13: the world map opens the newest chapter with the seed's stars; a reached box is claimed, an unreached one previews.
+    // Job 13: the world map opens the newest chapter with the seed's stars; a reached box is claimed, an unreached one previews its award.
     [Fact]
     public void WorldMapShowsTheChaptersStarsAndClaimsOnlyAReachedBox()
     {
@@ -24,10 +25,12 @@ public class BattleModeTests
         Assert.True(Play.Until(() => Play.Find(Map + "m_LabelStarNum") != null && Text(Map + "m_LabelStarNum") == "4"), "3 + 1 stars");
         Assert.Equal("Forest Path", Text(Map + "_ListLevelIcons[0]/_labelLevelName"));
         Assert.Equal("Chapter 1", Text(Map + "_LabelCharactor"));
-        Play.Run("call " + Map.TrimEnd('/') + " HideTips", "call " + Map.TrimEnd('/') + " BtnBox 1");
+        Play.Run("call " + Map.TrimEnd('/') + " HideTips", "click " + Map + "m_lstBoxCloseGobj[1]");
         Assert.NotNull(Play.Find(Map + "m_AwardTipGobj"));
+        Assert.Equal(("Diamond", "Exp Potion"), (Text(Map + "m_lstAwardIcon[0]/m_LabelShowName"), Text(Map + "m_lstAwardIcon[1]/m_LabelShowName")));
+        Assert.Null(Play.Find(Map + "m_lstAwardIcon[2]"));
         Assert.DoesNotContain(2u, PlayerData.Instance.m_StarAwardList);
-        Play.Run("call " + Map.TrimEnd('/') + " BtnBox 0");
+        Play.Run("click " + Map + "m_lstBoxCloseGobj[0]");
         Assert.True(Play.Until(() => PlayerData.Instance.m_StarAwardList.Contains(1u)), "box 1 (3 stars) claimed");
         Assert.NotNull(Play.Find(Map + "m_lstBoxOpenGobj[0]"));
         Assert.Null(Play.Find(Map + "m_lstBoxCloseGobj[0]"));
@@ -35,9 +38,9 @@ public class BattleModeTests
         ToCity();
     }
 
-    // Job 13: the level look-up; a sweep needs three stars, then a ticket (else it offers to buy).
+    // Job 13: the level look-up; a sweep needs three stars, then a ticket (else it offers to buy); a bought sweep shows its result.
     [Fact]
-    public void LevelLookUpSweepNeedsThreeStarsThenATicket()
+    public void LevelLookUpSweepNeedsThreeStarsThenATicketAndShowsItsResult()
     {
         Play.InCity();
         SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(1002, 1, EctypeParam.enumComeFrom.WorldMap));
@@ -50,8 +53,190 @@ public class BattleModeTests
         Play.Run("wait 0.2", "call UI_Ectype/m_Lookup OnBtnSwip1");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxYesNo"));
         Assert.Equal("Buy 1 sweeps for 1 diamonds?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
-        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonNo", "call UI_Ectype OnBtnClose");
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => Text("UI_Ectype/m_SwipeRewards/_LabelMoney") == "+100", 10), "the sweep's result: the level's gold");
+        Assert.Equal("+10", Text("UI_Ectype/m_SwipeRewards/_LabelArrayEXP"));
+        Assert.Single(Play.Find("UI_Ectype/m_SwipeRewards/_Grid").GetComponentsInChildren<UI_SwipeRewardIcon>());
+        Play.Run("call UI_Ectype OnBtnClose");
         Assert.Null(Play.Find("UI_Ectype"));
+    }
+
+    // Job 14: the battle screen counts down the dungeon's time, shows the master's level and the damage dealt as numbers, takes the
+    // auto-battle switch and pauses the clock; a lost fight's settlement (opened by its message) advises one gear and one hero path from
+    // the fail rules, and its return leads to the world map.
+    [Fact]
+    public void BattleScreenCountsDownShowsDamageAndALostFightAdvises()
+    {
+        const string Battle = "UI_BattleControl/", Timer = Battle + "_BatterTimer/_labelCommonTime", Lost = Battle + "_BatteSettlementEctype/";
+        Play.InCity();
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(1001));
+        Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the level look-up opens");
+        Play.Run("wait 1", "call UI_Ectype/m_Lookup OnBtnChallenge");
+        Assert.True(Play.Until(() => Play.Find(Timer) != null && Text(Timer).StartsWith("01:2"), 30), "the dungeon's 90 s count down");
+        Assert.Equal("12", Text(Battle + "_MasterIcon/m_LevelLabel"));
+        Assert.True(Play.Until(() => Object.FindObjectsOfType<UI_DamageNum>().Any(d => d.mLabel.text.StartsWith("right-")), 60), "a hit on a monster shows its damage");
+        Play.Run("call " + Battle + "_BatterTimer OnBtnAutoBattle true");
+        Assert.True(PSEctypeCommon.Instance.autoBattle);
+        Play.Run("call " + Battle + "_BatterTimer OnBtnPause");
+        string paused = Text(Timer);
+        Play.Run("wait 2");
+        Assert.Equal(paused, Text(Timer));
+        Play.Run("call " + Battle + "_BatterTimer OnBtnResume");
+        server::Program.Push("msgFightEndRes", "{\"win\":false}");
+        Assert.True(Play.Until(() => Play.Find(Lost + "_WinArea") == null && Text(Lost + "_FailIconEquip/_LabelAdvice") == "Wear a piece in every slot"), "the lost fight's settlement");
+        Assert.Equal(("Your party has no healer", "Recruit a healer in the gacha"), (Text(Lost + "_FailIconHero/_LabelDescribe"), Text(Lost + "_FailIconHero/_LabelAdvice")));
+        Play.Run("call " + Battle + "_BatteSettlementEctype OnBtnReturn");
+        Assert.True(Play.Until(() => Object.FindObjectOfType<UI_WorldMapControl>() != null, 30), "back on the world map");
+        Play.Run("wait 1", "call UI_WorldMapControl OnReturnBtnClick");
+        ToCity();
+    }
+
+    // a tip the code shows with SceneCommon.ShowTips (its key, as the table holds no text for it)
+    static bool Tip(string key) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == key), 1);
+
+    // Job 17: the tower shows the floors above the current one; the rank lists the climbers; a sweep climbs to the best floor and brings its
+    // awards; a reset then needs one left; only the next floor opens its look-up; a won floor's settlement (opened by its message) climbs
+    // the tower, offers no next floor past the top and returns to the tower, now cleared.
+    [Fact]
+    public void TowerSweepsToTheBestFloorThenClimbsOnlyTheNextToTheTop()
+    {
+        const string Won = "UI_BattleControl/_BatteSettlementEctype/";
+        Play.InCity();
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Tower, true);
+        Assert.True(Play.Until(() => Play.Find("UI_Tower/_listTowerFloors[1]") != null), "the tower opens");
+        Play.Run("wait 0.5");
+        Assert.Equal(("2", "3", ""), (Text("UI_Tower/_listTowerFloors[1]/_LabelFloor"), Text("UI_Tower/_listTowerFloors[2]/_LabelFloor"), Text("UI_Tower/_listTowerFloors[3]/_LabelFloor")));
+        Assert.Equal(("[00ff00]2[-]", "[00ff00]5[-]"), (Text("UI_Tower/_LabelMaxFloor"), Text("UI_Tower/_LabelLeftChangeNums")));
+        Assert.NotNull(Play.Find("UI_Tower/_ButtonSwipe"));
+        Assert.Null(Play.Find("UI_Tower/_ButtonReset"));
+        Play.Run("call UI_Tower/_listTowerFloors[2] OnBtnFloor", "wait 2.5");
+        Assert.Null(Play.Find("UI_Ectype")); // floor 3 is not the next one
+        Play.Run("call UI_Tower OnBtnRank");
+        Assert.True(Play.Until(() => Play.Find("UI_Tower/_TowerRank") != null && Text("UI_Tower/_TowerRank/_LabelRank") == "2"), "the rank opens");
+        Assert.Equal(("Alice", "Hero"), (Text("UI_Tower/_TowerRank/_listRankIcons[0]/_LabelName"), Text("UI_Tower/_TowerRank/_listRankIcons[1]/_LabelName")));
+        Assert.Null(Play.Find("UI_Tower/_TowerRank/_listRankIcons[2]"));
+        Play.Run("call UI_Tower/_TowerRank OnBtnClose", "call UI_Tower OnBtnSwip");
+        Assert.True(Play.Until(() => (int)TowerData.Instance.TowerCurFloor == 2 && Play.Find("UI_Tower/_TowerAwards") != null && Text("UI_Tower/_TowerAwards/_moneyAwards") == "300"), "swept to the best floor, with its awards");
+        Assert.NotNull(Play.Find("UI_Tower/_ButtonReset"));
+        Play.Run("call UI_Tower OnBtnReset");
+        Assert.True(Tip("UI_Tower1"), "no reset left below the tower's level");
+        Assert.Equal(("3", ""), (Text("UI_Tower/_listTowerFloors[1]/_LabelFloor"), Text("UI_Tower/_listTowerFloors[2]/_LabelFloor")));
+        Play.Run("call UI_Tower/_listTowerFloors[1] OnBtnFloor");
+        Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null, 5), "the avatar walks to floor 3's look-up");
+        Play.Run("wait 0.2");
+        Assert.Equal("Floor 3", Text("UI_Ectype/m_Lookup/_LevelName"));
+        Play.Run("call UI_Ectype/m_Lookup OnBtnChallenge");
+        Assert.True(Play.Until(() => Play.Find("UI_BattleControl/_BatterTimer/_labelCommonTime") != null && PSBattleCommon.ectypeType == EctypeType.Tower, 30), "floor 3's fight");
+        server::Program.Push("msgTowerFightEndRes", "{\"win\":true,\"curr_layer\":3,\"tower_reward\":{\"drop\":[{\"id\":10001,\"num\":1}]}}");
+        Assert.True(Play.Until(() => TowerData.Instance.TowerHistoryMaxFloor == 3 && Play.Find(Won + "_LostArea") == null), "the won floor's settlement");
+        Assert.Equal((3, 1), ((int)TowerData.Instance.TowerCurFloor, TowerData.Instance.TowerFightTimes));
+        Play.Run("call " + Won.TrimEnd('/') + " OnBtnNextLevel");
+        Assert.True(Tip("TowerData2"), "no floor above the top");
+        Play.Run("call " + Won.TrimEnd('/') + " OnBtnReturn");
+        Assert.True(Play.Until(() => Play.Find("UI_Tower") != null && Text("UI_Tower/_LabelMaxFloor") == "[FFD800]3[-]", 30), "back on the tower, cleared");
+        Play.Run("call UI_Tower OnBtnClose");
+        Assert.Null(Play.Find("UI_Tower"));
+    }
+
+    // Job 16: the challenge lists the server's solo and team levels with the passes left; its star box previews its award until
+    // reached; a team level with no passes a day is refused; a solo fight's settlement (by its message) names its trial and returns.
+    [Fact]
+    public void ChallengeListsTheLevelsPreviewsItsBoxAndRefusesALevelWithNoPassesLeft()
+    {
+        Play.InCity();
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Challenge);
+        Assert.True(Play.Until(() => Play.Find("UI_Challenge/_ListSoloIcons[0]") != null && Text("UI_Challenge/_ListSoloIcons[0]/_LabelName") != ""), "the levels arrive");
+        Play.Run("wait 0.2");
+        Assert.Equal(("Healer Trial", "2", "Team Heal"), (Text("UI_Challenge/_ListSoloIcons[0]/_LabelName"), Text("UI_Challenge/_ListSoloIcons[0]/_LabelCount"), Text("UI_Challenge/_ListTeamIcons[0]/_LabelName")));
+        Assert.Null(Play.Find("UI_Challenge/_ListSoloIcons[1]"));
+        Assert.Null(Play.Find("UI_Challenge/_ListTeamIcons[1]"));
+        Assert.Equal(("0", "3"), (Text("UI_Challenge/_LableCurSoloStarNum"), Text("UI_Challenge/_ChallengeBox/_LabelStarNum")));
+        Play.Run("call UI_Challenge/_ChallengeBox OnBtnBox");
+        Assert.NotNull(Play.Find("UI_Challenge/_GameObjectStarAward"));
+        Assert.Equal(("Gold", "Diamond"), (Text("UI_Challenge/_lstAwardIcon[0]/m_LabelShowName"), Text("UI_Challenge/_lstAwardIcon[1]/m_LabelShowName")));
+        Assert.Null(Play.Find("UI_Challenge/_lstAwardIcon[2]"));
+        Assert.DoesNotContain(4u, PlayerData.Instance.m_StarAwardList);
+        Play.Run("call UI_Challenge OnBtnCloseStarAward", "call UI_Challenge/_ListTeamIcons[0] OnBtnLevel");
+        Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the team level's look-up");
+        Play.Run("wait 0.2", "call UI_Ectype/m_Lookup OnBtnChallenge");
+        Assert.True(Tip("UI_LevelLookUp12"), "no team passes a day");
+        Play.Run("call UI_Ectype OnBtnClose", "call UI_Challenge/_ListSoloIcons[0] OnBtnLevel");
+        Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the solo level's look-up");
+        Play.Run("wait 0.2", "call UI_Ectype/m_Lookup OnBtnChallenge");
+        Assert.True(Play.Until(() => Play.Find("UI_BattleControl/_BattleSettlementChallenge") != null && PSBattleCommon.ectypeType == EctypeType.Challenge, 30), "the solo fight");
+        server::Program.Push("msgFightEndRes", "{\"win\":true,\"rating\":2}");
+        Assert.True(Play.Until(() => Text("UI_BattleControl/_BattleSettlementChallenge/_LabelTypeDes") == "UI_BatteSettlementChallenge1", 10), "the healer trial's settlement");
+        Play.Run("call UI_BattleControl/_BattleSettlementChallenge OnBtnReturn");
+        Assert.True(Play.Until(() => Play.Find("UI_Challenge") != null && Object.FindObjectOfType<MainCity>() != null, 30), "back to the challenge");
+        Play.Run("wait 1");
+        CsharpSingleton<UIManager>.Instance.CloseUI(UIFlag.UI_Challenge);
+    }
+
+    // Job 18: the encounter counts the fights left and shows the server's rival and the awards for the level; a friend's help costs
+    // diamonds, and a second call is refused while the helper stands; a lost fight's settlement (by its message) leads back to the
+    // encounter, which stays open.
+    [Fact]
+    public void EncounterShowsTheRivalAndTakesOneHelperAtATime()
+    {
+        Play.InCity();
+        long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        server::Program.Push("msgNotifyEngagement", "{\"lastCount\":2,\"lastBeginTime\":" + now + ",\"lastChangeTime\":" + now + "}");
+        Assert.True(Play.Until(() => EncounterData.Instance.EncounterNum == 2), "the encounter's second fight");
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Encounter);
+        Assert.True(Play.Until(() => Play.Find("UI_Encounter") != null && Text("UI_Encounter/_Rival.m_LabelName") == "Drifter"), "the rival arrives");
+        Assert.Equal(("[00ff00]3[-]", "5"), (Text("UI_Encounter/_LabelEncounterNum"), Text("UI_Encounter/_LableEncounterMaxNum")));
+        Assert.Equal(("Exp Potion", "Iron Ore"), (Text("UI_Encounter/_listAwardItems[0]/m_LabelShowName"), Text("UI_Encounter/_listAwardItems[1]/m_LabelShowName")));
+        Assert.Null(Play.Find("UI_Encounter/_listAwardItems[2]"));
+        Assert.Null(Play.Find("UI_Encounter/_ButtonRefeshRival")); // a new rival only after the 60 s wait
+        Play.Run("call UI_Encounter OnBtnCallFriend");
+        Assert.Equal("Call a friend for 10 Diamond?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => EncounterData.Instance.IsHaveHelper && Play.Find("UI_Encounter/_SpriteCalledHelper") != null && Play.Find("UI_Encounter/_SpriteCallHelper") == null), "the friend helps");
+        Play.Run("call UI_Encounter OnBtnCallFriend");
+        Assert.True(Tip("UI_Encounter1"), "one helper at a time");
+        Play.Run("call UI_Encounter OnBtnEncounterFight");
+        Assert.True(Play.Until(() => Play.Find("UI_BattleControl/_BatteSettlementEncounter") != null && PSBattleCommon.ectypeType == EctypeType.Encounter, 30), "the fight with the rival");
+        server::Program.Push("msgAckEngagementFightEnd", "{\"win\":false}");
+        Assert.True(Play.Until(() => Text("UI_BattleControl/_BatteSettlementEncounter/_LabelLostWords") == "EncounterFailWord"), "the lost fight's settlement");
+        Assert.True(EncounterData.Instance.IsEncounterOpen(), "a lost encounter stays open");
+        Play.Run("call UI_BattleControl/_BatteSettlementEncounter OnBtnReturn");
+        Assert.True(Play.Until(() => Play.Find("UI_Encounter") != null && Object.FindObjectOfType<MainCity>() != null, 30), "back to the encounter");
+        Play.Run("wait 1", "call UI_Encounter OnBtnClose");
+        Assert.Null(Play.Find("UI_Encounter"));
+    }
+
+    // Job 19: the guild's raid teams arrive as a list; joining one asks first and opens the team with its members; a full team is
+    // refused; once kicked, neither a new team nor a join is allowed until the kick's cool-down ends, and a team's name must fit.
+    [Fact]
+    public void RaidTeamsListJoinAndTheKickCoolDown()
+    {
+        Play.InCity();
+        SceneCommon.Instance.OpenUI(UIFlag.UI_GuildBossRaid);
+        Assert.True(Play.Until(() => Play.Find("UI_BossRainTeam/m_GuildBossLst") != null), "the raid teams open");
+        server::Program.Push("NotifyGuldBossTeamList", "{\"lst_team\":[{\"team_id\":1,\"team_name\":\"Alice Raid\",\"leader_id\":3004,\"userdata\":["
+            + "{\"charinfo\":{\"charid\":3004,\"name\":\"Alice\",\"level\":20,\"head\":1},\"pro_info\":{\"pro\":1001,\"level\":20}}]}]}");
+        UI_BossRainIcon team = null;
+        Assert.True(Play.Until(() => (team = Play.Find("UI_BossRainTeam").GetComponentsInChildren<UI_BossRainIcon>().FirstOrDefault(i => i.transform.Find("_LabelName").GetComponent<UILabel>().text == "Alice Raid")) != null), "the team is listed");
+        Assert.Equal("[4eff00]1[-]/[ff2400]10[-]", Text("UI_BossRainTeam/m_GuildBossLst/m_LabelMaxTeam"));
+        Assert.Equal("[4eff00]1[-]/[ff2400]5[-]", team.transform.Find("m_LabelMaxTeam").GetComponent<UILabel>().text);
+        team.BtnJoin();
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => Play.Find("UI_BossRainTeam/m_TeamJoin") != null && Play.Find("UI_BossRainTeam/m_GuildBossLst") == null), "in the team");
+        Assert.Equal(("Alice Raid", 1u), (Text("UI_BossRainTeam/m_TeamJoin/m_LabelTittle"), GuildData.Instance.GuildBossTeamID));
+        server::Program.Push("msgAckEnterGuildBossTeam", "{\"result\":\"Result_Fail_NumLimit\"}");
+        Assert.True(Tip("UI_GuildBossTeamlst3"), "a full team");
+        server::Program.Push("msgNotifyBeKickGuildBossTeam", "{}");
+        Assert.True(Play.Until(() => Play.Find("UI_BossRainTeam/m_GuildBossLst") != null && GuildData.Instance.GuildBossTeamID == 0), "kicked back to the list");
+        Assert.True(Tip("UI_BossRainTeam4"));
+        team.BtnJoin();
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Tip("UI_GuildBossTeamlst2"), "no join within the kick's cool-down");
+        Play.Run("call UI_BossRainTeam Creat", "type UI_BossRainTeam/m_CreatTeam/m_Input The Thirteen Knights", "call UI_BossRainTeam/m_CreatTeam OnCommit");
+        Assert.True(Tip("UI_BossRaidTeamCreat3"), "a name of 12 letters at most");
+        Play.Run("type UI_BossRainTeam/m_CreatTeam/m_Input Hero Raid", "call UI_BossRainTeam/m_CreatTeam OnCommit");
+        Assert.True(Tip("UI_BossRaidTeamCreat5"), "no new team within the kick's cool-down");
+        Play.Run("call UI_BossRainTeam Close");
+        Assert.Null(Play.Find("UI_BossRainTeam"));
     }
 
     // Job 29: the bread counts down to the level's stamina cap and counts buys left; gold touch counts its own.
@@ -76,5 +261,84 @@ public class BattleModeTests
         Assert.Equal("[00ff00]9/[-]10", Text("UI_GoldTouch/_LeftTime"));
         Play.Run("call UI_GoldTouch OnBtnClose");
         Assert.Null(Play.Find("UI_GoldTouch"));
+    }
+
+    // Job 19: the world boss from the siege screen: refused outside its hours (the client's clock); at 20:10 (the server's clock) a
+    // fight uses an attempt and loads the boss's dungeon, its party given the prayed skills, and its short time runs out; the server's answer to the fight's end shows
+    // the damage and the rank, and the return leads back to the siege screen.
+    [Fact]
+    public void WorldBossFightsOnlyInItsHoursAndSettlesTheDamageAndRank()
+    {
+        const string Settle = "UI_BattleControl/_BatteSettlemenWorldboss/";
+        Play.InCity();
+        Play.Run("call MainCity OnWarSwordClick", "wait 1", "call UI_SiegeCOC OnBtnSiege");
+        Assert.True(Play.Until(() => Play.Find("UI_Siege/_LabelSiegeName") != null && Text("UI_Siege/_LabelSiegeName") == "Dragon Siege"), "the boss arrives");
+        Assert.Equal(("Mage Master", "3"), (Text("UI_Siege/_LabelMayorName"), Text("UI_Siege/_LabelLeftTimes")));
+        System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
+        try
+        {
+            Play.Run("call UI_Siege OnBtnFight");
+            Assert.True(Tip("UI_Siege3"), "outside the boss's hours");
+            Assert.True(server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(20).AddMinutes(10)).ToUnixTimeSeconds() + "}"));
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 20), "the server's clock");
+            SiegeData siege = CsharpSingleton<SiegeData>.Instance;
+            int prayed = (siege.GetPrayData(100202)?.PrayNum ?? 0) + 1;
+            server::Program.Push("msgWorldBossBuffRes", "{\"buff_id\":100202}");
+            Assert.True(Play.Until(() => siege.GetPrayData(100202)?.PrayNum == prayed), "a prayer for Meteor");
+            Play.Run("call UI_Siege OnBtnFight");
+            if (Play.Find("SceneCommon/m_MessageBoxYesNo") != null) Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes"); // fewer than four heroes in the line-up
+            Assert.True(Play.Until(() => Play.Find("UI_BattleControl") != null && PSBattleCommon.ectypeType == EctypeType.Siege, 30), "the boss's dungeon");
+            Assert.Equal(2, (int)siege.SiegeLeftTimes);
+            Assert.Equal(prayed, CsharpSingleton<PSBattlePrayData>.Instance.dicEquipSkill[100202]); // the party fights with the prayed skill
+            Assert.True(Play.Until(() => Play.Find(Settle + "_LableDamege") != null && Text(Settle + "_LableDamege") == "1200", 30), "the time runs out: the server's damage");
+            Assert.Equal("3", Text(Settle + "_LableRank"));
+            Play.Run("call " + Settle.TrimEnd('/') + " OnBtnReturn");
+            Assert.True(Play.Until(() => Play.Find("UI_Siege/_LabelSiegeName") != null && Object.FindObjectOfType<MainCity>() != null, 30), "back on the siege screen");
+        }
+        finally
+        {
+            DateTimeHelper.Now = System.DateTime.Now + offset; // the clock the other tests run on
+        }
+        Play.Run("wait 1", "call UI_Siege OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_SiegeCOC"));
+    }
+
+    // Job 19: the guild nest's boss, from its chapter: refused while another member fights it (not for one's own fight); the challenge
+    // opens the line-up, whose start loads the nest's dungeon with the server's monsters; when its short time runs out the server's
+    // answer to the fight's end shows the damage dealt; the attempt is counted, the boss's hp left kept, and the return leads back to
+    // the chapter.
+    [Fact]
+    public void GuildNestBossWaitsForAnotherMembersFightThenSettlesTheDamage()
+    {
+        const string Settle = "UI_BattleControl/_BatteSettlemenGuildEctype/";
+        Play.InCity();
+        GuildData guild = CsharpSingleton<GuildData>.Instance;
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Guild);
+        Assert.True(Play.Until(() => Play.Find("UI_Guild/m_GuildRoot") != null), "the guild opens");
+        Play.Run("call UI_Guild/m_GuildRoot OnBtnBoss", "wait 1", "call UI_Guild/m_GuildRoot/m_GuildNest OnBtnChapter 1");
+        Assert.True(Play.Until(() => Play.Find("UI_GuildNestChapter/m_PrefabIcon(Clone)") != null && Text("UI_GuildNestChapter/m_PrefabIcon(Clone)/m_LabelName") == "Goblin Nest"), "the chapter's first level");
+        string Nest(string member, long time) => "{\"nest_ectype\":{\"ectype_id\":2001,\"curr_member_name\":\"" + member + "\",\"curr_member_time\":" + time
+            + ",\"nest_monster\":[{\"monster_session\":1,\"monster_pos\":5,\"monster_id\":10003,\"monster_hp\":400}]}}";
+        server::Program.Push("msgViewGuildNestInfoRes", Nest("Alice", DateTimeHelper.ToTimestamp(DateTimeHelper.Now)));
+        Assert.True(Play.Until(() => guild.GetNestEctype(2001).CurrMemberName == "Alice"), "Alice fights the boss");
+        Play.Run("call UI_GuildNestChapter/m_PrefabIcon(Clone) OnBtnLevelMap");
+        Assert.True(Play.Until(() => Play.Find("UI_GuildNestLookup") != null), "the level's look-up");
+        Play.Run("wait 0.2", "call UI_GuildNestLookup OnBtnChallenge");
+        Assert.True(Tip("UI_GuildNestLookup1"), "one member at a time");
+        server::Program.Push("msgViewGuildNestInfoRes", Nest(PlayerData.Instance.Name, DateTimeHelper.ToTimestamp(DateTimeHelper.Now)));
+        Assert.True(Play.Until(() => guild.GetNestEctype(2001).CurrMemberName == PlayerData.Instance.Name), "one's own fight does not block");
+        int times = guild.NestleTimes;
+        Play.Run("call UI_GuildNestLookup OnBtnChallenge");
+        Assert.True(Play.Until(() => Play.Find("UI_GuildEmbattle") != null), "the line-up");
+        Play.Run("wait 0.2", "call UI_GuildEmbattle OnBtnConfirm");
+        Assert.True(Play.Until(() => Play.Find("UI_BattleControl") != null && PSBattleCommon.ectypeType == EctypeType.Guild, 30), "the nest's dungeon");
+        Assert.Equal(times + 1, guild.NestleTimes);
+        Assert.Contains(CsharpSingleton<PSEctypeCommon>.Instance.listRightRole, r => r.fightInfo.id == 10003);
+        Assert.True(Play.Until(() => Play.Find(Settle + "_LableNomalContriHurt") != null && Text(Settle + "_LableNomalContriHurt") == "+400", 30), "the time runs out: the server's damage");
+        Assert.True(guild.GetNestEctype(2001).MonsterList.Single().MonsterHP < 400, "the boss's hp left goes back to the nest");
+        Play.Run("call " + Settle.TrimEnd('/') + " OnBtnReturn");
+        Assert.True(Play.Until(() => Object.FindObjectOfType<MainCity>() != null && Play.Find("UI_GuildNestChapter/m_PrefabIcon(Clone)") != null, 30), "back on the nest's chapter");
+        Play.Run("wait 1", "call UI_GuildNestChapter OnBtnClose", "wait 1", "call UI_Guild OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_GuildNestChapter"));
     }
 }

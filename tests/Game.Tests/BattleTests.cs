@@ -1,3 +1,4 @@
+extern alias server;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,9 +9,9 @@ public class BattleTests
     clientmsg.msgFightEndRes end;
 
     // The chapter screen's level look-up, its challenge button; then the dungeon scene with both sides in place.
-    static void EnterDungeon()
+    static void EnterDungeon(int ectype = 1001)
     {
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(1001));
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(ectype));
         Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the level look-up opens");
         Play.Run("wait 1", "call UI_Ectype/m_Lookup OnBtnChallenge");
         Assert.True(Play.Until(() => Side(true) != null && Side(false) != null, 30), "the dungeon scene puts up both sides");
@@ -86,6 +87,108 @@ public class BattleTests
         Play.Run("wait 1.5");
         Assert.Equal(def + 50, (int)hero.fightAttribute.GetClampValue(AttrType.PhyDef));
         Assert.True(Play.Until(() => hero.fightAttribute.GetClampValue(AttrType.PhyDef) == def, 1), "the buff expires");
+        FightToTheSettlementAndReturn();
+    }
+
+    // Job 15: the arena screen shows the seed's rival; its challenge asks the server, the arena scene builds both sides from the
+    // tables and the seed, frames run until the rival's side falls; the result goes to the server, the settlement shows the new
+    // rank and its return button leads back to the arena screen.
+    [Fact]
+    public void ArenaFightIsWonAndTheSettlementShowsTheNewRank()
+    {
+        Play.InCity();
+        SceneCommon.Instance.OpenUI(UIFlag.UI_Arena);
+        Assert.True(Play.Until(() => Play.Find("UI_Arena/m_ArenaRoot/m_Hero1.m_LabelName") != null && Play.Get<UILabel>("UI_Arena/m_ArenaRoot/m_Hero1.m_LabelName").text == "Rival"), "the rival shows");
+        Play.Run("call UI_Arena/m_ArenaRoot OnBtnChallenge 0");
+        Assert.True(Play.Until(() => Object.FindObjectOfType<PSArenaControl>()?.enabled == true), "the arena scene starts its fight");
+        PSArenaCommon arena = CsharpSingleton<PSArenaCommon>.Instance;
+        Assert.Equal((2, 2), (arena.listLeftRole.Count, arena.listRightRole.Count));
+        bool? won = null;
+        Object.FindObjectOfType<PSArenaControl>().On_Over += w => won = w;
+        clientmsg.msgPVPFightEndRes res = null;
+        MessageHandler<clientmsg.msgPVPFightEndRes>.DelegateProcess h = m => res = m;
+        MessageDispatcher.msgPVPFightEndRes += h;
+        Assert.True(Play.Until(() => res != null && Play.Get<UILabel>("UI_BattleControl/_BatterSettlementArena/_LabelNewRank")?.text == "5", 60), "the settlement shows the new rank");
+        MessageDispatcher.msgPVPFightEndRes -= h;
+        Assert.True(won == true && arena.listRightRole.All(r => !r.Valid()) && arena.listLeftRole.Any(r => r.Valid()), "the rival's side fell");
+        Play.Run("call UI_BattleControl/_BatterSettlementArena OnBtnReturn");
+        Assert.True(Play.Until(() => Play.Find("UI_Arena/m_ArenaRoot") != null, 30), "back on the arena screen");
+        Play.Run("wait 1");
+    }
+
+    // Job 21: a special dungeon (a guide row names dungeon 1002): its helper joins the party hidden, comes in half a second into
+    // the first group's fight, and leaves the retinue when the dungeon ends.
+    [Fact]
+    public void SpecialDungeonsHelperComesInAtItsGroupAndLeavesAfter()
+    {
+        Play.InCity();
+        EnterDungeon(1002);
+        PSBattleRole helper = CsharpSingleton<PSEctypeCommon>.Instance.listLeftRole.FirstOrDefault(r => r != null && r.fightInfo.roleType == RoleType.Helper);
+        Assert.NotNull(helper);
+        Assert.True(PlayerData.Instance.RetinueList.ContainsKey(1002), "the helper is forged from the job table");
+        Assert.True(Play.Until(() => !helper.gameObject.activeSelf, 10), "it waits hidden");
+        Assert.True(Play.Until(() => helper.gameObject.activeSelf, 60), "it comes in");
+        FightToTheSettlementAndReturn();
+        Assert.False(PlayerData.Instance.RetinueList.ContainsKey(1002), "it leaves the retinue");
+    }
+
+    // Job 20: the pet race from the city's entrance, the server's clock at noon (race hours) and the day's five pets from the
+    // seed: watching loads the race scene, the pets run their table events until all are home, and the result shows the rank
+    // of the pet bet on; closing it leads back to the pets' screen.
+    [Fact]
+    public void PetRaceRunsUntilEveryPetIsHomeAndShowsTheBetsRank()
+    {
+        Play.InCity();
+        System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
+        Assert.True(server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(12)).ToUnixTimeSeconds() + "}"));
+        try
+        {
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12), "the server's clock");
+            Play.Run("call MainCity OnBtnPetRace");
+            Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.dicRacePet.Count == 5 && Play.Find("UI_Handbookinger") != null), "the day's pets arrive");
+            Play.Run("call UI_Handbookinger WatchRace");
+            Assert.True(Play.Until(() => Object.FindObjectOfType<PSRaceControl>() != null, 30), "the race scene opens");
+            Assert.Equal(5, PSRaceCommon.Instance.listRacePet.Count);
+            Assert.True(Play.Until(() => Object.FindObjectOfType<PSRaceControl>().state == PSRaceControl.State.End, 30), "every pet is home");
+            Assert.Equal("Bob's Sheep", Play.Get<UILabel>("PSRaceUIControl/_lblPetName(Clone)").text);
+            Assert.Equal("2", Play.Get<UILabel>("PSRaceUIControl/_HandbookingerResult/m_LabelChoosePetRankNum").text);
+            Play.Run("call PSRaceUIControl OnClose");
+            Assert.True(Play.Until(() => Play.Find("UI_Pet") != null && Object.FindObjectOfType<PSRaceControl>() == null, 30), "back on the pets' screen");
+        }
+        finally
+        {
+            DateTimeHelper.Now = System.DateTime.Now + offset; // the clock the other tests run on
+        }
+    }
+
+    // The target rule, through the trigger that the roles call: a one-foe skill takes a passed-on foe first, else the front foe
+    // (by seat) of the group being fought; a dead foe is skipped; with none of that group left it hits nobody.
+    [Fact]
+    public void ASkillTakesThePassedOnFoeElseTheFrontOneAndSkipsTheDead()
+    {
+        Play.InCity();
+        EnterDungeon();
+        PSEctypeCommon ectype = CsharpSingleton<PSEctypeCommon>.Instance;
+        PSBattleRole knight = ectype.listLeftRole.First(r => r.fightInfo.roleType == RoleType.Leader);
+        // the party's own blows take 1 while the test casts, so that only its casts fell anyone
+        AttrType[] attacks = { AttrType.PhyAtk, AttrType.PhysicalAttack, AttrType.MagAtk, AttrType.MagicAttack };
+        var saved = ectype.listLeftRole.SelectMany(r => attacks.Select(a => (r, a, (int)r.fightAttribute[(int)a].actualValue))).ToList();
+        foreach (var (role, attack, _) in saved) Set(role, attack, 0);
+        Assert.True(Play.Until(() => ectype.groupId == 1, 20), "the first group is fought");
+        var foes = ectype.listRightRole.Where(r => r.groupId == 1).OrderBy(r => r.fightInfo.seq).ToList();
+        Assert.Equal(2, foes.Count);
+        Set(knight, AttrType.MagAtk, 10000000); Set(knight, AttrType.MagHit, 100000);
+        // Fire Bolt (one foe, the front one), which the knight does not own, so no cooldown stands between the casts
+        knight.TriggerSkill(100201, 1, new[] { foes[1] });
+        Assert.True(Play.Until(() => !foes[1].Valid(), 3), "the passed-on foe is hit first");
+        Assert.True(foes[0].Valid());
+        knight.TriggerSkill(100201, 1, new[] { foes[1] });
+        Assert.True(Play.Until(() => !foes[0].Valid(), 3), "the dead one is skipped for the front foe");
+        int hp = ectype.listRightRole.Sum(r => r.curHp);
+        knight.TriggerSkill(100201, 1, null);
+        Play.Run("wait 0.5");
+        Assert.Equal(hp, ectype.listRightRole.Sum(r => r.curHp));
+        foreach (var (role, attack, value) in saved) Set(role, attack, value);
         FightToTheSettlementAndReturn();
     }
 }

@@ -27,6 +27,13 @@ public class HeroItemTests
         Play.Run("wait 0.5");
     }
 
+    // bag slots a job brings along (grid, item, count), given as the server refreshes the bag; a count of 0 takes one back
+    static void Bag(params (int grid, int item, int num)[] slots)
+    {
+        server::Program.Push("msgRefreshItem", "{\"item_list\":[" + string.Join(",", slots.Select(g => "{\"grid_id\":" + g.grid + ",\"item_id\":" + g.item + ",\"item_num\":" + g.num + "}")) + "]}");
+        Assert.True(Play.Until(() => slots.All(g => (PlayerData.Instance.GetItemFromIndex(g.grid)?.ItemNum ?? 0) == g.num)));
+    }
+
     // the seed's coins again, as the server's follow-up to an item request changes them
     static void SeedCoins()
     {
@@ -159,5 +166,286 @@ public class HeroItemTests
         MessageDispatcher.msgUserOperateItemRes -= h;
         SeedCoins();
         Play.Run("call UI_Bag/_EatExpWater OnBtnClose", "call UI_Bag OnCloseClick", "wait 1");
+    }
+
+    [Fact]
+    public void GearIsWornMakesASetAndIsStrengthenedAndEnchanted()
+    {
+        Play.InCity();
+        Bag((5, 20002, 1), (6, 20, 5), (7, 27, 4));
+        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        clientmsg.msgUserOperateItemRes res = null;
+        MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
+        MessageDispatcher.msgUserOperateItemRes += h;
+        // the master wears the Iron Sword; the Iron Helmet of its set goes on from the bag
+        Play.Run("call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl OnHelmetClick", "wait 0.5");
+        ItemIcon helmet = Play.Find("UI_EmbattleControl/m_ContainerEquipe").GetComponentsInChildren<ItemIcon>().First(i => i.Index == 5);
+        Assert.True(EngineHost.Call(helmet.gameObject, "OnClick", null));
+        Play.Run("wait 0.5", "click UI_EmbattleControl/_ItemDes/m_Btnleft");
+        CFormation hero = CsharpSingleton<EmbattleData>.Instance.Formation;
+        Assert.True(Play.Until(() => hero.GetEquipFromPart(clientmsg.enumPartsType.enumParts_Helmet) == 5), "the helmet is worn");
+        Play.Run("wait 0.5", "call UI_EmbattleControl OnBtnEquipeSet", "wait 0.5");
+        Assert.True(Shows("SceneCommon/_EquipeSet", "[ffd700]Iron Set[2/2][-]"), "both pieces of the set count");
+        // strengthen the sword: 1000 coins and 2 of the 5 crystals; with 100 coins the gold offer opens instead
+        Play.Run("call SceneCommon/_EquipeSet OnCloseClick", "call UI_EmbattleControl OnWeaponClick", "wait 0.5", "click UI_EmbattleControl/m_EquipMgr/m_ToggleStrength", "wait 0.5");
+        Assert.Equal("[4eff00]5[-]/2", Play.Get<UILabel>("UI_EmbattleControl/m_ContainerStr/m_LabelMaterial").text);
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
+        Play.Run("call UI_EmbattleControl/m_ContainerStr OnStrengthClick", "wait 0.5");
+        Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
+        Assert.Null(res);
+        Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo");
+        SeedCoins();
+        Play.Run("call UI_EmbattleControl/m_ContainerStr OnStrengthClick");
+        Assert.True(Play.Until(() => res != null));
+        Assert.Equal(clientmsg.ItemUseType.ItemUseType_GROWTH, res.type);
+        Assert.Equal(2u, res.item_index);
+        // at +1 the next level asks for player level 99: a tip, nothing sent
+        server::Program.Push("msgRefreshItem", "{\"item_list\":[{\"grid_id\":2,\"item_id\":20001,\"item_num\":1,\"growth_lv\":1}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetItemFromIndex(2).StrengthLv == 1));
+        res = null;
+        Play.Run("call UI_EmbattleControl/m_ContainerStr OnStrengthClick", "wait 0.5");
+        Assert.True(Tip("Your level is too low for the next strengthening."));
+        Assert.Null(res);
+        // enchant with 3 of the 4 weapon runes; at the top enchant level a tip
+        Play.Run("click UI_EmbattleControl/m_EquipMgr/m_ToggleEnchant", "wait 0.5", "call UI_EmbattleControl/m_ContainerEnchant OnEnchantClick");
+        Assert.True(Play.Until(() => res != null));
+        Assert.Equal(clientmsg.ItemUseType.ItemUseType_FM, res.type);
+        server::Program.Push("msgRefreshItem", "{\"item_list\":[{\"grid_id\":2,\"item_id\":20001,\"item_num\":1,\"growth_lv\":1,\"fm_parts_info\":{\"fm_lv\":1}}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetItemFromIndex(2).EnchantLv == 1));
+        res = null;
+        Play.Run("call UI_EmbattleControl/m_ContainerEnchant OnEnchantClick", "wait 0.5");
+        Assert.True(Tip("EnchantMax"));
+        Assert.Null(res);
+        MessageDispatcher.msgUserOperateItemRes -= h;
+        // the helmet off again and the bag as the seed has it
+        server::Program.Push("msgUserEquipSetRes", "{\"formation\":{\"team_pos\":0,\"equip_index\":[{\"parts_type\":\"enumParts_Helmet\",\"equip_id\":5}]},\"b_up\":false,\"formation_index\":1}");
+        Assert.True(Play.Until(() => hero.GetEquipFromPart(clientmsg.enumPartsType.enumParts_Helmet) == 0));
+        Bag((2, 20001, 1), (5, 20002, 0), (6, 20, 0), (7, 27, 0));
+        Play.Run("call UI_EmbattleControl BtnEquioClose", "call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
+
+    [Fact]
+    public void GearIsDecomposedButNotWhatIsWorn()
+    {
+        Play.InCity();
+        Bag((5, 20002, 1));
+        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        clientmsg.msgFenJieItemRes res = null;
+        MessageHandler<clientmsg.msgFenJieItemRes>.DelegateProcess h = m => res = m;
+        MessageDispatcher.msgFenJieItemRes += h;
+        // the decompose tab lists the bag's gear; nothing picked is a tip
+        Play.Run("call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl OnWeaponClick", "wait 0.5", "click UI_EmbattleControl/m_EquipMgr/m_ToggleDecompose", "wait 0.5",
+            "click UI_EmbattleControl/m_EquipMgr/_EquipDisposal/_EquipFilter/_ToggleFilters[0]", "wait 0.5", "call UI_EmbattleControl/m_EquipMgr/_EquipDisposal/_EquipFilter OnBtnConfirm", "wait 0.5");
+        Assert.True(Tip("EquipsDisposalFilter2"));
+        ItemIcon[] icons = Play.Find("UI_EmbattleControl/m_EquipMgr/_EquipDisposal").GetComponentsInChildren<ItemIcon>();
+        // the worn sword is left out; the bag's helmet is picked and sent on yes
+        Assert.DoesNotContain(icons, i => i.Index == 2);
+        Assert.True(EngineHost.Call(icons.First(i => i.Index == 5).gameObject, "OnClick", null));
+        Play.Run("call UI_EmbattleControl/m_EquipMgr/_EquipDisposal/_EquipFilter OnBtnConfirm", "wait 0.5", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => res != null));
+        MessageDispatcher.msgFenJieItemRes -= h;
+        Bag((5, 20002, 0));
+        Play.Run("call UI_EmbattleControl BtnEquioClose", "call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
+
+    [Fact]
+    public void RelicIsForgedForCoinsAndOreAndTakenOff()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        clientmsg.msgAckCompoundRelic made = null;
+        MessageHandler<clientmsg.msgAckCompoundRelic>.DelegateProcess h = m => made = m;
+        MessageDispatcher.msgAckCompoundRelic += h;
+        // the Knight has none yet: his first, the Iron Charm, takes 2000 coins and 5 Iron Ore; with 100 coins the gold offer
+        Play.Run("call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl BtnAmulet", "wait 0.5");
+        Assert.Equal("Iron Charm", Play.Get<UILabel>("UI_EmbattleControl/_Amulet/m_LabelItemName").text);
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
+        Play.Run("call UI_EmbattleControl/_Amulet BtnLevelUp", "wait 0.5");
+        Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
+        Assert.Null(made);
+        Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo");
+        SeedCoins();
+        Play.Run("call UI_EmbattleControl/_Amulet BtnLevelUp");
+        Assert.True(Play.Until(() => made != null));
+        CHero knight = PlayerData.Instance.GetRoleAttribute(-1, 1);
+        Assert.Equal(60001u, knight.m_lstAmuletInfo.Single().itemid);
+        // taken off again, the panel closes
+        Play.Run("call UI_EmbattleControl/_Amulet TakeOffAmulet");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetRoleAttribute(-1, 1).m_lstAmuletInfo.Count == 0));
+        Assert.Null(Play.Find("UI_EmbattleControl/_Amulet"));
+        MessageDispatcher.msgAckCompoundRelic -= h;
+        Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
+
+    [Fact]
+    public void JewelIsInlaidAndStrengthenedButNotPastTheHerosLevel()
+    {
+        Play.InCity();
+        server::Program.Push("msgRefreshItem", "{\"item_list\":[{\"grid_id\":8,\"item_id\":50001,\"item_num\":1,\"recoinJewelInfo\":{\"jewelID\":50001}}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetItemFromIndex(8) != null));
+        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        clientmsg.msgAckEquipJewel put = null;
+        clientmsg.msgAckStrJewel str = null;
+        MessageHandler<clientmsg.msgAckEquipJewel>.DelegateProcess h1 = m => put = m;
+        MessageHandler<clientmsg.msgAckStrJewel>.DelegateProcess h2 = m => str = m;
+        MessageDispatcher.msgAckEquipJewel += h1;
+        MessageDispatcher.msgAckStrJewel += h2;
+        // the Mage holds a Ruby and a Great Ruby (level 10): the ruby slot lists both
+        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl OnWeaponClick", "wait 0.5", "click UI_EmbattleControl/m_EquipMgr/m_ToggleJewel", "wait 0.5",
+            "call UI_EmbattleControl/m_EquipMgr/_Jewel BtnJewelDown 1", "wait 0.5");
+        Assert.True(Play.Find("UI_EmbattleControl/m_EquipMgr/_Jewel").GetComponentsInChildren<JewelIcon>().Count(i => i.gameObject.activeInHierarchy) >= 2);
+        Play.Run("call UI_EmbattleControl/m_EquipMgr/_Jewel BtnDetialDown 50007", "wait 0.5", "call UI_EmbattleControl/_JewelStrength BtnPutOn", "wait 0.5");
+        Assert.True(Tip("UI_JewelStrengthAndlevelUp8"));
+        Assert.Null(put);
+        Play.Run("call UI_EmbattleControl/m_EquipMgr/_Jewel BtnDetialDown 50001", "wait 0.5");
+        Assert.Equal("Ruby", Play.Get<UILabel>("UI_EmbattleControl/_JewelStrength/m_LabelJewelName").text);
+        Play.Run("call UI_EmbattleControl/_JewelStrength BtnPutOn");
+        Assert.True(Play.Until(() => put != null));
+        Assert.Equal(50001u, put.jewelID);
+        // +1 costs 500 coins and 2 of the 20 Iron Ore; with 100 coins the gold offer opens instead
+        Assert.Equal("[4eff00]20[-]/[4eff00]2", Play.Get<UILabel>("UI_EmbattleControl/_JewelStrength/m_lstlabelCost[0]").text);
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
+        Play.Run("call UI_EmbattleControl/_JewelStrength LevelUpBtnDown", "wait 0.5");
+        Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
+        Assert.Null(str);
+        Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo");
+        SeedCoins();
+        Play.Run("call UI_EmbattleControl/_JewelStrength LevelUpBtnDown");
+        Assert.True(Play.Until(() => str != null));
+        Assert.Equal(50001u, str.jewelID);
+        // fuse the bag's Ruby into it: nothing picked is a tip; the picked one is sent on yes
+        clientmsg.msgAckFuseJewel fuse = null;
+        MessageHandler<clientmsg.msgAckFuseJewel>.DelegateProcess h3 = m => fuse = m;
+        MessageDispatcher.msgAckFuseJewel += h3;
+        Play.Run("call UI_EmbattleControl/_JewelStrength BtnFuse", "wait 0.5", "call UI_EmbattleControl/_JewelStrength/_JewelFuse BtnSureClick", "wait 0.5");
+        Assert.True(Tip("UI_JewelStrengthAndlevelUp24"));
+        UI_HadJewelIcon bagRuby = Play.Find("UI_EmbattleControl/_JewelStrength/_JewelFuse").GetComponentsInChildren<UI_HadJewelIcon>().Single(i => i.ItemIndex == 8);
+        bagRuby.BtnDownClick();
+        Play.Run("call UI_EmbattleControl/_JewelStrength/_JewelFuse BtnSureClick", "wait 0.5", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => fuse != null));
+        Assert.Equal("2", Play.Get<UILabel>("UI_EmbattleControl/_JewelStrength/m_LabelJewelLevel").text);
+        MessageDispatcher.msgAckFuseJewel -= h3;
+        Bag((8, 50001, 0));
+        MessageDispatcher.msgAckEquipJewel -= h1;
+        MessageDispatcher.msgAckStrJewel -= h2;
+        SeedCoins();
+        Play.Run("call UI_EmbattleControl BtnEquioClose", "call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
+
+    [Fact]
+    public void HeroRaisesASkillShowsItsBondAndStarsUp()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        clientmsg.msgUserSkillUpRes skill = null;
+        clientmsg.msgUserStarUpRes star = null;
+        MessageHandler<clientmsg.msgUserSkillUpRes>.DelegateProcess h1 = m => skill = m;
+        MessageHandler<clientmsg.msgUserStarUpRes>.DelegateProcess h2 = m => star = m;
+        MessageDispatcher.msgUserSkillUpRes += h1;
+        MessageDispatcher.msgUserStarUpRes += h2;
+        // the Mage: Meteor at lv.1, the next level for 150 coins; the bond with the Knight teaches Mend
+        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5");
+        const string meteor = "UI_EmbattleControl/m_HeroMgr/m_ContainerSkill/m_SkillList[0]";
+        Assert.Equal("[ffffff]150[-]", Play.Get<UILabel>(meteor + "/m_LabelCost").text);
+        Assert.True(Shows("UI_EmbattleControl/m_HeroMgr/m_Kizuna", "Mend"), "the bond's skill");
+        // with 100 coins (the panel counts them as it opens) a tap on the skill opens the gold offer; with the coins back it buys a level
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
+        Play.Run("call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl OnBtnHero1", "wait 0.5", "click " + meteor + "/_ButtonSkill", "wait 0.5");
+        Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
+        Assert.Null(skill);
+        Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo");
+        SeedCoins();
+        Play.Run("call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl OnBtnHero1", "wait 0.5", "click " + meteor + "/_ButtonSkill");
+        Assert.True(Play.Until(() => skill != null));
+        Assert.Equal("[de8623]lv.2", Play.Get<UILabel>(meteor + "/m_LabelLv").text);
+        // star up: 1000 coins and 10 of the 20 Iron Ore; without the coins the gold offer and nothing sent
+        Play.Run("call UI_EmbattleControl OnStarClick");
+        Assert.True(Play.Until(() => Play.Find("UI_StarControl") != null));
+        Play.Run("wait 0.5");
+        Assert.Equal("[00ff00]20[-]/10", Play.Get<UILabel>("UI_StarControl/m_GridConditions/m_HeroNumPanel/m_HeroNum").text);
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
+        Play.Run("call UI_StarControl OnConfirmClick", "wait 0.5");
+        Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
+        Assert.Null(star);
+        Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo");
+        SeedCoins();
+        Play.Run("call UI_StarControl OnConfirmClick");
+        Assert.True(Play.Until(() => star != null));
+        Assert.Equal(5, PlayerData.Instance.GetRoleAttribute(5, 0).Star);
+        // at the top star a tip, nothing sent
+        star = null;
+        Play.Run("wait 0.5", "call UI_StarControl OnConfirmClick", "wait 0.5");
+        Assert.True(Tip("UI_StarControl4"));
+        Assert.Null(star);
+        MessageDispatcher.msgUserSkillUpRes -= h1;
+        MessageDispatcher.msgUserStarUpRes -= h2;
+        // the Mage as the seed has him
+        server::Program.Push("msgUserStarUpRes", "{\"id\":5,\"back_id\":1002}");
+        server::Program.Push("msgUserSkillUpRes", "{\"id\":5,\"skill_id\":100202,\"skill_lv\":1}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetRoleAttribute(5, 0).Star == 0));
+        Play.Run("call UI_StarControl OnReturnClick", "wait 1");
+    }
+    [Fact]
+    public void ProfessionUnlocksWithEnoughHeroSouls()
+    {
+        Play.InCity();
+        Bag((9, 52, 5));
+        Open(UIFlag.UI_Profession, 1);
+        Assert.Equal("Lv0 to unlock", Play.Get<UILabel>("UI_Profession/m_UnlockLevel").text);
+        clientmsg.msgUnlockJobRes res = null;
+        MessageHandler<clientmsg.msgUnlockJobRes>.DelegateProcess h = m => res = m;
+        MessageDispatcher.msgUnlockJobRes += h;
+        // the Mage's node asks for 10 Hero Souls: with 5 the box of the missing souls, nothing sent
+        Play.Find("UI_Profession").GetComponentsInChildren<ProfessionToggleIcon>().Single(i => i.Type == 2).SetToggle(true);
+        Play.Run("wait 0.5", "click UI_Profession/_ProfessionNodes[0]/_Button", "wait 0.5");
+        Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxItems"));
+        Play.Run("call SceneCommon/m_MessageBoxItems OnButtonNo", "wait 0.5");
+        Assert.Null(res);
+        Bag((9, 52, 12));
+        Play.Run("click UI_Profession/_ProfessionNodes[0]/_Button", "wait 0.5", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => res != null));
+        Assert.Equal(2u, res.job_proindex);
+        MessageDispatcher.msgUnlockJobRes -= h;
+        Bag((9, 52, 0));
+        Play.Run("call UI_Profession OnBtnClose", "wait 1");
+    }
+
+    [Fact]
+    public void PetIsFedButNotWhenFullAndSeeksNotWithoutTries()
+    {
+        Play.InCity();
+        // a sheep in the first place, 3 Hay in the bag
+        server::Program.Push("msgNotifyUpdatePet", "{\"pet_data\":{\"pet_index\":1,\"table_id\":901,\"love\":50,\"hungry\":40,\"level\":2,\"exp\":10}}");
+        server::Program.Push("msgAckUpDownPet", "{\"up_pet\":[{\"pet_index\":1}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.DicOnArray.ContainsKey(1)));
+        Bag((10, 41, 3));
+        Open(UIFlag.UI_Pet);
+        clientmsg.msgAckFeedPet fed = null;
+        MessageHandler<clientmsg.msgAckFeedPet>.DelegateProcess h = m => fed = m;
+        MessageDispatcher.msgAckFeedPet += h;
+        Assert.True(EngineHost.Call(Play.Find("UI_Pet/_listFoodIcons[0]"), "OnClick", null));
+        Assert.True(Play.Until(() => fed != null));
+        Assert.Equal(1u, fed.pet_index);
+        // a full sheep eats nothing
+        fed = null;
+        server::Program.Push("msgNotifyUpdatePet", "{\"pet_data\":{\"pet_index\":1,\"table_id\":901,\"love\":50,\"hungry\":100,\"level\":2,\"exp\":10}}");
+        Assert.True(Play.Until(() => CsharpSingleton<PetData>.Instance.GetPetFromIndex(1).InitHungry == 100));
+        Assert.True(EngineHost.Call(Play.Find("UI_Pet/_listFoodIcons[0]"), "OnClick", null));
+        Assert.True(Tip("UI_Pet6"));
+        Assert.Null(fed);
+        // no hunts left today
+        Play.Run("call UI_Pet OnBtnSeek");
+        Assert.True(Tip("UI_Pet9"));
+        MessageDispatcher.msgAckFeedPet -= h;
+        server::Program.Push("msgAckUpDownPet", "{\"down_pet_index\":1}");
+        Assert.True(Play.Until(() => !PlayerData.Instance.DicOnArray.ContainsKey(1)));
+        Bag((10, 41, 0));
+        CsharpSingleton<UIManager>.Instance.CloseUI(UIFlag.UI_Pet);
+        Play.Run("wait 1");
     }
 }

@@ -194,4 +194,424 @@ public class SocialTests
         Play.Run("call UIChat OnBtnClose", "wait 1");
         Assert.Null(Play.Find("UIChat"));
     }
+
+    // the request list's icons (the grid's own template holds no one)
+    static FriendIcon[] Asking() => Play.Get<UI_Friend>("UI_Friend").transform.Find("m_ApplyGrid").GetComponentsInChildren<FriendIcon>().Where(f => f.RoleName != null).ToArray();
+
+    [Fact]
+    public void FriendRequestsAcceptRefuseAndAFullList()
+    {
+        Play.InCity();
+        // the seed's request (Asker) and a new one
+        server::Program.Push("AddFriendNotify", "{\"friendinfo\": {\"charid\": 3101, \"name\": \"Ann\", \"lv\": 9}}");
+        Assert.True(Play.Until(() => FriendData.Instance.GetApply(3101) != null), "the request arrives");
+        Play.Run("call MainCity OnBtnFriend", "wait 1", "call UI_Friend OnBtnFriendApply", "wait 1");
+        FriendIcon first = Asking()[0];
+        // a full list: fifty friends
+        server::Program.Push("RequestUserFriendListRes", "{\"friendlist\": [" + string.Join(", ", Enumerable.Range(5000, 50).Select(i => "{\"charid\": " + i + ", \"name\": \"F" + i + "\"}")) + "]}");
+        Assert.True(Play.Until(() => FriendData.Instance.m_FriendList.Count == 50));
+        Click(first, "OnBtnClickAdd");
+        Assert.True(Tip("UI_Friend3"), "no room for a friend");
+        Assert.Equal(2, FriendData.Instance.m_ApplyList.Count);
+        server::Program.Push("RequestUserFriendListRes", null);
+        Assert.True(Play.Until(() => FriendData.Instance.m_FriendList.Count == 1));
+        Click(first, "OnBtnClickAdd");
+        Assert.Null(FriendData.Instance.GetApply(first.RoleID));
+        Assert.Single(FriendData.Instance.m_ApplyList);
+        Play.Run("call UI_Friend OnBtnApplyRefuceAll");
+        Assert.Empty(FriendData.Instance.m_ApplyList);
+        Assert.Empty(Asking());
+        Play.Run("call UI_Friend OnBtnApplyClose", "call UI_Friend OnBtnFriendClose", "wait 1");
+        Assert.Null(Play.Find("UI_Friend"));
+        // the seed's request again, as the other tests find it
+        server::Program.Push("AddFriendNotify", "{\"friendinfo\": {\"charid\": 2002, \"name\": \"Asker\", \"lv\": 9, \"head\": 2}}");
+        Assert.True(Play.Until(() => FriendData.Instance.GetApply(2002) != null));
+    }
+
+    [Fact]
+    public void MailAttachmentsTaken()
+    {
+        Play.InCity();
+        Play.Run("call MainCity OnMailClick", "wait 1");
+        server::Program.Push("msgGetMailListRes", "{\"mail_data\": [{\"mail_id\": 2, \"type\": 1, \"str_content\": \"[{\\\"title\\\":\\\"Gift\\\",\\\"body\\\":\\\"Two potions\\\"}]\", \"drop\": [{\"id\": 10001, \"num\": 2}]}]}");
+        Assert.True(Play.Until(() => Play.Get<UI_MailContainer>("UI_Mail/_MailUnRead").GetItem(2) != null), "the mail with a gift arrives");
+        Click(Play.Get<UI_MailContainer>("UI_Mail/_MailUnRead").GetItem(2), "OnIconClick");
+        Assert.Equal("Gift", Play.Get<UILabel>("UI_Mail/_MailRead/_MailTitle").text);
+        Assert.Equal(0u, CsharpSingleton<Maildata>.Instance.GetMailFromId(2).isread); // a mail with a gift stays unread until it is taken
+        Play.Run("call UI_Mail/_MailRead OnBtnObtainClick", "wait 1");
+        Assert.Equal(1u, CsharpSingleton<Maildata>.Instance.GetMailFromId(2).isread);
+        Assert.Empty(CsharpSingleton<Maildata>.Instance._listAccessoryUnRMails);
+        Play.Run("call UI_Mail OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_Mail"));
+    }
+
+    // a chat tab turned on, as a touch does (the stand-in's toggles keep no group: one still on is turned off first)
+    static void Tab(string toggle)
+    {
+        if (Play.Get<UIToggle>("UIChat/" + toggle).value) Play.Run("click UIChat/" + toggle);
+        Play.Run("click UIChat/" + toggle, "wait 1");
+    }
+
+    [Fact]
+    public void ChatGuildHornAndBlackList()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Chat, "Guild");
+        Tab("_toggleGuild");
+        Play.Run("wait 5", "type UIChat/_inputGuild Hello guild", "call UIChat OnInputGuild", "wait 1");
+        Assert.Contains(Play.Get<UIChat>("UIChat").GetComponentsInChildren<ChatCell>(), c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Hello guild"));
+        // a horn message: sent, and the one of another player in the world channel
+        Tab("_toggleWorld");
+        Play.Run("call UIChat OnBtnChatHorn", "type UIChat/_chatHorn/_inputHorn Buy now", "call UIChat/_chatHorn OnBtnSend");
+        Assert.True(Tip("ChatHorn8"), "the horn is sent");
+        server::Program.Push("msgSendChatToUser", "{\"chat_type\": \"ENUM_CHATTYPE_HORN\", \"sender_name\": \"Loud\", \"content\": \"Sale\"}");
+        ChatCell loud = null;
+        Assert.True(Play.Until(() => (loud = Play.Get<UIChat>("UIChat").GetComponentsInChildren<ChatCell>().FirstOrDefault(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Loud"))) != null));
+        // on the black list, the sender is heard no more until taken off it
+        Click(loud, "OnClick");
+        Play.Run("call UIChat OnBtnShield");
+        Assert.True(CsharpSingleton<ChatData>.Instance.InBlackList("Loud"));
+        server::Program.Push("msgSendChatToUser", "{\"chat_type\": \"ENUM_CHATTYPE_WORLD\", \"sender_name\": \"Loud\", \"content\": \"Sale again\"}");
+        Play.Run("wait 1");
+        Assert.DoesNotContain(Play.Get<UIChat>("UIChat").GetComponentsInChildren<UILabel>(), l => l.text == "Sale again");
+        Tab("_toggleShield");
+        ChatBlackListCell shut = Play.Get<UIChat>("UIChat").GetComponentsInChildren<ChatBlackListCell>().Single(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Loud"));
+        Click(shut, "OnBtnRemove");
+        Assert.False(CsharpSingleton<ChatData>.Instance.InBlackList("Loud"));
+        Play.Run("click UIChat/_toggleShield");
+        Tab("_toggleWorld");
+        Play.Run("call UIChat OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UIChat"));
+    }
+
+    // the role's level as the server sends it, the rest of the role unchanged
+    static void RoleLevel(int level)
+    {
+        PlayerData p = PlayerData.Instance;
+        server::Program.Push("msgUserdDataUpdata", "{\"charinfo\": {\"charid\": 1001, \"name\": \"" + p.Name + "\", \"head\": " + p.Head + ", \"level\": " + level
+            + ", \"role_exp\": " + (int)p.RoleExp + ", \"max_storage_num\": " + (int)p.MaxStorageNum + ", \"diamond\": " + (int)p.Diamond + ", \"money\": " + (int)p.Money
+            + ", \"diamondgachanum\": " + (int)p.DiamondGachaNum + ", \"diamondgacha10num\": " + (int)p.DiamondGacha10Num + ", \"moneygachanum\": " + (int)p.MoneyGachaNum
+            + ", \"moneygacha10num\": " + (int)p.MoneyGacha10Num + ", \"vip\": " + p.Vip + ", \"vipexp\": " + p.VipExp + ", \"pay\": " + (int)p._Pay
+            + ", \"camp\": \"" + p.Camp + "\", \"world_boss_damage\": " + CsharpSingleton<SiegeData>.Instance.SiegeSelfHurt + "}}");
+        Assert.True(Play.Until(() => p.Level == level));
+    }
+
+    static UI_RankGroup Board(int index) => Play.Find("UI_Rank/m_GridToogle")?.GetComponentsInChildren<UI_RankGroup>().FirstOrDefault(g => g.TypeIndex == index);
+
+    static UILabel[] RankRow(string name) => Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().Select(r => r.GetComponentsInChildren<UILabel>())
+        .FirstOrDefault(labels => labels.Any(l => l.name == "_LabelName" && l.text == name));
+
+    [Fact]
+    public void RankBoardsByLevelAndAPlayersLookUp()
+    {
+        Play.InCity();
+        Play.Run("call MainCity GetRankInfo", "wait 1");
+        // at level 12: no power, star (18) or guild (20) board
+        Assert.Null(Board(1));
+        Assert.Null(Board(3));
+        // the arena board: a player's line-up
+        server::Program.Push("msgRequestRankingRes", "{\"data\": [{\"charid\": 3003, \"name\": \"Pal\", \"lv\": 15, \"rank\": 1}]}");
+        Assert.True(Play.Until(() => RankRow("Pal") != null), "the arena board");
+        Click(Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().First(r => r.GetComponentsInChildren<UILabel>().Any(l => l.text == "Pal")), "OnBtnFormation");
+        Assert.NotNull(Play.Find("UI_Rank/m_ArenaRank/m_LookFormation"));
+        Play.Run("call UI_Rank CloseButtonDown", "wait 1");
+        RoleLevel(20);
+        Play.Run("call MainCity GetRankInfo", "wait 1");
+        Assert.NotNull(Board(2));
+        // the power board and the guild board, from the server
+        Click(Board(1), "On_Toogle"); // the first board's tab starts on
+        Assert.True(Play.Until(() => RankRow("Alice") != null), "the power board");
+        Assert.Equal("5000", RankRow("Alice").Single(l => l.name == "_LabelValue").text);
+        Assert.Equal("2", Play.Get<UILabel>("UI_Rank/m_ArenaRank/_LableRankSelf").text);
+        UICamera.Click(Board(3).transform.Find("_Toggle").gameObject); // the clones share one path
+        Click(Board(3), "On_Toogle");
+        Assert.True(Play.Until(() => RankRow("Knights") != null), "the guild board");
+        Assert.Equal("1", RankRow("Knights").Single(l => l.name == "_LabelValue").text);
+        Play.Run("call UI_Rank CloseButtonDown", "wait 1");
+        RoleLevel(12);
+        Assert.Null(Play.Find("UI_Rank"));
+    }
+
+    static T Cell<T>(string label) where T : Component => Play.Get<UI_Guild>("UI_Guild").GetComponentsInChildren<T>().First(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == label));
+
+    [Fact]
+    public void GuildApplicationsOfficesAuctionAndNest()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Guild);
+        GuildData guild = CsharpSingleton<GuildData>.Instance;
+        // two applications: one taken in, one turned away
+        server::Program.Push("msgNotifyAddNewGuildRes", "{\"data\": {\"char_name\": \"Bob\", \"char_lv\": 14}}");
+        server::Program.Push("msgNotifyAddNewGuildRes", "{\"data\": {\"char_name\": \"Cid\", \"char_lv\": 9}}");
+        Assert.True(Play.Until(() => guild.ApplyList.Count == 2), "the applications arrive");
+        Play.Run("call UI_Guild/m_GuildRoot OnBtnApply", "wait 1");
+        Click(Cell<Cell_GuildApply>("Bob"), "OnBtnAgree");
+        Click(Cell<Cell_GuildApply>("Cid"), "OnBtnRefuse");
+        Assert.Empty(guild.ApplyList);
+        Play.Run("call UI_Guild/m_GuildRoot/m_GuildApply OnBtnReturn");
+        server::Program.Push("msgSendGuildMember", "{\"members\": {\"char_name\": \"Bob\", \"char_lv\": 14, \"position\": \"enumGuildPosition_Member\"}}");
+        Assert.True(Play.Until(() => guild.GetMember("Bob") != null), "the new member");
+        // the president makes him vice, then member again
+        Play.Run("wait 1");
+        Click(Cell<Cell_GuildMember>("Bob"), "OnBtnOperator");
+        Play.Run("call UI_Guild/m_GuildRoot/m_MemberOperator OnBtnVice");
+        Assert.True(Play.Until(() => guild.GetMember("Bob").OfficeID == clientmsg.enumGuildPosition.enumGuildPosition_Vice), "a vice");
+        Assert.Equal("UI_GuildMember13", Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Click(Cell<Cell_GuildMember>("Bob"), "OnBtnOperator");
+        Play.Run("call UI_Guild/m_GuildRoot/m_MemberOperator OnBtnVice");
+        Assert.True(Tip("UI_GuildMember18"), "a vice already");
+        Play.Run("call UI_Guild/m_GuildRoot/m_MemberOperator OnBtnMember");
+        Assert.True(Play.Until(() => guild.GetMember("Bob").OfficeID == clientmsg.enumGuildPosition.enumGuildPosition_Member), "a member again");
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        // the auction: two relics at 100 points; no points, then 500
+        Play.Run("call UI_Guild/m_GuildRoot OnBtnAuction", "wait 1");
+        Assert.Equal(2, CsharpSingleton<GuildAuctionData>.Instance.dicAuctionItemInfo.Count);
+        Cell_GuildAuctionItem relic = Play.Get<UI_Guild>("UI_Guild").GetComponentsInChildren<Cell_GuildAuctionItem>().First(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Guild Relic"));
+        Click(relic, "OnBtnBidding");
+        Assert.True(Tip("GuildAuctionData1"), "not enough points");
+        server::Program.Push("msgNotifyCurDkp", "{\"dkp\": 500}");
+        Assert.True(Play.Until(() => CsharpSingleton<GuildAuctionData>.Instance.owningDkp == 500));
+        Play.Run("wait 1");
+        Click(relic, "OnBtnBidding");
+        Assert.NotNull(Play.Find("UI_Guild/m_GuildRoot/m_AuctionPanel/_objConfirmPanel"));
+        Play.Run("call UI_Guild/m_GuildRoot/m_AuctionPanel/_objConfirmPanel BtnYes", "wait 1");
+        Assert.True(Tip("GuildAuctionData2"), "the bid is made");
+        Assert.Equal(400, guild.SelfMember.Dkp);
+        Play.Run("call UI_Guild/m_GuildRoot/m_AuctionPanel OnBtnClose");
+        // the nest: the day's attempts left, once the server answers
+        Play.Run("call UI_Guild/m_GuildRoot OnBtnBoss", "wait 1");
+        Assert.Equal("UI_GuildNest1" + (3 - CsharpSingleton<GuildData>.Instance.NestleTimes), Play.Get<UILabel>("UI_Guild/m_GuildRoot/m_GuildNest/_LeftTimes").text); // GuildNestle 3 less the day's fights
+        Play.Run("call UI_Guild/m_GuildRoot/m_GuildNest OnBtnReturn", "call UI_Guild OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_Guild"));
+        // the seed's guild again, as the other tests find it
+        server::Program.Push("msgGuildInfoRes", null);
+        Assert.True(Play.Until(() => guild.GetMember("Bob") == null));
+    }
+
+    static Cell_GuildBase Listed(string name) => Play.Get<UI_Guild>("UI_Guild").GetComponentsInChildren<Cell_GuildBase>().FirstOrDefault(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == name));
+
+    [Fact]
+    public void GuildJoinByApplyingFromTheList()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Guild);
+        GuildData guild = CsharpSingleton<GuildData>.Instance;
+        // out of the guild: the list of the others
+        server::Program.Push("msgQuitFromGuildRes", "{}");
+        Assert.True(Play.Until(() => Listed("Mages") != null), "the guild list");
+        // scrolled down to the last two of the four
+        UIPanel scroll = Play.Get<UIPanel>("UI_Guild/m_GuildList/panel");
+        scroll.clipOffset = new Vector2(0, -600);
+        Click(Listed("Giants"), "OnBtnApply");
+        Assert.True(Tip("Cell_GuildBase4"), "a full guild (20 of 20)");
+        Click(Listed("Elders"), "OnBtnApply");
+        Assert.True(Tip("Cell_GuildBase5"), "from level 30 only");
+        Assert.Empty(guild.SelfApply);
+        scroll.clipOffset = Vector2.zero;
+        Click(Listed("Knights"), "OnBtnApply");
+        Assert.True(guild.SelfApply.ContainsKey("Knights"), "the application is made");
+        Assert.Equal("Cell_GuildBase1", Listed("Knights").transform.Find("m_LabelApply").GetComponent<UILabel>().text);
+        // taken in: the guild opens next time
+        server::Program.Push("msgDealApplyNotify", "{\"guild_name\": \"Knights\"}");
+        server::Program.Push("msgUserGuildInfoRes", "{\"guild_id\": 7, \"position\": \"enumGuildPosition_Member\"}");
+        Assert.True(Play.Until(() => guild.GuildID == 7 && guild.SelfApply.Count == 0), "taken in");
+        Play.Run("call UI_Guild OnBtnClose", "wait 1");
+        Open(UIFlag.UI_Guild);
+        Assert.True(Play.Until(() => Play.Find("UI_Guild/m_GuildRoot") != null), "the guild opens");
+        Assert.Equal("Knights", Play.Get<UILabel>("UI_Guild/m_GuildRoot/m_LabelName").text);
+        Play.Run("call UI_Guild OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_Guild"));
+    }
+
+    // the client's clock at that hour of today, as the server's time notice sets it
+    static void Clock(int hour)
+    {
+        server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(hour)).ToUnixTimeSeconds() + "}");
+        Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == hour), "the server's clock");
+    }
+
+    [Fact]
+    public void GuildKickOutsideRaidTimeAndOnlyByAHigherOffice()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Guild);
+        GuildData guild = CsharpSingleton<GuildData>.Instance;
+        server::Program.Push("msgSendGuildMember", "{\"members\": {\"char_name\": \"Bob\", \"char_lv\": 14, \"position\": \"enumGuildPosition_Member\"}}");
+        Assert.True(Play.Until(() => guild.GetMember("Bob") != null), "a member");
+        Play.Run("wait 1");
+        System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
+        try
+        {
+            // in the first raid's hours (12 to 14) no one is kicked
+            Clock(13);
+            Click(Cell<Cell_GuildMember>("Bob"), "OnBtnOperator");
+            Play.Run("call UI_Guild/m_GuildRoot/m_MemberOperator OnBtnKick");
+            Assert.True(Tip("UI_GuildMember19"), "raid time");
+            Clock(16);
+            // a plain member kicks no one of his own office
+            server::Program.Push("msgUserGuildInfoRes", "{\"guild_id\": 7, \"position\": \"enumGuildPosition_Member\"}");
+            Assert.True(Play.Until(() => guild.SelfMember.OfficeID == clientmsg.enumGuildPosition.enumGuildPosition_Member));
+            Play.Run("call UI_Guild/m_GuildRoot/m_MemberOperator OnBtnKick");
+            Assert.True(Tip("UI_GuildMember18"), "an office above his");
+            // the president does: the panel closes on the request, the member leaves on the server's notice
+            server::Program.Push("msgUserGuildInfoRes", "{\"guild_id\": 7, \"position\": \"enumGuildPosition_President\"}");
+            Assert.True(Play.Until(() => guild.SelfMember.OfficeID == clientmsg.enumGuildPosition.enumGuildPosition_President));
+            Play.Run("call UI_Guild/m_GuildRoot/m_MemberOperator OnBtnKick", "wait 1");
+            Assert.Null(Play.Find("UI_Guild/m_GuildRoot/m_MemberOperator"));
+        }
+        finally
+        {
+            DateTimeHelper.Now = System.DateTime.Now + offset; // the clock the other tests run on
+        }
+        server::Program.Push("msgCenterGuildKitchRes", "{\"mem_name\": \"Bob\"}");
+        Assert.True(Play.Until(() => guild.GetMember("Bob") == null), "kicked");
+        Play.Run("wait 1");
+        Assert.DoesNotContain(Play.Get<UI_Guild>("UI_Guild").GetComponentsInChildren<Cell_GuildMember>(), c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Bob"));
+        Play.Run("call UI_Guild OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_Guild"));
+    }
+
+    // the contribution board's rows as shown: name and value
+    static string[] Board() => Play.Get<UI_GuildNestLookup>("UI_GuildNestLookup").GetComponentsInChildren<UI_ContributeIcon>()
+        .Select(i => i.GetComponentsInChildren<UILabel>()).Where(l => !string.IsNullOrEmpty(l.Single(x => x.name == "_LabelName").text))
+        .Select(l => l.Single(x => x.name == "_LabelName").text + " " + l.Single(x => x.name == "m_LabelValue").text).ToArray();
+
+    [Fact]
+    public void GuildBossContributionBoard()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_GuildEctype, 2001); // the nest level's look-up
+        // the seed's board: one's own healing opens its tab, the best first, those without any left out
+        Play.Run("call UI_GuildNestLookup BtnContribute", "wait 1");
+        Assert.Equal(new[] { "Bob 80", "Hero 50" }, Board());
+        Play.Get<UIToggle>("UI_GuildNestLookup/m_Contribute/m_ToggleCure").value = false;
+        Play.Get<UIToggle>("UI_GuildNestLookup/m_Contribute/m_ToggleDps").value = true;
+        Play.Run("call UI_GuildNestLookup/m_Contribute OnContributeToggleClick true", "wait 1");
+        Assert.Equal(new[] { "Alice 900", "Bob 600" }, Board()); // the two rows in view
+        Play.Run("call UI_GuildNestLookup/m_Contribute Close", "call UI_GuildNestLookup OnBtnReturn", "wait 1");
+        Assert.Null(Play.Find("UI_GuildNestLookup"));
+    }
+
+    [Fact]
+    public void GuildPetHuntsAndRestsOnlyOnceItsGiftsAreTaken()
+    {
+        Play.InCity();
+        PetData pets = CsharpSingleton<PetData>.Instance;
+        server::Program.Push("msgNotifyUpdatePet", "{\"pet_data\":{\"pet_index\":1,\"table_id\":901,\"love\":50,\"hungry\":40,\"level\":2,\"exp\":10}}");
+        Assert.True(Play.Until(() => pets.GetPetFromIndex(1) != null), "a sheep");
+        Open(UIFlag.UI_Guild);
+        Play.Run("call UI_Guild/m_GuildRoot OnBtnPet");
+        Assert.True(Play.Until(() => Play.Find("UI_GuildPet") != null, 30), "the guild pets' scene");
+        Play.Run("wait 1");
+        // to an empty place, confirmed: the seed's answer has it hunting since long ago
+        Play.Run("call UI_GuildPet Button0", "call UI_GuildPet/_petInspector OnBtnHuntRest", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => pets.IsPetOnHunt(1)), "hunting");
+        Assert.True(Tip("UI_GuildPet8"));
+        Play.Run("wait 1");
+        Assert.NotNull(Play.Find("UI_GuildPet/m_GobjAwardTip[0]"));
+        Assert.Equal("Max", Play.Get<UILabel>("UI_GuildPet/m_lstLabel[0]").text);
+        // it rests only once its gifts are taken
+        Click(Play.Get<UI_PetHeadIcon>("UI_GuildPet/m_lstSheepHeadIcon[0]"), "OnIconClick");
+        Play.Run("call UI_GuildPet/_petInspector OnBtnHuntRest");
+        Assert.Equal("UI_GuildPet4", Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
+        Assert.True(pets.IsPetOnHunt(1));
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes", "call UI_GuildPet ButtonAward1", "wait 1");
+        Assert.Null(Play.Find("UI_GuildPet/m_GobjAwardTip[0]"));
+        Play.Run("call UI_GuildPet/_petInspector OnBtnHuntRest");
+        Assert.True(Play.Until(() => !pets.IsPetOnHunt(1)), "at rest");
+        Play.Run("call UI_GuildPet OnBtnReturn");
+        Assert.True(Play.Until(() => Play.Find("UI_Guild") != null, 30), "back to the guild");
+        Play.Run("call UI_Guild OnBtnClose", "wait 1");
+    }
+
+    // the camp war map's point of that number (list slot i is point i+1)
+    static UI_COCDot Dot(int index) => Play.Get<UI_COC>("UI_COC").GetComponentsInChildren<UI_COCDot>().Single(d => d.Index == index);
+
+    const string CampWar = "{\"fight_results\": \"enumClashResults_NONE\", \"base_data\": [{\"pos\": 1, \"state\": \"enumClashState_LM_HAVE\", \"play_num\": 1, \"camp\": \"ENUM_CAMPTYPE_LM\"}, "
+        + "{\"pos\": 2, \"state\": \"enumClashState_BL_HAVE\", \"camp\": \"ENUM_CAMPTYPE_BL\"}, {\"pos\": 3, \"state\": \"STATE3\"}], "
+        + "\"self_data\": {\"pos\": 1, \"fight_attribute\": {\"cur_hp\": 100, \"max_hp\": 100, \"power\": 500}}, \"buff\": {\"camp\": \"ENUM_CAMPTYPE_LM\"}}";
+
+    [Fact]
+    public void CampWarMapMarchAndOccupy()
+    {
+        Play.InCity();
+        Play.Run("call MainCity OnWarSwordClick", "wait 1", "call UI_SiegeCOC OnBtnCOC", "wait 1");
+        // on the map at the camp's base (Frost Keep)
+        server::Program.Push("msgCampInfoRes", CampWar.Replace("STATE3", "enumClashState_NONE"));
+        Assert.True(Play.Until(() => COCData.Instance.CurDotIndex == 1 && COCData.Instance.State == enumClashPlayerState.Marching), "on the map");
+        Play.Run("wait 1");
+        Assert.Equal("Crossroads", Dot(3).GetComponentsInChildren<UILabel>().Single(l => l.name == "_LabelName").text);
+        Assert.True(Dot(1).transform.Find("_PlayerFlagGO").gameObject.activeSelf);
+        int action = COCData.Instance.Action; // ten, and the day's supply times already passed
+        // not to a point without a road, nor to the enemy's base
+        Click(Dot(2), "OnClick");
+        Assert.True(Tip("UI_COCDot1"), "no road from the base to the enemy's");
+        Click(Dot(3), "OnClick");
+        Assert.True(Tip("UI_COCMarch1"), "the march is made");
+        Assert.Equal(3, COCData.Instance.CurDotIndex);
+        Assert.Equal(action - 1, COCData.Instance.Action);
+        Assert.True(Dot(3).transform.Find("_PlayerFlagGO").gameObject.activeSelf);
+        Click(Dot(2), "OnClick");
+        Assert.True(Tip("UI_COCDot2"), "not into the enemy's base");
+        Click(Dot(1), "OnClick");
+        Assert.True(Tip("UI_COCDot4"), "one march a turn");
+        // the turn's end: the crossroads is the camp's
+        server::Program.Push("msgCampInfoRes", CampWar.Replace("STATE3", "enumClashState_LM_HAVE\", \"camp\": \"ENUM_CAMPTYPE_LM").Replace("\"pos\": 1, \"fight", "\"pos\": 3, \"fight"));
+        Assert.True(Play.Until(() => COCData.Instance.GetDot(3).Type == clientmsg.enumCampType.ENUM_CAMPTYPE_LM), "occupied");
+        Play.Run("wait 1");
+        Assert.Equal("lianmeng", Dot(3).transform.Find("_SpriteCamp").GetComponent<UISprite>().spriteName);
+        // the situation: the fighters, the strongest first, and one's own fights
+        Play.Run("call UI_COC OnBtnSituation", "wait 1");
+        Assert.Equal(new[] { "Hero", "Orc" }, Play.Get<UI_COC>("UI_COC").transform.Find("_suituation/_GridsutiationAll").GetComponentsInChildren<COCsuituationIcon>()
+            .Select(i => i.GetComponentsInChildren<UILabel>().First(l => l.name == "_LabelName").text).Where(n => !string.IsNullOrEmpty(n)));
+        Play.Run("call UI_COC/_suituation OnBtnClose", "call UI_COC OnBtnSelfSituation", "wait 1");
+        Assert.Contains(Play.Get<UI_COC>("UI_COC").GetComponentsInChildren<COCdotWarRecordIcon>(), r => r.GetComponentsInChildren<UILabel>().Any(l => l.text == "Orc"));
+        Play.Run("call UI_COC/_suituation OnBtnClose");
+        // out of the war again, as the other tests find it
+        server::Program.Push("msgCampInfoRes", null);
+        Assert.True(Play.Until(() => COCData.Instance.State == enumClashPlayerState.UnMarching));
+        Play.Run("call UI_COC OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_SiegeCOC"));
+    }
+
+    [Fact]
+    public void SiegeRank()
+    {
+        Play.InCity();
+        Play.Run("call MainCity OnWarSwordClick", "wait 1", "call UI_SiegeCOC OnBtnSiege", "wait 1", "call UI_Siege OnBtnRank", "wait 1");
+        UILabel[] alice = Play.Get<UI_Siege>("UI_Siege").GetComponentsInChildren<SiegeRankIcon>().Select(r => r.GetComponentsInChildren<UILabel>())
+            .Single(labels => labels.Any(l => l.name == "_LabelName" && l.text == "Alice"));
+        Assert.Equal("9000", alice.Single(l => l.name == "_LabelHurtvalue").text);
+        Assert.Equal("2", Play.Get<UILabel>("UI_Siege/_SiegeRank/_LabelSelfRank").text);
+        Play.Run("call UI_Siege/_SiegeRank OnHideTouch", "call UI_Siege OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_SiegeCOC"));
+    }
+
+    // Job 27, the siege's skills: the boss's skill list holds only its attack skills (not Fire Bolt, a plain hit); a prayer buys the
+    // next level of a prayer skill for its diamonds and shows the next price; a prayer the diamonds do not cover offers the purchase.
+    [Fact]
+    public void SiegeSkillsListTheBossesAttacksAndPrayersCostDiamonds()
+    {
+        Play.InCity();
+        Play.Run("call MainCity OnWarSwordClick", "wait 1", "call UI_SiegeCOC OnBtnSiege");
+        Assert.True(Play.Until(() => Play.Find("UI_Siege/_LabelSiegeName") != null && Play.Get<UILabel>("UI_Siege/_LabelSiegeName").text == "Dragon Siege"), "the boss arrives");
+        Play.Run("call UI_Siege OnBtnSkill");
+        Assert.Equal(new[] { "Meteor", "Focus" }, Play.Find("UI_Siege/_SiegeSkill/_grad").GetComponentsInChildren<UI_SiegeSkillIcon>()
+            .Select(i => i.transform.Find("_LabelSkillName").GetComponent<UILabel>().text));
+        Play.Run("call UI_Siege/_SiegeSkill OnHideTouch", "call UI_Siege OnBtnPraySkill");
+        const string Focus = "UI_Siege/_PraySkill/_PraySkillIcons[1]/";
+        SiegeData siege = CsharpSingleton<SiegeData>.Instance;
+        Assert.Null(siege.GetPrayData(100203));
+        Assert.Equal(("0", "[00F8F8]10[-]", "[00ff00]3[-]"), (Play.Get<UILabel>(Focus + "_LabelLv").text, Play.Get<UILabel>(Focus + "_LabelDiamond").text, Play.Get<UILabel>(Focus + "_LabelLeftParyNum").text));
+        Play.Run("call " + Focus.TrimEnd('/') + " OnBtnPray");
+        Assert.True(Play.Until(() => siege.GetPrayData(100203)?.PrayNum == 1), "the prayer is answered");
+        Assert.Equal(("1", "[ff0000]99999[-]", "[00ff00]2[-]"), (Play.Get<UILabel>(Focus + "_LabelLv").text, Play.Get<UILabel>(Focus + "_LabelDiamond").text, Play.Get<UILabel>(Focus + "_LabelLeftParyNum").text));
+        Play.Run("call " + Focus.TrimEnd('/') + " OnBtnPray");
+        Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
+        Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo", "wait 1");
+        Assert.Equal(1, siege.GetPrayData(100203).PrayNum);
+        Play.Run("call UI_Siege/_PraySkill Close", "call UI_Siege OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_SiegeCOC"));
+    }
 }
