@@ -453,6 +453,10 @@ public static class Program
         {
             Slots(ui, "_listFoodIcons", 3);
             Slots(ui, "_ListPetIcons", 3);
+            // its hunt starts hidden; the hunt's settlement holds a pet icon for each of the three places
+            Component seek = (Component)Field(ui, "_PetSeek").GetValue(ui);
+            Slots((Component)Field(seek, "_Settlement").GetValue(seek), "_ListPetSeekIcon", 3);
+            seek.gameObject.SetActive(false);
         }
         // the guild pets' scene: three hunting places, each with its head, gift badge and count, bars, model root and lock
         if (ui is UI_GuildPet)
@@ -464,6 +468,8 @@ public static class Program
             Slots(ui, "_ProfessionNodes", 3);
             foreach (UI_ProfessionNode node in (List<UI_ProfessionNode>)Field(ui, "_ProfessionNodes").GetValue(ui))
                 node._Button.gameObject.AddComponent<UIButtonScale>();
+            // its exp feeding panel starts hidden
+            ((Component)Field(ui, "_ProEatExpWaterControl").GetValue(ui)).gameObject.SetActive(false);
         }
         // the camp war's map holds a point for each row of the dot table, in its order
         if (ui is UI_COC)

@@ -341,4 +341,77 @@ public class BattleModeTests
         Play.Run("wait 1", "call UI_GuildNestChapter OnBtnClose", "wait 1", "call UI_Guild OnBtnClose", "wait 1");
         Assert.Null(Play.Find("UI_GuildNestChapter"));
     }
+
+    // Job 19: the raid boss from the joined team's panel: refused below the members it needs; with the seed's three players the start
+    // loads the raid's dungeon with the team on its side and the guild boss's monster; when its short time runs out the client's end and
+    // the server's results (the seed's answer to it) settle the team's damage, one's own share and the other members' dkp.
+    [Fact]
+    public void RaidBossStartsWithEnoughMembersAndSettlesTheTeamsResults()
+    {
+        const string Team = "UI_BossRainTeam/m_TeamJoin", Settle = "UI_BattleControl/_BatteSettlemenGuildEctype/";
+        Play.InCity();
+        GuildData guild = CsharpSingleton<GuildData>.Instance;
+        guild.RaidEctypeId = 20001; // the boss's look-up names its dungeon (UI_GuildNestLookup.OnShowForm)
+        server::Program.Push("msgNotifyGuildBossInfo", "{\"guild_boss\":{\"ectype_id\":20001,\"lst_monster_info\":[{\"wave\":1,\"position\":5,\"id\":10003,\"current_hp\":1500,\"max_hp\":1500,\"last_hp\":1500}]}}");
+        server::Program.Push("NotifyGuldBossTeamList", "{\"lst_team\":[{\"team_id\":2,\"team_name\":\"Hero Raid\",\"leader_id\":1001,\"userdata\":["
+            + "{\"charinfo\":{\"charid\":1001,\"name\":\"Hero\",\"level\":12,\"head\":1},\"pro_info\":{\"pro\":1002,\"level\":12}}]}]}");
+        Assert.True(Play.Until(() => guild.Boss.ectype_id == 20001 && guild.m_DicGuildBossTeam.ContainsKey(2)), "the boss and the team");
+        SceneCommon.Instance.OpenUI(UIFlag.UI_GuildBossRaid, 2u); // a team invite in the chat joins at once
+        Assert.True(Play.Until(() => Play.Find(Team) != null && Text(Team + "/m_LabelTittle") == "Hero Raid"), "in the team");
+        Play.Run("call " + Team + " BtnChallenge");
+        Assert.True(Tip("UI_BossTeamAlreadyJoin5"), "three members to start");
+        Assert.Null(Play.Find("UI_BattleControl"));
+        server::Program.Push("NotifyGuldBossTeamList", null);
+        Assert.True(Play.Until(() => Text(Team + "/m_LabelMaxNum") == "[4eff00]3[-]/[ff2400]5[-]"), "the seed's three players");
+        Play.Run("call " + Team + " BtnChallenge");
+        Assert.True(Play.Until(() => Play.Find("UI_BattleControl") != null && PSBattleCommon.ectypeType == EctypeType.Raid, 30), "the raid's dungeon");
+        PSEctypeCommon fight = CsharpSingleton<PSEctypeCommon>.Instance;
+        Assert.Equal(new[] { "Alice", "Bob", "Hero" }, fight.listLeftRole.Select(r => r.showName).OrderBy(n => n));
+        Assert.Contains(fight.listRightRole, r => r.fightInfo.id == 10003);
+        Assert.True(Play.Until(() => Play.Find(Settle + "m_LabelBossSelfContribute") != null && Text(Settle + "m_LabelBossSelfContribute") == "700", 30), "the time runs out: one's own damage");
+        Assert.True(Play.Until(() => Text(Settle + "m_BossTotalHurt") == "+1000" && Text(Settle + "m_LabelDPk") == "+120"), "the team's damage, one's own dkp");
+        Assert.Equal(("+80", "+60"), (Text(Settle + "_listRiadLabelDKP[0]"), Text(Settle + "_listRiadLabelDKP[1]"))); // the other members'
+        Play.Run("call " + Settle.TrimEnd('/') + " OnBtnReturn");
+        Assert.True(Play.Until(() => Object.FindObjectOfType<MainCity>() != null, 30), "back to the city");
+        Play.Run("wait 1");
+    }
+
+    // Job 19: the world boss's tries used up, the fight offers a reset for the VIP level's first price, which the server's answer
+    // grants; the next reset's price is more than the diamonds held, so the purchase box offers a top-up and nothing is asked of the server.
+    [Fact]
+    public void WorldBossResetIsBoughtWhenTheTriesRunOutAndShortOfDiamondsOffersATopUp()
+    {
+        Play.InCity();
+        Play.Run("call MainCity OnWarSwordClick", "wait 1", "call UI_SiegeCOC OnBtnSiege");
+        Assert.True(Play.Until(() => Play.Find("UI_Siege/_LabelSiegeName") != null && Text("UI_Siege/_LabelSiegeName") == "Dragon Siege"), "the boss arrives");
+        SiegeData siege = CsharpSingleton<SiegeData>.Instance;
+        System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
+        int left = siege.SiegeLeftTimes, resets = siege.SigegeresetNum;
+        try
+        {
+            server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(20).AddMinutes(10)).ToUnixTimeSeconds() + "}");
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 20), "the boss's hours");
+            siege.SiegeLeftTimes = 0; // the day's tries used
+            Play.Run("call UI_Siege OnBtnFight");
+            Assert.Equal("Reset the tries for 50 diamonds?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
+            Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+            Assert.True(Play.Until(() => siege.SiegeLeftTimes == 3 && Text("UI_Siege/_LabelLeftTimes") == "3"), "the reset's three tries");
+            Assert.Equal(1, (int)siege.SigegeresetNum);
+            siege.SiegeLeftTimes = 0;
+            Play.Run("call UI_Siege OnBtnFight");
+            Assert.Equal("Reset the tries for 500 diamonds?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
+            Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+            Assert.True(Play.Until(() => Play.Find("SceneCommon/m_MessageBoxPurchase") != null && Text("SceneCommon/m_MessageBoxPurchase/_LabelText") == "Not enough diamonds. Top up now?"), "300 diamonds are not enough");
+            Play.Run("wait 1");
+            Assert.Equal((0, 1), ((int)siege.SiegeLeftTimes, (int)siege.SigegeresetNum));
+        }
+        finally
+        {
+            DateTimeHelper.Now = System.DateTime.Now + offset; // the clock the other tests run on
+            siege.SiegeLeftTimes = left;
+            siege.SigegeresetNum = resets;
+        }
+        Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo", "call UI_Siege OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_SiegeCOC"));
+    }
 }

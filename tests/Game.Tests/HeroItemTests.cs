@@ -439,12 +439,132 @@ public class HeroItemTests
         Assert.True(Tip("UI_Pet6"));
         Assert.Null(fed);
         // no hunts left today
+        server::Program.Push("msgAckSeekPet", "{\"seek_remain\":0,\"last_seek_time\":" + DateTimeHelper.ToTimestamp(DateTimeHelper.Now) + "}");
+        Assert.True(Play.Until(() => CsharpSingleton<PetData>.Instance.SeekLeftTimes == 0));
         Play.Run("call UI_Pet OnBtnSeek");
         Assert.True(Tip("UI_Pet9"));
         MessageDispatcher.msgAckFeedPet -= h;
         server::Program.Push("msgAckUpDownPet", "{\"down_pet_index\":1}");
         Assert.True(Play.Until(() => !PlayerData.Instance.DicOnArray.ContainsKey(1)));
         Bag((10, 41, 0));
+        CsharpSingleton<UIManager>.Instance.CloseUI(UIFlag.UI_Pet);
+        Play.Run("wait 1");
+    }
+
+    [Fact]
+    public void TalentIsUnlockedForScrollsRaisedAndSlotted()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Profession, 0);
+        const string cur = "UI_Profession/_ProTalentsControl/_IconCurTanlentSkill";
+        clientmsg.msgUnlockSkillRes unlocked = null;
+        clientmsg.msgUserTalentSkillUpRes up = null;
+        clientmsg.msgSetSkillRes set = null;
+        MessageHandler<clientmsg.msgUnlockSkillRes>.DelegateProcess h1 = m => unlocked = m;
+        MessageHandler<clientmsg.msgUserTalentSkillUpRes>.DelegateProcess h2 = m => up = m;
+        MessageHandler<clientmsg.msgSetSkillRes>.DelegateProcess h3 = m => set = m;
+        MessageDispatcher.msgUnlockSkillRes += h1;
+        MessageDispatcher.msgUserTalentSkillUpRes += h2;
+        MessageDispatcher.msgSetSkillRes += h3;
+        // the Knight's talent Valor takes 2 Talent Scrolls: with none the box of the missing scrolls, nothing sent
+        Assert.Equal("Valor", Play.Get<UILabel>(cur + "/m_LabelName").text);
+        Assert.Equal("2", Play.Get<UILabel>(cur + "/_LabelItemCost").text);
+        Play.Run("call " + cur + " OnBtnUnLockTalentSkill", "wait 0.5");
+        Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxItems"));
+        Play.Run("call SceneCommon/m_MessageBoxItems OnButtonNo", "wait 0.5");
+        Assert.Null(unlocked);
+        Bag((21, 53, 2));
+        Play.Run("call " + cur + " OnBtnUnLockTalentSkill", "wait 0.5", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => unlocked != null));
+        Assert.Equal(1u, unlocked.job_type);
+        // the server's word: Valor at lv.1 for the Knights; the panel draws it again
+        server::Program.Push("msgUpdateCommonSkill", "{\"commonskill\":{\"skillid\":100105,\"level\":1,\"job_type\":1,\"unlock_num\":1}}");
+        server::Program.Push("msgUnlockSkillRes", "{\"job_type\":1}");
+        Assert.True(Play.Until(() => Play.Get<UILabel>(cur + "/m_LabelLv").text == "[de8623]lv.1"));
+        // lv.2 costs 120 coins: with 100 the gold offer, nothing sent; with the coins back a tap buys it
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
+        Assert.Equal("[ff0000]120[-]", Play.Get<UILabel>(cur + "/m_LabelCost").text);
+        Play.Run("click " + cur + "/_ButtonSkill", "wait 0.5");
+        Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
+        Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo");
+        SeedCoins();
+        Assert.Null(up);
+        Play.Run("click " + cur + "/_ButtonSkill");
+        Assert.True(Play.Until(() => up != null));
+        Assert.Equal("[de8623]lv.2", Play.Get<UILabel>(cur + "/m_LabelLv").text);
+        // the slots: Valor picked from the list goes into the first
+        Play.Run("call UI_Profession/_ProTalentsControl OnBtnSlotesSelect", "wait 0.5");
+        SkillIcon valor = Play.Find("UI_Profession/_ProTalentsControl/_GridSlote").GetComponentsInChildren<SkillIcon>().First(i => i.SkillId == 100105);
+        valor.OnIconClik();
+        Play.Run("call UI_Profession/_ProTalentsControl OnBtnSlotesConfirm");
+        Assert.True(Play.Until(() => set != null));
+        Assert.Equal(100105u, set.slot_one);
+        Assert.Equal(1u, PlayerData.Instance.UsedCommSkillInfo[100105].slot_pos);
+        MessageDispatcher.msgUnlockSkillRes -= h1;
+        MessageDispatcher.msgUserTalentSkillUpRes -= h2;
+        MessageDispatcher.msgSetSkillRes -= h3;
+        server::Program.Push("msgSetSkillRes", "{}");
+        Assert.True(Play.Until(() => PlayerData.Instance.UsedCommSkillInfo.Count == 0));
+        Bag((21, 53, 0));
+        Play.Run("call UI_Profession OnBtnClose", "wait 1");
+    }
+
+    [Fact]
+    public void AdvancedJobWaitsForTheHerosLevel()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Profession, 1);
+        clientmsg.msgUnlockJobRes res = null;
+        MessageHandler<clientmsg.msgUnlockJobRes>.DelegateProcess h = m => res = m;
+        MessageDispatcher.msgUnlockJobRes += h;
+        // the Knight's advanced job, the Paladin, asks for a Knight at level 15: at 12 the exp feeding opens instead, nothing sent
+        const string paladin = "UI_Profession/_ProfessionNodes[1]";
+        Assert.Equal("Lv15 to unlock", Play.Get<UILabel>(paladin + "/_Btnlabel").text);
+        Assert.Null(Play.Find("UI_Profession/_ProEatExpWaterControl"));
+        Play.Run("click " + paladin + "/_Button", "wait 0.5");
+        Assert.NotNull(Play.Find("UI_Profession/_ProEatExpWaterControl"));
+        Assert.Null(res);
+        Play.Run("call UI_Profession/_ProEatExpWaterControl OnBtnClose");
+        server::Program.Push("msgUserdDataUpdata", "{\"data\":[{\"role\":true,\"index\":1001,\"lv\":15,\"exp\":30}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetMasterFromType(1)[0].Level == 15));
+        Play.Run("wait 0.5", "click " + paladin + "/_Button", "wait 0.5", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => res != null));
+        Assert.Equal(3u, res.job_proindex);
+        MessageDispatcher.msgUnlockJobRes -= h;
+        server::Program.Push("msgUserdDataUpdata", "{\"data\":[{\"role\":true,\"index\":1001,\"lv\":12,\"exp\":30}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetMasterFromType(1)[0].Level == 12));
+        CsharpSingleton<UIManager>.Instance.CloseUI(UIFlag.UI_Profession);
+        Play.Run("wait 1");
+    }
+
+    [Fact]
+    public void PetHuntFindsBerriesAndTheSheepLevelsUp()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Pet);
+        // no pet out: a tip, no hunt
+        Play.Run("call UI_Pet OnBtnSeek");
+        Assert.True(Tip("UI_Pet8"));
+        Assert.Null(Play.Find("UI_Pet/_PetSeek"));
+        // the sheep at level 2 with 10 of 200 exp goes out; one hunt left today
+        server::Program.Push("msgNotifyUpdatePet", "{\"pet_data\":{\"pet_index\":1,\"table_id\":901,\"love\":50,\"hungry\":40,\"level\":2,\"exp\":10}}");
+        server::Program.Push("msgAckUpDownPet", "{\"up_pet\":[{\"pet_index\":1}]}");
+        server::Program.Push("msgAckSeekPet", "{\"seek_remain\":1,\"last_seek_time\":" + DateTimeHelper.ToTimestamp(DateTimeHelper.Now) + "}");
+        Assert.True(Play.Until(() => PlayerData.Instance.DicOnArray.ContainsKey(1) && CsharpSingleton<PetData>.Instance.SeekLeftTimes == 1));
+        Play.Run("wait 0.5");
+        clientmsg.msgAckSeekPet found = null;
+        MessageHandler<clientmsg.msgAckSeekPet>.DelegateProcess h = m => found = m;
+        MessageDispatcher.msgAckSeekPet += h;
+        Play.Run("call UI_Pet OnBtnSeek");
+        Assert.True(Play.Until(() => found != null));
+        Assert.Equal(1u, found.seek_index);
+        // the walk-in ends (its animation's event); the berries give 200 exp: the sheep reaches level 3
+        Play.Run("wait 0.5", "call UI_Pet/_PetSeek OnWalkCom");
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Pet/_PetSeek/_Settlement/_ListPetSeekIcon[0]/_LabelLv")?.text == "Lv3", 15));
+        MessageDispatcher.msgAckSeekPet -= h;
+        server::Program.Push("msgAckUpDownPet", "{\"down_pet_index\":1}");
+        Assert.True(Play.Until(() => !PlayerData.Instance.DicOnArray.ContainsKey(1)));
         CsharpSingleton<UIManager>.Instance.CloseUI(UIFlag.UI_Pet);
         Play.Run("wait 1");
     }
