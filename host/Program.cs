@@ -228,6 +228,10 @@ public static class Program
             Slots(jewel, "m_lstEffect", 6);
             UnityEngine.Object.Destroy(((Component)Field(jewel, "_JewelStrength").GetValue(jewel)).gameObject);
             Field(jewel, "_JewelStrength").SetValue(jewel, Field(embattle, "_JewelStrength").GetValue(embattle));
+            // its attribute camera sits in a holder of its own, which the page hides while a jewel panel is open
+            GameObject cameraHolder = new GameObject("_CameraAttributeHolder");
+            cameraHolder.transform.SetParent(jewel.transform, false);
+            ((GameObject)Field(jewel, "_CameraAttribute").GetValue(jewel)).transform.SetParent(cameraHolder.transform, false);
             // the decompose tab's page holds the disposal screen, shown with its tab; its filter's all-qualities toggle lists every piece
             GameObject disposal = new GameObject("_EquipDisposal");
             disposal.SetActive(false);
@@ -467,7 +471,11 @@ public static class Program
         {
             Slots(ui, "_ProfessionNodes", 3);
             foreach (UI_ProfessionNode node in (List<UI_ProfessionNode>)Field(ui, "_ProfessionNodes").GetValue(ui))
+            {
                 node._Button.gameObject.AddComponent<UIButtonScale>();
+                // a tap on a job's hero picture switches the hero to that job (OnBtnChangeJob), as the prefab wires it
+                UIEventListener.Get(node._TextureAvtar.gameObject).onClick += go => typeof(UI_ProfessionNode).GetMethod("OnBtnChangeJob", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(node, new object[] { go });
+            }
             // its exp feeding panel starts hidden
             ((Component)Field(ui, "_ProEatExpWaterControl").GetValue(ui)).gameObject.SetActive(false);
         }

@@ -66,10 +66,12 @@ public class UI_AmuletSkill : MonoBehaviour {
     public IntHandler DelegateSimulateMoney;
 
     public virtual void OnEnable() {
+        UICamera.onPress += OnPressSkillUp;
         m_ShowTips.Clear();
     }
 
     public virtual void OnDisable() {
+        UICamera.onPress -= OnPressSkillUp;
         ClearShowTips();
         m_ShowTips.Clear();
         _SkillLevelUpEffectGo.SetActiveEx(false);
@@ -184,7 +186,11 @@ public class UI_AmuletSkill : MonoBehaviour {
     public virtual void OnMoneyUpdate(int Money, int material) {
     }
 
-    public void OnPressSkillUp(GameObject obj, bool value) { }
+    public void OnPressSkillUp(GameObject obj, bool value) {
+        if (obj != _ButtonSkill.gameObject)
+            return;
+        OnPressSkillUp(value);
+    }
     /// <summary>
     /// 显示技能升级提示信息.返回ret值
     /// 在调用的函数中有相关的逻辑判断

@@ -568,4 +568,93 @@ public class HeroItemTests
         CsharpSingleton<UIManager>.Instance.CloseUI(UIFlag.UI_Pet);
         Play.Run("wait 1");
     }
+
+    [Fact]
+    public void KnightSwitchesToAnUnlockedJob()
+    {
+        Play.InCity();
+        // the Paladin is unlocked (the server's word after its unlock)
+        server::Program.Push("msgInitMaster", "{\"master_init\":{\"pro\":1003,\"level\":12}}");
+        Assert.True(Play.Until(() => PlayerData.Instance.IsMasterUnLock(3)));
+        Open(UIFlag.UI_Profession, 1);
+        clientmsg.msgChangeJobRes res = null;
+        MessageHandler<clientmsg.msgChangeJobRes>.DelegateProcess h = m => res = m;
+        MessageDispatcher.msgChangeJobRes += h;
+        Assert.Equal("Paladin", Play.Get<UILabel>("UI_Profession/_ProfessionNodes[1]/_Btnlabel").text);
+        Play.Run("click UI_Profession/_ProfessionNodes[1]/_TextureAvtar");
+        Assert.True(Play.Until(() => res != null));
+        Assert.Equal(1003u, res.id);
+        MessageDispatcher.msgChangeJobRes -= h;
+        PlayerData.Instance.MasterList.Remove(-3);
+        Play.Run("call UI_Profession OnBtnClose", "wait 1");
+    }
+
+    [Fact]
+    public void JewelIsWashedForCoinsAndRecastToLevelZero()
+    {
+        Play.InCity();
+        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        clientmsg.msgAckWashJewel wash = null;
+        clientmsg.msgAckRecoinJewel recast = null;
+        MessageHandler<clientmsg.msgAckWashJewel>.DelegateProcess h1 = m => wash = m;
+        MessageHandler<clientmsg.msgAckRecoinJewel>.DelegateProcess h2 = m => recast = m;
+        MessageDispatcher.msgAckWashJewel += h1;
+        MessageDispatcher.msgAckRecoinJewel += h2;
+        // the Mage's Ruby at level 0 on the wash tab: 100 coins a wash, but a level 0 jewel is not washed
+        const string panel = "UI_EmbattleControl/_JewelStrength";
+        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl OnWeaponClick", "wait 0.5", "click UI_EmbattleControl/m_EquipMgr/m_ToggleJewel", "wait 0.5",
+            "call UI_EmbattleControl/m_EquipMgr/_Jewel BtnJewelDown 1", "wait 0.5", "call UI_EmbattleControl/m_EquipMgr/_Jewel BtnDetialDown 50001", "wait 0.5");
+        server::Program.Push("msgAckStrJewel", "{\"id\":5,\"jewelID\":50001,\"curStrengthLv\":0}");
+        Assert.True(Play.Until(() => Play.Get<UILabel>(panel + "/m_LabelJewelLevel").text == "0"));
+        Play.Run("click " + panel + "/_ToggleLevelUp", "click " + panel + "/_ToggleChange", "call " + panel + " On_ToggleValue true", "wait 0.5");
+        Assert.Equal("100", Play.Get<UILabel>(panel + "/m_LabelGold").text);
+        Play.Run("call " + panel + " ChangeBtnDown", "wait 0.5");
+        Assert.True(Tip("UI_JewelStrengthAndlevelUp20"));
+        Assert.Null(wash);
+        // at level 1 the wash is sent and its roll shown
+        server::Program.Push("msgAckStrJewel", "{\"id\":5,\"jewelID\":50001,\"curStrengthLv\":1}");
+        Assert.True(Play.Until(() => Play.Get<UILabel>(panel + "/m_LabelJewelLevel").text == "1"));
+        Play.Run("call " + panel + " ChangeBtnDown");
+        Assert.True(Play.Until(() => wash != null));
+        Assert.Equal(clientmsg.WashJewelType.Wash_Gold, wash.type);
+        Assert.False(string.IsNullOrEmpty(Play.Get<UILabel>(panel + "/m_LabelChangeAfter").text));
+        // the recast, on yes, takes the Ruby back to level 0 and closes the panel
+        Play.Run("call " + panel + " BtnReCast", "wait 0.5", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => recast != null));
+        Assert.True(Play.Until(() => Play.Find(panel) == null));
+        Assert.Equal(0u, PlayerData.Instance.GetRoleAttributeNotClone(5, CsharpSingleton<EmbattleData>.Instance.FormationIndex).m_lstJewelInfo.Single(j => j.jewelID == 50001).strengthLv);
+        MessageDispatcher.msgAckWashJewel -= h1;
+        MessageDispatcher.msgAckRecoinJewel -= h2;
+        Play.Run("call UI_EmbattleControl BtnEquioClose", "call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
+
+    [Fact]
+    public void RelicSkillIsStrengthenedToItsTop()
+    {
+        Play.InCity();
+        Bag((6, 20, 5));
+        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        clientmsg.msgAckStrRelic res = null;
+        MessageHandler<clientmsg.msgAckStrRelic>.DelegateProcess h = m => res = m;
+        MessageDispatcher.msgAckStrRelic += h;
+        // the Knight's Iron Charm with its skill Guard at level 0: the next level for 100 coins and 2 of the 5 crystals
+        Play.Run("call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl BtnAmulet", "wait 0.5");
+        server::Program.Push("msgAckCompoundRelic", "{\"relicInfo\":{\"itemid\":60001,\"relicindex\":1,\"lststrindex\":[1]}}");
+        const string guard = "UI_EmbattleControl/_Amulet/m_lstSkillIcon[0]";
+        Assert.True(Play.Until(() => Play.Get<UILabel>(guard + "/m_LabelName").text == "Guard"));
+        Assert.Equal("[4eff00]5[-]/2", Play.Get<UILabel>(guard + "/m_LabelCost2").text);
+        Play.Run("click " + guard + "/_ButtonSkill");
+        Assert.True(Play.Until(() => res != null));
+        Assert.Equal("[de8623]lv.1", Play.Get<UILabel>(guard + "/m_LabelLv").text);
+        // lv.1 is the charm's top: a tip, nothing sent
+        res = null;
+        Play.Run("wait 0.5", "click " + guard + "/_ButtonSkill", "wait 0.5");
+        Assert.True(Tip("UI_Amulet6"));
+        Assert.Null(res);
+        MessageDispatcher.msgAckStrRelic -= h;
+        Play.Run("call UI_EmbattleControl/_Amulet TakeOffAmulet");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetRoleAttribute(-1, 1).m_lstAmuletInfo.Count == 0));
+        Bag((6, 20, 0));
+        Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
 }
