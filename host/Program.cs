@@ -48,6 +48,9 @@ public static class Program
         { "UI_Task", ("m_RewardIcons", 3) },
     };
 
+    // the private fields that a prefab fills
+    const System.Reflection.BindingFlags F = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+
     // Real time between frames; a test may shorten it (the game's own clock still moves by Step).
     public static int FrameMilliseconds = (int)(Step * 1000);
 
@@ -140,7 +143,7 @@ public static class Program
             GameObject go = new GameObject(form.Name);
             go.SetActive(false);
             ui = (UIForm)go.AddComponent(form);
-            var items = (List<ItemIcon>)form.GetField(icons.field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ui);
+            var items = (List<ItemIcon>)form.GetField(icons.field, F).GetValue(ui);
             for (int i = 0; i < icons.count; i++)
             {
                 ItemIcon icon = new GameObject(icons.field + i).AddComponent<ItemIcon>();
@@ -169,7 +172,7 @@ public static class Program
         }
         else yield return form;
         ui = ui ?? (UIForm)UnityEngine.Object.FindObjectOfType(form);
-        typeof(UIForm).GetField("m_UIID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(ui, flag);
+        typeof(UIForm).GetField("m_UIID", F).SetValue(ui, flag);
         CsharpSingleton<UIManager>.Instance.RegisterUI(flag, ui);
         string[] panels;
         if (FormPanels.TryGetValue(flag.ToString(), out panels))
@@ -188,7 +191,7 @@ public static class Program
             // a row of the hero panel's bond list shows a head for each of up to five companions
             Component kizuna = (Component)Field(heroes, "m_Kizuna").GetValue(heroes);
             Component bonds = (Component)Field(kizuna, "_Grid").GetValue(kizuna);
-            Slots((Component)bonds.GetType().BaseType.GetField("itemPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(bonds), "m_LstHeadIcon", 5);
+            Slots((Component)bonds.GetType().BaseType.GetField("itemPrefab", F).GetValue(bonds), "m_LstHeadIcon", 5);
             // the hero's skill panel holds a row for the ultra skill and each talent
             Component skills = (Component)Field(heroes, "m_ContainerSkill").GetValue(heroes);
             Field(skills, "m_SkillList").SetValue(skills, Enumerable.Range(0, 4).Select(i =>
@@ -211,7 +214,7 @@ public static class Program
             Slots(relic, "m_LabelNeedCost", 5);
             // a row of its grades list holds three grades, each with its icon, frame, effect, back and lock
             Component grades = (Component)Field(relic, "_Grid").GetValue(relic);
-            Component row = (Component)grades.GetType().BaseType.GetField("itemPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(grades);
+            Component row = (Component)grades.GetType().BaseType.GetField("itemPrefab", F).GetValue(grades);
             foreach (string list in new[] { "m_lstSkillIcon", "m_lstSpriteKuang", "m_lstEffect", "m_lstSpriteBg", "m_lstLabelLock" })
                 Slots(row, list, 3);
             // the gear panel's containers are the form's own, and its tabs are one toggle group wired to OnToggleClick
@@ -410,7 +413,7 @@ public static class Program
             }
             Slots(feast, "m_lstToggleTip", 3);
             Component grid = (Component)Field(feast, "_Grid").GetValue(feast);
-            Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(grid), "m_lstAwardIcon", 4);
+            Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", F).GetValue(grid), "m_lstAwardIcon", 4);
         }
         // the task screen's tabs: the prefab wires each toggle to its handler with its state
         UI_Task task = ui as UI_Task;
@@ -444,7 +447,7 @@ public static class Program
                 Field(owner, field).SetValue(owner, part);
             }
             Component grid = (Component)Field(list, "m_Grid").GetValue(list);
-            Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(grid), "m_SpriteLogo", 5);
+            Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", F).GetValue(grid), "m_SpriteLogo", 5);
         }
         // the guild line-up's five helper place marks are laid out in the prefab
         if (ui is UI_GuildEmbattle)
@@ -474,7 +477,7 @@ public static class Program
             {
                 node._Button.gameObject.AddComponent<UIButtonScale>();
                 // a tap on a job's hero picture switches the hero to that job (OnBtnChangeJob), as the prefab wires it
-                UIEventListener.Get(node._TextureAvtar.gameObject).onClick += go => typeof(UI_ProfessionNode).GetMethod("OnBtnChangeJob", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(node, new object[] { go });
+                UIEventListener.Get(node._TextureAvtar.gameObject).onClick += go => typeof(UI_ProfessionNode).GetMethod("OnBtnChangeJob", F).Invoke(node, new object[] { go });
             }
             // its exp feeding panel starts hidden
             ((Component)Field(ui, "_ProEatExpWaterControl").GetValue(ui)).gameObject.SetActive(false);
@@ -494,7 +497,7 @@ public static class Program
         {
             Component grid = bag.transform.Find("_Grid").GetComponent<BagGrid>();
             foreach (var (cell, value) in new[] { ("maxPerLine", 5), ("cellWidth", 100), ("cellHeight", 100) })
-                typeof(BagGrid).BaseType.GetField(cell, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(grid, value);
+                typeof(BagGrid).BaseType.GetField(cell, F).SetValue(grid, value);
         }
         if (bag != null)
             for (int i = 1; i <= 5; i++)
@@ -523,7 +526,7 @@ public static class Program
         ProfessionToggleGrid grid = new GameObject("_GridToggles").AddComponent<ProfessionToggleGrid>();
         grid.transform.SetParent(select, false);
         UnityEngine.Object.Destroy(select.Find("_GridToggles").gameObject);
-        typeof(UI_ProfessionSlect).GetField("_GridToggles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(select.GetComponent<UI_ProfessionSlect>(), grid);
+        typeof(UI_ProfessionSlect).GetField("_GridToggles", F).SetValue(select.GetComponent<UI_ProfessionSlect>(), grid);
     }
 
     // The city's camera rig holds its Camera in a child; MainCity looks the rig up on Awake. The settings panel is open.
@@ -533,7 +536,7 @@ public static class Program
         MainCityCamera rig = UnityEngine.Object.FindObjectOfType<MainCityCamera>();
         Camera camera = new GameObject("Camera").AddComponent<Camera>();
         camera.transform.SetParent(rig.transform, false);
-        typeof(MainCityCamera).GetField("_camera", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(rig, camera);
+        typeof(MainCityCamera).GetField("_camera", F).SetValue(rig, camera);
         yield return typeof(MainCity);
         MainCity city = UnityEngine.Object.FindObjectOfType<MainCity>();
         Panel(city, "m_FeastTip");
@@ -546,17 +549,22 @@ public static class Program
         gm.AddComponent<UI_GMCmd>();
     }
 
-    static System.Reflection.FieldInfo Field(Component c, string name) => c.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+    // The battle camera of a fight scene; the race's camera runs in race mode.
+    static void BattleCamera(bool race)
+    {
+        GameObject camera = new GameObject("BattleCamera");
+        camera.SetActive(false);
+        camera.AddComponent<Camera>();
+        camera.AddComponent<Animation>();
+        typeof(PSBattleCamera).GetField("_isRace", F).SetValue(camera.AddComponent<PSBattleCamera>(), race);
+        camera.SetActive(true);
+    }
 
     // A dungeon scene (its map name is the ectype's): the battle camera; the map's way line and monster points, which
     // PSBattleInit hands on; the party's and the monsters' roots; the control with its talk; then the start.
     static IEnumerable<Type> EctypeScene()
     {
-        const System.Reflection.BindingFlags F = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-        GameObject camera = new GameObject("BattleCamera");
-        camera.AddComponent<Camera>();
-        camera.AddComponent<Animation>();
-        camera.AddComponent<PSBattleCamera>();
+        BattleCamera(false);
         GameObject init = new GameObject("BattleInit");
         init.SetActive(false);
         GameObject line = new GameObject("WayLine");
@@ -609,13 +617,7 @@ public static class Program
     // The pet race scene: its camera (in race mode); the start with its five start points, which it reads on Awake; the control and its UI.
     static IEnumerable<Type> RaceScene()
     {
-        const System.Reflection.BindingFlags F = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-        GameObject camera = new GameObject("BattleCamera");
-        camera.SetActive(false);
-        camera.AddComponent<Camera>();
-        camera.AddComponent<Animation>();
-        typeof(PSBattleCamera).GetField("_isRace", F).SetValue(camera.AddComponent<PSBattleCamera>(), true);
-        camera.SetActive(true);
+        BattleCamera(true);
         GameObject start = new GameObject("RaceStart");
         start.SetActive(false);
         Transform[] points = new Transform[5];
@@ -651,11 +653,7 @@ public static class Program
     // points, which it reads on Awake; the control, which sleeps until the start wakes it.
     static IEnumerable<Type> ArenaScene()
     {
-        const System.Reflection.BindingFlags F = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-        GameObject camera = new GameObject("BattleCamera");
-        camera.AddComponent<Camera>();
-        camera.AddComponent<Animation>();
-        camera.AddComponent<PSBattleCamera>();
+        BattleCamera(false);
         GameObject init = new GameObject("BattleInit");
         init.SetActive(false);
         GameObject line = new GameObject("WayLine");
@@ -683,10 +681,9 @@ public static class Program
         start.SetActive(true);
     }
 
-    // A widget that the code shows and hides through its parent (SetParentActiveEx) sits in a panel of its own in the prefab.
     static System.Reflection.FieldInfo Field(object owner, string field)
     {
-        return owner.GetType().GetField(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        return owner.GetType().GetField(field, System.Reflection.BindingFlags.Public | F);
     }
 
     // a serialized list that the prefab fills: placeholder children up to count
@@ -703,6 +700,7 @@ public static class Program
         }
     }
 
+    // A widget that the code shows and hides through its parent (SetParentActiveEx) sits in a panel of its own in the prefab.
     static void Panel(Component owner, string field)
     {
         Transform panel = new GameObject(field + "Panel").transform;
