@@ -92,7 +92,7 @@ public class BattleModeTests
     }
 
     // a tip the code shows with SceneCommon.ShowTips (its key, as the table holds no text for it)
-    static bool Tip(string key) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == key), 1);
+    static bool Tip(string key, params object[] args) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == string.Format(DataLoad.Instance.GetClientTips(key), args)), 1);
 
     // Job 17: the tower shows the floors above the current one; the rank lists the climbers; a sweep climbs to the best floor and brings its
     // awards; a reset then needs one left; only the next floor opens its look-up; a won floor's settlement (opened by its message) climbs
@@ -165,7 +165,7 @@ public class BattleModeTests
         Play.Run("wait 0.2", "call UI_Ectype/m_Lookup OnBtnChallenge");
         Assert.True(Play.Until(() => Play.Find("UI_BattleControl/_BattleSettlementChallenge") != null && PSBattleCommon.ectypeType == EctypeType.Challenge, 30), "the solo fight");
         server::Program.Push("msgFightEndRes", "{\"win\":true,\"rating\":2}");
-        Assert.True(Play.Until(() => Text("UI_BattleControl/_BattleSettlementChallenge/_LabelTypeDes") == "UI_BatteSettlementChallenge1", 10), "the healer trial's settlement");
+        Assert.True(Play.Until(() => Text("UI_BattleControl/_BattleSettlementChallenge/_LabelTypeDes") == DataLoad.Instance.GetClientTips("UI_BatteSettlementChallenge1"), 10), "the healer trial's settlement");
         Play.Run("call UI_BattleControl/_BattleSettlementChallenge OnBtnReturn");
         Assert.True(Play.Until(() => Play.Find("UI_Challenge") != null && Object.FindObjectOfType<MainCity>() != null, 30), "back to the challenge");
         Play.Run("wait 1");
@@ -197,7 +197,7 @@ public class BattleModeTests
         Play.Run("call UI_Encounter OnBtnEncounterFight");
         Assert.True(Play.Until(() => Play.Find("UI_BattleControl/_BatteSettlementEncounter") != null && PSBattleCommon.ectypeType == EctypeType.Encounter, 30), "the fight with the rival");
         server::Program.Push("msgAckEngagementFightEnd", "{\"win\":false}");
-        Assert.True(Play.Until(() => Text("UI_BattleControl/_BatteSettlementEncounter/_LabelLostWords") == "EncounterFailWord"), "the lost fight's settlement");
+        Assert.True(Play.Until(() => Text("UI_BattleControl/_BatteSettlementEncounter/_LabelLostWords") == DataLoad.Instance.GetClientTips("EncounterFailWord")), "the lost fight's settlement");
         Assert.True(EncounterData.Instance.IsEncounterOpen(), "a lost encounter stays open");
         Play.Run("call UI_BattleControl/_BatteSettlementEncounter OnBtnReturn");
         Assert.True(Play.Until(() => Play.Find("UI_Encounter") != null && Object.FindObjectOfType<MainCity>() != null, 30), "back to the encounter");
@@ -234,7 +234,7 @@ public class BattleModeTests
         Play.Run("call UI_BossRainTeam Creat", "type UI_BossRainTeam/m_CreatTeam/m_Input The Thirteen Knights", "call UI_BossRainTeam/m_CreatTeam OnCommit");
         Assert.True(Tip("UI_BossRaidTeamCreat3"), "a name of 12 letters at most");
         Play.Run("type UI_BossRainTeam/m_CreatTeam/m_Input Hero Raid", "call UI_BossRainTeam/m_CreatTeam OnCommit");
-        Assert.True(Tip("UI_BossRaidTeamCreat5"), "no new team within the kick's cool-down");
+        Assert.True(Tip("UI_BossRaidTeamCreat5", 1), "no new team within the kick's cool-down");
         Play.Run("call UI_BossRainTeam Close");
         Assert.Null(Play.Find("UI_BossRainTeam"));
     }
@@ -359,7 +359,7 @@ public class BattleModeTests
         SceneCommon.Instance.OpenUI(UIFlag.UI_GuildBossRaid, 2u); // a team invite in the chat joins at once
         Assert.True(Play.Until(() => Play.Find(Team) != null && Text(Team + "/m_LabelTittle") == "Hero Raid"), "in the team");
         Play.Run("call " + Team + " BtnChallenge");
-        Assert.True(Tip("UI_BossTeamAlreadyJoin5"), "three members to start");
+        Assert.True(Tip("UI_BossTeamAlreadyJoin5", 3), "three members to start");
         Assert.Null(Play.Find("UI_BattleControl"));
         server::Program.Push("NotifyGuldBossTeamList", null);
         Assert.True(Play.Until(() => Text(Team + "/m_LabelMaxNum") == "[4eff00]3[-]/[ff2400]5[-]"), "the seed's three players");

@@ -14,7 +14,7 @@ public class HeroItemTests
     }
 
     // a tip the code shows with SceneCommon.ShowTips (its key, as the table holds no text for it)
-    static bool Tip(string key) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == key), 1);
+    static bool Tip(string key, params object[] args) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == string.Format(DataLoad.Instance.GetClientTips(key), args)), 1);
 
     static bool Shows(string root, string text) => EngineHost.Find(root).GetComponentsInChildren<UILabel>().Any(l => l.text == text);
 
@@ -297,7 +297,7 @@ public class HeroItemTests
             "call UI_EmbattleControl/m_EquipMgr/_Jewel BtnJewelDown 1", "wait 0.5");
         Assert.True(Play.Find("UI_EmbattleControl/m_EquipMgr/_Jewel").GetComponentsInChildren<JewelIcon>().Count(i => i.gameObject.activeInHierarchy) >= 2);
         Play.Run("call UI_EmbattleControl/m_EquipMgr/_Jewel BtnDetialDown 50007", "wait 0.5", "call UI_EmbattleControl/_JewelStrength BtnPutOn", "wait 0.5");
-        Assert.True(Tip("UI_JewelStrengthAndlevelUp8"));
+        Assert.True(Tip("UI_JewelStrengthAndlevelUp8", 10));
         Assert.Null(put);
         Play.Run("call UI_EmbattleControl/m_EquipMgr/_Jewel BtnDetialDown 50001", "wait 0.5");
         Assert.Equal("Ruby", Play.Get<UILabel>("UI_EmbattleControl/_JewelStrength/m_LabelJewelName").text);

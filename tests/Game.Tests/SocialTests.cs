@@ -23,7 +23,7 @@ public class SocialTests
     static UIFlag? Shown() => CsharpSingleton<UIManager>.Instance.GetShowUIFrom()?.UIID;
 
     // a tip the code shows with SceneCommon.ShowTips (its key, as the table holds no text for it)
-    static bool Tip(string key) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == key), 1);
+    static bool Tip(string key, params object[] args) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == string.Format(DataLoad.Instance.GetClientTips(key), args)), 1);
 
     [Fact]
     public void GuildSignLevelUpDismissAndCreate()
@@ -80,7 +80,7 @@ public class SocialTests
         Assert.Equal(0, CsharpSingleton<Maildata>.Instance.UnreadMailCount);
         Play.Run("call UI_Mail OnBtnWriteMail", "type UI_Mail/_MailWrite/_LabelTitle Hi", "type UI_Mail/_MailWrite/_LabelAddresseer Pal",
             "type UI_Mail/_MailWrite/_LabelContant See you", "call UI_Mail/_MailWrite OnBtnSendMail", "wait 1");
-        Assert.Equal("UI_Mail2", Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
+        Assert.Equal(DataLoad.Instance.GetClientTips("UI_Mail2"), Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes", "call UI_Mail OnBtnClose", "wait 1");
         Assert.Null(Play.Find("UI_Mail"));
     }
@@ -140,7 +140,7 @@ public class SocialTests
         Play.Run("call UI_Guild/m_GuildRoot OnBtnLevelup");
         Assert.True(Tip("UI_GuildMember8"), "no level above the top");
         Play.Run("call UI_Guild/m_GuildRoot OnBtnExit", "wait 0.2");
-        Assert.Equal("UI_GuildMember10", Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
+        Assert.Equal(DataLoad.Instance.GetClientTips("UI_GuildMember10"), Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes", "wait 0.2");
         Assert.Equal(7, CsharpSingleton<GuildData>.Instance.GuildID);
         // the sign-in of another day, as the other tests find it
@@ -356,7 +356,7 @@ public class SocialTests
         Click(Cell<Cell_GuildMember>("Bob"), "OnBtnOperator");
         Play.Run("call UI_Guild/m_GuildRoot/m_MemberOperator OnBtnVice");
         Assert.True(Play.Until(() => guild.GetMember("Bob").OfficeID == clientmsg.enumGuildPosition.enumGuildPosition_Vice), "a vice");
-        Assert.Equal("UI_GuildMember13", Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
+        Assert.Equal("Bob is now Vice President.", Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Click(Cell<Cell_GuildMember>("Bob"), "OnBtnOperator");
         Play.Run("call UI_Guild/m_GuildRoot/m_MemberOperator OnBtnVice");
@@ -381,7 +381,7 @@ public class SocialTests
         Play.Run("call UI_Guild/m_GuildRoot/m_AuctionPanel OnBtnClose");
         // the nest: the day's attempts left, once the server answers
         Play.Run("call UI_Guild/m_GuildRoot OnBtnBoss", "wait 1");
-        Assert.Equal("UI_GuildNest1" + (3 - CsharpSingleton<GuildData>.Instance.NestleTimes), Play.Get<UILabel>("UI_Guild/m_GuildRoot/m_GuildNest/_LeftTimes").text); // GuildNestle 3 less the day's fights
+        Assert.Equal(DataLoad.Instance.GetClientTips("UI_GuildNest1") + (3 - CsharpSingleton<GuildData>.Instance.NestleTimes), Play.Get<UILabel>("UI_Guild/m_GuildRoot/m_GuildNest/_LeftTimes").text); // GuildNestle 3 less the day's fights
         Play.Run("call UI_Guild/m_GuildRoot/m_GuildNest OnBtnReturn", "call UI_Guild OnBtnClose", "wait 1");
         Assert.Null(Play.Find("UI_Guild"));
         // the seed's guild again, as the other tests find it
@@ -406,12 +406,12 @@ public class SocialTests
         Click(Listed("Giants"), "OnBtnApply");
         Assert.True(Tip("Cell_GuildBase4"), "a full guild (20 of 20)");
         Click(Listed("Elders"), "OnBtnApply");
-        Assert.True(Tip("Cell_GuildBase5"), "from level 30 only");
+        Assert.True(Tip("Cell_GuildBase5", 30), "from level 30 only");
         Assert.Empty(guild.SelfApply);
         scroll.clipOffset = Vector2.zero;
         Click(Listed("Knights"), "OnBtnApply");
         Assert.True(guild.SelfApply.ContainsKey("Knights"), "the application is made");
-        Assert.Equal("Cell_GuildBase1", Listed("Knights").transform.Find("m_LabelApply").GetComponent<UILabel>().text);
+        Assert.Equal(DataLoad.Instance.GetClientTips("Cell_GuildBase1"), Listed("Knights").transform.Find("m_LabelApply").GetComponent<UILabel>().text);
         // taken in: the guild opens next time
         server::Program.Push("msgDealApplyNotify", "{\"guild_name\": \"Knights\"}");
         server::Program.Push("msgUserGuildInfoRes", "{\"guild_id\": 7, \"position\": \"enumGuildPosition_Member\"}");
@@ -514,7 +514,7 @@ public class SocialTests
         // it rests only once its gifts are taken
         Click(Play.Get<UI_PetHeadIcon>("UI_GuildPet/m_lstSheepHeadIcon[0]"), "OnIconClick");
         Play.Run("call UI_GuildPet/_petInspector OnBtnHuntRest");
-        Assert.Equal("UI_GuildPet4", Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
+        Assert.Equal(DataLoad.Instance.GetClientTips("UI_GuildPet4"), Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
         Assert.True(pets.IsPetOnHunt(1));
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes", "call UI_GuildPet ButtonAward1", "wait 1");
         Assert.Null(Play.Find("UI_GuildPet/m_GobjAwardTip[0]"));
