@@ -18,7 +18,7 @@ public static class ItemHelper
 
     public static string GetItemEquipSingleAttrValueDes(int attrId, int value, string color, bool plus)
     {
-        return AttrLine(attrId, value, color, plus ? " +" : "", "");
+        return AttrLine(attrId, value, color, " +", "");
     }
 
     public static string GetItemEquipSingleAttrValueDes(EquipAttrType attr, int value, string color, bool plus)

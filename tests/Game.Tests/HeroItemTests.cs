@@ -208,7 +208,9 @@ public class HeroItemTests
         Assert.True(Tip("Your level is too low for the next strengthening."));
         Assert.Null(res);
         // enchant with 3 of the 4 weapon runes; at the top enchant level a tip
-        Play.Run("click UI_EmbattleControl/m_EquipMgr/m_ToggleEnchant", "wait 0.5", "call UI_EmbattleControl/m_ContainerEnchant OnEnchantClick");
+        Play.Run("click UI_EmbattleControl/m_EquipMgr/m_ToggleEnchant", "wait 0.5");
+        Assert.Contains(HeroAttribute.GetName(6) + " +10", Play.Get<UILabel>("UI_EmbattleControl/m_ContainerEnchant/m_LabelAttributeAfter").text);
+        Play.Run("call UI_EmbattleControl/m_ContainerEnchant OnEnchantClick");
         Assert.True(Play.Until(() => res != null));
         Assert.Equal(clientmsg.ItemUseType.ItemUseType_FM, res.type);
         server::Program.Push("msgRefreshItem", "{\"item_list\":[{\"grid_id\":2,\"item_id\":20001,\"item_num\":1,\"growth_lv\":1,\"fm_parts_info\":{\"fm_lv\":1}}]}");
