@@ -138,13 +138,16 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_Tower"));
     }
 
-    // Job 16: the challenge lists the server's solo and team levels with the passes left; its star box previews its award until
-    // reached; a team level with no passes a day is refused; a solo fight's settlement (by its message) names its trial and returns.
+    // Job 16: from the activity dungeon building's hub, the challenge lists the server's solo and team levels with the passes left;
+    // its star box previews its award until reached; a team level with no passes a day is refused; a solo fight's settlement (by its
+    // message) names its trial and returns; closing goes back through the hub to the city.
     [Fact]
     public void ChallengeListsTheLevelsPreviewsItsBoxAndRefusesALevelWithNoPassesLeft()
     {
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Challenge);
+        Play.Run("call MainCity OnStoneTouch");
+        Assert.True(Play.Until(() => Play.Find("UI_ChallengeActivityEctype") != null), "the building's hub");
+        Play.Run("wait 0.2", "call UI_ChallengeActivityEctype OnBtnChallenge");
         Assert.True(Play.Until(() => Play.Find("UI_Challenge/_ListSoloIcons[0]") != null && Text("UI_Challenge/_ListSoloIcons[0]/_LabelName") != ""), "the levels arrive");
         Play.Run("wait 0.2");
         Assert.Equal(("Healer Trial", "2", "Team Heal"), (Text("UI_Challenge/_ListSoloIcons[0]/_LabelName"), Text("UI_Challenge/_ListSoloIcons[0]/_LabelCount"), Text("UI_Challenge/_ListTeamIcons[0]/_LabelName")));
@@ -168,8 +171,10 @@ public class BattleModeTests
         Assert.True(Play.Until(() => Text("UI_BattleControl/_BattleSettlementChallenge/_LabelTypeDes") == "UI_BatteSettlementChallenge1", 10), "the healer trial's settlement");
         Play.Run("call UI_BattleControl/_BattleSettlementChallenge OnBtnReturn");
         Assert.True(Play.Until(() => Play.Find("UI_Challenge") != null && Object.FindObjectOfType<MainCity>() != null, 30), "back to the challenge");
-        Play.Run("wait 1");
-        CsharpSingleton<UIManager>.Instance.CloseUI(UIFlag.UI_Challenge);
+        Play.Run("wait 1", "call UI_Challenge OnBtnClose");
+        Assert.True(Play.Until(() => Play.Find("UI_ChallengeActivityEctype") != null && Play.Find("UI_Challenge") == null), "back to the hub");
+        Play.Run("wait 0.2", "call UI_ChallengeActivityEctype OnBtnClose");
+        Assert.Null(Play.Find("UI_ChallengeActivityEctype"));
     }
 
     // Job 18: the encounter counts the fights left and shows the server's rival and the awards for the level; a friend's help costs
