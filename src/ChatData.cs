@@ -53,6 +53,12 @@ public class ChatData : CsharpSingleton<ChatData>
             case enumChatType.ENUM_CHATTYPE_CAMP:
                 CampChatNum++;
                 break;
+            case enumChatType.ENUM_CHATTYPE_SYS:
+            case enumChatType.ENUM_CHATTYPE_HORN:
+                // System notices and horns also scroll across the screen.
+                SceneCommon.Instance.ShowNotice(chat.Content, chat.Type);
+                WorldChatNum++;
+                break;
             default:
                 WorldChatNum++;
                 break;

@@ -214,7 +214,7 @@ public class PlayerDataTests
     }
 
     [Fact]
-    public void ChatCountsEachChannelAndTheCampNoticesNameASender()
+    public void ChatCountsEachChannelScrollsTheSystemNoticesAndTheCampNoticesNameASender()
     {
         Play.InCity();
         ChatData chat = CsharpSingleton<ChatData>.Instance;
@@ -223,6 +223,9 @@ public class PlayerDataTests
         Assert.Equal("Pal", chat.WhisperName[0]);
         Push("msgSendChatToUser", "{\"chat_type\":\"ENUM_CHATTYPE_USER\",\"sender_name\":\"Hero\",\"recver_name\":\"Asker\",\"content\":\"yo\"}", () => chat.WhisperName[0] == "Asker");
         Assert.Equal(whisper + 1, chat.WhisperChatNum); // one's own whisper is not unread
+        // a system notice also scrolls across the screen
+        Push("msgSendChatToUser", "{\"chat_type\":\"ENUM_CHATTYPE_SYS\",\"content\":\"Maintenance at ten\"}",
+            () => Play.Find("SceneCommon/m_MessageNotice") != null && Play.Get<UILabel>("SceneCommon/m_MessageNotice/_LabelNotice").text == "Maintenance at ten");
         chat.AddBlackList("Troll", 1, 0);
         int world = chat.WorldChatNum;
         Push("msgSendChatToUser", "{\"chat_type\":\"ENUM_CHATTYPE_WORLD\",\"sender_name\":\"Troll\",\"content\":\"spam\"}", () => true);
