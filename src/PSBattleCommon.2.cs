@@ -639,7 +639,8 @@ public class PSBattleCommon<T> : CsharpSingleton<T> where T : PSBattleCommon<T> 
 		GameObject obj	= role.gameObject;
 		obj.AddComponent<PSRoleEffectControl>();
 		obj.AddComponent<PSRoleSoundControl>();
-		obj.AddComponent<PSRoleUIControl>();
+		// 戦闘UIはバトルシーン（PSBattleStart）にだけある：その外で作るキャラ（キャラ作成のモデル）には付けない
+		if ( PSBattleCommon.updateType == PauseObject.UpdateType.CustomUpdate ) obj.AddComponent<PSRoleUIControl>();
 		obj.AddComponent<PSBattleStatistic>();
 		if ( null != listRole ) listRole.Add( role );
 		return	obj;

@@ -110,6 +110,10 @@ public class StartTests
         try
         {
             ToProfessionSelect();
+            // another profession (its icon found by its label) shows its one model in place of the first
+            ProfessionToggleIcon mage = Play.Get<ProfessionToggleGrid>("_ProSelect/_GridToggles").GetComponentsInChildren<ProfessionToggleIcon>().Single(i => i.GetComponentInChildren<UILabel>().text == "Mage");
+            Assert.DoesNotContain("Exception", Log(() => { EngineHost.Call(mage.gameObject, "OnToggle", "true"); Play.Run("wait 0.5"); }, true));
+            Assert.Equal(new[] { "mage(Clone)" }, UnityEngine.Object.FindObjectsOfType<PSBattleRole>().Select(r => r.name));
             int tips = Tips("Please enter a name for your hero.");
             string log = Log(() => Play.Run("call _ProSelect OnBtnCreate", "wait 1"));
             Assert.Equal(tips + 1, Tips("Please enter a name for your hero."));
@@ -119,7 +123,7 @@ public class StartTests
                 Play.Run("type _ProSelect/_InputName Aldric", "call _ProSelect OnBtnCreate");
                 Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "the main city opens");
             });
-            Assert.Contains("<- msgCreatRole {\"job_type\":1,\"name\":\"Aldric\",\"camp\":\"ENUM_CAMPTYPE_LM\"}", log);
+            Assert.Contains("<- msgCreatRole {\"job_type\":2,\"name\":\"Aldric\",\"camp\":\"ENUM_CAMPTYPE_LM\"}", log);
             Assert.Equal(1002u, (uint)PlayerData.Instance.RoleID);
             Assert.Null(UnityEngine.Object.FindObjectOfType<UI_CreateRole>());
         }
