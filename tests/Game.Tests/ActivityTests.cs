@@ -18,8 +18,9 @@ public class ActivityTests
     public void ShopBuyMarksTheGoodsBought()
     {
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Shop, clientmsg.enumShopType.enumShopType_Comm);
+        Play.Run("call MainCity OnShopClick");
         Assert.True(Play.Until(() => !string.IsNullOrEmpty(Play.Get<UILabel>("UI_Shop/m_GoodsList[0]/m_ItemName")?.text)), "the shop shows its goods");
+        Assert.Equal("Welcome! Fresh goods every day.", Play.Get<UILabel>("UI_Shop/_LabelNpcSpeack").text);
         Assert.True(PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy);
         Play.Run("call UI_Shop/m_GoodsList[0] OnBuyClick", "call SceneCommon/m_MessageBoxItem OnButtonYes");
         Assert.True(Play.Until(() => !PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy), "the bought goods are sold out");
@@ -197,6 +198,7 @@ public class ActivityTests
         Assert.Equal("Workshop:Farmer", Play.Get<UILabel>("UI_Farm/m_LabelProductLevel").text);
         Play.Run("call UI_Farm/_Farm OnProduct"); // touching the workshop
         Assert.Equal("3/100", Play.Get<UILabel>("UI_Farm/_FarmProduct/m_LabelExp")?.text);
+        Assert.Equal(42, Play.Get<ItemIcon>("UI_Farm/_FarmProduct/_Grid/itemParent/itemPrefab(Clone)").ItemId); // level 1 composes the Carrot
         Play.Run("call UI_Farm BtnCloseProduct", "call UI_Farm/_Farm OnMine");
         Assert.NotNull(Play.Find("UI_Farm/_FarmField/_Grid/icon(Clone)"));
         Play.Run("call UI_Farm/_FarmField/_Grid/icon(Clone) BtnClick");

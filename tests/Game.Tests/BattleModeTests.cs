@@ -38,7 +38,8 @@ public class BattleModeTests
         ToCity();
     }
 
-    // Job 13: the level look-up; a sweep needs three stars, then a ticket (else it offers to buy); a bought sweep shows its result.
+    // Job 13: the level look-up; a sweep needs three stars, then a ticket (else it offers to buy); a bought sweep shows its result;
+    // a sweep of many goes out the same way.
     [Fact]
     public void LevelLookUpSweepNeedsThreeStarsThenATicketAndShowsItsResult()
     {
@@ -57,6 +58,15 @@ public class BattleModeTests
         Assert.True(Play.Until(() => Text("UI_Ectype/m_SwipeRewards/_LabelMoney") == "+100", 10), "the sweep's result: the level's gold");
         Assert.Equal("+10", Text("UI_Ectype/m_SwipeRewards/_LabelArrayEXP"));
         Assert.Single(Play.Find("UI_Ectype/m_SwipeRewards/_Grid").GetComponentsInChildren<UI_SwipeRewardIcon>());
+        // sweeping many (open once the table's level has stars): as many as the stamina allows, bought the same way
+        Play.Run("call UI_Ectype/m_Lookup OnBtnSwipes");
+        Assert.Equal("Buy 10 sweeps for 10 diamonds?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
+        clientmsg.msgFighterSweepRes many = null;
+        MessageHandler<clientmsg.msgFighterSweepRes>.DelegateProcess h = m => many = m;
+        MessageDispatcher.msgFighterSweepRes += h;
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => many != null), "the sweep goes out");
+        MessageDispatcher.msgFighterSweepRes -= h;
         Play.Run("call UI_Ectype OnBtnClose");
         Assert.Null(Play.Find("UI_Ectype"));
     }

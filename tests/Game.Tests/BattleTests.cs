@@ -132,6 +132,30 @@ public class BattleTests
         Assert.False(PlayerData.Instance.RetinueList.ContainsKey(1002), "it leaves the retinue");
     }
 
+    // Job 21: the activity dungeons by chapter (no tap opens the list: the city's door opens a hub the code lacks); a level picked from
+    // its chapter's difficulties talks at its fight's start and end (job 14), each line waiting for a tap; the settlement returns to the list.
+    [Fact]
+    public void ActivityDungeonTalksAtItsStartAndEndThenReturnsToTheList()
+    {
+        const string Talk = "UI_BattleControl/m_NPCTalk";
+        Play.InCity();
+        SceneCommon.Instance.OpenUI(UIFlag.UI_ActivityEctype);
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_ActivityEctype/m_LabelMiddle")?.text == "The king's gold lies behind the vault gate"), "the list");
+        Play.Run("call UI_ActivityEctype OnBtnMiddle", "wait 0.5", "call UI_ActivityEctype/m_Difficulty OnBtnDifficulty 0");
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Ectype/m_Lookup/_LevelName")?.text == "Vault Gate"), "the first difficulty's look-up");
+        Play.Run("wait 1", "call UI_Ectype/m_Lookup OnBtnChallenge");
+        Assert.True(Play.Until(() => Play.Find(Talk + "/m_Right.m_LabelContent") != null && Play.Get<UILabel>(Talk + "/m_Right.m_LabelContent").text == "Thieves! Guard the gold!", 30), "the start's talk");
+        Play.Run("wait 2");
+        Assert.True(Side(false) != null && CsharpSingleton<PSEctypeCommon>.Instance.listRightRole.All(r => r.curHp == r.maxHp), "no fight before the tap");
+        Play.Run("call " + Talk + " OnTalkClick");
+        Assert.True(Play.Until(() => Play.Find(Talk + "/m_Left.m_LabelContent") != null && Play.Get<UILabel>(Talk + "/m_Left.m_LabelContent").text == "The vault is open.", 300), "the end's talk");
+        Play.Run("call " + Talk + " OnTalkClick");
+        Assert.True(Play.Until(() => Play.Find("UI_BattleControl/_BatteSettlementEctype") != null, 30), "the settlement");
+        Play.Run("wait 1", "call UI_BattleControl/_BatteSettlementEctype OnBtnReturn");
+        Assert.True(Play.Until(() => Play.Find("UI_ActivityEctype") != null, 30), "back on the list");
+        Play.Run("wait 1");
+    }
+
     // Job 20: the pet race from the city's entrance, the server's clock at noon (race hours) and the day's five pets from the
     // seed: watching loads the race scene, the pets run their table events until all are home, and the result shows the rank
     // of the pet bet on; closing it leads back to the pets' screen.

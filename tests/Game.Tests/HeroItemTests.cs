@@ -389,14 +389,22 @@ public class HeroItemTests
         server::Program.Push("msgUserSkillUpRes", "{\"id\":5,\"skill_id\":100202,\"skill_lv\":1}");
         Assert.True(Play.Until(() => PlayerData.Instance.GetRoleAttribute(5, 0).Star == 0));
         Play.Run("call UI_StarControl OnReturnClick", "wait 1");
+        // the Knight stars up to his own next row: 5 stars for 10 of his 12 souls
+        Play.Run("call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl OnStarClick");
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_StarControl/m_GridConditions/m_HeroNumPanel/m_HeroNum")?.text == "[00ff00]12[-]/10"), "the Knight's souls");
+        Assert.Equal("5", Play.Get<UILabel>("UI_StarControl/m_LabelNextStar").text);
+        Play.Run("call UI_StarControl OnReturnClick", "wait 1");
     }
     [Fact]
     public void ProfessionUnlocksWithEnoughHeroSouls()
     {
         Play.InCity();
         Bag((9, 52, 5));
-        Open(UIFlag.UI_Profession, 1);
-        Assert.Equal("Lv0 to unlock", Play.Get<UILabel>("UI_Profession/m_UnlockLevel").text);
+        // the city's door, open once the table's level has stars
+        Play.Run("call MainCity OnProfessionClick");
+        Assert.True(Play.Until(() => CsharpSingleton<UIManager>.Instance.GetShowUIFrom()?.UIID == UIFlag.UI_Profession), "the door opens the professions");
+        Play.Run("wait 1");
+        Assert.Equal("Lv8 to unlock", Play.Get<UILabel>("UI_Profession/m_UnlockLevel").text);
         clientmsg.msgUnlockJobRes res = null;
         MessageHandler<clientmsg.msgUnlockJobRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgUnlockJobRes += h;
@@ -424,7 +432,13 @@ public class HeroItemTests
         server::Program.Push("msgAckUpDownPet", "{\"up_pet\":[{\"pet_index\":1}]}");
         Assert.True(Play.Until(() => PlayerData.Instance.DicOnArray.ContainsKey(1)));
         Bag((10, 41, 3));
-        Open(UIFlag.UI_Pet);
+        // the valley's pet door, open from the table's level; the sheep shows its skill
+        Play.Run("call MainCity OnValley");
+        Assert.True(Play.Until(() => Play.Find("UI_Farm/MainInfo") != null), "the valley opens");
+        Play.Run("call UI_Farm/_Farm OnPet");
+        Assert.True(Play.Until(() => Play.Find("UI_Pet") != null), "the pets open");
+        Play.Run("wait 1");
+        Assert.Equal("Sure Foot", Play.Get<UILabel>("UI_Pet/_ListPetIcons[0]/_SkillIcon/_LabelName").text);
         clientmsg.msgAckFeedPet fed = null;
         MessageHandler<clientmsg.msgAckFeedPet>.DelegateProcess h = m => fed = m;
         MessageDispatcher.msgAckFeedPet += h;

@@ -51,6 +51,11 @@ public class StartTests
         Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<UI_CreateRole>() != null), "the create-role scene opens");
         Play.Run("wait 3", "call UI_CreateRole OnBtnLM", "wait 2", "call UI_CreateRole OnConfirmClick", "wait 2");
         Assert.NotNull(Play.Find("_ProSelect"));
+        // the Alliance starts on its profession type 4, chosen as its row comes into view (a drag down the list); the chosen
+        // model's entrance then throws, as every pick's does here (the scene has no battle screen), which Unity only logs
+        try { Play.Get<UIPanel>("_ProSelect/_GridToggles/panel").clipOffset -= new UnityEngine.Vector2(0, 200); }
+        catch (NullReferenceException) { }
+        Assert.Equal("Sorcerer", Text("_ProSelect/_LabelProName"));
         Play.Run("call _ProSelect/_GridToggles/itemParent/itemPrefab(Clone) OnToggle true");
     }
 
@@ -175,6 +180,26 @@ public class StartTests
         Play.InCity();
     }
 
+    // Job 38: a rename takes a rename card from the bag; the server's word asks to log in again.
+    [Fact]
+    public void RenameSendsTheNewNameWithTheCardThenLogsOut()
+    {
+        Play.InCity();
+        server::Program.Push("msgRefreshItem", "{\"item_list\":[{\"grid_id\":11,\"item_id\":54,\"item_num\":1}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetItemFromIndex(11) != null));
+        string log = Log(() =>
+        {
+            Play.Run("call MainSetting BtnChangeName", "type SceneCommon/m_ChangePlayerName/_InputName Aldric", "call SceneCommon/m_ChangePlayerName OnBtnOk");
+            Assert.True(Play.Until(() => Play.Find("SceneCommon/m_MessageBoxYesNo") != null), "the reply's box");
+        });
+        Assert.Contains("<- msgChangeName {\"item_index\":11,\"new_name\":\"Aldric\"}", log);
+        server::Program.Push("msgRefreshItem", "{\"item_list\":[{\"grid_id\":11,\"item_id\":54,\"item_num\":0}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetItemFromIndex(11) == null));
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Assert.True(Play.Until(() => Play.Find("Login") != null), "back to the login");
+        Play.InCity();
+    }
+
     [Fact]
     public void PauseSchedulesTheRemindersStillAheadAndResumeClearsThem()
     {
@@ -184,7 +209,7 @@ public class StartTests
         {
             DateTimeHelper.Now = DateTime.Today.AddHours(8);
             string log = Log(() => Play.Run("call Notification OnApplicationPause true"));
-            Assert.Contains("Java AddLocalNotification(1, ", log);
+            Assert.Contains("Java AddLocalNotification(1, A free meal is served: come and claim your stamina!, ", log);
             Assert.Contains("Java AddLocalNotification(4, ", log);
             // the lunch reminder is off in the settings; at 12:10 only dinner is still ahead
             Play.Run("call MainSetting OnToggleLuanchAction false");
