@@ -132,14 +132,14 @@ public class BattleTests
         Assert.False(PlayerData.Instance.RetinueList.ContainsKey(1002), "it leaves the retinue");
     }
 
-    // Job 21: the activity dungeons by chapter (no tap opens the list: the city's door opens a hub the code lacks); a level picked from
-    // its chapter's difficulties talks at its fight's start and end (job 14), each line waiting for a tap; the settlement returns to the list.
+    // Job 21: the activity dungeons by chapter, from the city's door and its hub; a level picked from its chapter's difficulties
+    // talks at its fight's start and end (job 14), each line waiting for a tap; the settlement returns to the list.
     [Fact]
     public void ActivityDungeonTalksAtItsStartAndEndThenReturnsToTheList()
     {
         const string Talk = "UI_BattleControl/m_NPCTalk";
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_ActivityEctype);
+        Play.Run("call MainCity OnStoneTouch", "wait 0.5", "call UI_ChallengeActivityEctype OnBtnActivityEctype");
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_ActivityEctype/m_LabelMiddle")?.text == "The king's gold lies behind the vault gate"), "the list");
         Play.Run("call UI_ActivityEctype OnBtnMiddle", "wait 0.5", "call UI_ActivityEctype/m_Difficulty OnBtnDifficulty 0");
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Ectype/m_Lookup/_LevelName")?.text == "Vault Gate"), "the first difficulty's look-up");

@@ -51,10 +51,8 @@ public class StartTests
         Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<UI_CreateRole>() != null), "the create-role scene opens");
         Play.Run("wait 3", "call UI_CreateRole OnBtnLM", "wait 2", "call UI_CreateRole OnConfirmClick", "wait 2");
         Assert.NotNull(Play.Find("_ProSelect"));
-        // the Alliance starts on its profession type 4, chosen as its row comes into view (a drag down the list); the chosen
-        // model's entrance then throws, as every pick's does here (the scene has no battle screen), which Unity only logs
-        try { Play.Get<UIPanel>("_ProSelect/_GridToggles/panel").clipOffset -= new UnityEngine.Vector2(0, 200); }
-        catch (NullReferenceException) { }
+        // the Alliance starts on its profession type 4, chosen as its row comes into view (a drag down the list)
+        Play.Get<UIPanel>("_ProSelect/_GridToggles/panel").clipOffset -= new UnityEngine.Vector2(0, 200);
         Assert.Equal("Sorcerer", Text("_ProSelect/_LabelProName"));
         Play.Run("call _ProSelect/_GridToggles/itemParent/itemPrefab(Clone) OnToggle true");
     }
