@@ -64,8 +64,10 @@ public class UIManager : CsharpSingleton<UIManager>
         }
     }
 
+    // A form its scene took down (a scene change) is no longer shown.
     public UIForm GetShowUIFrom()
     {
+        m_Shown.RemoveAll(f => f == null);
         return m_Shown.Count > 0 ? m_Shown[m_Shown.Count - 1] : null;
     }
 }
