@@ -65,6 +65,7 @@ public static class Program
             string line;
             if (lines.TryTake(out line) && !Run(line)) return;
         }
+        EngineHost.Quit(); // the code quit or the input ended: the player quits all the same
     }
 
     // The first scene: the engine pointed at Assets/Resources, then the objects that the first scene holds.
@@ -99,11 +100,16 @@ public static class Program
         switch (a[0])
         {
             case "show": Show(); break;
-            case "click": UICamera.Click(go); break;
+            case "click":
+                // a thing of the 3D scene (it has a collider): the pointer goes on it and the tap falls through the interface
+                Collider thing = go.GetComponent<Collider>();
+                if (thing != null) EngineHost.PointAt(thing);
+                UICamera.Click(thing != null && UICamera.fallThrough != null ? UICamera.fallThrough : go);
+                break;
             case "call": if (!EngineHost.Call(go, a[2], a.Length > 3 ? a[3] : null)) Console.WriteLine("no " + a[2] + " on " + a[1]); break;
             case "type": go.GetComponent<UIInput>().value = a.Length > 2 ? line.Trim().Split(' ', 3)[2] : string.Empty; break;
             case "wait": for (float t = 0; t < float.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture); t += Step) Frame(); break;
-            case "quit": return false;
+            case "quit": EngineHost.Quit(); return false;
         }
         return true;
     }
@@ -542,6 +548,13 @@ public static class Program
         Panel(city, "m_FeastTip");
         Panel(city, "m_LabelOnlineTimeAward");
         Panel(city, "m_GuildBossTip");
+        // the city's buildings, each with its collider, named as MainCity.OnClick tells them apart; a tap that hits no widget
+        // falls through to MainCity, which raycasts the scene
+        foreach (string building in new[] { "zhucheng_baicengta", "zhucheng_yingxiongzhaomu", "zhucheng_zahuodian", "zhucheng_wuqijia", "zhucheng_renwu",
+            "zhucheng_youxiang", "zhucheng_baoguo", "Master", "zhucheng_fuben", "zhucheng_sword", "zhucheng_jingjichang", "zhucheng_gonghui",
+            "zhucheng_gonggao", "huodongfb", "TYyang", "TYshirenmo" })
+            new GameObject(building).AddComponent<BoxCollider>();
+        UICamera.fallThrough = city.gameObject;
         yield return typeof(MainSetting);
         // the GM command panel stands in the city, hidden
         GameObject gm = new GameObject("UI_GMCmd");

@@ -54,6 +54,8 @@ public class UICamera : MonoBehaviour
     public static Action<GameObject> onClick, onDragStart, onDragEnd;
     public static Action<GameObject, Vector2> onDrag;
     public static RaycastHit lastHit;
+    // what takes a tap that hits no widget (a tap on the 3D scene behind the interface)
+    public static GameObject fallThrough;
 
     public Camera cachedCamera => GetComponent<Camera>();
 

@@ -18,10 +18,25 @@ namespace UnityEngine
         public static Func<string, IEnumerable<Type>> PrefabResolver { get; set; }
         public static void Step(float deltaTime) => Engine.Step(deltaTime);
         public static GameObject[] Roots => Engine.Scene().Where(g => g.transform.parent == null && g.activeSelf).ToArray();
-        public static GameObject Find(string path) => Engine.Find(path, true);
+        // A host's path: each name may end in #n, the n-th active child of that name (1-based); a plain name takes an active child before a hidden one.
+        public static GameObject Find(string path)
+        {
+            var parts = path.TrimStart('/').Split('/');
+            var roots = Engine.Scene().Where(g => g.transform.parent == null).Select(g => g.transform);
+            return Engine.Named(roots, parts, 0).FirstOrDefault()
+                ?? (parts.Length == 1 && !path.StartsWith("/") ? Engine.Named(Engine.Scene().Select(g => g.transform), parts, 0).FirstOrDefault() : null);
+        }
         public static string PathOf(GameObject g) => g.transform.parent == null ? g.name : PathOf(g.transform.parent.gameObject) + "/" + g.name;
         public static bool Call(GameObject target, string method, string arg) => Engine.HostCall(target, method, arg);
         public static bool QuitRequested => Application.quit;
+        // The host's tap on a thing of the 3D scene puts the pointer on its collider (at its screen point through the main camera).
+        public static void PointAt(Collider c)
+        {
+            Physics.pointed = c;
+            if (Camera.main != null) Input.mousePosition = Camera.main.WorldToScreenPoint(c.bounds.center);
+        }
+        // The player quits, as Unity's does: OnApplicationQuit to the live scripts, then the PlayerPrefs set without Save are written.
+        public static void Quit() { foreach (var b in Engine.Live()) Engine.Call(b, "OnApplicationQuit", null, false); PlayerPrefs.Save(); }
     }
 
     static class Engine
@@ -33,7 +48,7 @@ namespace UnityEngine
         internal static readonly List<Timer> invokes = new List<Timer>();
         static readonly List<(Object o, float at)> doomed = new List<(Object, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        static (string name, bool additive, AsyncOperation op)? sceneLoad;
+        static readonly List<(string name, bool additive, AsyncOperation op)> sceneLoads = new List<(string, bool, AsyncOperation)>();
         static bool endOfFrame;
 
         internal static IEnumerable<GameObject> Scene() => objects.Where(g => !g.destroyed && !g.transform.root.gameObject.isAsset).ToList();
@@ -49,6 +64,16 @@ namespace UnityEngine
             if (parts.Length == 1 && !path.StartsWith("/"))
                 return Scene().FirstOrDefault(g => g.name == path && (includeInactive || g.activeInHierarchy));
             return null;
+        }
+
+        internal static IEnumerable<GameObject> Named(IEnumerable<Transform> level, string[] parts, int i)
+        {
+            string name = parts[i];
+            int hash = name.LastIndexOf('#'), n = 0;
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+            var named = level.Where(t => t.name == name).OrderBy(t => !t.gameObject.activeSelf);
+            var picks = n > 0 ? named.Where(t => t.gameObject.activeSelf).Skip(n - 1).Take(1) : named;
+            return picks.SelectMany(t => i + 1 == parts.Length ? new[] { t.gameObject } : Named(t.children.ToList(), parts, i + 1));
         }
 
         internal static GameObject Root(Object o) => ((o as GameObject) ?? (o as Component)?.gameObject)?.transform.root.gameObject;
@@ -369,16 +394,18 @@ namespace UnityEngine
             RunCoroutines();
             endOfFrame = false;
             foreach (var d in doomed.Where(d => d.at <= Time.time).ToList()) { doomed.Remove(d); DestroyNow(d.o); }
-            if (sceneLoad is var (name, additive, op))
+            // every load asked for in the frame, in order; one asked for while loading waits for the next frame
+            var loads = sceneLoads.ToList();
+            sceneLoads.Clear();
+            foreach (var (name, additive, op) in loads)
             {
-                sceneLoad = null;
                 if (!additive) foreach (var g in Scene().Where(g => g.transform.parent == null && !g.dontDestroy).ToList()) DestroyNow(g);
                 foreach (var t in EngineHost.SceneResolver?.Invoke(name) ?? Type.EmptyTypes) new GameObject(t.Name).AddComponent(t);
                 op.done = true;
             }
         }
 
-        static List<MonoBehaviour> Live() => behaviours.Where(b => !b.destroyed && b.on && b.awoken && b.go.activeInHierarchy).ToList();
+        internal static List<MonoBehaviour> Live() => behaviours.Where(b => !b.destroyed && b.on && b.awoken && b.go.activeInHierarchy).ToList();
         static void Each(string method)
         {
             foreach (var b in Live()) if (b.started && !b.destroyed && b.isActiveAndEnabled && Method(b.GetType(), method) != null) Call(b, method, null, false);
@@ -387,7 +414,7 @@ namespace UnityEngine
         internal static AsyncOperation LoadScene(string name, bool additive)
         {
             var op = new AsyncOperation();
-            sceneLoad = (name, additive, op);
+            sceneLoads.Add((name, additive, op));
             return op;
         }
     }

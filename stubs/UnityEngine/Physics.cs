@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's physics, layers, navigation and Android bridge: nothing to hit, no navmesh, no Java.
+// Stand-in for UnityEngine's physics, layers, navigation and Android bridge: a ray hits what the pointer is on, no navmesh, no Java.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,10 +10,18 @@ namespace UnityEngine
         public Collider collider { get; set; }
     }
 
+    // No geometry: the code casts its rays from the pointer, and a ray hits the collider that the host's tap put the pointer on
+    // (while it is there, on and in the layer mask).
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hit) { hit = default; return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { hit = default; return false; }
+        internal static Collider pointed;
+        public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, float.PositiveInfinity, ~(1 << 2));
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
+        {
+            bool on = pointed != null && pointed.enabled && pointed.gameObject.activeInHierarchy && (layerMask & 1 << pointed.gameObject.layer) != 0;
+            hit = on ? new RaycastHit { collider = pointed, point = pointed.bounds.center, distance = Vector3.Distance(ray.origin, pointed.bounds.center) } : default;
+            return on;
+        }
     }
 
     public static class LayerMask

@@ -162,7 +162,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static Vector3 mousePosition => Vector3.zero;
+        public static Vector3 mousePosition { get; internal set; }
         public static int touchCount => 0;
         public static bool GetKeyDown(KeyCode key) => false;
         public static Touch GetTouch(int index) => default;
