@@ -18,7 +18,7 @@ public class ActivityTests
     public void ShopBuyMarksTheGoodsBought()
     {
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Shop, clientmsg.enumShopType.enumShopType_Comm);
+        Play.Tap("zhucheng_zahuodian");
         Assert.True(Play.Until(() => !string.IsNullOrEmpty(Play.Get<UILabel>("UI_Shop/m_GoodsList[0]/m_ItemName")?.text)), "the shop shows its goods");
         Assert.True(PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy);
         Play.Run("call UI_Shop/m_GoodsList[0] OnBuyClick", "call SceneCommon/m_MessageBoxItem OnButtonYes");
@@ -35,7 +35,7 @@ public class ActivityTests
         server::Program.Push("msgSecretShopNotyfy", "{\"star_time\":" + now + "}");
         server::Program.Push("msgCommShopRes", "{\"shop_type\":\"enumShopType_Secret\",\"item_info\":{\"shop_type\":\"enumShopType_Secret\",\"item_info\":[{\"index\":1,\"item_id\":20001,\"item_num\":1,\"can_buy\":true,\"res_type\":\"ResourceType_DIAMOND\",\"price\":50}],\"refresh_time\":" + now + "}}");
         Assert.True(Play.Until(() => UI_Shop.IsSecretShopAppear && PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Secret) != null), "the mystery shop appears");
-        Play.Run("call MainCity OnSecretShop");
+        Play.Tap("TYshirenmo");
         Assert.True(Shown("UI_Shop"));
         string name = DataLoad.Instance.GetItemData(20001).Name;
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Shop/m_GoodsList[0]/m_ItemName")?.text == name), "the mystery shop shows its goods");
@@ -46,7 +46,7 @@ public class ActivityTests
     public void TaskAndSignScreensOpenWithTheirIcons()
     {
         Play.InCity();
-        Play.Run("call MainCity OnTaskClick");
+        Play.Tap("zhucheng_renwu");
         Assert.True(Shown("UI_Task"), "the task screen opens");
         Close("UI_Task", "OnBtnClose");
         Play.Run("call MainCity OnBtnSign");
@@ -100,7 +100,7 @@ public class ActivityTests
     public void ShopRefreshAsksThenRenewsAndShortOfDiamondsOffersPay()
     {
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Shop, clientmsg.enumShopType.enumShopType_Comm);
+        Play.Tap("zhucheng_zahuodian");
         Assert.True(Shown("UI_Shop"));
         server::Program.Push("msgCommShopRes", "{\"shop_type\":\"enumShopType_Comm\",\"item_info\":{\"shop_type\":\"enumShopType_Comm\",\"item_info\":[{\"index\":1,\"item_id\":10001,\"item_num\":2,\"can_buy\":true,\"res_type\":\"ResourceType_MONEY\",\"price\":100}],\"refresh_time\":" + DateTimeOffset.Now.ToUnixTimeSeconds() + ",\"refresh_num\":0}}");
         Assert.True(Play.Until(() => PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).RefreshNum == 0));
@@ -115,7 +115,7 @@ public class ActivityTests
         server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":5}");
         server::Program.Push("msgCommShopRes", "{\"shop_type\":\"enumShopType_Secret\",\"item_info\":{\"shop_type\":\"enumShopType_Secret\",\"item_info\":[{\"index\":1,\"item_id\":20001,\"item_num\":1,\"can_buy\":true,\"res_type\":\"ResourceType_DIAMOND\",\"price\":50}],\"refresh_time\":" + now + "}}");
         Assert.True(Play.Until(() => UI_Shop.IsSecretShopAppear && (int)PlayerData.Instance.Diamond == 5 && PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Secret) != null));
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Shop, clientmsg.enumShopType.enumShopType_Secret);
+        Play.Tap("TYshirenmo");
         Assert.True(Shown("UI_Shop"));
         Play.Run("call UI_Shop OnBtnRefresh", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Showing(DataLoad.Instance.GetClientTips("MessagePurchase3")), "short of diamonds, the purchase box opens");
@@ -192,7 +192,7 @@ public class ActivityTests
     public void FarmShowsFieldsAndProduceAndDiggingLevelsTheMineUp()
     {
         Play.InCity();
-        Play.Run("call MainCity OnValley");
+        Play.Tap("TYyang");
         Assert.True(Play.Until(() => Play.Find("UI_Farm/MainInfo") != null), "the valley opens");
         Assert.Equal("Workshop:Farmer", Play.Get<UILabel>("UI_Farm/m_LabelProductLevel").text);
         Play.Run("call UI_Farm/_Farm OnProduct"); // touching the workshop
@@ -212,7 +212,7 @@ public class ActivityTests
         Play.InCity();
         server::Program.Push("msgTask", "{\"quests\":{\"only_quests\":[{\"quests_id\":1},{\"quests_id\":2}]}}");
         Assert.True(Play.Until(() => PlayerData.Instance.m_MainTask.Count == 2));
-        Play.Run("call MainCity OnTaskClick");
+        Play.Tap("zhucheng_renwu");
         Assert.True(Shown("UI_Task"));
         TaskIcon Icon(int id) => Array.Find(Play.Find("UI_Task/m_Grid/itemParent").GetComponentsInChildren<TaskIcon>(), i => i.Index == id);
         Assert.True(Play.Until(() => Icon(1) != null && Icon(2) != null), "the task list");

@@ -182,7 +182,12 @@ public class BattleModeTests
         long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         server::Program.Push("msgNotifyEngagement", "{\"lastCount\":2,\"lastBeginTime\":" + now + ",\"lastChangeTime\":" + now + "}");
         Assert.True(Play.Until(() => EncounterData.Instance.EncounterNum == 2), "the encounter's second fight");
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Encounter);
+        // the rival walks in the city when it is entered again (from the world map), and a tap on him opens the encounter
+        Play.Tap("zhucheng_fuben");
+        Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl") != null), "the world map");
+        Play.Run("call UI_WorldMapControl OnReturnBtnClick");
+        Assert.True(Play.Until(() => Play.Find("/knight(Clone)") != null, 20), "the rival walks in the city");
+        Play.Tap("/knight(Clone)");
         Assert.True(Play.Until(() => Play.Find("UI_Encounter") != null && Text("UI_Encounter/_Rival.m_LabelName") == "Drifter"), "the rival arrives");
         Assert.Equal(("[00ff00]3[-]", "5"), (Text("UI_Encounter/_LabelEncounterNum"), Text("UI_Encounter/_LableEncounterMaxNum")));
         Assert.Equal(("Exp Potion", "Iron Ore"), (Text("UI_Encounter/_listAwardItems[0]/m_LabelShowName"), Text("UI_Encounter/_listAwardItems[1]/m_LabelShowName")));
@@ -213,16 +218,14 @@ public class BattleModeTests
         Play.InCity();
         SceneCommon.Instance.OpenUI(UIFlag.UI_GuildBossRaid);
         Assert.True(Play.Until(() => Play.Find("UI_BossRainTeam/m_GuildBossLst") != null), "the raid teams open");
-        server::Program.Push("NotifyGuldBossTeamList", "{\"lst_team\":[{\"team_id\":1,\"team_name\":\"Alice Raid\",\"leader_id\":3004,\"userdata\":["
-            + "{\"charinfo\":{\"charid\":3004,\"name\":\"Alice\",\"level\":20,\"head\":1},\"pro_info\":{\"pro\":1001,\"level\":20}}]}]}");
-        UI_BossRainIcon team = null;
-        Assert.True(Play.Until(() => (team = Play.Find("UI_BossRainTeam").GetComponentsInChildren<UI_BossRainIcon>().FirstOrDefault(i => i.transform.Find("_LabelName").GetComponent<UILabel>().text == "Alice Raid")) != null), "the team is listed");
-        Assert.Equal("[4eff00]1[-]/[ff2400]10[-]", Text("UI_BossRainTeam/m_GuildBossLst/m_LabelMaxTeam"));
+        UI_BossRainIcon team = null; // the list asks the server for its teams every 300 frames: the seed's two
+        Assert.True(Play.Until(() => (team = Play.Find("UI_BossRainTeam").GetComponentsInChildren<UI_BossRainIcon>().FirstOrDefault(i => i.transform.Find("_LabelName").GetComponent<UILabel>().text == "Pal Raid")) != null, 15), "the team is listed");
+        Assert.Equal("[4eff00]2[-]/[ff2400]10[-]", Text("UI_BossRainTeam/m_GuildBossLst/m_LabelMaxTeam"));
         Assert.Equal("[4eff00]1[-]/[ff2400]5[-]", team.transform.Find("m_LabelMaxTeam").GetComponent<UILabel>().text);
         team.BtnJoin();
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => Play.Find("UI_BossRainTeam/m_TeamJoin") != null && Play.Find("UI_BossRainTeam/m_GuildBossLst") == null), "in the team");
-        Assert.Equal(("Alice Raid", 1u), (Text("UI_BossRainTeam/m_TeamJoin/m_LabelTittle"), GuildData.Instance.GuildBossTeamID));
+        Assert.Equal(("Pal Raid", 1u), (Text("UI_BossRainTeam/m_TeamJoin/m_LabelTittle"), GuildData.Instance.GuildBossTeamID));
         server::Program.Push("msgAckEnterGuildBossTeam", "{\"result\":\"Result_Fail_NumLimit\"}");
         Assert.True(Tip("UI_GuildBossTeamlst3"), "a full team");
         server::Program.Push("msgNotifyBeKickGuildBossTeam", "{}");
@@ -271,7 +274,8 @@ public class BattleModeTests
     {
         const string Settle = "UI_BattleControl/_BatteSettlemenWorldboss/";
         Play.InCity();
-        Play.Run("call MainCity OnWarSwordClick", "wait 1", "call UI_SiegeCOC OnBtnSiege");
+        Play.Tap("zhucheng_sword");
+        Play.Run("wait 1", "call UI_SiegeCOC OnBtnSiege");
         Assert.True(Play.Until(() => Play.Find("UI_Siege/_LabelSiegeName") != null && Text("UI_Siege/_LabelSiegeName") == "Dragon Siege"), "the boss arrives");
         Assert.Equal(("Mage Master", "3"), (Text("UI_Siege/_LabelMayorName"), Text("UI_Siege/_LabelLeftTimes")));
         System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
@@ -382,7 +386,8 @@ public class BattleModeTests
     public void WorldBossResetIsBoughtWhenTheTriesRunOutAndShortOfDiamondsOffersATopUp()
     {
         Play.InCity();
-        Play.Run("call MainCity OnWarSwordClick", "wait 1", "call UI_SiegeCOC OnBtnSiege");
+        Play.Tap("zhucheng_sword");
+        Play.Run("wait 1", "call UI_SiegeCOC OnBtnSiege");
         Assert.True(Play.Until(() => Play.Find("UI_Siege/_LabelSiegeName") != null && Text("UI_Siege/_LabelSiegeName") == "Dragon Siege"), "the boss arrives");
         SiegeData siege = CsharpSingleton<SiegeData>.Instance;
         System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;

@@ -97,7 +97,7 @@ public class BattleTests
     public void ArenaFightIsWonAndTheSettlementShowsTheNewRank()
     {
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Arena);
+        Play.Tap("zhucheng_jingjichang");
         Assert.True(Play.Until(() => Play.Find("UI_Arena/m_ArenaRoot/m_Hero1.m_LabelName") != null && Play.Get<UILabel>("UI_Arena/m_ArenaRoot/m_Hero1.m_LabelName").text == "Rival"), "the rival shows");
         Play.Run("call UI_Arena/m_ArenaRoot OnBtnChallenge 0");
         Assert.True(Play.Until(() => Object.FindObjectOfType<PSArenaControl>()?.enabled == true), "the arena scene starts its fight");
@@ -146,6 +146,7 @@ public class BattleTests
             Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12), "the server's clock");
             Play.Run("call MainCity OnBtnPetRace");
             Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.dicRacePet.Count == 5 && Play.Find("UI_Handbookinger") != null), "the day's pets arrive");
+            Assert.NotNull(Play.Find("UI_Pet")); // opened in the same frame, under the race
             Play.Run("call UI_Handbookinger WatchRace");
             Assert.True(Play.Until(() => Object.FindObjectOfType<PSRaceControl>() != null, 30), "the race scene opens");
             Assert.Equal(5, PSRaceCommon.Instance.listRacePet.Count);

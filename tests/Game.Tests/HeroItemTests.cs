@@ -13,6 +13,14 @@ public class HeroItemTests
         Play.Run("wait 1");
     }
 
+    // a screen the city opens on a tap on one of its buildings
+    static void Open(string building, UIFlag flag)
+    {
+        Play.Tap(building);
+        Assert.True(Play.Until(() => CsharpSingleton<UIManager>.Instance.GetShowUIFrom()?.UIID == flag), flag + " opens");
+        Play.Run("wait 1");
+    }
+
     // a tip the code shows with SceneCommon.ShowTips (its key, as the table holds no text for it)
     static bool Tip(string key) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == key), 1);
 
@@ -93,7 +101,7 @@ public class HeroItemTests
     public void GachaDrawsOnceAndTenTimesAndAsksForGold()
     {
         Play.InCity();
-        Open(UIFlag.UI_Gacha);
+        Open("zhucheng_yingxiongzhaomu", UIFlag.UI_Gacha);
         Play.Run("call UI_GachaControl OnMoneyClick", "wait 0.5", "call UI_GachaControl OnGachaTenClick", "wait 0.5");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
         Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo", "call UI_GachaControl OnGachaOneClick");
@@ -109,7 +117,7 @@ public class HeroItemTests
     public void HeroEatsJustEnoughExpPotionsButNotPastThePlayer()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgUserOperateItemRes res = null;
         MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgUserOperateItemRes += h;
@@ -134,7 +142,7 @@ public class HeroItemTests
     public void FormationTakesAHeroOffAndPutsItBack()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         var team = PlayerData.Instance.EctypeArray;
         Assert.Equal(5, team[1].HeroIndex);
         // picking the hero already in place takes it off; on the empty place it goes back
@@ -173,7 +181,7 @@ public class HeroItemTests
     {
         Play.InCity();
         Bag((5, 20002, 1), (6, 20, 5), (7, 27, 4));
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgUserOperateItemRes res = null;
         MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgUserOperateItemRes += h;
@@ -230,7 +238,7 @@ public class HeroItemTests
     {
         Play.InCity();
         Bag((5, 20002, 1));
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgFenJieItemRes res = null;
         MessageHandler<clientmsg.msgFenJieItemRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgFenJieItemRes += h;
@@ -253,7 +261,7 @@ public class HeroItemTests
     public void RelicIsForgedForCoinsAndOreAndTakenOff()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgAckCompoundRelic made = null;
         MessageHandler<clientmsg.msgAckCompoundRelic>.DelegateProcess h = m => made = m;
         MessageDispatcher.msgAckCompoundRelic += h;
@@ -285,7 +293,7 @@ public class HeroItemTests
         Play.InCity();
         server::Program.Push("msgRefreshItem", "{\"item_list\":[{\"grid_id\":8,\"item_id\":50001,\"item_num\":1,\"recoinJewelInfo\":{\"jewelID\":50001}}]}");
         Assert.True(Play.Until(() => PlayerData.Instance.GetItemFromIndex(8) != null));
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgAckEquipJewel put = null;
         clientmsg.msgAckStrJewel str = null;
         MessageHandler<clientmsg.msgAckEquipJewel>.DelegateProcess h1 = m => put = m;
@@ -339,7 +347,7 @@ public class HeroItemTests
     public void HeroRaisesASkillShowsItsBondAndStarsUp()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgUserSkillUpRes skill = null;
         clientmsg.msgUserStarUpRes star = null;
         MessageHandler<clientmsg.msgUserSkillUpRes>.DelegateProcess h1 = m => skill = m;
@@ -593,7 +601,7 @@ public class HeroItemTests
     public void JewelIsWashedForCoinsAndRecastToLevelZero()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgAckWashJewel wash = null;
         clientmsg.msgAckRecoinJewel recast = null;
         MessageHandler<clientmsg.msgAckWashJewel>.DelegateProcess h1 = m => wash = m;
@@ -633,7 +641,7 @@ public class HeroItemTests
     {
         Play.InCity();
         Bag((6, 20, 5));
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgAckStrRelic res = null;
         MessageHandler<clientmsg.msgAckStrRelic>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgAckStrRelic += h;

@@ -31,6 +31,13 @@ public static class Play
         foreach (string line in lines) Assert.True(Program.Run(line), line);
     }
 
+    // A tap on a thing of the 3D scene (a city building, the encounter rival); MainCity takes one tap a second of real time.
+    public static void Tap(string path)
+    {
+        System.Threading.Thread.Sleep(1000);
+        Run("click " + path);
+    }
+
     // Runs frames until done holds, for at most the given game seconds.
     public static bool Until(Func<bool> done, float seconds = 10)
     {

@@ -73,7 +73,8 @@ public class SocialTests
     public void MailReadAndWrite()
     {
         Play.InCity();
-        Play.Run("call MainCity OnMailClick", "wait 1");
+        Play.Tap("zhucheng_youxiang");
+        Play.Run("wait 1");
         Click(Play.Get<UI_MailContainer>("UI_Mail/_MailUnRead").GetItem(1), "OnIconClick");
         Assert.Equal("Welcome", Play.Get<UILabel>("UI_Mail/_MailRead/_MailTitle").text);
         Assert.Equal("Hello hero, take your gift", Play.Get<UILabel>("UI_Mail/_MailRead/_MailContant").text);
@@ -101,7 +102,8 @@ public class SocialTests
     public void RankWorldBoss()
     {
         Play.InCity();
-        Play.Run("call MainCity GetRankInfo", "wait 1", "click UI_Rank/m_GridToogle/m_ToogleWorldBoss", "wait 1");
+        Play.Tap("zhucheng_gonggao");
+        Play.Run("wait 1", "click UI_Rank/m_GridToogle/m_ToogleWorldBoss", "wait 1");
         UILabel[] alice = Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().Select(r => r.GetComponentsInChildren<UILabel>())
             .Single(labels => labels.Any(l => l.name == "_LabelName" && l.text == "Alice"));
         Assert.Equal("9000", alice.Single(l => l.name == "_LabelValue").text);
@@ -114,7 +116,8 @@ public class SocialTests
     public void CampWarAndSiegeOpen()
     {
         Play.InCity();
-        Play.Run("call MainCity OnWarSwordClick", "wait 1");
+        Play.Tap("zhucheng_sword");
+        Play.Run("wait 1");
         Assert.NotNull(Play.Find("UI_SiegeCOC"));
         Play.Run("call UI_SiegeCOC OnBtnCOC", "wait 1");
         Assert.True(Play.Until(() => COCData.Instance.ClashState == clientmsg.enumClashResults.enumClashResults_NONE), "the camp war state arrives");
@@ -169,7 +172,9 @@ public class SocialTests
         Assert.True(Tip("UI_Friend1"), "not oneself");
         Play.Run("type UI_Friend/m_Input  Pal ", "call UI_Friend OnBtnFriendInvite");
         Assert.True(Tip("UI_Friend2"), "not a friend twice");
-        Play.Run("call UI_Friend OnBtnFriendClose", "call MainCity OnMailClick", "wait 1", "call UI_Mail OnBtnWriteMail",
+        Play.Run("call UI_Friend OnBtnFriendClose");
+        Play.Tap("zhucheng_youxiang");
+        Play.Run("wait 1", "call UI_Mail OnBtnWriteMail",
             "type UI_Mail/_MailWrite/_LabelTitle ", "type UI_Mail/_MailWrite/_LabelAddresseer Pal", "type UI_Mail/_MailWrite/_LabelContant Hi", "call UI_Mail/_MailWrite OnBtnSendMail");
         Assert.True(Tip("UI_MailWrite4"), "an empty title");
         Play.Run("type UI_Mail/_MailWrite/_LabelTitle Hi", "type UI_Mail/_MailWrite/_LabelContant ", "call UI_Mail/_MailWrite OnBtnSendMail");
@@ -232,7 +237,8 @@ public class SocialTests
     public void MailAttachmentsTaken()
     {
         Play.InCity();
-        Play.Run("call MainCity OnMailClick", "wait 1");
+        Play.Tap("zhucheng_youxiang");
+        Play.Run("wait 1");
         server::Program.Push("msgGetMailListRes", "{\"mail_data\": [{\"mail_id\": 2, \"type\": 1, \"str_content\": \"[{\\\"title\\\":\\\"Gift\\\",\\\"body\\\":\\\"Two potions\\\"}]\", \"drop\": [{\"id\": 10001, \"num\": 2}]}]}");
         Assert.True(Play.Until(() => Play.Get<UI_MailContainer>("UI_Mail/_MailUnRead").GetItem(2) != null), "the mail with a gift arrives");
         Click(Play.Get<UI_MailContainer>("UI_Mail/_MailUnRead").GetItem(2), "OnIconClick");
@@ -305,7 +311,8 @@ public class SocialTests
     public void RankBoardsByLevelAndAPlayersLookUp()
     {
         Play.InCity();
-        Play.Run("call MainCity GetRankInfo", "wait 1");
+        Play.Tap("zhucheng_gonggao");
+        Play.Run("wait 1");
         // at level 12: no power, star (18) or guild (20) board
         Assert.Null(Board(1));
         Assert.Null(Board(3));
@@ -316,7 +323,8 @@ public class SocialTests
         Assert.NotNull(Play.Find("UI_Rank/m_ArenaRank/m_LookFormation"));
         Play.Run("call UI_Rank CloseButtonDown", "wait 1");
         RoleLevel(20);
-        Play.Run("call MainCity GetRankInfo", "wait 1");
+        Play.Tap("zhucheng_gonggao");
+        Play.Run("wait 1");
         Assert.NotNull(Board(2));
         // the power board and the guild board, from the server
         Click(Board(1), "On_Toogle"); // the first board's tab starts on
@@ -345,8 +353,10 @@ public class SocialTests
         server::Program.Push("msgNotifyAddNewGuildRes", "{\"data\": {\"char_name\": \"Cid\", \"char_lv\": 9}}");
         Assert.True(Play.Until(() => guild.ApplyList.Count == 2), "the applications arrive");
         Play.Run("call UI_Guild/m_GuildRoot OnBtnApply", "wait 1");
-        Click(Cell<Cell_GuildApply>("Bob"), "OnBtnAgree");
-        Click(Cell<Cell_GuildApply>("Cid"), "OnBtnRefuse");
+        const string Row = "UI_Guild/m_GuildRoot/m_GuildApply/itemParent/itemPrefab(Clone)";
+        Assert.Equal("Bob", Play.Get<UILabel>(Row + "#1/m_LabelName").text);
+        // Bob's row goes back to the pool, hidden: the row left, Cid's, is the one refused
+        Play.Run("call " + Row + "#1 OnBtnAgree", "wait 1", "call " + Row + " OnBtnRefuse", "wait 1");
         Assert.Empty(guild.ApplyList);
         Play.Run("call UI_Guild/m_GuildRoot/m_GuildApply OnBtnReturn");
         server::Program.Push("msgSendGuildMember", "{\"members\": {\"char_name\": \"Bob\", \"char_lv\": 14, \"position\": \"enumGuildPosition_Member\"}}");
@@ -536,7 +546,8 @@ public class SocialTests
     public void CampWarMapMarchAndOccupy()
     {
         Play.InCity();
-        Play.Run("call MainCity OnWarSwordClick", "wait 1", "call UI_SiegeCOC OnBtnCOC", "wait 1");
+        Play.Tap("zhucheng_sword");
+        Play.Run("wait 1", "call UI_SiegeCOC OnBtnCOC", "wait 1");
         // on the map at the camp's base (Frost Keep)
         server::Program.Push("msgCampInfoRes", CampWar.Replace("STATE3", "enumClashState_NONE"));
         Assert.True(Play.Until(() => COCData.Instance.CurDotIndex == 1 && COCData.Instance.State == enumClashPlayerState.Marching), "on the map");
@@ -579,7 +590,8 @@ public class SocialTests
     public void SiegeRank()
     {
         Play.InCity();
-        Play.Run("call MainCity OnWarSwordClick", "wait 1", "call UI_SiegeCOC OnBtnSiege", "wait 1", "call UI_Siege OnBtnRank", "wait 1");
+        Play.Tap("zhucheng_sword");
+        Play.Run("wait 1", "call UI_SiegeCOC OnBtnSiege", "wait 1", "call UI_Siege OnBtnRank", "wait 1");
         UILabel[] alice = Play.Get<UI_Siege>("UI_Siege").GetComponentsInChildren<SiegeRankIcon>().Select(r => r.GetComponentsInChildren<UILabel>())
             .Single(labels => labels.Any(l => l.name == "_LabelName" && l.text == "Alice"));
         Assert.Equal("9000", alice.Single(l => l.name == "_LabelHurtvalue").text);
@@ -594,7 +606,8 @@ public class SocialTests
     public void SiegeSkillsListTheBossesAttacksAndPrayersCostDiamonds()
     {
         Play.InCity();
-        Play.Run("call MainCity OnWarSwordClick", "wait 1", "call UI_SiegeCOC OnBtnSiege");
+        Play.Tap("zhucheng_sword");
+        Play.Run("wait 1", "call UI_SiegeCOC OnBtnSiege");
         Assert.True(Play.Until(() => Play.Find("UI_Siege/_LabelSiegeName") != null && Play.Get<UILabel>("UI_Siege/_LabelSiegeName").text == "Dragon Siege"), "the boss arrives");
         Play.Run("call UI_Siege OnBtnSkill");
         Assert.Equal(new[] { "Meteor", "Focus" }, Play.Find("UI_Siege/_SiegeSkill/_grad").GetComponentsInChildren<UI_SiegeSkillIcon>()

@@ -110,6 +110,7 @@ public class StartTests
         try
         {
             ToProfessionSelect();
+            Play.Run("call _ProSelect/_GridToggles/itemParent/itemPrefab(Clone)#2 OnToggle true"); // the second profession, the Mage
             int tips = Tips("Please enter a name for your hero.");
             string log = Log(() => Play.Run("call _ProSelect OnBtnCreate", "wait 1"));
             Assert.Equal(tips + 1, Tips("Please enter a name for your hero."));
@@ -119,7 +120,7 @@ public class StartTests
                 Play.Run("type _ProSelect/_InputName Aldric", "call _ProSelect OnBtnCreate");
                 Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "the main city opens");
             });
-            Assert.Contains("<- msgCreatRole {\"job_type\":1,\"name\":\"Aldric\",\"camp\":\"ENUM_CAMPTYPE_LM\"}", log);
+            Assert.Contains("<- msgCreatRole {\"job_type\":2,\"name\":\"Aldric\",\"camp\":\"ENUM_CAMPTYPE_LM\"}", log);
             Assert.Equal(1002u, (uint)PlayerData.Instance.RoleID);
             Assert.Null(UnityEngine.Object.FindObjectOfType<UI_CreateRole>());
         }
@@ -147,10 +148,13 @@ public class StartTests
             // a talk step ends on a tap anywhere, a hand step only on its own button
             Play.Run("call UI_Guide OnBtnNext", "wait 1", "call UI_Guide OnBtnNext");
             Assert.Equal(11001, CsharpSingleton<GuideAgent>.Instance.CurrentGuide);
-            Assert.True(CsharpSingleton<GuideAgent>.Instance.EndGuide("MainCity", "Battle"));
+            Play.Tap("zhucheng_fuben"); // the dungeon building: the world map opens
+            Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl") != null), "the world map opens");
             Assert.Equal(0, CsharpSingleton<GuideAgent>.Instance.CurrentGuide);
             Assert.Equal("{11000}{11001}", PlayerData.Instance.GetExtraData(1));
             Assert.Null(Play.Find("UI_Guide/m_Guide"));
+            Play.Run("call UI_WorldMapControl OnReturnBtnClick");
+            Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "back to the city");
         }
         finally { BackToSampleRole(); }
     }
@@ -166,6 +170,11 @@ public class StartTests
         Assert.Equal(0, PlayerPrefs.GetInt("ProjectS_Sound"));
         Assert.False(PSAudioController.isOpenSound);
         Assert.Equal(0f, NGUITools.soundVolume);
+        // the lunch reminder is set off without a save: quitting writes it for the next start
+        Play.Run("call MainSetting OnToggleLuanchAction false");
+        Assert.False(Program.Run("quit"));
+        Assert.Contains("\"ProjectS_Luanch\":\"1\"", File.ReadAllText(Path.Combine(EngineHost.PersistentDataPath, "PlayerPrefs.json")));
+        Play.Run("call MainSetting OnToggleLuanchAction true");
         Play.Run("call MainSetting OnReturnLogin");
         Assert.Equal("Return to the login screen?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonNo", "wait 1");
