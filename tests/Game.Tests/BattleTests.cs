@@ -97,7 +97,7 @@ public class BattleTests
     public void ArenaFightIsWonAndTheSettlementShowsTheNewRank()
     {
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Arena);
+        Play.Tap("zhucheng_jingjichang");
         Assert.True(Play.Until(() => Play.Find("UI_Arena/m_ArenaRoot/m_Hero1.m_LabelName") != null && Play.Get<UILabel>("UI_Arena/m_ArenaRoot/m_Hero1.m_LabelName").text == "Rival"), "the rival shows");
         Play.Run("call UI_Arena/m_ArenaRoot OnBtnChallenge 0");
         Assert.True(Play.Until(() => Object.FindObjectOfType<PSArenaControl>()?.enabled == true), "the arena scene starts its fight");
@@ -139,7 +139,8 @@ public class BattleTests
     {
         const string Talk = "UI_BattleControl/m_NPCTalk";
         Play.InCity();
-        Play.Run("call MainCity OnStoneTouch", "wait 0.5", "call UI_ChallengeActivityEctype OnBtnActivityEctype");
+        Play.Tap("huodongfb");
+        Play.Run("wait 0.5", "call UI_ChallengeActivityEctype OnBtnActivityEctype");
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_ActivityEctype/m_LabelMiddle")?.text == "The king's gold lies behind the vault gate"), "the list");
         Play.Run("call UI_ActivityEctype OnBtnMiddle", "wait 0.5", "call UI_ActivityEctype/m_Difficulty OnBtnDifficulty 0");
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Ectype/m_Lookup/_LevelName")?.text == "Vault Gate"), "the first difficulty's look-up");
@@ -170,6 +171,7 @@ public class BattleTests
             Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12), "the server's clock");
             Play.Run("call MainCity OnBtnPetRace");
             Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.dicRacePet.Count == 5 && Play.Find("UI_Handbookinger") != null), "the day's pets arrive");
+            Assert.NotNull(Play.Find("UI_Pet")); // opened in the same frame, under the race
             Play.Run("call UI_Handbookinger WatchRace");
             Assert.True(Play.Until(() => Object.FindObjectOfType<PSRaceControl>() != null, 30), "the race scene opens");
             Assert.Equal(5, PSRaceCommon.Instance.listRacePet.Count);

@@ -13,6 +13,14 @@ public class HeroItemTests
         Play.Run("wait 1");
     }
 
+    // a screen the city opens on a tap on one of its buildings
+    static void Open(string building, UIFlag flag)
+    {
+        Play.Tap(building);
+        Assert.True(Play.Until(() => CsharpSingleton<UIManager>.Instance.GetShowUIFrom()?.UIID == flag), flag + " opens");
+        Play.Run("wait 1");
+    }
+
     // a tip the code shows with SceneCommon.ShowTips (its key, as the table holds no text for it)
     static bool Tip(string key, params object[] args) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == string.Format(DataLoad.Instance.GetClientTips(key), args)), 1);
 
@@ -93,7 +101,7 @@ public class HeroItemTests
     public void GachaDrawsOnceAndTenTimesAndAsksForGold()
     {
         Play.InCity();
-        Open(UIFlag.UI_Gacha);
+        Open("zhucheng_yingxiongzhaomu", UIFlag.UI_Gacha);
         Play.Run("call UI_GachaControl OnMoneyClick", "wait 0.5", "call UI_GachaControl OnGachaTenClick", "wait 0.5");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
         Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo", "call UI_GachaControl OnGachaOneClick");
@@ -109,7 +117,7 @@ public class HeroItemTests
     public void HeroEatsJustEnoughExpPotionsButNotPastThePlayer()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgUserOperateItemRes res = null;
         MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgUserOperateItemRes += h;
@@ -134,7 +142,7 @@ public class HeroItemTests
     public void FormationTakesAHeroOffAndPutsItBack()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         var team = PlayerData.Instance.EctypeArray;
         Assert.Equal(5, team[1].HeroIndex);
         // picking the hero already in place takes it off; on the empty place it goes back
@@ -173,7 +181,7 @@ public class HeroItemTests
     {
         Play.InCity();
         Bag((5, 20002, 1), (6, 20, 5), (7, 27, 4));
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgUserOperateItemRes res = null;
         MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgUserOperateItemRes += h;
@@ -232,7 +240,7 @@ public class HeroItemTests
     {
         Play.InCity();
         Bag((5, 20002, 1));
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgFenJieItemRes res = null;
         MessageHandler<clientmsg.msgFenJieItemRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgFenJieItemRes += h;
@@ -255,7 +263,7 @@ public class HeroItemTests
     public void RelicIsForgedForCoinsAndOreAndTakenOff()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgAckCompoundRelic made = null;
         MessageHandler<clientmsg.msgAckCompoundRelic>.DelegateProcess h = m => made = m;
         MessageDispatcher.msgAckCompoundRelic += h;
@@ -287,7 +295,7 @@ public class HeroItemTests
         Play.InCity();
         server::Program.Push("msgRefreshItem", "{\"item_list\":[{\"grid_id\":8,\"item_id\":50001,\"item_num\":1,\"recoinJewelInfo\":{\"jewelID\":50001}}]}");
         Assert.True(Play.Until(() => PlayerData.Instance.GetItemFromIndex(8) != null));
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgAckEquipJewel put = null;
         clientmsg.msgAckStrJewel str = null;
         MessageHandler<clientmsg.msgAckEquipJewel>.DelegateProcess h1 = m => put = m;
@@ -341,7 +349,7 @@ public class HeroItemTests
     public void HeroRaisesASkillShowsItsBondAndStarsUp()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgUserSkillUpRes skill = null;
         clientmsg.msgUserStarUpRes star = null;
         MessageHandler<clientmsg.msgUserSkillUpRes>.DelegateProcess h1 = m => skill = m;
@@ -403,7 +411,7 @@ public class HeroItemTests
         Play.InCity();
         Bag((9, 52, 5));
         // the city's door, open once the table's level has stars
-        Play.Run("call MainCity OnProfessionClick");
+        Play.Tap("zhucheng_wuqijia");
         Assert.True(Play.Until(() => CsharpSingleton<UIManager>.Instance.GetShowUIFrom()?.UIID == UIFlag.UI_Profession), "the door opens the professions");
         Play.Run("wait 1");
         Assert.Equal("Lv8 to unlock", Play.Get<UILabel>("UI_Profession/m_UnlockLevel").text);
@@ -435,7 +443,7 @@ public class HeroItemTests
         Assert.True(Play.Until(() => PlayerData.Instance.DicOnArray.ContainsKey(1)));
         Bag((10, 41, 3));
         // the valley's pet door, open from the table's level; the sheep shows its skill
-        Play.Run("call MainCity OnValley");
+        Play.Tap("TYyang");
         Assert.True(Play.Until(() => Play.Find("UI_Farm/MainInfo") != null), "the valley opens");
         Play.Run("call UI_Farm/_Farm OnPet");
         Assert.True(Play.Until(() => Play.Find("UI_Pet") != null), "the pets open");
@@ -609,7 +617,7 @@ public class HeroItemTests
     public void JewelIsWashedForCoinsAndRecastToLevelZero()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgAckWashJewel wash = null;
         clientmsg.msgAckRecoinJewel recast = null;
         MessageHandler<clientmsg.msgAckWashJewel>.DelegateProcess h1 = m => wash = m;
@@ -649,7 +657,7 @@ public class HeroItemTests
     {
         Play.InCity();
         Bag((6, 20, 5));
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgAckStrRelic res = null;
         MessageHandler<clientmsg.msgAckStrRelic>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgAckStrRelic += h;

@@ -113,9 +113,8 @@ public class StartTests
         try
         {
             ToProfessionSelect();
-            // another profession (its icon found by its label) shows its one model in place of the first
-            ProfessionToggleIcon mage = Play.Get<ProfessionToggleGrid>("_ProSelect/_GridToggles").GetComponentsInChildren<ProfessionToggleIcon>().Single(i => i.GetComponentInChildren<UILabel>().text == "Mage");
-            Assert.DoesNotContain("Exception", Log(() => { EngineHost.Call(mage.gameObject, "OnToggle", "true"); Play.Run("wait 0.5"); }, true));
+            // another profession, the list's second row, shows its one model in place of the first
+            Assert.DoesNotContain("Exception", Log(() => Play.Run("call _ProSelect/_GridToggles/itemParent/itemPrefab(Clone)#2 OnToggle true", "wait 0.5"), true));
             Assert.Equal(new[] { "mage(Clone)" }, UnityEngine.Object.FindObjectsOfType<PSBattleRole>().Select(r => r.name));
             int tips = Tips("Please enter a name for your hero.");
             string log = Log(() => Play.Run("call _ProSelect OnBtnCreate", "wait 1"));
@@ -154,10 +153,13 @@ public class StartTests
             // a talk step ends on a tap anywhere, a hand step only on its own button
             Play.Run("call UI_Guide OnBtnNext", "wait 1", "call UI_Guide OnBtnNext");
             Assert.Equal(11001, CsharpSingleton<GuideAgent>.Instance.CurrentGuide);
-            Assert.True(CsharpSingleton<GuideAgent>.Instance.EndGuide("MainCity", "Battle"));
+            Play.Tap("zhucheng_fuben"); // the dungeon building: the world map opens
+            Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl") != null), "the world map opens");
             Assert.Equal(0, CsharpSingleton<GuideAgent>.Instance.CurrentGuide);
             Assert.Equal("{11000}{11001}", PlayerData.Instance.GetExtraData(1));
             Assert.Null(Play.Find("UI_Guide/m_Guide"));
+            Play.Run("call UI_WorldMapControl OnReturnBtnClick");
+            Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "back to the city");
         }
         finally { BackToSampleRole(); }
     }
@@ -173,6 +175,11 @@ public class StartTests
         Assert.Equal(0, PlayerPrefs.GetInt("ProjectS_Sound"));
         Assert.False(PSAudioController.isOpenSound);
         Assert.Equal(0f, NGUITools.soundVolume);
+        // the lunch reminder is set off without a save: quitting writes it for the next start
+        Play.Run("call MainSetting OnToggleLuanchAction false");
+        Assert.False(Program.Run("quit"));
+        Assert.Contains("\"ProjectS_Luanch\":\"1\"", File.ReadAllText(Path.Combine(EngineHost.PersistentDataPath, "PlayerPrefs.json")));
+        Play.Run("call MainSetting OnToggleLuanchAction true");
         Play.Run("call MainSetting OnReturnLogin");
         Assert.Equal("Return to the login screen?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonNo", "wait 1");
