@@ -23,6 +23,7 @@ public static class Program
     {
         { "UI_Embattle", "UI_EmbattleControl" },
         { "UI_HeroArray", "UI_FasetSetArry" },
+        { "UI_FastSetArry", "UI_FasetSetArry" },
         { "UI_Gacha", "UI_GachaControl" },
         { "UI_Chat", "UIChat" },
         { "UI_FirstPayAward", "UI_FirstPay" },
@@ -39,6 +40,7 @@ public static class Program
         { "UI_Bag", new[] { "m_UIDesc", "m_UIDescPanel/m_UIDesc/m_LabelPrice" } },
         { "UI_Achievement", new[] { "_Grid", "_AwardGrid" } },
         { "UI_Star", new[] { "m_GoldNum", "m_MatNum", "m_HeroNum" } },
+        { "UI_Activity", new[] { "_ActivityGrid", "_ActivityGroupBuy", "_ActivityJJCGrid", "_ActivityGridNoTime", "m_LabelTittle" } },
     };
 
     // UI scene -> an icon list of its form that its prefab fills, and how many icons the prefab holds
@@ -47,6 +49,10 @@ public static class Program
         { "UI_Sign", ("m_ItemList", 31) },
         { "UI_Task", ("m_RewardIcons", 3) },
     };
+
+    // forms built asleep (and those with an icon list), so that their Awake and OnEnable find what the host gives them below, as they find
+    // it in the prefab; UIManager wakes them
+    static readonly Type[] Asleep = { typeof(UI_Arena), typeof(UI_Siege), typeof(UI_Mail), typeof(UI_BossRainTeam), typeof(UI_Bag), typeof(UI_Handbookinger) };
 
     // the private fields that a prefab fills
     const System.Reflection.BindingFlags F = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
@@ -81,6 +87,7 @@ public static class Program
         new GameObject("SceneStart").AddComponent<SceneStart>();
         Panel(new GameObject("SceneCommon").AddComponent<SceneCommon>(), "m_Loading");
         SceneCommon.Instance.Hide(); // its pop-ups start hidden, as in its prefab
+        Templates(SceneCommon.Instance);
         // the set bonus pop-up holds its set panels
         Component sets = (Component)Field(SceneCommon.Instance, "_EquipeSet").GetValue(SceneCommon.Instance);
         Slots(sets, "_listIcons", 2);
@@ -137,43 +144,39 @@ public static class Program
     {
         (string field, int count) icons;
         UIForm ui = null;
-        if (FormLists.TryGetValue(flag.ToString(), out icons))
+        if (FormLists.ContainsKey(flag.ToString()) || Asleep.Contains(form))
         {
-            // built asleep, so that its Awake and OnEnable find the icons, as they do in the prefab; UIManager wakes it
             GameObject go = new GameObject(form.Name);
             go.SetActive(false);
             ui = (UIForm)go.AddComponent(form);
-            var items = (List<ItemIcon>)form.GetField(icons.field, F).GetValue(ui);
-            for (int i = 0; i < icons.count; i++)
-            {
-                ItemIcon icon = new GameObject(icons.field + i).AddComponent<ItemIcon>();
-                icon.transform.SetParent(go.transform, false);
-                items.Add(icon);
-            }
-        }
-        else if (form == typeof(UI_Arena))
-        {
-            // built asleep too: the arena's root reads on OnEnable the five line-up heads and marks that the prefab lays out
-            GameObject go = new GameObject(form.Name);
-            go.SetActive(false);
-            ui = (UIForm)go.AddComponent(form);
-            Component root = (Component)Field(ui, "m_ArenaRoot").GetValue(ui);
-            Slots(root, "_HerosIcon", 5);
-            Slots(root, "m_lstZhuIcon", 5);
-        }
-        else if (form == typeof(UI_Siege))
-        {
-            // built asleep too: the siege's prayer panel starts hidden, before its prayers arrive; it holds an icon for each of its three
-            GameObject go = new GameObject(form.Name);
-            go.SetActive(false);
-            ui = (UIForm)go.AddComponent(form);
-            ui.transform.Find("_PraySkill").gameObject.SetActive(false);
-            Slots(ui.transform.Find("_PraySkill").GetComponent<UI_SiegeParySkill>(), "_PraySkillIcons", 3);
         }
         else yield return form;
         ui = ui ?? (UIForm)UnityEngine.Object.FindObjectOfType(form);
         typeof(UIForm).GetField("m_UIID", F).SetValue(ui, flag);
         CsharpSingleton<UIManager>.Instance.RegisterUI(flag, ui);
+        if (FormLists.TryGetValue(flag.ToString(), out icons))
+        {
+            var items = (List<ItemIcon>)form.GetField(icons.field, F).GetValue(ui);
+            for (int i = 0; i < icons.count; i++)
+            {
+                ItemIcon icon = new GameObject(icons.field + i).AddComponent<ItemIcon>();
+                icon.transform.SetParent(ui.transform, false);
+                items.Add(icon);
+            }
+        }
+        // the arena's root reads on OnEnable the five line-up heads and marks that the prefab lays out
+        if (ui is UI_Arena)
+        {
+            Component root = (Component)Field(ui, "m_ArenaRoot").GetValue(ui);
+            Slots(root, "_HerosIcon", 5);
+            Slots(root, "m_lstZhuIcon", 5);
+        }
+        // the siege's prayer panel starts hidden, before its prayers arrive; it holds an icon for each of its three
+        if (ui is UI_Siege)
+        {
+            ui.transform.Find("_PraySkill").gameObject.SetActive(false);
+            Slots(ui.transform.Find("_PraySkill").GetComponent<UI_SiegeParySkill>(), "_PraySkillIcons", 3);
+        }
         string[] panels;
         if (FormPanels.TryGetValue(flag.ToString(), out panels))
             foreach (string path in panels)
@@ -202,6 +205,8 @@ public static class Program
             }).ToArray());
             Slots(embattle, "ItemList", 8);
             Slots(embattle, "m_lstEquiMark", 8);
+            // the list of all heroes starts hidden until a place is picked
+            ((Component)Field(embattle, "m_AllHero").GetValue(embattle)).gameObject.SetActive(false);
             // the jewel panel starts hidden until a jewel is picked, and holds one cost icon with its label
             Component jewelPanel = (Component)Field(embattle, "_JewelStrength").GetValue(embattle);
             jewelPanel.gameObject.SetActive(false);
@@ -255,10 +260,18 @@ public static class Program
                     EngineHost.Call(equip.gameObject, "OnToggleClick", "true");
                 });
         }
-        // the money gacha's NPC model carries its animations
+        // the line-up form (heroes' and fast line-up): five line-up places, eight equipment slots with their marks
+        if (ui is UI_FasetSetArry)
+        {
+            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" })
+                Slots(ui, list, 5);
+            Slots(ui, "ItemList", 8);
+            Slots(ui, "m_lstEquiMark", 8);
+        }
+        // the gacha's NPC models carry their animations
         if (ui is UI_GachaControl)
         {
-            ui.transform.Find("_NPCMoney").gameObject.AddComponent<Animation>();
+            foreach (string npc in new[] { "_NPCMoney", "_NPCDiamond" }) ui.transform.Find(npc).gameObject.AddComponent<Animation>();
             // each draw's camera clip is named and its pendant carries its Animation, which it looks up on Awake
             foreach (GachaPendentControl draw in ui.GetComponentsInChildren<GachaPendentControl>(true)) draw.StrCameraAnimtionName = "Take 001";
             foreach (GachaPendent pendent in ui.GetComponentsInChildren<GachaPendent>(true))
@@ -313,19 +326,18 @@ public static class Program
         if (ui is UI_Mail)
         {
             foreach (UI_MailContainer mails in ui.GetComponentsInChildren<UI_MailContainer>(true))
-            {
                 Field(mails, "_mail").SetValue(mails, ui);
-                mails.OnInit();
-            }
             UI_MailRead read = ui.GetComponentsInChildren<UI_MailRead>(true)[0];
             Field(read, "_Mail").SetValue(read, ui);
             Field(read, "_MailWrite").SetValue(read, Field(ui, "_MailWrite").GetValue(ui));
         }
         // the level look-up's swipe rewards refer to the form's own look-up, as in its prefab (not a second one that also answers the fight request);
-        // the look-up shows its sweep's result in that same panel
+        // the look-up shows its sweep's result in that same panel, which starts hidden with its mystery shop button
         if (ui is UI_Ectype)
         {
             Component swipe = (Component)Field(ui, "m_SwipeRewards").GetValue(ui), lookup = (Component)Field(ui, "m_Lookup").GetValue(ui);
+            swipe.gameObject.SetActive(false);
+            ((GameObject)Field(swipe, "_ShopBtnGo").GetValue(swipe)).SetActive(false);
             UnityEngine.Object.Destroy(((Component)Field(swipe, "_LevelLookUp").GetValue(swipe)).gameObject);
             Field(swipe, "_LevelLookUp").SetValue(swipe, lookup);
             UnityEngine.Object.Destroy(((Component)Field(lookup, "_Reward").GetValue(lookup)).gameObject);
@@ -414,6 +426,12 @@ public static class Program
             Slots(feast, "m_lstToggleTip", 3);
             Component grid = (Component)Field(feast, "_Grid").GetValue(feast);
             Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", F).GetValue(grid), "m_lstAwardIcon", 4);
+            // an event's row holds an icon for each of up to five awards
+            foreach (string list in new[] { "_ActivityGrid", "_ActivityGroupBuy", "_ActivityJJCGrid", "_ActivityGridNoTime" })
+            {
+                Component rows = (Component)Field(ui, list).GetValue(ui);
+                Slots((Component)rows.GetType().BaseType.GetField("itemPrefab", F).GetValue(rows), "_ListItemIcons", 5);
+            }
         }
         // the task screen's tabs: the prefab wires each toggle to its handler with its state
         UI_Task task = ui as UI_Task;
@@ -506,6 +524,22 @@ public static class Program
                 UIToggle tab = bag.transform.Find("_ContainerTypeToggle" + i).GetComponent<UIToggle>();
                 EventDelegate.Add(tab.onChange, () => bag.OnToggleChange(tab, index));
             }
+        // the bag's exp feeding refers to the bag; its two hero-type toggles (masters 1, retinues 2) are wired to OnHeroTypeToggleChange
+        if (bag != null)
+        {
+            UI_BagEatExpWater eat = (UI_BagEatExpWater)Field(bag, "_EatExpWater").GetValue(bag);
+            Field(eat, "_Bag").SetValue(eat, bag);
+            foreach ((string name, int type) in new[] { ("_ToggleMaster", 1), ("_ToggleRetinue", 2) })
+            {
+                UIToggle toggle = new GameObject(name).AddComponent<UIToggle>();
+                toggle.transform.SetParent(eat.transform, false);
+                EventDelegate.Add(toggle.onChange, () => eat.OnHeroTypeToggleChange(toggle.value, type));
+            }
+        }
+        // the race's entry page holds an icon for each of the day's five pets
+        if (ui is UI_Handbookinger)
+            Slots((Component)Field(ui, "m_HandbookingerEnter").GetValue(ui), "m_lstIcon", 5);
+        Templates(ui);
     }
 
     // The profession panel stands beside the camp panel (which hides itself on confirming) and starts hidden.
@@ -519,7 +553,11 @@ public static class Program
         Field(battleInit, "_cgInfo").SetValue(battleInit, null);
         init.SetActive(true);
         yield return typeof(UI_CreateRole);
-        Transform select = UnityEngine.Object.FindObjectOfType<UI_CreateRole>().transform.Find("_ProSelect");
+        UI_CreateRole form = UnityEngine.Object.FindObjectOfType<UI_CreateRole>();
+        // each camp's marks sit in a group of their own, which the other camp's choice hides
+        Panel(form, "_SpriteLMMarks");
+        Panel(form, "_SpriteBLMarks");
+        Transform select = form.transform.Find("_ProSelect");
         select.SetParent(null, false);
         select.gameObject.SetActive(false);
         // the stand-in fills parts two levels deep: the profession grid gets its own parts here
@@ -527,9 +565,11 @@ public static class Program
         grid.transform.SetParent(select, false);
         UnityEngine.Object.Destroy(select.Find("_GridToggles").gameObject);
         typeof(UI_ProfessionSlect).GetField("_GridToggles", F).SetValue(select.GetComponent<UI_ProfessionSlect>(), grid);
+        Templates(form);
+        Templates(select);
     }
 
-    // The city's camera rig holds its Camera in a child; MainCity looks the rig up on Awake. The settings panel is open.
+    // The city's camera rig holds its Camera in a child; MainCity looks the rig up on Awake.
     static IEnumerable<Type> MainCityScene()
     {
         yield return typeof(MainCityCamera);
@@ -543,10 +583,24 @@ public static class Program
         Panel(city, "m_LabelOnlineTimeAward");
         Panel(city, "m_GuildBossTip");
         yield return typeof(MainSetting);
+        // its head picker starts hidden
+        MainSetting setting = UnityEngine.Object.FindObjectOfType<MainSetting>();
+        GameObject heads = (GameObject)Field(setting, "m_IconSwitch").GetValue(setting);
+        heads.SetActive(false);
+        heads.AddComponent<HeadIconSelect>();
+        // the player's head (its tap opens the settings, which start hidden), VIP and guide buttons
+        GameObject player = new GameObject("PlayerIcon");
+        player.SetActive(false);
+        PlayerIcon icon = player.AddComponent<PlayerIcon>();
+        UnityEngine.Object.Destroy((GameObject)Field(icon, "m_Setting").GetValue(icon));
+        Field(icon, "m_Setting").SetValue(icon, setting.gameObject);
+        player.SetActive(true);
         // the GM command panel stands in the city, hidden
         GameObject gm = new GameObject("UI_GMCmd");
         gm.SetActive(false);
         gm.AddComponent<UI_GMCmd>();
+        Templates(setting);
+        Templates(gm.transform);
     }
 
     // The battle camera of a fight scene; the race's camera runs in race mode.
@@ -631,14 +685,15 @@ public static class Program
         start.SetActive(true);
         yield return typeof(PSRaceControl);
         yield return typeof(PSRaceUIControl);
+        Templates(UnityEngine.Object.FindObjectOfType<PSRaceUIControl>());
     }
 
-    // The battle form: its challenge panel and the name plate that it copies start hidden in its prefab.
+    // The battle form: its challenge panel, the name plate that it copies and the dungeons' settlement start hidden in its prefab.
     static IEnumerable<Type> BattleUI()
     {
         yield return typeof(UI_BattleControl);
         UI_BattleControl ui = UnityEngine.Object.FindObjectOfType<UI_BattleControl>();
-        foreach (string field in new[] { "_battleChallenge", "_PlayerName" }) ((Component)Field(ui, field).GetValue(ui)).gameObject.SetActive(false);
+        foreach (string field in new[] { "_battleChallenge", "_PlayerName", "_BatteSettlementEctype" }) ((Component)Field(ui, field).GetValue(ui)).gameObject.SetActive(false);
         // the challenge panel's three skill icons are laid out in the prefab
         Slots((Component)Field(ui, "_battleChallenge").GetValue(ui), "_ListSkillsIcons", 3);
         // the raid settlement's other members: four heads with their dkp, laid out in the prefab
@@ -698,6 +753,16 @@ public static class Program
             go.transform.SetParent(owner.transform, false);
             list.Add(type == typeof(GameObject) ? (object)go : go.AddComponent(type));
         }
+    }
+
+    // A loop grid's template row (itemPrefab) is a prefab, out of the scene: only its copies, awake as they are made, are rows.
+    static void Templates(Component root)
+    {
+        Transform prefabs = Resources.Load<GameObject>("LoopGridItems").transform;
+        foreach (MonoBehaviour grid in root.GetComponentsInChildren<MonoBehaviour>(true))
+            for (Type t = grid.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(UI_LoopGrid<,>))
+                    ((Component)t.GetField("itemPrefab", F).GetValue(grid))?.transform.SetParent(prefabs, false);
     }
 
     // A widget that the code shows and hides through its parent (SetParentActiveEx) sits in a panel of its own in the prefab.

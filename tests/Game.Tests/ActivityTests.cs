@@ -71,13 +71,14 @@ public class ActivityTests
     public void CodeAwardRightShowsItsDropsWrongShowsItsTip()
     {
         Play.InCity();
-        Play.Run("call MainSetting/m_CodeAward OnBtnReturn", "call MainSetting BtnCDKey", "type MainSetting/m_InputCDKey GOODCODE", "call MainSetting BtnYesOnCDKeyPage");
+        Play.Run("click PlayerIcon", "call MainSetting/m_CodeAward OnBtnReturn", "call MainSetting BtnCDKey", "type MainSetting/m_InputCDKey GOODCODE", "call MainSetting BtnYesOnCDKeyPage");
         Assert.True(Play.Until(() => Play.Find("MainSetting/m_CodeAward") != null), "a right code shows its award");
         Play.Run("call MainSetting/m_CodeAward OnBtnReturn", "wait 1");
         server::Program.Push("msgAckCodeAward", "{\"result\":\"eResult_Error_Invalid\"}");
         string tip = DataLoad.Instance.GetClientTips("MainSetting7");
         Assert.True(Play.Until(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<UILabel>(), l => l.text == tip)), "a wrong code shows its tip");
         Assert.Null(Play.Find("MainSetting/m_CodeAward"));
+        Play.Run("call MainSetting OnClose");
     }
 
     [Fact]
@@ -130,7 +131,7 @@ public class ActivityTests
     {
         Play.InCity();
         int diamond = (int)PlayerData.Instance.Diamond;
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Pay, true); // PlayerIcon's VIP button
+        Play.Run("call PlayerIcon OnBtnVip");
         Assert.True(Shown("UI_Pay"));
         const string vip = "UI_Pay/m_VipManager/m_VipNormal";
         Assert.Equal("VIP1", Play.Get<UILabel>(vip + "/_LabelCenterLv1").text);
@@ -157,7 +158,7 @@ public class ActivityTests
     public void VipPackIsClaimedOnceThenRefused()
     {
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Pay, true);
+        Play.Run("call PlayerIcon OnBtnVip");
         Assert.True(Shown("UI_Pay"));
         const string cell = "UI_Pay/m_VipManager/m_VipNormal/_VipAwards/_Grid/itemParent/itemPrefab(Clone)";
         Play.Run("call UI_Pay/m_VipManager/m_VipNormal OnBtnVipPackage");
@@ -271,11 +272,14 @@ public class ActivityTests
     {
         Play.InCity();
         long now = DateTimeOffset.Now.ToUnixTimeSeconds();
-        server::Program.Push("msgNotifyEvent", "{\"event\":[{\"ID\":7,\"type\":\"EventType_TotalLogin\",\"name\":\"Log in daily\",\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + ",\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":" + (now + 86400) + "}]}");
+        server::Program.Push("msgNotifyEvent", "{\"event\":[{\"ID\":7,\"type\":\"EventType_TotalLogin\",\"name\":\"Log in daily\",\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + ",\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":" + (now + 86400)
+            + ",\"bin\":{\"eventAward\":[{\"ID\":1,\"check\":[{\"type\":\"CheckType_Login\",\"value\":1}],\"awardItem\":{\"drop\":[{\"id\":10001,\"num\":1}]}}]}}]}");
         Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(7)));
         Play.Run("call MainCity OnBtnActivity");
         Assert.True(Shown("UI_Activity"));
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Activity/_GridGroup/m_ActivityToggle(Clone)/_LabelToggle")?.text == "Log in daily"), "the event's tab");
+        Play.Run("call UI_Activity/_GridGroup/m_ActivityToggle(Clone) OnToggle true");
+        Assert.True(Play.Find("UI_Activity/_ActivityGridPanel/_ActivityGrid/itemParent/itemPrefab(Clone)/_ListItemIcons[0]")?.GetComponent<ItemIcon>().ItemId == 10001, "its award row");
         Play.Run("call UI_Activity/_GridGroup/_VipToggle(Clone) OnVipToggleClick True");
         Assert.Equal("VIP 2 pack", Play.Get<UILabel>("UI_Activity/_VipPackage/_Grid/itemParent/itemPrefab(Clone)/_LableName")?.text);
         Close("UI_Activity", "OnBtnClose");

@@ -10,6 +10,16 @@ public class BattleModeTests
 
     static string Text(string path) => Play.Get<UILabel>(path).text;
 
+    // the look-up of a level of the world map's chapter (the map entered from the city)
+    static void LookUp(int level)
+    {
+        if (Play.Find("UI_WorldMapControl") == null) Play.Run("call MainCity OnMainLandClick");
+        Assert.True(Play.Until(() => Play.Find(Map + "_ListLevelIcons[" + level + "]") != null, 30), "the world map opens");
+        Play.Run("wait 1", "call " + Map + "_ListLevelIcons[" + level + "] OnBtnLevelMap");
+        Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the level look-up opens");
+        Play.Run("wait 1");
+    }
+
     static void ToCity()
     {
         Assert.True(Play.Until(() => Object.FindObjectOfType<MainCity>() != null), "the main city opens");
@@ -38,19 +48,22 @@ public class BattleModeTests
         ToCity();
     }
 
-    // Job 13: the level look-up; a sweep needs three stars, then a ticket (else it offers to buy); a bought sweep shows its result.
+    // Job 13: the level look-up; a sweep needs three stars, then a ticket (else it offers to buy); a bought sweep shows its result (not
+    // before). Job 12: the look-up's fast line-up stands in for it while open.
     [Fact]
     public void LevelLookUpSweepNeedsThreeStarsThenATicketAndShowsItsResult()
     {
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(1002, 1, EctypeParam.enumComeFrom.WorldMap));
-        Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the look-up opens");
-        Play.Run("wait 0.2");
+        LookUp(1);
         Assert.Equal("Mage Tower", Text("UI_Ectype/m_Lookup/_LevelName"));
         Play.Run("call UI_Ectype/m_Lookup OnBtnSwip1");
         Assert.Null(Play.Find("SceneCommon/m_MessageBoxYesNo"));
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(1001, 3, EctypeParam.enumComeFrom.WorldMap));
-        Play.Run("wait 0.2", "call UI_Ectype/m_Lookup OnBtnSwip1");
+        Play.Run("call UI_Ectype OnBtnClose");
+        LookUp(0);
+        Assert.Null(Play.Find("UI_Ectype/m_SwipeRewards"));
+        Play.Run("call UI_Ectype/m_Lookup FastSetFormation");
+        Assert.True(Play.Until(() => Play.Find("UI_FasetSetArry") != null && Play.Find("UI_Ectype") == null), "the fast line-up");
+        Play.Run("call UI_FasetSetArry OnBtnClose", "wait 0.2", "call UI_Ectype/m_Lookup OnBtnSwip1");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxYesNo"));
         Assert.Equal("Buy 1 sweeps for 1 diamonds?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
@@ -59,6 +72,8 @@ public class BattleModeTests
         Assert.Single(Play.Find("UI_Ectype/m_SwipeRewards/_Grid").GetComponentsInChildren<UI_SwipeRewardIcon>());
         Play.Run("call UI_Ectype OnBtnClose");
         Assert.Null(Play.Find("UI_Ectype"));
+        Play.Run("call UI_WorldMapControl OnReturnBtnClick");
+        ToCity();
     }
 
     // Job 14: the battle screen counts down the dungeon's time, shows the master's level and the damage dealt as numbers, takes the
@@ -69,9 +84,8 @@ public class BattleModeTests
     {
         const string Battle = "UI_BattleControl/", Timer = Battle + "_BatterTimer/_labelCommonTime", Lost = Battle + "_BatteSettlementEctype/";
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(1001));
-        Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the level look-up opens");
-        Play.Run("wait 1", "call UI_Ectype/m_Lookup OnBtnChallenge");
+        LookUp(0);
+        Play.Run("call UI_Ectype/m_Lookup OnBtnChallenge");
         Assert.True(Play.Until(() => Play.Find(Timer) != null && Text(Timer).StartsWith("01:2"), 30), "the dungeon's 90 s count down");
         Assert.Equal("12", Text(Battle + "_MasterIcon/m_LevelLabel"));
         Assert.True(Play.Until(() => Object.FindObjectsOfType<UI_DamageNum>().Any(d => d.mLabel.text.StartsWith("right-")), 60), "a hit on a monster shows its damage");
@@ -205,16 +219,33 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_Encounter"));
     }
 
-    // Job 19: the guild's raid teams arrive as a list; joining one asks first and opens the team with its members; a full team is
-    // refused; once kicked, neither a new team nor a join is allowed until the kick's cool-down ends, and a team's name must fit.
+    // Job 19: in raid hours the raid boss's look-up asks for the guild's raid teams, and their list opens the screen; joining one asks
+    // first and opens the team with its members; a full team is refused; once kicked, neither a new team nor a join is allowed until the
+    // kick's cool-down ends, and a team's name must fit.
     [Fact]
     public void RaidTeamsListJoinAndTheKickCoolDown()
     {
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_GuildBossRaid);
-        Assert.True(Play.Until(() => Play.Find("UI_BossRainTeam/m_GuildBossLst") != null), "the raid teams open");
-        server::Program.Push("NotifyGuldBossTeamList", "{\"lst_team\":[{\"team_id\":1,\"team_name\":\"Alice Raid\",\"leader_id\":3004,\"userdata\":["
-            + "{\"charinfo\":{\"charid\":3004,\"name\":\"Alice\",\"level\":20,\"head\":1},\"pro_info\":{\"pro\":1001,\"level\":20}}]}]}");
+        GuildData guild = CsharpSingleton<GuildData>.Instance;
+        System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
+        int level = guild.GuildLevel;
+        try
+        {
+            server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(12).AddMinutes(30)).ToUnixTimeSeconds() + "}");
+            server::Program.Push("msgNotifyGuildBossInfo", "{\"guild_boss\":{\"ectype_id\":20001}}");
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12 && guild.Boss.ectype_id == 20001), "raid hours, the boss");
+            guild.GuildLevel = 5; // the raid's guild level
+            Play.Run("call MainCity OnBtnGuildBoss", "wait 1", "call UI_GuildNestLookup BtnTeam", "wait 0.5");
+            // the server's list answers the request
+            server::Program.Push("NotifyGuldBossTeamList", "{\"lst_team\":[{\"team_id\":1,\"team_name\":\"Alice Raid\",\"leader_id\":3004,\"userdata\":["
+                + "{\"charinfo\":{\"charid\":3004,\"name\":\"Alice\",\"level\":20,\"head\":1},\"pro_info\":{\"pro\":1001,\"level\":20}}]}]}");
+            Assert.True(Play.Until(() => Play.Find("UI_BossRainTeam/m_GuildBossLst") != null), "the raid teams open");
+        }
+        finally
+        {
+            DateTimeHelper.Now = System.DateTime.Now + offset; // the clock the other tests run on
+            guild.GuildLevel = level;
+        }
         UI_BossRainIcon team = null;
         Assert.True(Play.Until(() => (team = Play.Find("UI_BossRainTeam").GetComponentsInChildren<UI_BossRainIcon>().FirstOrDefault(i => i.transform.Find("_LabelName").GetComponent<UILabel>().text == "Alice Raid")) != null), "the team is listed");
         Assert.Equal("[4eff00]1[-]/[ff2400]10[-]", Text("UI_BossRainTeam/m_GuildBossLst/m_LabelMaxTeam"));

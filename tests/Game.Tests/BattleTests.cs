@@ -3,15 +3,18 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Part 5: the battle and its rules (job 14), run in dungeon 1001 as the chapter screen enters it.
+// Part 5: the battle and its rules (job 14), run in dungeon 1001 as the world map's chapter enters it.
 public class BattleTests
 {
     clientmsg.msgFightEndRes end;
 
-    // The chapter screen's level look-up, its challenge button; then the dungeon scene with both sides in place.
-    static void EnterDungeon(int ectype = 1001)
+    // From the city the world map, a level of its chapter (1001 first, 1002 next), its look-up's challenge button; then the dungeon scene
+    // with both sides in place.
+    static void EnterDungeon(int level = 0)
     {
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(ectype));
+        Play.Run("call MainCity OnMainLandClick");
+        Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl/_mapEctype/_ListLevelIcons[" + level + "]") != null, 30), "the world map opens");
+        Play.Run("wait 1", "call UI_WorldMapControl/_mapEctype/_ListLevelIcons[" + level + "] OnBtnLevelMap");
         Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the level look-up opens");
         Play.Run("wait 1", "call UI_Ectype/m_Lookup OnBtnChallenge");
         Assert.True(Play.Until(() => Side(true) != null && Side(false) != null, 30), "the dungeon scene puts up both sides");
@@ -109,6 +112,7 @@ public class BattleTests
         MessageHandler<clientmsg.msgPVPFightEndRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgPVPFightEndRes += h;
         Assert.True(Play.Until(() => res != null && Play.Get<UILabel>("UI_BattleControl/_BatterSettlementArena/_LabelNewRank")?.text == "5", 60), "the settlement shows the new rank");
+        Assert.Null(Play.Find("UI_BattleControl/_BatteSettlementEctype")); // the dungeons' settlement stays hidden
         MessageDispatcher.msgPVPFightEndRes -= h;
         Assert.True(won == true && arena.listRightRole.All(r => !r.Valid()) && arena.listLeftRole.Any(r => r.Valid()), "the rival's side fell");
         Play.Run("call UI_BattleControl/_BatterSettlementArena OnBtnReturn");
@@ -122,7 +126,7 @@ public class BattleTests
     public void SpecialDungeonsHelperComesInAtItsGroupAndLeavesAfter()
     {
         Play.InCity();
-        EnterDungeon(1002);
+        EnterDungeon(1);
         PSBattleRole helper = CsharpSingleton<PSEctypeCommon>.Instance.listLeftRole.FirstOrDefault(r => r != null && r.fightInfo.roleType == RoleType.Helper);
         Assert.NotNull(helper);
         Assert.True(PlayerData.Instance.RetinueList.ContainsKey(1002), "the helper is forged from the job table");
@@ -132,17 +136,28 @@ public class BattleTests
         Assert.False(PlayerData.Instance.RetinueList.ContainsKey(1002), "it leaves the retinue");
     }
 
-    // Job 20: the pet race from the city's entrance, the server's clock at noon (race hours) and the day's five pets from the
-    // seed: watching loads the race scene, the pets run their table events until all are home, and the result shows the rank
-    // of the pet bet on; closing it leads back to the pets' screen.
+    // Job 20: the pet race from the city's entrance and the day's five pets from the seed: before race hours (the server's clock
+    // at 8) a pet of the entry page is bet on; at noon (race hours) watching loads the race scene, the pets run their table events
+    // until all are home, and the result shows the rank of the pet bet on; closing it leads back to the pets' screen.
     [Fact]
     public void PetRaceRunsUntilEveryPetIsHomeAndShowsTheBetsRank()
     {
         Play.InCity();
         System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
-        Assert.True(server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(12)).ToUnixTimeSeconds() + "}"));
+        Assert.True(server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(8)).ToUnixTimeSeconds() + "}"));
         try
         {
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 8), "before race hours");
+            Play.Run("call MainCity OnBtnPetRace");
+            const string Enter = "UI_Handbookinger/m_HandbookingerEnter";
+            Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.dicRacePet.Count == 5 && Play.Find("UI_Handbookinger") != null), "the day's pets arrive");
+            Play.Run("call UI_Handbookinger WatchPlayer");
+            Assert.Equal("Bob", Play.Get<UILabel>(Enter + "/m_LabelTittle").text); // the entry page's first by rank
+            // the fourth by rank is Dee's, race index 5
+            Play.Run("click " + Enter + "/m_lstIcon[3]", "call " + Enter + " BtnChoosePetDown", "call UI_Handbookinger/m_HandbookingerPetLookUp BtnDownYes");
+            Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.betMineIndex == 5), "the bet");
+            Play.Run("call UI_Handbookinger Close", "wait 1");
+            Assert.True(server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(12)).ToUnixTimeSeconds() + "}"));
             Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12), "the server's clock");
             Play.Run("call MainCity OnBtnPetRace");
             Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.dicRacePet.Count == 5 && Play.Find("UI_Handbookinger") != null), "the day's pets arrive");

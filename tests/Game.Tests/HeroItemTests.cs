@@ -6,9 +6,9 @@ using Xunit;
 // Part 6: the screens of heroes, bag, equipment, jewels, amulets, pets, gacha and formation (jobs 5 to 12).
 public class HeroItemTests
 {
-    static void Open(UIFlag flag, object exData = null)
+    static void Open(UIFlag flag, object exData = null, string tap = null)
     {
-        SceneCommon.Instance.OpenUI(flag, exData);
+        if (tap != null) Play.Run(tap); else SceneCommon.Instance.OpenUI(flag, exData);
         Assert.True(Play.Until(() => CsharpSingleton<UIManager>.Instance.GetShowUIFrom()?.UIID == flag), flag + " opens");
         Play.Run("wait 1");
     }
@@ -17,6 +17,13 @@ public class HeroItemTests
     static bool Tip(string key) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == key), 1);
 
     static bool Shows(string root, string text) => EngineHost.Find(root).GetComponentsInChildren<UILabel>().Any(l => l.text == text);
+
+    // the bag from the city: its All tab shows an icon for each item that it counts
+    static void OpenBag()
+    {
+        Open(UIFlag.UI_Bag, tap: "call MainCity OnBtnBag");
+        Assert.StartsWith("[02fe6b]" + Play.Find("UI_Bag/_Grid/itemParent").GetComponentsInChildren<ItemIcon>().Length + "[-]", Play.Get<UILabel>("UI_Bag/m_LabelNum").text);
+    }
 
     // the bag's icon of a slot, clicked as its button fires
     static void ClickSlot(int slot)
@@ -45,7 +52,7 @@ public class HeroItemTests
     public void BagSellBringsCoinsBackAndKeepsUntradeable()
     {
         Play.InCity();
-        Open(UIFlag.UI_Bag);
+        OpenBag();
         ClickSlot(1);
         Assert.True(Shows("UI_Bag/m_UIDescPanel", "Exp Potion"), "the slot shows its table name");
         Play.Run("call UI_Bag/m_UIDescPanel/m_UIDesc OnSell", "wait 0.5", "call SceneCommon/m_MessageBoxItemYesNo OnButtonYes");
@@ -64,7 +71,7 @@ public class HeroItemTests
     public void BagComposeSendsTheSlotAndStopsShortOfFragments()
     {
         Play.InCity();
-        Open(UIFlag.UI_Bag);
+        OpenBag();
         clientmsg.msgUserOperateItemRes res = null;
         MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgUserOperateItemRes += h;
@@ -93,7 +100,7 @@ public class HeroItemTests
     public void GachaDrawsOnceAndTenTimesAndAsksForGold()
     {
         Play.InCity();
-        Open(UIFlag.UI_Gacha);
+        Open(UIFlag.UI_Gacha, tap: "call MainCity OnGachaClick");
         Play.Run("call UI_GachaControl OnMoneyClick", "wait 0.5", "call UI_GachaControl OnGachaTenClick", "wait 0.5");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
         Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo", "call UI_GachaControl OnGachaOneClick");
@@ -102,6 +109,8 @@ public class HeroItemTests
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 100000));
         Play.Run("call UI_GachaControl OnBtnHideItem", "call UI_GachaControl OnGachaTenClick", "wait 0.5", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => Shows("UI_GachaControl", "Iron Ore"), 15), "the ten draw is shown");
+        Play.Run("call UI_GachaControl OnBtnHideItem", "call UI_GachaControl OnDiamondClick", "wait 0.5", "call UI_GachaControl OnGachaOneClick");
+        Assert.True(Play.Until(() => Shows("UI_GachaControl", "Iron Ore"), 15), "the diamond draw is shown");
         SeedCoins();
         Play.Run("call UI_GachaControl OnCloseClick", "wait 1");
     }
@@ -134,12 +143,12 @@ public class HeroItemTests
     public void FormationTakesAHeroOffAndPutsItBack()
     {
         Play.InCity();
-        Open(UIFlag.UI_Embattle, new EmbattleOpenData(true, -1, 0));
+        Open(UIFlag.UI_Embattle, tap: "call MainCity OnHeroArrayClick");
         var team = PlayerData.Instance.EctypeArray;
         Assert.Equal(5, team[1].HeroIndex);
         // picking the hero already in place takes it off; on the empty place it goes back
         Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl OnEmbattle 5");
-        Assert.True(Play.Until(() => !team.ContainsKey(1)), "the Mage leaves the team");
+        Assert.True(Play.Until(() => !team.ContainsKey(1) && Play.Find("UI_EmbattleControl/m_ChangeHerolst") == null), "the Mage leaves the team, the pick list closes");
         Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl OnEmbattle 5");
         Assert.True(Play.Until(() => team.ContainsKey(1) && team[1].HeroIndex == 5), "the Mage is back");
         Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
@@ -148,7 +157,7 @@ public class HeroItemTests
     public void BagExpPotionFeedsAHeroOnATap()
     {
         Play.InCity();
-        Open(UIFlag.UI_Bag);
+        OpenBag();
         clientmsg.msgUserOperateItemRes res = null;
         MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgUserOperateItemRes += h;
@@ -156,8 +165,7 @@ public class HeroItemTests
         Play.Run("call UI_Bag OnUseClick", "wait 0.5");
         UI_BagEatExpWater eat = Play.Get<UI_BagEatExpWater>("UI_Bag/_EatExpWater");
         Assert.True(eat.gameObject.activeInHierarchy);
-        eat.OnHeroTypeToggleChange(true, 2);
-        Play.Run("wait 0.5");
+        Play.Run("click UI_Bag/_EatExpWater/_ToggleRetinue", "wait 0.5");
         HeroHeadIcon mage = eat.GetComponentsInChildren<HeroHeadIcon>().First(i => i.Index == 5);
         Assert.True(EngineHost.Call(mage.gameObject, "OnPress", "true") && EngineHost.Call(mage.gameObject, "OnPress", "false"));
         Assert.True(Play.Until(() => res != null));
@@ -165,7 +173,9 @@ public class HeroItemTests
         Assert.Equal(1u, res.item_num);
         MessageDispatcher.msgUserOperateItemRes -= h;
         SeedCoins();
-        Play.Run("call UI_Bag/_EatExpWater OnBtnClose", "call UI_Bag OnCloseClick", "wait 1");
+        Play.Run("call UI_Bag/_EatExpWater OnBtnClose");
+        Assert.NotNull(Play.Find("UI_Bag/_BagContentGo")); // back to the bag
+        Play.Run("call UI_Bag OnCloseClick", "wait 1");
     }
 
     [Fact]

@@ -73,8 +73,7 @@ public class SocialTests
     public void MailReadAndWrite()
     {
         Play.InCity();
-        Play.Run("call MainCity OnMailClick", "wait 1");
-        Click(Play.Get<UI_MailContainer>("UI_Mail/_MailUnRead").GetItem(1), "OnIconClick");
+        Play.Run("call MainCity OnMailClick", "wait 1", "call UI_Mail/_MailUnRead/itemParent/itemPrefab(Clone) OnIconClick", "wait 1");
         Assert.Equal("Welcome", Play.Get<UILabel>("UI_Mail/_MailRead/_MailTitle").text);
         Assert.Equal("Hello hero, take your gift", Play.Get<UILabel>("UI_Mail/_MailRead/_MailContant").text);
         Assert.Equal(0, CsharpSingleton<Maildata>.Instance.UnreadMailCount);
@@ -400,6 +399,7 @@ public class SocialTests
         // out of the guild: the list of the others
         server::Program.Push("msgQuitFromGuildRes", "{}");
         Assert.True(Play.Until(() => Listed("Mages") != null), "the guild list");
+        Assert.All(Play.Get<UI_Guild>("UI_Guild").GetComponentsInChildren<Cell_GuildBase>(), c => Assert.NotNull(c.GuildName)); // each row a guild
         // scrolled down to the last two of the four
         UIPanel scroll = Play.Get<UIPanel>("UI_Guild/m_GuildList/panel");
         scroll.clipOffset = new Vector2(0, -600);

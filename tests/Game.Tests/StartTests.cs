@@ -26,10 +26,10 @@ public class StartTests
         return log.ToString();
     }
 
-    // Log out as the settings do: the confirmation box, then yes.
+    // Log out as the settings (the player's head) do: the confirmation box, then yes.
     static void Logout()
     {
-        Play.Run("call MainSetting OnReturnLogin", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
+        Play.Run("click PlayerIcon", "call MainSetting OnReturnLogin", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => Play.Find("Login/m_SyrimexLogin") != null && UnityEngine.Object.FindObjectOfType<MainCity>() == null), "back at the login scene");
     }
 
@@ -49,7 +49,9 @@ public class StartTests
         LoginToServerList("newbie");
         Play.Run("call Login OnBtnEnterGame");
         Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<UI_CreateRole>() != null), "the create-role scene opens");
-        Play.Run("wait 3", "call UI_CreateRole OnBtnLM", "wait 2", "call UI_CreateRole OnConfirmClick", "wait 2");
+        Play.Run("wait 3", "call UI_CreateRole OnBtnLM", "wait 2");
+        Assert.NotNull(Play.Find("UI_CreateRole/_LMTip")); // the camp's notice
+        Play.Run("call UI_CreateRole OnConfirmClick", "wait 2");
         Assert.NotNull(Play.Find("_ProSelect"));
         Play.Run("call _ProSelect/_GridToggles/itemParent/itemPrefab(Clone) OnToggle true");
     }
@@ -156,9 +158,14 @@ public class StartTests
     }
 
     [Fact]
-    public void SettingsSaveTheSoundAndLogOutOnlyOnConfirm()
+    public void SettingsChooseAHeadSaveTheSoundAndLogOutOnlyOnConfirm()
     {
         Play.InCity();
+        int head = PlayerData.Instance.Head;
+        // the player's head opens the settings; of the heads of the jobs held, the knight's (1001) is chosen
+        string log = Log(() => Play.Run("click PlayerIcon", "call MainSetting OnSwitchIcon", "call MainSetting/m_IconSwitch/UnlockGrid/itemParent/itemPrefab(Clone) OnButtonClick", "wait 1"));
+        Assert.Contains("<- msgSetBaseInfo {\"head\":1001}", log);
+        PlayerData.Instance.Head = head;
         Play.Run("call MainSetting OnToggleSound true");
         Assert.Equal(1, PlayerPrefs.GetInt("ProjectS_Sound"));
         Assert.True(PSAudioController.isOpenSound);
