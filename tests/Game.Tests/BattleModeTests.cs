@@ -13,7 +13,7 @@ public class BattleModeTests
     // the look-up of a level of the world map's chapter (the map entered from the city)
     static void LookUp(int level)
     {
-        if (Play.Find("UI_WorldMapControl") == null) Play.Run("call MainCity OnMainLandClick");
+        if (Play.Find("UI_WorldMapControl") == null) Play.Tap("zhucheng_fuben");
         Assert.True(Play.Until(() => Play.Find(Map + "_ListLevelIcons[" + level + "]") != null, 30), "the world map opens");
         Play.Run("wait 1", "call " + Map + "_ListLevelIcons[" + level + "] OnBtnLevelMap");
         Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the level look-up opens");
@@ -293,7 +293,7 @@ public class BattleModeTests
         Play.InCity();
         server::Program.Push("msgRefreshAction", "{\"action\":60,\"action_check_time\":" + System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + "}");
         Assert.True(Play.Until(() => PlayerData.Instance.Action == 60), "stamina 60, checked now");
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Bread);
+        Play.Run("call MainCity OnBreadBuy"); // the city's stamina button
         Assert.True(Play.Until(() => Play.Find("UI_Bread/_LabelFullReverTime") != null && Text("UI_Bread/_LabelFullReverTime") != ""), "the bread counts down");
         Assert.Matches("^00:(4[5-9]|50):", Text("UI_Bread/_LabelFullReverTime")); // 10 points to the level's 70 at 300 s each
         Assert.Equal("[00ff00]4[-]/4", Text("UI_Bread/_LeftTime"));
@@ -301,7 +301,7 @@ public class BattleModeTests
         Assert.True(Play.Until(() => PlayerData.Instance.BuyBreadTimes == 1), "one bread bought");
         Assert.Equal("[00ff00]3[-]/4", Text("UI_Bread/_LeftTime"));
         Assert.Equal("100", Text("UI_Bread/_LabelNDiamonds")); // the second buy's price
-        SceneCommon.Instance.OpenUI(UIFlag.UI_GoldTouch);
+        Play.Run("call MainCity OnGoldBuy"); // the city's coins button
         Assert.True(Play.Until(() => Play.Find("UI_GoldTouch") != null && Play.Find("UI_Bread") == null), "gold touch replaces the bread");
         Play.Run("call UI_GoldTouch OnBtnBuyGold");
         Assert.True(Play.Until(() => PlayerData.Instance.BuyMoneyTimes == 1), "one gold touch");

@@ -12,7 +12,7 @@ public class BattleTests
     // with both sides in place.
     static void EnterDungeon(int level = 0)
     {
-        Play.Run("call MainCity OnMainLandClick");
+        Play.Tap("zhucheng_fuben");
         Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl/_mapEctype/_ListLevelIcons[" + level + "]") != null, 30), "the world map opens");
         Play.Run("wait 1", "call UI_WorldMapControl/_mapEctype/_ListLevelIcons[" + level + "] OnBtnLevelMap");
         Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the level look-up opens");
