@@ -404,7 +404,9 @@ public class ActivityTests
     {
         Play.InCity();
         const string swipe = "UI_Ectype/m_SwipeRewards";
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Ectype, new EctypeParam(1001, 3, EctypeParam.enumComeFrom.WorldMap));
+        Play.Tap("zhucheng_fuben"); // the world map, its first level's look-up (1001, three stars)
+        Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl/_mapEctype/_ListLevelIcons[0]") != null, 30));
+        Play.Run("wait 1", "call UI_WorldMapControl/_mapEctype/_ListLevelIcons[0] OnBtnLevelMap");
         Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null));
         string[] sweep = { "wait 0.2", "call UI_Ectype/m_Lookup OnBtnSwip1", "call SceneCommon/m_MessageBoxYesNo OnButtonYes" };
         Play.Run(sweep);

@@ -6,13 +6,6 @@ using Xunit;
 // Part 6: the screens of heroes, bag, equipment, jewels, amulets, pets, gacha and formation (jobs 5 to 12).
 public class HeroItemTests
 {
-    static void Open(UIFlag flag, object exData = null)
-    {
-        SceneCommon.Instance.OpenUI(flag, exData);
-        Assert.True(Play.Until(() => CsharpSingleton<UIManager>.Instance.GetShowUIFrom()?.UIID == flag), flag + " opens");
-        Play.Run("wait 1");
-    }
-
     // a screen the city opens on a tap on one of its buildings
     static void Open(string building, UIFlag flag)
     {
@@ -489,7 +482,8 @@ public class HeroItemTests
     public void TalentIsUnlockedForScrollsRaisedAndSlotted()
     {
         Play.InCity();
-        Open(UIFlag.UI_Profession, 0);
+        Open("zhucheng_wuqijia", UIFlag.UI_Profession);
+        Play.Run("click UI_Profession/m_ToggleTenlet", "call UI_Profession OnToggleTalent", "wait 0.5"); // the talents' tab
         const string cur = "UI_Profession/_ProTalentsControl/_IconCurTanlentSkill";
         clientmsg.msgUnlockSkillRes unlocked = null;
         clientmsg.msgUserTalentSkillUpRes up = null;
@@ -548,7 +542,7 @@ public class HeroItemTests
     public void AdvancedJobWaitsForTheHerosLevel()
     {
         Play.InCity();
-        Open(UIFlag.UI_Profession, 1);
+        Open("zhucheng_wuqijia", UIFlag.UI_Profession);
         clientmsg.msgUnlockJobRes res = null;
         MessageHandler<clientmsg.msgUnlockJobRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgUnlockJobRes += h;
@@ -576,7 +570,11 @@ public class HeroItemTests
     public void PetHuntFindsBerriesAndTheSheepLevelsUp()
     {
         Play.InCity();
-        Open(UIFlag.UI_Pet);
+        Play.Run("call MainCity OnBtnPetRace"); // the pets' button opens the race's entry page over the pets' screen
+        Assert.True(Play.Until(() => Play.Find("UI_Handbookinger") != null));
+        Play.Run("call UI_Handbookinger Close");
+        Assert.True(Play.Until(() => CsharpSingleton<UIManager>.Instance.GetShowUIFrom()?.UIID == UIFlag.UI_Pet), "the pets' screen");
+        Play.Run("wait 1");
         // no pet out: a tip, no hunt
         Play.Run("call UI_Pet OnBtnSeek");
         Assert.True(Tip("UI_Pet8"));
@@ -610,7 +608,7 @@ public class HeroItemTests
         // the Paladin is unlocked (the server's word after its unlock)
         server::Program.Push("msgInitMaster", "{\"master_init\":{\"pro\":1003,\"level\":12}}");
         Assert.True(Play.Until(() => PlayerData.Instance.IsMasterUnLock(3)));
-        Open(UIFlag.UI_Profession, 1);
+        Open("zhucheng_wuqijia", UIFlag.UI_Profession);
         clientmsg.msgChangeJobRes res = null;
         MessageHandler<clientmsg.msgChangeJobRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgChangeJobRes += h;

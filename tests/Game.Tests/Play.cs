@@ -83,4 +83,16 @@ public static class Play
         Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "the main city opens");
         Run("wait 1");
     }
+
+    // the role's level as the server sends it, the rest of the role unchanged
+    public static void RoleLevel(int level)
+    {
+        PlayerData p = PlayerData.Instance;
+        server::Program.Push("msgUserdDataUpdata", "{\"charinfo\": {\"charid\": 1001, \"name\": \"" + p.Name + "\", \"head\": " + p.Head + ", \"level\": " + level
+            + ", \"role_exp\": " + (int)p.RoleExp + ", \"max_storage_num\": " + (int)p.MaxStorageNum + ", \"diamond\": " + (int)p.Diamond + ", \"money\": " + (int)p.Money
+            + ", \"diamondgachanum\": " + (int)p.DiamondGachaNum + ", \"diamondgacha10num\": " + (int)p.DiamondGacha10Num + ", \"moneygachanum\": " + (int)p.MoneyGachaNum
+            + ", \"moneygacha10num\": " + (int)p.MoneyGacha10Num + ", \"vip\": " + p.Vip + ", \"vipexp\": " + p.VipExp + ", \"pay\": " + (int)p._Pay
+            + ", \"camp\": \"" + p.Camp + "\", \"world_boss_damage\": " + CsharpSingleton<SiegeData>.Instance.SiegeSelfHurt + "}}");
+        Assert.True(Until(() => p.Level == level));
+    }
 }

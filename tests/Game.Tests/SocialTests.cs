@@ -6,11 +6,23 @@ using Xunit;
 // Part 8: the screens of guild, friends, mail, chat, rank and camp war (jobs 22 to 27).
 public class SocialTests
 {
-    static void Open(UIFlag flag, object exData = null)
+    // the guild from its building in the city, which opens at level 20: the seed's role (12) is raised for the tap and put back
+    static void Guild()
     {
-        SceneCommon.Instance.OpenUI(flag, exData);
-        Assert.True(Play.Until(() => Shown() == flag), flag + " opens");
+        Play.RoleLevel(20);
+        Play.Tap("zhucheng_gonghui");
+        Assert.True(Play.Until(() => Shown() == UIFlag.UI_Guild), "the guild opens");
+        Play.RoleLevel(12);
         Play.Run("wait 1");
+    }
+
+    // the world chat: from a friend's chat button (the friends' list), then its world tab
+    static void WorldChat()
+    {
+        Play.Run("call MainCity OnBtnFriend", "wait 1");
+        Click(Play.Get<UI_Friend>("UI_Friend").GetComponentsInChildren<FriendIcon>().Single(f => f.RoleName == "Pal"), "OnBtnClick");
+        Play.Run("call UI_Friend OnBtnFriendChat", "wait 1");
+        Tab("_toggleWorld");
     }
 
     // a cell of a grid, as the host's call would run it (the cells share one path)
@@ -29,7 +41,7 @@ public class SocialTests
     public void GuildSignLevelUpDismissAndCreate()
     {
         Play.InCity();
-        Open(UIFlag.UI_Guild);
+        Guild();
         Assert.NotNull(Play.Find("UI_Guild/m_GuildRoot"));
         Assert.Equal("Knights", Play.Get<UILabel>("UI_Guild/m_GuildRoot/m_LabelName").text);
         Play.Run("call UI_Guild/m_GuildRoot OnBtnSign", "wait 1");
@@ -89,7 +101,7 @@ public class SocialTests
     public void ChatWorldMessageComesBack()
     {
         Play.InCity();
-        Open(UIFlag.UI_Chat, "World");
+        WorldChat();
         // one message in five seconds
         Play.Run("wait 5", "type UIChat/_inputWorld Hello world", "call UIChat OnInputWorld", "wait 1");
         Assert.Contains(Play.Get<UIChat>("UIChat").GetComponentsInChildren<UILabel>(), l => l.text != null && l.text.Contains("Hello world"));
@@ -130,7 +142,7 @@ public class SocialTests
     public void GuildRulesSignOncePresidentStaysAndNames()
     {
         Play.InCity();
-        Open(UIFlag.UI_Guild);
+        Guild();
         // signed today already: the server's answer carries the time
         server::Program.Push("msgGuildSignRes", "{\"guild_sign_time\": " + DateTimeHelper.ToTimestamp(DateTimeHelper.Now) + "}");
         Assert.True(Play.Until(() => Play.Find("UI_Guild/m_GuildRoot/m_GuildSign") != null));
@@ -190,7 +202,7 @@ public class SocialTests
     public void ChatRulesLengthAndPace()
     {
         Play.InCity();
-        Open(UIFlag.UI_Chat, "World");
+        WorldChat();
         Play.Run("type UIChat/_inputWorld " + new string('a', 81), "call UIChat OnInputWorld");
         Assert.True(Tip("UIChat2"), "at most 80 letters");
         Play.Run("type UIChat/_inputWorld one", "call UIChat OnInputWorld", "type UIChat/_inputWorld two", "call UIChat OnInputWorld");
@@ -261,7 +273,8 @@ public class SocialTests
     public void ChatGuildHornAndBlackList()
     {
         Play.InCity();
-        Open(UIFlag.UI_Chat, "Guild");
+        Guild();
+        Play.Run("call UI_Guild/m_GuildRoot ButtonChat", "wait 1"); // the guild's chat button
         Tab("_toggleGuild");
         Play.Run("wait 5", "type UIChat/_inputGuild Hello guild", "call UIChat OnInputGuild", "wait 1");
         Assert.Contains(Play.Get<UIChat>("UIChat").GetComponentsInChildren<ChatCell>(), c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Hello guild"));
@@ -289,18 +302,6 @@ public class SocialTests
         Assert.Null(Play.Find("UIChat"));
     }
 
-    // the role's level as the server sends it, the rest of the role unchanged
-    static void RoleLevel(int level)
-    {
-        PlayerData p = PlayerData.Instance;
-        server::Program.Push("msgUserdDataUpdata", "{\"charinfo\": {\"charid\": 1001, \"name\": \"" + p.Name + "\", \"head\": " + p.Head + ", \"level\": " + level
-            + ", \"role_exp\": " + (int)p.RoleExp + ", \"max_storage_num\": " + (int)p.MaxStorageNum + ", \"diamond\": " + (int)p.Diamond + ", \"money\": " + (int)p.Money
-            + ", \"diamondgachanum\": " + (int)p.DiamondGachaNum + ", \"diamondgacha10num\": " + (int)p.DiamondGacha10Num + ", \"moneygachanum\": " + (int)p.MoneyGachaNum
-            + ", \"moneygacha10num\": " + (int)p.MoneyGacha10Num + ", \"vip\": " + p.Vip + ", \"vipexp\": " + p.VipExp + ", \"pay\": " + (int)p._Pay
-            + ", \"camp\": \"" + p.Camp + "\", \"world_boss_damage\": " + CsharpSingleton<SiegeData>.Instance.SiegeSelfHurt + "}}");
-        Assert.True(Play.Until(() => p.Level == level));
-    }
-
     static UI_RankGroup Board(int index) => Play.Find("UI_Rank/m_GridToogle")?.GetComponentsInChildren<UI_RankGroup>().FirstOrDefault(g => g.TypeIndex == index);
 
     static UILabel[] RankRow(string name) => Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().Select(r => r.GetComponentsInChildren<UILabel>())
@@ -321,7 +322,7 @@ public class SocialTests
         Click(Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().First(r => r.GetComponentsInChildren<UILabel>().Any(l => l.text == "Pal")), "OnBtnFormation");
         Assert.NotNull(Play.Find("UI_Rank/m_ArenaRank/m_LookFormation"));
         Play.Run("call UI_Rank CloseButtonDown", "wait 1");
-        RoleLevel(20);
+        Play.RoleLevel(20);
         Play.Tap("zhucheng_gonggao");
         Play.Run("wait 1");
         Assert.NotNull(Board(2));
@@ -335,7 +336,7 @@ public class SocialTests
         Assert.True(Play.Until(() => RankRow("Knights") != null), "the guild board");
         Assert.Equal("1", RankRow("Knights").Single(l => l.name == "_LabelValue").text);
         Play.Run("call UI_Rank CloseButtonDown", "wait 1");
-        RoleLevel(12);
+        Play.RoleLevel(12);
         Assert.Null(Play.Find("UI_Rank"));
     }
 
@@ -345,7 +346,7 @@ public class SocialTests
     public void GuildApplicationsOfficesAuctionAndNest()
     {
         Play.InCity();
-        Open(UIFlag.UI_Guild);
+        Guild();
         GuildData guild = CsharpSingleton<GuildData>.Instance;
         // two applications: one taken in, one turned away
         server::Program.Push("msgNotifyAddNewGuildRes", "{\"data\": {\"char_name\": \"Bob\", \"char_lv\": 14}}");
@@ -404,7 +405,7 @@ public class SocialTests
     public void GuildJoinByApplyingFromTheList()
     {
         Play.InCity();
-        Open(UIFlag.UI_Guild);
+        Guild();
         GuildData guild = CsharpSingleton<GuildData>.Instance;
         // out of the guild: the list of the others
         server::Program.Push("msgQuitFromGuildRes", "{}");
@@ -427,7 +428,7 @@ public class SocialTests
         server::Program.Push("msgUserGuildInfoRes", "{\"guild_id\": 7, \"position\": \"enumGuildPosition_Member\"}");
         Assert.True(Play.Until(() => guild.GuildID == 7 && guild.SelfApply.Count == 0), "taken in");
         Play.Run("call UI_Guild OnBtnClose", "wait 1");
-        Open(UIFlag.UI_Guild);
+        Guild();
         Assert.True(Play.Until(() => Play.Find("UI_Guild/m_GuildRoot") != null), "the guild opens");
         Assert.Equal("Knights", Play.Get<UILabel>("UI_Guild/m_GuildRoot/m_LabelName").text);
         Play.Run("call UI_Guild OnBtnClose", "wait 1");
@@ -445,7 +446,7 @@ public class SocialTests
     public void GuildKickOutsideRaidTimeAndOnlyByAHigherOffice()
     {
         Play.InCity();
-        Open(UIFlag.UI_Guild);
+        Guild();
         GuildData guild = CsharpSingleton<GuildData>.Instance;
         server::Program.Push("msgSendGuildMember", "{\"members\": {\"char_name\": \"Bob\", \"char_lv\": 14, \"position\": \"enumGuildPosition_Member\"}}");
         Assert.True(Play.Until(() => guild.GetMember("Bob") != null), "a member");
@@ -491,7 +492,12 @@ public class SocialTests
     public void GuildBossContributionBoard()
     {
         Play.InCity();
-        Open(UIFlag.UI_GuildEctype, 2001); // the nest level's look-up
+        Guild(); // the nest's first chapter, its level's look-up
+        Play.Run("call UI_Guild/m_GuildRoot OnBtnBoss", "wait 1", "call UI_Guild/m_GuildRoot/m_GuildNest OnBtnChapter 1");
+        Assert.True(Play.Until(() => Play.Find("UI_GuildNestChapter/m_PrefabIcon(Clone)") != null));
+        Play.Run("wait 0.5", "call UI_GuildNestChapter/m_PrefabIcon(Clone) OnBtnLevelMap");
+        Assert.True(Play.Until(() => Play.Find("UI_GuildNestLookup") != null));
+        Play.Run("wait 1");
         // the seed's board: one's own healing opens its tab, the best first, those without any left out
         Play.Run("call UI_GuildNestLookup BtnContribute", "wait 1");
         Assert.Equal(new[] { "Bob 80", "Hero 50" }, Board());
@@ -510,7 +516,7 @@ public class SocialTests
         PetData pets = CsharpSingleton<PetData>.Instance;
         server::Program.Push("msgNotifyUpdatePet", "{\"pet_data\":{\"pet_index\":1,\"table_id\":901,\"love\":50,\"hungry\":40,\"level\":2,\"exp\":10}}");
         Assert.True(Play.Until(() => pets.GetPetFromIndex(1) != null), "a sheep");
-        Open(UIFlag.UI_Guild);
+        Guild();
         Play.Run("call UI_Guild/m_GuildRoot OnBtnPet");
         Assert.True(Play.Until(() => Play.Find("UI_GuildPet") != null, 30), "the guild pets' scene");
         Play.Run("wait 1");
