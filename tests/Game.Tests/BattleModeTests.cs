@@ -125,8 +125,10 @@ public class BattleModeTests
     {
         const string Won = "UI_BattleControl/_BatteSettlementEctype/";
         Play.InCity();
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Tower, true);
+        Play.RoleLevel(15); // the tower's building opens at 15: the seed's role (12) is raised for the tap and put back
+        Play.Tap("zhucheng_baicengta");
         Assert.True(Play.Until(() => Play.Find("UI_Tower/_listTowerFloors[1]") != null), "the tower opens");
+        Play.RoleLevel(12);
         Play.Run("wait 0.5");
         Assert.Equal(("2", "3", ""), (Text("UI_Tower/_listTowerFloors[1]/_LabelFloor"), Text("UI_Tower/_listTowerFloors[2]/_LabelFloor"), Text("UI_Tower/_listTowerFloors[3]/_LabelFloor")));
         Assert.Equal(("[00ff00]2[-]", "[00ff00]5[-]"), (Text("UI_Tower/_LabelMaxFloor"), Text("UI_Tower/_LabelLeftChangeNums")));
@@ -361,8 +363,10 @@ public class BattleModeTests
         const string Settle = "UI_BattleControl/_BatteSettlemenGuildEctype/";
         Play.InCity();
         GuildData guild = CsharpSingleton<GuildData>.Instance;
-        SceneCommon.Instance.OpenUI(UIFlag.UI_Guild);
+        Play.RoleLevel(20); // the guild's building opens at 20: the seed's role (12) is raised for the tap and put back
+        Play.Tap("zhucheng_gonghui");
         Assert.True(Play.Until(() => Play.Find("UI_Guild/m_GuildRoot") != null), "the guild opens");
+        Play.RoleLevel(12);
         Play.Run("call UI_Guild/m_GuildRoot OnBtnBoss", "wait 1", "call UI_Guild/m_GuildRoot/m_GuildNest OnBtnChapter 1");
         Assert.True(Play.Until(() => Play.Find("UI_GuildNestChapter/m_PrefabIcon(Clone)") != null && Text("UI_GuildNestChapter/m_PrefabIcon(Clone)/m_LabelName") == "Goblin Nest"), "the chapter's first level");
         string Nest(string member, long time) => "{\"nest_ectype\":{\"ectype_id\":2001,\"curr_member_name\":\"" + member + "\",\"curr_member_time\":" + time
