@@ -408,7 +408,9 @@ public class BattleModeTests
         server::Program.Push("NotifyGuldBossTeamList", "{\"lst_team\":[{\"team_id\":2,\"team_name\":\"Hero Raid\",\"leader_id\":1001,\"userdata\":["
             + "{\"charinfo\":{\"charid\":1001,\"name\":\"Hero\",\"level\":12,\"head\":1},\"pro_info\":{\"pro\":1002,\"level\":12}}]}]}");
         Assert.True(Play.Until(() => guild.Boss.ectype_id == 20001 && guild.m_DicGuildBossTeam.ContainsKey(2)), "the boss and the team");
-        SceneCommon.Instance.OpenUI(UIFlag.UI_GuildBossRaid, 2u); // a team invite in the chat joins at once
+        // a team invite's link in the guild chat (ChatUrlClick) joins at once; not tapped: the host gives no chat line that script, the link
+        // asks for raid hours and a team without oneself, and the team list's join is RaidTeamsListJoinAndTheKickCoolDown's way
+        SceneCommon.Instance.OpenUI(UIFlag.UI_GuildBossRaid, 2u);
         Assert.True(Play.Until(() => Play.Find(Team) != null && Text(Team + "/m_LabelTittle") == "Hero Raid"), "in the team");
         Play.Run("call " + Team + " BtnChallenge");
         Assert.True(Tip("UI_BossTeamAlreadyJoin5", 3), "three members to start");

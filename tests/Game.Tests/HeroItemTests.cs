@@ -570,10 +570,10 @@ public class HeroItemTests
     public void PetHuntFindsBerriesAndTheSheepLevelsUp()
     {
         Play.InCity();
-        Play.Run("call MainCity OnBtnPetRace"); // the pets' button opens the race's entry page over the pets' screen
-        Assert.True(Play.Until(() => Play.Find("UI_Handbookinger") != null));
-        Play.Run("call UI_Handbookinger Close");
-        Assert.True(Play.Until(() => CsharpSingleton<UIManager>.Instance.GetShowUIFrom()?.UIID == UIFlag.UI_Pet), "the pets' screen");
+        Play.Tap("TYyang"); // the valley's pet door
+        Assert.True(Play.Until(() => Play.Find("UI_Farm/MainInfo") != null), "the valley opens");
+        Play.Run("call UI_Farm/_Farm OnPet");
+        Assert.True(Play.Until(() => Play.Find("UI_Pet") != null), "the pets open");
         Play.Run("wait 1");
         // no pet out: a tip, no hunt
         Play.Run("call UI_Pet OnBtnSeek");
