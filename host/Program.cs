@@ -108,10 +108,11 @@ public static class Program
         {
             case "show": Show(); break;
             case "click":
-                // a thing of the 3D scene (it has a collider): the pointer goes on it and the tap falls through the interface
+                // a thing of the 3D scene (it has a collider): the pointer goes on it and the tap goes to the form that holds it (the
+                // valley's Farm), else falls through the interface
                 Collider thing = go.GetComponent<Collider>();
                 if (thing != null) EngineHost.PointAt(thing);
-                UICamera.Click(thing != null && UICamera.fallThrough != null ? UICamera.fallThrough : go);
+                UICamera.Click(thing == null ? go : go.transform.parent != null ? go.transform.parent.gameObject : UICamera.fallThrough ?? go);
                 break;
             case "call": if (!EngineHost.Call(go, a[2], a.Length > 3 ? a[3] : null)) Console.WriteLine("no " + a[2] + " on " + a[1]); break;
             case "type": go.GetComponent<UIInput>().value = a.Length > 2 ? line.Trim().Split(' ', 3)[2] : string.Empty; break;
@@ -177,6 +178,10 @@ public static class Program
             Slots(root, "_HerosIcon", 5);
             Slots(root, "m_lstZhuIcon", 5);
         }
+        // the valley's three places of its 3D scene, each with its collider, named as Farm.OnClick tells them apart
+        if (ui is UI_Farm)
+            foreach (string place in new[] { "Pet", "Mine", "Product" })
+                new GameObject(place).AddComponent<BoxCollider>().transform.SetParent(((Component)Field(ui, "_Farm").GetValue(ui)).transform, false);
         // the siege's prayer panel starts hidden, before its prayers arrive; it holds an icon for each of its three
         if (ui is UI_Siege)
         {

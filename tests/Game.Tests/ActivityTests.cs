@@ -197,10 +197,10 @@ public class ActivityTests
         Play.Tap("TYyang");
         Assert.True(Play.Until(() => Play.Find("UI_Farm/MainInfo") != null), "the valley opens");
         Assert.Equal("Workshop:Farmer", Play.Get<UILabel>("UI_Farm/m_LabelProductLevel").text);
-        Play.Run("call UI_Farm/_Farm OnProduct"); // touching the workshop
+        Play.Run("click UI_Farm/_Farm/Product"); // touching the workshop
         Assert.Equal("3/100", Play.Get<UILabel>("UI_Farm/_FarmProduct/m_LabelExp")?.text);
         Assert.Equal(42, Play.Get<ItemIcon>("UI_Farm/_FarmProduct/_Grid/itemParent/itemPrefab(Clone)").ItemId); // level 1 composes the Carrot
-        Play.Run("call UI_Farm BtnCloseProduct", "call UI_Farm/_Farm OnMine");
+        Play.Run("call UI_Farm BtnCloseProduct", "click UI_Farm/_Farm/Mine");
         Assert.NotNull(Play.Find("UI_Farm/_FarmField/_Grid/icon(Clone)"));
         Play.Run("call UI_Farm/_FarmField/_Grid/icon(Clone) BtnClick");
         Assert.True(Play.Until(() => Play.Find("UI_Farm/_MineLevelUp") != null), "the dig's reply levels the mine up");

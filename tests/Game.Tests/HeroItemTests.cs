@@ -448,7 +448,7 @@ public class HeroItemTests
         // the valley's pet door, open from the table's level; the sheep shows its skill
         Play.Tap("TYyang");
         Assert.True(Play.Until(() => Play.Find("UI_Farm/MainInfo") != null), "the valley opens");
-        Play.Run("call UI_Farm/_Farm OnPet");
+        Play.Run("click UI_Farm/_Farm/Pet");
         Assert.True(Play.Until(() => Play.Find("UI_Pet") != null), "the pets open");
         Play.Run("wait 1");
         Assert.Equal("Sure Foot", Play.Get<UILabel>("UI_Pet/_ListPetIcons[0]/_SkillIcon/_LabelName").text);
@@ -572,7 +572,7 @@ public class HeroItemTests
         Play.InCity();
         Play.Tap("TYyang"); // the valley's pet door
         Assert.True(Play.Until(() => Play.Find("UI_Farm/MainInfo") != null), "the valley opens");
-        Play.Run("call UI_Farm/_Farm OnPet");
+        Play.Run("click UI_Farm/_Farm/Pet");
         Assert.True(Play.Until(() => Play.Find("UI_Pet") != null), "the pets open");
         Play.Run("wait 1");
         // no pet out: a tip, no hunt
