@@ -530,9 +530,11 @@ public static class Program
                 UIToggle tab = bag.transform.Find("_ContainerTypeToggle" + i).GetComponent<UIToggle>();
                 EventDelegate.Add(tab.onChange, () => bag.OnToggleChange(tab, index));
             }
-        // the bag's exp feeding refers to the bag; its two hero-type toggles (masters 1, retinues 2) are wired to OnHeroTypeToggleChange
+        // the bag's exp feeding refers to the bag; its two hero-type toggles (masters 1, retinues 2) are wired to OnHeroTypeToggleChange;
+        // it starts hidden, as do the compose panel and the item's panel, until the bag opens them
         if (bag != null)
         {
+            foreach (string panel in new[] { "_EatExpWater", "m_UICompose", "m_UIDescPanel" }) bag.transform.Find(panel).gameObject.SetActive(false);
             UI_BagEatExpWater eat = (UI_BagEatExpWater)Field(bag, "_EatExpWater").GetValue(bag);
             Field(eat, "_Bag").SetValue(eat, bag);
             foreach ((string name, int type) in new[] { ("_ToggleMaster", 1), ("_ToggleRetinue", 2) })
@@ -701,12 +703,16 @@ public static class Program
         Templates(UnityEngine.Object.FindObjectOfType<PSRaceUIControl>());
     }
 
-    // The battle form: its challenge panel, the name plate that it copies and the dungeons' settlement start hidden in its prefab.
+    // The battle form, built asleep: its challenge panel, the name plate that it copies and every settlement start hidden in its prefab;
+    // its Awake shows the settlement of the fight's kind.
     static IEnumerable<Type> BattleUI()
     {
-        yield return typeof(UI_BattleControl);
-        UI_BattleControl ui = UnityEngine.Object.FindObjectOfType<UI_BattleControl>();
-        foreach (string field in new[] { "_battleChallenge", "_PlayerName", "_BatteSettlementEctype" }) ((Component)Field(ui, field).GetValue(ui)).gameObject.SetActive(false);
+        GameObject go = new GameObject("UI_BattleControl");
+        go.SetActive(false);
+        UI_BattleControl ui = go.AddComponent<UI_BattleControl>();
+        foreach (string field in new[] { "_battleChallenge", "_PlayerName", "_BatterSettlementArena", "_BatteSettlementEctype", "_BatteSettlemenWorldboss",
+            "_BatteSettlemenGuildEctype", "_BattleSettlementWrestle", "_BatteSettlementEncounter", "_BattleSettlementChallenge" })
+            ((Component)Field(ui, field).GetValue(ui)).gameObject.SetActive(false);
         // the challenge panel's three skill icons are laid out in the prefab
         Slots((Component)Field(ui, "_battleChallenge").GetValue(ui), "_ListSkillsIcons", 3);
         // the raid settlement's other members: four heads with their dkp, laid out in the prefab
@@ -715,6 +721,8 @@ public static class Program
         foreach ((string field, ShowType show) in new[] { ("_BatteSettlementEctype", ShowType.Ectype), ("_BatteSettlemenGuildEctype", ShowType.GuildEctype),
             ("_BatteSettlemenWorldboss", ShowType.Siege), ("_BatteSettlementEncounter", ShowType.Encounter), ("_BattleSettlementChallenge", ShowType.Challenge) })
             ((UI_BattleSettlement)Field(ui, field).GetValue(ui))._ShowType = show;
+        go.SetActive(true);
+        yield break;
     }
 
     // The arena scene: the battle camera; the init (pvp) with its map info and way line; the sides' roots; the start with its two start

@@ -93,7 +93,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        internal bool on = true;
+        internal bool on = true, lit;
         public bool enabled { get => on; set => Engine.SetEnabled(this, value); }
         public bool isActiveAndEnabled => on && go != null && go.activeInHierarchy;
     }

@@ -128,8 +128,11 @@ namespace UnityEngine
         {
             if (c.destroyed) return;
             if (!c.awoken) { c.awoken = true; Message(c, "Awake"); }
-            if (c is Behaviour b && b.on && !c.destroyed && c.go.activeInHierarchy) Message(c, "OnEnable");
+            if (c is Behaviour b && b.on && !b.lit && !c.destroyed && c.go.activeInHierarchy) { b.lit = true; Message(c, "OnEnable"); }
         }
+
+        // One OnDisable for each OnEnable, as in Unity.
+        static void Disable(Component c) { if (c is Behaviour b && b.lit) { b.lit = false; Message(c, "OnDisable"); } }
 
         static readonly string[] standIns = { typeof(Object).Assembly.GetName().Name, "NGUI" };
         static IEnumerable<FieldInfo> Serialized(Type t, bool backing)
@@ -205,7 +208,7 @@ namespace UnityEngine
             if (b.on == v) return;
             b.on = v;
             if (b.go == null || !b.go.activeInHierarchy || b.destroyed) return;
-            if (v) Wake(b); else Message(b, "OnDisable");
+            if (v) Wake(b); else Disable(b);
         }
 
         internal static void SetActive(GameObject g, bool v)
@@ -224,7 +227,7 @@ namespace UnityEngine
         static void Toggle(GameObject g, bool was)
         {
             foreach (var c in g.components.ToList())
-                if (was) { if (c is Behaviour b && b.on && c.awoken) Message(c, "OnDisable"); if (c is MonoBehaviour mb) coroutines.RemoveAll(k => k.owner == mb); }
+                if (was) { Disable(c); if (c is MonoBehaviour mb) coroutines.RemoveAll(k => k.owner == mb); }
                 else Wake(c);
             foreach (var t in g.transform.children.ToList()) if (t.gameObject.active && !t.gameObject.destroyed) Toggle(t.gameObject, was);
         }
@@ -252,8 +255,7 @@ namespace UnityEngine
 
         static void Kill(Component c)
         {
-            bool live = c.go.activeInHierarchy;
-            if (c is Behaviour b && b.on && live && c.awoken) Message(c, "OnDisable");
+            Disable(c);
             if (c.awoken) Message(c, "OnDestroy");
             c.destroyed = true;
             if (!(c is Transform)) c.go.components.Remove(c);

@@ -45,6 +45,8 @@ public class BattleTests
     {
         Play.InCity();
         EnterDungeon();
+        Assert.All(new[] { "_BatterSettlementArena", "_BatteSettlemenWorldboss", "_BatteSettlemenGuildEctype", "_BattleSettlementWrestle", "_BatteSettlementEncounter",
+            "_BattleSettlementChallenge", "_battleChallenge" }, panel => Assert.Null(Play.Find("UI_BattleControl/" + panel))); // only the dungeons' settlement is up
         FightToTheSettlementAndReturn();
         Assert.True(end.win, "the client reported a win");
         Assert.InRange((int)end.rating, 1, 3);

@@ -169,6 +169,7 @@ public class HeroItemTests
         clientmsg.msgUserOperateItemRes res = null;
         MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
         MessageDispatcher.msgUserOperateItemRes += h;
+        Assert.Null(Play.Find("UI_Bag/_EatExpWater"));
         ClickSlot(1);
         Play.Run("call UI_Bag OnUseClick", "wait 0.5");
         UI_BagEatExpWater eat = Play.Get<UI_BagEatExpWater>("UI_Bag/_EatExpWater");
