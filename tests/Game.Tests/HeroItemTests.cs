@@ -147,10 +147,13 @@ public class HeroItemTests
         Open("Master", UIFlag.UI_Embattle);
         var team = PlayerData.Instance.EctypeArray;
         Assert.Equal(5, team[1].HeroIndex);
-        // picking the hero already in place takes it off; on the empty place it goes back
-        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl OnEmbattle 5");
-        Assert.True(Play.Until(() => !team.ContainsKey(1) && Play.Find("UI_EmbattleControl/m_ChangeHerolst") == null), "the Mage leaves the team, the pick list closes");
-        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl OnEmbattle 5");
+        // picking the hero already in place (the change button, then its head atop the list) takes it off; the empty place opens the
+        // list itself, and the hero goes back
+        const string Head = "call UI_EmbattleControl/m_Embattle/m_Grid/itemParent/itemPrefab(Clone) OnButtonClick";
+        Assert.Null(Play.Find("UI_EmbattleControl/m_Embattle"));
+        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl OnBtnChangeHero", "wait 0.5", Head);
+        Assert.True(Play.Until(() => !team.ContainsKey(1) && Play.Find("UI_EmbattleControl/m_Embattle") == null), "the Mage leaves the team, the pick list closes");
+        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", Head);
         Assert.True(Play.Until(() => team.ContainsKey(1) && team[1].HeroIndex == 5), "the Mage is back");
         Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
     }
