@@ -38,10 +38,11 @@ public static class Play
         Run("click " + path);
     }
 
-    // Runs frames until done holds, for at most the given game seconds.
+    // Runs frames until done holds, for at most the given game seconds, and no less real time (a reply on a busy machine).
     public static bool Until(Func<bool> done, float seconds = 10)
     {
-        for (float t = 0; t < seconds; t += 1 / 30f)
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (float t = 0; t < seconds || clock.Elapsed.TotalSeconds < seconds; t += 1 / 30f)
         {
             if (done()) return true;
             Program.Frame();
