@@ -19,6 +19,7 @@ public class ActivityTests
     {
         Play.InCity();
         Play.Tap("zhucheng_zahuodian");
+        Assert.True(Shown("UI_Shop"));
         Assert.True(Play.Until(() => !string.IsNullOrEmpty(Play.Get<UILabel>("UI_Shop/m_GoodsList[0]/m_ItemName")?.text)), "the shop shows its goods");
         Assert.Equal("Welcome! Fresh goods every day.", Play.Get<UILabel>("UI_Shop/_LabelNpcSpeack").text);
         Assert.True(PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy);
