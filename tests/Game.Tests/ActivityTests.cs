@@ -23,8 +23,13 @@ public class ActivityTests
         Assert.True(Play.Until(() => !string.IsNullOrEmpty(Play.Get<UILabel>("UI_Shop/m_GoodsList[0]/m_ItemName")?.text)), "the shop shows its goods");
         Assert.Equal("Welcome! Fresh goods every day.", Play.Get<UILabel>("UI_Shop/_LabelNpcSpeack").text);
         Assert.True(PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy);
+        // read as the buy's reply lands: the shop's own refresh on its clock may renew the goods afterwards
+        bool soldOut = false;
+        MessageHandler<clientmsg.msgCommShopBuyRes>.DelegateProcess h = m => soldOut = !PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy;
+        MessageDispatcher.msgCommShopBuyRes += h;
         Play.Run("call UI_Shop/m_GoodsList[0] OnBuyClick", "call SceneCommon/m_MessageBoxItem OnButtonYes");
-        Assert.True(Play.Until(() => !PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy), "the bought goods are sold out");
+        Assert.True(Play.Until(() => soldOut), "the bought goods are sold out");
+        MessageDispatcher.msgCommShopBuyRes -= h;
         Close("UI_Shop", "OnBtnClose");
         PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy = true;
     }
