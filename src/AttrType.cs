@@ -68,11 +68,4 @@ public enum AttrType
     RoleType = 103,
     BeDamageAddCurHp = 104,
     MaxDodge = 110,
-    MaxHealth = 111,
-    PhysicalAttack = 112,
-    PhysicalDefense = 113,
-    MagicAttack = 114,
-    MagicDefense = 115,
-    AttackCD = 116,
-    EngeryRecover = 117,
 }

@@ -650,17 +650,17 @@ public class CPlayer : CRole
         //设置角色加成
         role.heroAttribute[(int)AttrType.PhyCritHit].actualValue += job.PhyCritHit;
         role.heroAttribute[(int)AttrType.MagCritHit].actualValue += job.MagCritHit;
-        role.heroAttribute[(int)AttrType.AttackCD].actualValue += job.AttackCD;
+        role.heroAttribute[(int)AttrType.AtkCd].actualValue += job.AttackCD;
 
         //由力智耐速力计算得的各属性
-        role.heroAttribute[(int)AttrType.MaxHealth].actualValue += RoleMaxHealth(role);
-        role.heroAttribute[(int)AttrType.PhysicalAttack].actualValue += RolePhysicalAttack(role);
-        role.heroAttribute[(int)AttrType.PhysicalDefense].actualValue += RolePhysicalDefense(role);
-        role.heroAttribute[(int)AttrType.MagicAttack].actualValue += RoleMagicAttack(role);
-        role.heroAttribute[(int)AttrType.MagicDefense].actualValue += RoleMagicDefense(role);
+        role.heroAttribute[(int)AttrType.MaxHp].actualValue += RoleMaxHealth(role);
+        role.heroAttribute[(int)AttrType.PhyAtk].actualValue += RolePhysicalAttack(role);
+        role.heroAttribute[(int)AttrType.PhyDef].actualValue += RolePhysicalDefense(role);
+        role.heroAttribute[(int)AttrType.MagAtk].actualValue += RoleMagicAttack(role);
+        role.heroAttribute[(int)AttrType.MagDef].actualValue += RoleMagicDefense(role);
         role.heroAttribute[(int)AttrType.PhyCritHit].actualValue += RolePhyCritHit(role);
         role.heroAttribute[(int)AttrType.MagCritHit].actualValue += RoleMagCritHit(role);
-        role.heroAttribute[(int)AttrType.EngeryRecover].actualValue += RoleAuyiEnergy(role);
+        role.heroAttribute[(int)AttrType.AtkAddMp].actualValue += RoleAuyiEnergy(role);
 
         var extraPower = 0;
         int tempPower = 0;
@@ -966,13 +966,13 @@ public class CPlayer : CRole
             if (petAttr == null)
                 continue;
 
-            role.heroAttribute[(int)AttrType.PhysicalAttack].actualValue += petAttr.PhyAtk;   //宠物攻击
-            role.heroAttribute[(int)AttrType.PhysicalDefense].actualValue += petAttr.PhyDef; //宠物防御
-            role.heroAttribute[(int)AttrType.MagicAttack].actualValue += petAttr.MagAtk;   //宠物魔攻
-            role.heroAttribute[(int)AttrType.MagicDefense].actualValue += petAttr.MagDef;  //宠物魔防
+            role.heroAttribute[(int)AttrType.PhyAtk].actualValue += petAttr.PhyAtk;   //宠物攻击
+            role.heroAttribute[(int)AttrType.PhyDef].actualValue += petAttr.PhyDef; //宠物防御
+            role.heroAttribute[(int)AttrType.MagAtk].actualValue += petAttr.MagAtk;   //宠物魔攻
+            role.heroAttribute[(int)AttrType.MagDef].actualValue += petAttr.MagDef;  //宠物魔防
             role.heroAttribute[(int)AttrType.PhyCritHit].actualValue += petAttr.PhyCirtHit;  //宠物物理暴击
             role.heroAttribute[(int)AttrType.Dodge].actualValue += petAttr.Dodge;       //宠物闪避
-            role.heroAttribute[(int)AttrType.MaxHealth].actualValue += petAttr.MaxHp;       //宠物气血
+            role.heroAttribute[(int)AttrType.MaxHp].actualValue += petAttr.MaxHp;       //宠物气血
             role.heroAttribute[(int)AttrType.MagCritHit].actualValue += petAttr.MagCirtHit;  //宠物魔法暴击
             role.heroAttribute[(int)AttrType.Hit].actualValue += petAttr.Hit;          //宠物命中
         }

@@ -60,9 +60,9 @@ public class BattleTests
         PSBattleRole hero = Side(true), foe = Side(false);
         System.Random random = new System.Random(1);
         // the attacker's and defender's fight attributes as the tables leave them, but for these
-        Set(hero, AttrType.PhyAtk, 100); Set(hero, AttrType.PhysicalAttack, 0); Set(hero, AttrType.MagAtk, 80); Set(hero, AttrType.MagicAttack, 0);
+        Set(hero, AttrType.PhyAtk, 100); Set(hero, AttrType.MagAtk, 80);
         Set(hero, AttrType.PhyCritHit, 0); Set(hero, AttrType.Hit, 0);
-        Set(foe, AttrType.PhyDef, 0); Set(foe, AttrType.PhysicalDefense, 0); Set(foe, AttrType.Dodge, 0);
+        Set(foe, AttrType.PhyDef, 0); Set(foe, AttrType.Dodge, 0);
         // Slash (100% of the attack): zero defence takes all of it; defence takes off its value; damage never falls below 1
         Formula.FormulaInfo hit = Formula.SkillDamage(random, 100101, 1, hero, foe, 1f, false, 1f, 0);
         Assert.Equal((100, false, false), (hit.value, hit.isMiss, hit.isNormalCrit));
@@ -214,7 +214,7 @@ public class BattleTests
         PSEctypeCommon ectype = CsharpSingleton<PSEctypeCommon>.Instance;
         PSBattleRole knight = ectype.listLeftRole.First(r => r.fightInfo.roleType == RoleType.Leader);
         // the party's own blows take 1 while the test casts, so that only its casts fell anyone
-        AttrType[] attacks = { AttrType.PhyAtk, AttrType.PhysicalAttack, AttrType.MagAtk, AttrType.MagicAttack };
+        AttrType[] attacks = { AttrType.PhyAtk, AttrType.MagAtk };
         var saved = ectype.listLeftRole.SelectMany(r => attacks.Select(a => (r, a, (int)r.fightAttribute[(int)a].actualValue))).ToList();
         foreach (var (role, attack, _) in saved) Set(role, attack, 0);
         Assert.True(Play.Until(() => ectype.groupId == 1, 20), "the first group is fought");

@@ -352,6 +352,17 @@ public class HeroItemTests
         Play.Run("call UI_EmbattleControl BtnEquioClose", "call UI_EmbattleControl OnBtnClose", "wait 1");
     }
 
+    // the Knight's HP from his job at the seed's level 12 (HP 2 str + int + 10 con + spt + agt, each 10/5 + level), as his attribute tab and bond show it
+    [Fact]
+    public void HeroAttributeTabShowsTheHpOfItsJobAndLevel()
+    {
+        Play.InCity();
+        Open("Master", UIFlag.UI_Embattle);
+        Assert.Equal("HP: 315", Play.Get<UILabel>("UI_EmbattleControl/m_HeroMgr/m_ContainerAttr/_labelHp").text);
+        Assert.Equal("HP: 315", Play.Get<UILabel>("UI_EmbattleControl/m_HeroMgr/m_Kizuna/m_LabelHp").text);
+        Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
+
     [Fact]
     public void HeroRaisesASkillShowsItsBondAndStarsUp()
     {
