@@ -91,6 +91,8 @@ public static class Program
         json = json ?? Seed[name];
         // a list in the seed gives one reply after the other, the last one for good
         if (json is JsonArray turns) lock (Turns) { Turns.TryGetValue(name, out int i); Turns[name] = i + 1; json = turns[Math.Min(i, turns.Count - 1)]; }
+        // a time written "now" or "now-3600" (an hour before) is taken as the answer is built, so the seed's times do not go stale
+        if (json != null) json = JsonNode.Parse(Regex.Replace(json.ToJsonString(), @"""now([+-]\d+)?""", m => { long.TryParse(m.Groups[1].Value, out long s); return (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + s).ToString(); }));
         object msg = json != null ? json.Deserialize(t, Json) : Activator.CreateInstance(t);
         if (request != null) Copy(msg, request, json as JsonObject, deep);
         return msg;

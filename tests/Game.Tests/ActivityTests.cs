@@ -23,13 +23,11 @@ public class ActivityTests
         Assert.True(Play.Until(() => !string.IsNullOrEmpty(Play.Get<UILabel>("UI_Shop/m_GoodsList[0]/m_ItemName")?.text)), "the shop shows its goods");
         Assert.Equal("Welcome! Fresh goods every day.", Play.Get<UILabel>("UI_Shop/_LabelNpcSpeack").text);
         Assert.True(PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy);
-        // read as the buy's reply lands: the shop's own refresh on its clock may renew the goods afterwards
-        bool soldOut = false;
-        MessageHandler<clientmsg.msgCommShopBuyRes>.DelegateProcess h = m => soldOut = !PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy;
-        MessageDispatcher.msgCommShopBuyRes += h;
+        // the next refresh counts down within the shop's cycle
+        string left = Play.Get<UILabel>("UI_Shop/m_LabelTime").text;
+        Assert.True(Play.Until(() => TimeSpan.Parse(Play.Get<UILabel>("UI_Shop/m_LabelTime").text) < TimeSpan.Parse(left)), "the refresh timer counts down from " + left);
         Play.Run("call UI_Shop/m_GoodsList[0] OnBuyClick", "call SceneCommon/m_MessageBoxItem OnButtonYes");
-        Assert.True(Play.Until(() => soldOut), "the bought goods are sold out");
-        MessageDispatcher.msgCommShopBuyRes -= h;
+        Assert.True(Play.Until(() => !PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy), "the bought goods are sold out");
         Close("UI_Shop", "OnBtnClose");
         PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy = true;
     }

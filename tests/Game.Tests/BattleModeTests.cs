@@ -288,6 +288,28 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_BossRainTeam"));
     }
 
+    // Job 19: back in the city in raid hours, the city asks the server for the guild's raid team count, which shows its tip.
+    [Fact]
+    public void CityInRaidHoursAsksTheRaidTeamCount()
+    {
+        Play.InCity();
+        System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
+        CsharpSingleton<ActivityData>.Instance.BossTeamNum = 0;
+        try
+        {
+            server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(12).AddMinutes(30)).ToUnixTimeSeconds() + "}");
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12), "raid hours");
+            Play.Tap("TYyang"); // the valley, and back
+            Assert.True(Play.Until(() => Play.Find("UI_Farm/MainInfo") != null), "the valley opens");
+            Play.Run("call UI_Farm CloseFarm");
+            Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.BossTeamNum == 2 && Play.Find("MainCity/_BossTeamTipObj") != null), "the seed's two teams");
+        }
+        finally
+        {
+            DateTimeHelper.Now = System.DateTime.Now + offset; // the clock the other tests run on
+        }
+    }
+
     // Job 29: the bread counts down to the level's stamina cap and counts buys left; gold touch counts its own.
     [Fact]
     public void BreadAndGoldTouchCountTheBuysLeft()
