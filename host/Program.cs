@@ -41,6 +41,7 @@ public static class Program
         { "UI_Achievement", new[] { "_Grid", "_AwardGrid" } },
         { "UI_Star", new[] { "m_GoldNum", "m_MatNum", "m_HeroNum" } },
         { "UI_Activity", new[] { "_ActivityGrid", "_ActivityGroupBuy", "_ActivityJJCGrid", "_ActivityGridNoTime", "m_LabelTittle" } },
+        { "UI_Profession", new[] { "_SpriteExp" } },
     };
 
     // UI scene -> an icon list of its form that its prefab fills, and how many icons the prefab holds
@@ -87,15 +88,23 @@ public static class Program
         new GameObject("PSPerformanceSetting").AddComponent<PSPerformanceSetting>();
         new GameObject("SceneStart").AddComponent<SceneStart>();
         Panel(new GameObject("SceneCommon").AddComponent<SceneCommon>(), "m_Loading");
-        SceneCommon.Instance.Hide(); // its pop-ups start hidden, as in its prefab
+        SceneCommon.Instance.Hide(); // its pop-ups start hidden, as in its prefab (Hide leaves out the big yes/no box)
+        SceneCommon.Instance.transform.Find("m_MessageBoxMaxYesNo").gameObject.SetActive(false);
         Templates(SceneCommon.Instance);
         // the set bonus pop-up holds its set panels
         Component sets = (Component)Field(SceneCommon.Instance, "_EquipeSet").GetValue(SceneCommon.Instance);
         Slots(sets, "_listIcons", 2);
         new GameObject("UI_Load").AddComponent<UI_Load>();
         new GameObject("Notification").AddComponent<Notification>();
-        // the guide's mask covers the whole screen in its prefab
-        new GameObject("UI_Guide").AddComponent<UI_Guide>().transform.Find("m_Guide").GetComponent<UIWidget>().SetDimensions(1280, 720);
+        // the guide's mask covers the whole screen in its prefab; its skip button starts hidden
+        UI_Guide guide = new GameObject("UI_Guide").AddComponent<UI_Guide>();
+        guide.transform.Find("m_Guide").GetComponent<UIWidget>().SetDimensions(1280, 720);
+        guide.transform.Find("_objSkipCamera").gameObject.SetActive(false);
+        // its writer types the talk's label and, the text typed, calls OnWriterFinished
+        UnityEngine.Object.Destroy(guide.transform.Find("m_WriterEffect").gameObject);
+        TypewriterEffect writer = guide.transform.Find("m_LabelTalk").gameObject.AddComponent<TypewriterEffect>();
+        Field(guide, "m_WriterEffect").SetValue(guide, writer);
+        EventDelegate.Add(writer.onFinished, guide.OnWriterFinished);
     }
 
     // One command; false on quit.
@@ -291,10 +300,10 @@ public static class Program
                 EngineHost.Call(pendent.gameObject, "Awake", null);
             }
         }
-        // the guild's create panel and its own guild's panel hold their scripts in the prefab
+        // the guild's create panel (hidden until asked for) and its own guild's panel hold their scripts in the prefab
         if (ui is UI_Guild)
         {
-            ui.transform.Find("m_GuildList/m_GuildCreate").gameObject.AddComponent<UI_GuildCreate>();
+            ui.transform.Find("m_GuildList/m_GuildCreate").gameObject.AddComponent<UI_GuildCreate>().gameObject.SetActive(false);
             ui.transform.Find("m_GuildRoot").gameObject.AddComponent<UI_GuildMember>();
             // its auction panel and the panel's bid confirmation hold their scripts too
             UI_GuildAuction auction = ui.transform.Find("m_GuildRoot/m_AuctionPanel").gameObject.AddComponent<UI_GuildAuction>();
@@ -374,6 +383,9 @@ public static class Program
             ((List<UI_ChallengeTeamLevelIcon>)Field(ui, "_ListTeamIcons").GetValue(ui))[1].Subtype = EctypeSubType.TeamKill;
             Slots(ui, "_lstAwardIcon", 5);
         }
+        // the activity dungeons' difficulties (at most two to a chapter in the table): each has its unlock label and its stars in the prefab
+        if (ui is UI_ActivityEctype)
+            foreach (string list in new[] { "m_UnlockList", "m_ListActivityDifficultyIcon" }) Slots((Component)Field(ui, "m_Difficulty").GetValue(ui), list, 2);
         // the achievements' tabs: the prefab wires the team toggles to ToggleClick and the award toggle to BtnAward; an award icon holds two award slots
         UI_Achievement achieve = ui as UI_Achievement;
         if (achieve != null)
@@ -437,9 +449,12 @@ public static class Program
             Slots(feast, "m_lstToggleTip", 3);
             Component grid = (Component)Field(feast, "_Grid").GetValue(feast);
             Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", F).GetValue(grid), "m_lstAwardIcon", 4);
-            // an event's row holds an icon for each of up to five awards
+            // an event's row holds an icon for each of up to five awards; the grids' panels sit in the normal page of the events' page
+            Transform normal = ui.transform.Find("NormalPage");
+            normal.SetParent(ui.transform.Find("_NormalActivityPage"), false);
             foreach (string list in new[] { "_ActivityGrid", "_ActivityGroupBuy", "_ActivityJJCGrid", "_ActivityGridNoTime" })
             {
+                ui.transform.Find(list + "Panel").SetParent(normal, false);
                 Component rows = (Component)Field(ui, list).GetValue(ui);
                 Slots((Component)rows.GetType().BaseType.GetField("itemPrefab", F).GetValue(rows), "_ListItemIcons", 5);
             }
@@ -489,10 +504,11 @@ public static class Program
         {
             Slots(ui, "_listFoodIcons", 3);
             Slots(ui, "_ListPetIcons", 3);
-            // its hunt starts hidden; the hunt's settlement holds a pet icon for each of the three places
-            Component seek = (Component)Field(ui, "_PetSeek").GetValue(ui);
-            Slots((Component)Field(seek, "_Settlement").GetValue(seek), "_ListPetSeekIcon", 3);
+            // its hunt starts hidden; the hunt's settlement holds a pet icon for each of the three places and hides that hunt on closing
+            Component seek = (Component)Field(ui, "_PetSeek").GetValue(ui), settlement = (Component)Field(seek, "_Settlement").GetValue(seek);
+            Slots(settlement, "_ListPetSeekIcon", 3);
             seek.gameObject.SetActive(false);
+            Field(settlement, "_PeekSeek").SetValue(settlement, seek);
         }
         // the guild pets' scene: three hunting places, each with its head, gift badge and count, bars, model root and lock
         if (ui is UI_GuildPet)
@@ -508,8 +524,8 @@ public static class Program
                 // a tap on a job's hero picture switches the hero to that job (OnBtnChangeJob), as the prefab wires it
                 UIEventListener.Get(node._TextureAvtar.gameObject).onClick += go => typeof(UI_ProfessionNode).GetMethod("OnBtnChangeJob", F).Invoke(node, new object[] { go });
             }
-            // its exp feeding panel starts hidden
-            ((Component)Field(ui, "_ProEatExpWaterControl").GetValue(ui)).gameObject.SetActive(false);
+            // its exp feeding panel and its new job's show start hidden
+            foreach (string panel in new[] { "_ProEatExpWaterControl", "_ShowPro" }) ((Component)Field(ui, panel).GetValue(ui)).gameObject.SetActive(false);
         }
         // the camp war's map holds a point for each row of the dot table, in its order
         if (ui is UI_COC)
@@ -536,10 +552,12 @@ public static class Program
                 EventDelegate.Add(tab.onChange, () => bag.OnToggleChange(tab, index));
             }
         // the bag's exp feeding refers to the bag; its two hero-type toggles (masters 1, retinues 2) are wired to OnHeroTypeToggleChange;
-        // it starts hidden, as do the compose panel and the item's panel, until the bag opens them
+        // it starts hidden, as do the compose panel and the item's panel, until the bag opens them; the grid and the item's panel sit in
+        // the bag's content, which the exp feeding hides
         if (bag != null)
         {
             foreach (string panel in new[] { "_EatExpWater", "m_UICompose", "m_UIDescPanel" }) bag.transform.Find(panel).gameObject.SetActive(false);
+            foreach (string part in new[] { "_Grid", "m_UIDescPanel" }) bag.transform.Find(part).SetParent(bag.transform.Find("_BagContentGo"), false);
             UI_BagEatExpWater eat = (UI_BagEatExpWater)Field(bag, "_EatExpWater").GetValue(bag);
             Field(eat, "_Bag").SetValue(eat, bag);
             foreach ((string name, int type) in new[] { ("_ToggleMaster", 1), ("_ToggleRetinue", 2) })
@@ -718,8 +736,10 @@ public static class Program
         foreach (string field in new[] { "_battleChallenge", "_PlayerName", "_BatterSettlementArena", "_BatteSettlementEctype", "_BatteSettlemenWorldboss",
             "_BatteSettlemenGuildEctype", "_BattleSettlementWrestle", "_BatteSettlementEncounter", "_BattleSettlementChallenge" })
             ((Component)Field(ui, field).GetValue(ui)).gameObject.SetActive(false);
-        // the challenge panel's three skill icons are laid out in the prefab
-        Slots((Component)Field(ui, "_battleChallenge").GetValue(ui), "_ListSkillsIcons", 3);
+        // the challenge panel's three skill icons are laid out in the prefab; its ultra skill's icon starts hidden until set up
+        Component challenge = (Component)Field(ui, "_battleChallenge").GetValue(ui);
+        Slots(challenge, "_ListSkillsIcons", 3);
+        ((Component)Field(challenge, "_SkillAoyiIcon").GetValue(challenge)).gameObject.SetActive(false);
         // the raid settlement's other members: four heads with their dkp, laid out in the prefab
         foreach (string list in new[] { "_listRiadHeros", "_listRiadLabelDKP" }) Slots((Component)Field(ui, "_BatteSettlemenGuildEctype").GetValue(ui), list, 4);
         // each settlement panel plays the show of its kind, which its prefab sets

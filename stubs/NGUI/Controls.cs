@@ -141,8 +141,26 @@ public class UITextList : MonoBehaviour
     }
 }
 
+// types its label's text from the start at charsPerSecond (in real time), then fires onFinished
+[RequireComponent(typeof(UILabel))]
 public class TypewriterEffect : MonoBehaviour
 {
     public int charsPerSecond = 20;
-    public void ResetToBeginning() { }
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    string mFullText;
+    float mTime;
+
+    void OnEnable() => ResetToBeginning();
+    public void ResetToBeginning() { mFullText = GetComponent<UILabel>().text; mTime = 0f; }
+
+    void Update()
+    {
+        if (mFullText == null) return;
+        mTime += Time.unscaledDeltaTime;
+        int n = Mathf.Min(mFullText.Length, (int)(mTime * Mathf.Max(1, charsPerSecond)));
+        GetComponent<UILabel>().text = mFullText.Substring(0, n);
+        if (n < mFullText.Length) return;
+        mFullText = null;
+        EventDelegate.Execute(onFinished);
+    }
 }

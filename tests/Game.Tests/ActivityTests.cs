@@ -287,7 +287,7 @@ public class ActivityTests
         Assert.True(Shown("UI_Activity"));
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Activity/_GridGroup/m_ActivityToggle(Clone)/_LabelToggle")?.text == "Log in daily"), "the event's tab");
         Play.Run("call UI_Activity/_GridGroup/m_ActivityToggle(Clone) OnToggle true");
-        Assert.True(Play.Find("UI_Activity/_ActivityGridPanel/_ActivityGrid/itemParent/itemPrefab(Clone)/_ListItemIcons[0]")?.GetComponent<ItemIcon>().ItemId == 10001, "its award row");
+        Assert.True(Play.Find("UI_Activity/_NormalActivityPage/NormalPage/_ActivityGridPanel/_ActivityGrid/itemParent/itemPrefab(Clone)/_ListItemIcons[0]")?.GetComponent<ItemIcon>().ItemId == 10001, "its award row");
         Play.Run("call UI_Activity/_GridGroup/_VipToggle(Clone) OnVipToggleClick True");
         Assert.Equal("VIP 2 pack", Play.Get<UILabel>("UI_Activity/_VipPackage/_Grid/itemParent/itemPrefab(Clone)/_LableName")?.text);
         Close("UI_Activity", "OnBtnClose");

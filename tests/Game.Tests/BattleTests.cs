@@ -138,7 +138,7 @@ public class BattleTests
         Assert.False(PlayerData.Instance.RetinueList.ContainsKey(1002), "it leaves the retinue");
     }
 
-    // Job 21: the activity dungeons by chapter, from the city's door and its hub; a level picked from its chapter's difficulties
+    // Job 21: the activity dungeons by chapter, from the city's door and its hub; a level picked from its chapter's difficulties (a locked one shows its level)
     // talks at its fight's start and end (job 14), each line waiting for a tap; the settlement returns to the list.
     [Fact]
     public void ActivityDungeonTalksAtItsStartAndEndThenReturnsToTheList()
@@ -148,7 +148,9 @@ public class BattleTests
         Play.Tap("huodongfb");
         Play.Run("wait 0.5", "call UI_ChallengeActivityEctype OnBtnActivityEctype");
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_ActivityEctype/m_LabelMiddle")?.text == "The king's gold lies behind the vault gate"), "the list");
-        Play.Run("call UI_ActivityEctype OnBtnMiddle", "wait 0.5", "call UI_ActivityEctype/m_Difficulty OnBtnDifficulty 0");
+        Play.Run("call UI_ActivityEctype OnBtnMiddle", "wait 0.5");
+        Assert.Equal("Unlocks at level 15", Play.Get<UILabel>("UI_ActivityEctype/m_Difficulty/m_UnlockList[1]").text); // the second, locked at the role's 12
+        Play.Run("call UI_ActivityEctype/m_Difficulty OnBtnDifficulty 0");
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Ectype/m_Lookup/_LevelName")?.text == "Vault Gate"), "the first difficulty's look-up");
         Play.Run("wait 1", "call UI_Ectype/m_Lookup OnBtnChallenge");
         Assert.True(Play.Until(() => Play.Find(Talk + "/m_Right.m_LabelContent") != null && Play.Get<UILabel>(Talk + "/m_Right.m_LabelContent").text == "Thieves! Guard the gold!", 30), "the start's talk");

@@ -23,13 +23,13 @@ public class HeroItemTests
     static void OpenBag()
     {
         Open("zhucheng_baoguo", UIFlag.UI_Bag);
-        Assert.StartsWith("[02fe6b]" + Play.Find("UI_Bag/_Grid/itemParent").GetComponentsInChildren<ItemIcon>().Length + "[-]", Play.Get<UILabel>("UI_Bag/m_LabelNum").text);
+        Assert.StartsWith("[02fe6b]" + Play.Find("UI_Bag/_BagContentGo/_Grid/itemParent").GetComponentsInChildren<ItemIcon>().Length + "[-]", Play.Get<UILabel>("UI_Bag/m_LabelNum").text);
     }
 
     // the bag's icon of a slot, clicked as its button fires
     static void ClickSlot(int slot)
     {
-        ItemIcon icon = Play.Find("UI_Bag/_Grid/itemParent").GetComponentsInChildren<ItemIcon>().First(i => i.Index == slot);
+        ItemIcon icon = Play.Find("UI_Bag/_BagContentGo/_Grid/itemParent").GetComponentsInChildren<ItemIcon>().First(i => i.Index == slot);
         Play.Run("wait 0.1");
         Assert.True(EngineHost.Call(icon.gameObject, "OnClick", null));
         Play.Run("wait 0.5");
@@ -55,12 +55,12 @@ public class HeroItemTests
         Play.InCity();
         OpenBag();
         ClickSlot(1);
-        Assert.True(Shows("UI_Bag/m_UIDescPanel", "Exp Potion"), "the slot shows its table name");
-        Play.Run("call UI_Bag/m_UIDescPanel/m_UIDesc OnSell", "wait 0.5", "call SceneCommon/m_MessageBoxItemYesNo OnButtonYes");
+        Assert.True(Shows("UI_Bag/_BagContentGo/m_UIDescPanel", "Exp Potion"), "the slot shows its table name");
+        Play.Run("call UI_Bag/_BagContentGo/m_UIDescPanel/m_UIDesc OnSell", "wait 0.5", "call SceneCommon/m_MessageBoxItemYesNo OnButtonYes");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 50350), "the coins come back");
         // Knight Soul is not tradeble: a tip, no box
         ClickSlot(4);
-        Play.Run("call UI_Bag/m_UIDescPanel/m_UIDesc OnSell");
+        Play.Run("call UI_Bag/_BagContentGo/m_UIDescPanel/m_UIDesc OnSell");
         Assert.True(Tip("UI_ItemDesc1"));
         Assert.Null(Play.Find("SceneCommon/m_MessageBoxItemYesNo"));
         SeedCoins();
@@ -170,6 +170,7 @@ public class HeroItemTests
         Play.Run("call UI_Bag OnUseClick", "wait 0.5");
         UI_BagEatExpWater eat = Play.Get<UI_BagEatExpWater>("UI_Bag/_EatExpWater");
         Assert.True(eat.gameObject.activeInHierarchy);
+        Assert.Null(Play.Find("UI_Bag/_BagContentGo")); // in place of the bag's grid and item panel
         Play.Run("click UI_Bag/_EatExpWater/_ToggleRetinue", "wait 0.5");
         HeroHeadIcon mage = eat.GetComponentsInChildren<HeroHeadIcon>().First(i => i.Index == 5);
         Assert.True(EngineHost.Call(mage.gameObject, "OnPress", "true") && EngineHost.Call(mage.gameObject, "OnPress", "false"));
@@ -437,7 +438,10 @@ public class HeroItemTests
         Assert.Equal(2u, res.job_proindex);
         MessageDispatcher.msgUnlockJobRes -= h;
         Bag((9, 52, 0));
-        Play.Run("call UI_Profession OnBtnClose", "wait 1");
+        // the new job's show, once over, is tapped away; then the screen closes
+        Assert.True(Play.Until(() => Play.Find("UI_Profession/_ShowPro") != null), "the new job's show");
+        Play.Run("wait 2", "call UI_Profession/_ShowPro OnBtnDestroyHeroShow", "call UI_Profession OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_Profession"));
     }
 
     [Fact]
@@ -566,8 +570,7 @@ public class HeroItemTests
         MessageDispatcher.msgUnlockJobRes -= h;
         server::Program.Push("msgUserdDataUpdata", "{\"data\":[{\"role\":true,\"index\":1001,\"lv\":12,\"exp\":30}]}");
         Assert.True(Play.Until(() => PlayerData.Instance.GetMasterFromType(1)[0].Level == 12));
-        CsharpSingleton<UIManager>.Instance.CloseUI(UIFlag.UI_Profession);
-        Play.Run("wait 1");
+        Play.Run("wait 2", "call UI_Profession/_ShowPro OnBtnDestroyHeroShow", "call UI_Profession OnBtnClose", "wait 1");
     }
 
     [Fact]
@@ -598,6 +601,8 @@ public class HeroItemTests
         // the walk-in ends (its animation's event); the berries give 200 exp: the sheep reaches level 3
         Play.Run("wait 0.5", "call UI_Pet/_PetSeek OnWalkCom");
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Pet/_PetSeek/_Settlement/_ListPetSeekIcon[0]/_LabelLv")?.text == "Lv3", 15));
+        Play.Run("wait 3", "call UI_Pet/_PetSeek/_Settlement OnBtnClose");
+        Assert.Null(Play.Find("UI_Pet/_PetSeek")); // closing the result ends the hunt
         MessageDispatcher.msgAckSeekPet -= h;
         server::Program.Push("msgAckUpDownPet", "{\"down_pet_index\":1}");
         Assert.True(Play.Until(() => !PlayerData.Instance.DicOnArray.ContainsKey(1)));

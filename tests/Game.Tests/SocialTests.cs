@@ -52,6 +52,7 @@ public class SocialTests
         Assert.Equal("2", Play.Get<UILabel>("UI_Guild/m_GuildRoot/m_LabelLevel").text);
         Play.Run("call UI_Guild/m_GuildRoot/m_LevelUp Close", "call UI_Guild/m_GuildRoot OnBtnExit", "call SceneCommon/m_MessageBoxYesNo OnButtonYes", "wait 1");
         Assert.True(Play.Until(() => Play.Find("UI_Guild/m_GuildList") != null), "dismissing shows the guild list");
+        Assert.Null(Play.Find("UI_Guild/m_GuildList/m_GuildCreate"));
         Assert.Equal(0, CsharpSingleton<GuildData>.Instance.GuildID);
         Play.Run("call UI_Guild/m_GuildList OnBtnCreate", "type UI_Guild/m_GuildList/m_GuildCreate/m_Input Heroes",
             "call UI_Guild/m_GuildList/m_GuildCreate OnCommit", "wait 1");
