@@ -603,11 +603,14 @@ public static class Program
             new GameObject(building).AddComponent<BoxCollider>();
         UICamera.fallThrough = city.gameObject;
         yield return typeof(MainSetting);
-        // its head picker starts hidden
+        // its head and frame pickers start hidden
         MainSetting setting = UnityEngine.Object.FindObjectOfType<MainSetting>();
         GameObject heads = (GameObject)Field(setting, "m_IconSwitch").GetValue(setting);
         heads.SetActive(false);
         heads.AddComponent<HeadIconSelect>();
+        GameObject frames = (GameObject)Field(setting, "m_FrameSwitch").GetValue(setting);
+        frames.SetActive(false);
+        frames.AddComponent<FrameSelect>();
         // the player's head (its tap opens the settings, which start hidden), VIP and guide buttons
         GameObject player = new GameObject("PlayerIcon");
         player.SetActive(false);

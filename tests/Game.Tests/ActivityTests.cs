@@ -211,6 +211,7 @@ public class ActivityTests
         Play.Run("call UI_Farm/_FarmField/_Grid/icon(Clone) BtnClick");
         Assert.True(Play.Until(() => Play.Find("UI_Farm/_MineLevelUp") != null), "the dig's reply levels the mine up");
         Assert.Equal(2u, FarmData.Instance.m_MineInfo.level);
+        Assert.True(Showing("Found: Iron Ore"), "the dug spot's award");
         Play.Run("call UI_Farm CloseFarm");
         Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "back to the city");
     }
@@ -395,6 +396,7 @@ public class ActivityTests
         Assert.Equal(new[] { "Knight" }, Names("_bookHero"));
         Assert.Equal("[000000]1/1[-]", Play.Get<UILabel>("UI_HandbookControl/_bookHero/_LablePage").text);
         Assert.False(Grey("_bookHero", "Knight"), "a hero the player has had");
+        Assert.Equal("A sturdy knight", Play.Get<UILabel>("UI_HandbookControl/_bookHero/_HeroDes/_LabelDes").text);
         Play.Run("click UI_HandbookControl/_bookHero/_ToggleMagic");
         Assert.Equal(new[] { "Mage" }, Names("_bookHero"));
         Assert.True(Grey("_bookHero", "Mage"), "a hero never had");

@@ -66,8 +66,13 @@ public class BattleModeTests
         Play.Run("call UI_FasetSetArry OnBtnClose", "wait 0.2", "call UI_Ectype/m_Lookup OnBtnSwip1");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxYesNo"));
         Assert.Equal("Buy 1 sweeps for 1 diamonds?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
+        Play.RoleLevel(13); // the sweep's exp levels the team up
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => Text("UI_Ectype/m_SwipeRewards/_LabelMoney") == "+100", 10), "the sweep's result: the level's gold");
+        Assert.True(Play.Until(() => Play.Find("SceneCommon/m_MessageTeamLevelUp") != null), "the level-up");
+        Assert.Equal("Your heroes grow stronger.", Text("SceneCommon/m_MessageTeamLevelUp/_LabelText"));
+        Play.RoleLevel(12);
+        Play.Run("call SceneCommon/m_MessageTeamLevelUp OnBtnClose");
         Assert.Equal("+10", Text("UI_Ectype/m_SwipeRewards/_LabelArrayEXP"));
         Assert.Single(Play.Find("UI_Ectype/m_SwipeRewards/_Grid").GetComponentsInChildren<UI_SwipeRewardIcon>());
         // sweeping many (open once the table's level has stars): as many as the stamina allows, bought the same way
@@ -375,7 +380,10 @@ public class BattleModeTests
         Assert.True(Play.Until(() => guild.GetNestEctype(2001).CurrMemberName == "Alice"), "Alice fights the boss");
         Play.Run("call UI_GuildNestChapter/m_PrefabIcon(Clone) OnBtnLevelMap");
         Assert.True(Play.Until(() => Play.Find("UI_GuildNestLookup") != null), "the level's look-up");
-        Play.Run("wait 0.2", "call UI_GuildNestLookup OnBtnChallenge");
+        Play.Run("call UI_GuildNestLookup BtnRank");
+        Assert.True(Play.Until(() => Play.Find("UI_GuildNestLookup/m_GuildRank/m_LabelGold") != null && Text("UI_GuildNestLookup/m_GuildRank/m_LabelGold") != ""), "the rank's reward");
+        Assert.Equal(("2", "50", "1000"), (Text("UI_GuildNestLookup/m_GuildRank/_LabelSelfRank"), Text("UI_GuildNestLookup/m_GuildRank/m_LabelHonour"), Text("UI_GuildNestLookup/m_GuildRank/m_LabelGold")));
+        Play.Run("call UI_GuildNestLookup Close", "wait 0.2", "call UI_GuildNestLookup OnBtnChallenge");
         Assert.True(Tip("UI_GuildNestLookup1"), "one member at a time");
         server::Program.Push("msgViewGuildNestInfoRes", Nest(PlayerData.Instance.Name, DateTimeHelper.ToTimestamp(DateTimeHelper.Now)));
         Assert.True(Play.Until(() => guild.GetNestEctype(2001).CurrMemberName == PlayerData.Instance.Name), "one's own fight does not block");
@@ -459,6 +467,8 @@ public class BattleModeTests
             Assert.True(Play.Until(() => Play.Find("SceneCommon/m_MessageBoxPurchase") != null && Text("SceneCommon/m_MessageBoxPurchase/_LabelText") == "Not enough diamonds. Top up now?"), "300 diamonds are not enough");
             Play.Run("wait 1");
             Assert.Equal((0, 1), ((int)siege.SiegeLeftTimes, (int)siege.SigegeresetNum));
+            server::Program.Push("msgClearDayDataNotify", "{}");
+            Assert.True(Play.Until(() => siege.SiegeLeftTimes == 3 && Text("UI_Siege/_LabelLeftTimes") == "3"), "the day's reset refills the tries");
         }
         finally
         {

@@ -139,7 +139,7 @@ public class BattleTests
     }
 
     // Job 21: the activity dungeons by chapter, from the city's door and its hub; a level picked from its chapter's difficulties
-    // talks at its fight's start and end (job 14), each line waiting for a tap; the settlement returns to the list.
+    // talks at its fight's start and end (job 14), each line waiting for a tap with the fight's clock held; the settlement returns to the list.
     [Fact]
     public void ActivityDungeonTalksAtItsStartAndEndThenReturnsToTheList()
     {
@@ -156,6 +156,9 @@ public class BattleTests
         Assert.True(Side(false) != null && CsharpSingleton<PSEctypeCommon>.Instance.listRightRole.All(r => r.curHp == r.maxHp), "no fight before the tap");
         Play.Run("call " + Talk + " OnTalkClick");
         Assert.True(Play.Until(() => Play.Find(Talk + "/m_Left.m_LabelContent") != null && Play.Get<UILabel>(Talk + "/m_Left.m_LabelContent").text == "The vault is open.", 300), "the end's talk");
+        string clock = Play.Get<UILabel>("UI_BattleControl/_BatterTimer/_labelCommonTime").text;
+        Play.Run("wait 2");
+        Assert.Equal(clock, Play.Get<UILabel>("UI_BattleControl/_BatterTimer/_labelCommonTime").text); // the talk pauses the fight's clock
         Play.Run("call " + Talk + " OnTalkClick");
         Assert.True(Play.Until(() => Play.Find("UI_BattleControl/_BatteSettlementEctype") != null, 30), "the settlement");
         Play.Run("wait 1", "call UI_BattleControl/_BatteSettlementEctype OnBtnReturn");

@@ -80,6 +80,7 @@ public class HeroItemTests
         Play.Run("call UI_Bag OnUseClick", "wait 0.5");
         Assert.NotNull(Play.Find("UI_Bag/m_UICompose"));
         Assert.Equal("[4eff00]12[-]/10", Play.Get<UILabel>("UI_Bag/m_UICompose/m_LabelNum").text);
+        Assert.Equal("Knight", Play.Get<UILabel>("UI_Bag/m_UICompose/m_LabelName").text); // the hero the souls make
         Play.Run("call UI_Bag/m_UICompose OnBtnCompConfirm");
         Assert.True(Play.Until(() => res != null));
         Assert.Equal(clientmsg.ItemUseType.ItemUseType_SYNTHETIC, res.type);

@@ -435,6 +435,31 @@ public class SocialTests
         Assert.Null(Play.Find("UI_Guild"));
     }
 
+    // Job 22: a vice whose president has been away past the office's time calls a vote to replace him; the running vote counts down.
+    [Fact]
+    public void ViceImpeachesAPresidentAwayTooLongAndTheVoteCountsDown()
+    {
+        const string Root = "UI_Guild/m_GuildRoot/";
+        Play.InCity();
+        Guild();
+        GuildData guild = CsharpSingleton<GuildData>.Instance;
+        long now = System.DateTimeOffset.Now.ToUnixTimeSeconds(), away = now - 8 * 86400;
+        server::Program.Push("msgNotifyGuildImpeach", "{\"impeach_for_vice\": {\"presidentOfflienTime\": " + away + "}}");
+        server::Program.Push("msgUserGuildInfoRes", "{\"guild_id\": 7, \"position\": \"enumGuildPosition_Vice\"}");
+        server::Program.Push("msgSendGuildMember", "{\"members\": {\"char_name\": \"Alice\", \"char_lv\": 20, \"position\": \"enumGuildPosition_President\"}}");
+        Assert.True(Play.Until(() => Play.Find(Root + "m_ObjBtnImpeach") != null), "the vice may impeach");
+        Play.Run("call " + Root.TrimEnd('/') + " BtnImpeach", "wait 1");
+        Assert.Null(Play.Find(Root + "m_ObjBtnImpeach")); // the vote is asked for
+        server::Program.Push("msgNotifyGuildImpeach", "{\"impeach_for_vice\": {\"presidentOfflienTime\": " + away + ", \"impeachName\": \"Hero\", \"impeach_info\": {\"ImpeachID\": 1001, \"ImpeachBeginTime\": " + now + "}}}");
+        Assert.True(Play.Until(() => Play.Get<UILabel>(Root + "m_LabelImpeach").text.StartsWith("Hero has started a vote to replace the president. Time left: 23:59:")), "a day's vote");
+        // the seed's guild again
+        server::Program.Push("msgNotifyGuildImpeach", "{}");
+        server::Program.Push("msgGuildInfoRes", null);
+        Assert.True(Play.Until(() => guild._GuildImpeach == null && guild.GetMember("Alice") == null && guild.SelfMember.OfficeID == clientmsg.enumGuildPosition.enumGuildPosition_President));
+        Play.Run("call UI_Guild OnBtnClose", "wait 1");
+        Assert.Null(Play.Find("UI_Guild"));
+    }
+
     // the client's clock at that hour of today, as the server's time notice sets it
     static void Clock(int hour)
     {

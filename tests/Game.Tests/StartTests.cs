@@ -175,6 +175,8 @@ public class StartTests
         string log = Log(() => Play.Run("click PlayerIcon", "call MainSetting OnSwitchIcon", "call MainSetting/m_IconSwitch/UnlockGrid/itemParent/itemPrefab(Clone) OnButtonClick", "wait 1"));
         Assert.Contains("<- msgSetBaseInfo {\"head\":1001}", log);
         PlayerData.Instance.Head = head;
+        Play.Run("call MainSetting OnSwitchFrame"); // the frames held: the plain one
+        Assert.Equal("Plain Frame", Play.Get<UILabel>("MainSetting/m_FrameSwitch/UnlockGrid/itemParent/itemPrefab(Clone)/m_LabelName").text);
         Play.Run("call MainSetting OnToggleSound true");
         Assert.Equal(1, PlayerPrefs.GetInt("ProjectS_Sound"));
         Assert.True(PSAudioController.isOpenSound);
