@@ -379,6 +379,8 @@ public class SocialTests
         Play.Run("call UI_Guild/m_GuildRoot OnBtnAuction", "wait 1");
         Assert.Equal(2, CsharpSingleton<GuildAuctionData>.Instance.dicAuctionItemInfo.Count);
         Cell_GuildAuctionItem relic = Play.Get<UI_Guild>("UI_Guild").GetComponentsInChildren<Cell_GuildAuctionItem>().First(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Guild Relic"));
+        string left = string.Format(DataLoad.Instance.GetClientTips("Cell_GuildAuctionItem6"), "2" + DataLoad.Instance.GetClientTips("Cell_GuildAuctionItem5"));
+        Assert.Contains(relic.GetComponentsInChildren<UILabel>(), l => l.text == left); // dropped an hour ago, gone in three days
         Click(relic, "OnBtnBidding");
         Assert.True(Tip("GuildAuctionData1"), "not enough points");
         server::Program.Push("msgNotifyCurDkp", "{\"dkp\": 500}");
