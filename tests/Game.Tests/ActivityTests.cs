@@ -1,5 +1,6 @@
 extern alias server;
 using System;
+using System.Linq;
 using Xunit;
 
 // Part 9: shop and mystery shop, tasks, achievements, activities (sign-in, code award, first pay, month card), VIP and pay, farm, handbook, GM commands (jobs 28, 30-35, 39).
@@ -203,6 +204,7 @@ public class ActivityTests
         Assert.Equal("Workshop:Farmer", Play.Get<UILabel>("UI_Farm/m_LabelProductLevel").text);
         Play.Run("click UI_Farm/_Farm/Product"); // touching the workshop
         Assert.Equal("3/100", Play.Get<UILabel>("UI_Farm/_FarmProduct/m_LabelExp")?.text);
+        Assert.True(Play.Until(() => Play.Find("UI_Farm/_FarmProduct").GetComponentsInChildren<UILabel>().Any(l => l.text == DataLoad.Instance.GetProduceText("ComposeText1")), 1), "the keeper talks");
         Assert.Equal(42, Play.Get<ItemIcon>("UI_Farm/_FarmProduct/_Grid/itemParent/itemPrefab(Clone)").ItemId); // level 1 composes the Carrot
         Play.Run("call UI_Farm BtnCloseProduct", "click UI_Farm/_Farm/Mine");
         Assert.NotNull(Play.Find("UI_Farm/_FarmField/_Grid/icon(Clone)"));
