@@ -116,6 +116,9 @@ public class ActivityTests
         Assert.True(Showing("Refresh the goods for 1000 gold?"), "the refresh asks its price");
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).ItemId == 40001), "the goods are renewed");
+        Play.Run("call UI_Shop OnBtnRefresh");
+        Assert.True(Showing("Refresh the goods for 2000 gold?"), "the second refresh asks its price");
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonNo");
         Close("UI_Shop", "OnBtnClose");
         // the mystery shop refreshes for diamonds: without them the purchase box offers to pay
         long now = DateTimeOffset.Now.ToUnixTimeSeconds();

@@ -165,7 +165,7 @@ public class BattleModeTests
 
     // Job 16: from the activity dungeon building's hub, the challenge lists the server's solo and team levels with the passes left;
     // its star box previews its award until reached; a team level with no passes a day is refused; a solo fight's settlement (by its
-    // message) names its trial and returns; closing goes back through the hub to the city.
+    // message) names its trial and its goals and returns; closing goes back through the hub to the city.
     [Fact]
     public void ChallengeListsTheLevelsPreviewsItsBoxAndRefusesALevelWithNoPassesLeft()
     {
@@ -194,6 +194,8 @@ public class BattleModeTests
         Assert.True(Play.Until(() => Play.Find("UI_BattleControl/_BattleSettlementChallenge") != null && PSBattleCommon.ectypeType == EctypeType.Challenge, 30), "the solo fight");
         server::Program.Push("msgFightEndRes", "{\"win\":true,\"rating\":2}");
         Assert.True(Play.Until(() => Text("UI_BattleControl/_BattleSettlementChallenge/_LabelTypeDes") == DataLoad.Instance.GetClientTips("UI_BatteSettlementChallenge1"), 10), "the healer trial's settlement");
+        string[] goals = { "Heal more than 1000", "Keep every hero above half health", "Keep your hero above 80% health" };
+        Assert.True(Play.Until(() => new[] { 1, 2, 3 }.Select(i => Text("UI_BattleControl/_BattleSettlementChallenge/_LabelStartDes" + i)).OrderBy(t => t).SequenceEqual(goals)), "its goals");
         Play.Run("call UI_BattleControl/_BattleSettlementChallenge OnBtnReturn");
         Assert.True(Play.Until(() => Play.Find("UI_Challenge") != null && Object.FindObjectOfType<MainCity>() != null, 30), "back to the challenge");
         Play.Run("wait 1", "call UI_Challenge OnBtnClose");

@@ -97,7 +97,7 @@ public class BattleTests
 
     // Job 15: the arena screen shows the seed's rival; its challenge asks the server, the arena scene builds both sides from the
     // tables and the seed, frames run until the rival's side falls; the result goes to the server, the settlement shows the new
-    // rank and its return button leads back to the arena screen.
+    // rank and its return button leads back to the arena screen, where a fight past the free ones is offered at its price.
     [Fact]
     public void ArenaFightIsWonAndTheSettlementShowsTheNewRank()
     {
@@ -119,7 +119,15 @@ public class BattleTests
         Assert.True(won == true && arena.listRightRole.All(r => !r.Valid()) && arena.listLeftRole.Any(r => r.Valid()), "the rival's side fell");
         Play.Run("call UI_BattleControl/_BatterSettlementArena OnBtnReturn");
         Assert.True(Play.Until(() => Play.Find("UI_Arena/m_ArenaRoot") != null, 30), "back on the arena screen");
-        Play.Run("wait 1");
+        // the day's five free fights used up, the next one is offered at the first buy's price
+        ArenaData day = CsharpSingleton<ArenaData>.Instance;
+        int fights = day.m_FightNum;
+        for (int i = fights; i < 5; i++) server::Program.Push("msgPVPFightRequestRes", "{}");
+        Assert.True(Play.Until(() => day.m_FightNum == 5));
+        Play.Run("call UI_Arena/m_ArenaRoot OnBtnChallenge 0", "wait 0.5");
+        Assert.Equal("Buy another fight for 10 diamonds?", Play.Get<UILabel>("SceneCommon/m_MessageBoxYesNo/m_Label").text);
+        Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonNo", "wait 1");
+        day.m_FightNum = fights;
     }
 
     // Job 21: a special dungeon (a guide row names dungeon 1002): its helper joins the party hidden, comes in half a second into

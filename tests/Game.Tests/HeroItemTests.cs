@@ -232,7 +232,7 @@ public class HeroItemTests
         Assert.True(Play.Until(() => PlayerData.Instance.GetItemFromIndex(2).EnchantLv == 1));
         res = null;
         Play.Run("call UI_EmbattleControl/m_ContainerEnchant OnEnchantClick", "wait 0.5");
-        Assert.True(Tip("EnchantMax"));
+        Assert.True(Tip("Fully enchanted."));
         Assert.Null(res);
         MessageDispatcher.msgUserOperateItemRes -= h;
         // the helmet off again and the bag as the seed has it
@@ -288,6 +288,12 @@ public class HeroItemTests
         Assert.True(Play.Until(() => made != null));
         CHero knight = PlayerData.Instance.GetRoleAttribute(-1, 1);
         Assert.Equal(60001u, knight.m_lstAmuletInfo.Single().itemid);
+        // the next grade is asked for at once (4000 coins, 10 ore); the server's answer names it
+        made = null;
+        Play.Run("call UI_EmbattleControl/_Amulet BtnLevelUp");
+        Assert.True(Play.Until(() => made != null));
+        server::Program.Push("msgAckCompoundRelic", "{\"relicInfo\":{\"itemid\":60001,\"relicindex\":2}}");
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_EmbattleControl/_Amulet/m_LabelAmuletName").text == "Steel Charm"));
         // taken off again, the panel closes
         Play.Run("call UI_EmbattleControl/_Amulet TakeOffAmulet");
         Assert.True(Play.Until(() => PlayerData.Instance.GetRoleAttribute(-1, 1).m_lstAmuletInfo.Count == 0));
@@ -344,6 +350,13 @@ public class HeroItemTests
         Play.Run("call UI_EmbattleControl/_JewelStrength/_JewelFuse BtnSureClick", "wait 0.5", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => fuse != null));
         Assert.Equal("2", Play.Get<UILabel>("UI_EmbattleControl/_JewelStrength/m_LabelJewelLevel").text);
+        // its +3 asks for hero level 10 (the Mage is 8): a tip, nothing sent
+        System.Func<int> low = () => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Count(l => l.text == "Your hero must be level 10.");
+        int lows = low();
+        str = null;
+        Play.Run("call UI_EmbattleControl/_JewelStrength LevelUpBtnDown", "wait 0.5");
+        Assert.Equal(lows + 1, low());
+        Assert.Null(str);
         MessageDispatcher.msgAckFuseJewel -= h3;
         Bag((8, 50001, 0));
         MessageDispatcher.msgAckEquipJewel -= h1;
@@ -571,7 +584,7 @@ public class HeroItemTests
     }
 
     [Fact]
-    public void PetHuntFindsBerriesAndTheSheepLevelsUp()
+    public void PetHuntsFindBerriesABoxAndAMonsterAndTheSheepLevelsUp()
     {
         Play.InCity();
         Play.Tap("TYyang"); // the valley's pet door
@@ -595,9 +608,24 @@ public class HeroItemTests
         Play.Run("call UI_Pet OnBtnSeek");
         Assert.True(Play.Until(() => found != null));
         Assert.Equal(1u, found.seek_index);
-        // the walk-in ends (its animation's event); the berries give 200 exp: the sheep reaches level 3
+        // the walk-in ends (its animation's event); the berries give 200 exp: the sheep reaches level 3, 10 hungrier and 5 fonder
+        const string won = "UI_Pet/_PetSeek/_Settlement";
         Play.Run("wait 0.5", "call UI_Pet/_PetSeek OnWalkCom");
-        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Pet/_PetSeek/_Settlement/_ListPetSeekIcon[0]/_LabelLv")?.text == "Lv3", 15));
+        Assert.True(Play.Until(() => Play.Get<UILabel>(won + "/_ListPetSeekIcon[0]/_LabelLv")?.text == "Lv3", 15));
+        Assert.Equal(("-10", "5"), (Play.Get<UILabel>(won + "/_LabelHungry").text, Play.Get<UILabel>(won + "/_LabelLove").text));
+        // the server's next hunts find a box, then a monster; each settles by its name
+        foreach ((uint index, string name) in new[] { (2u, "Old Chest"), (3u, "Forest Knight") })
+        {
+            Assert.True(Play.Until(() => { Play.Run("call " + won + " OnBtnClose"); return Play.Find(won) == null; }));
+            server::Program.Push("msgAckSeekPet", "{\"seek_remain\":1,\"last_seek_time\":" + DateTimeHelper.ToTimestamp(DateTimeHelper.Now) + "}");
+            Assert.True(Play.Until(() => CsharpSingleton<PetData>.Instance.SeekLeftTimes == 1));
+            found = null;
+            Play.Run("call UI_Pet OnBtnSeek");
+            Assert.True(Play.Until(() => found != null));
+            Assert.Equal(index, found.seek_index);
+            Play.Run("wait 0.5", "call UI_Pet/_PetSeek OnWalkCom");
+            Assert.True(Play.Until(() => Play.Get<UILabel>(won + "/_LabelSeekName").text == name, 15));
+        }
         MessageDispatcher.msgAckSeekPet -= h;
         server::Program.Push("msgAckUpDownPet", "{\"down_pet_index\":1}");
         Assert.True(Play.Until(() => !PlayerData.Instance.DicOnArray.ContainsKey(1)));

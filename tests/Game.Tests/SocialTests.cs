@@ -191,7 +191,7 @@ public class SocialTests
         Play.Run("type UI_Mail/_MailWrite/_LabelTitle Hi", "type UI_Mail/_MailWrite/_LabelContant ", "call UI_Mail/_MailWrite OnBtnSendMail");
         Assert.True(Tip("UI_MailWrite2"), "an empty letter");
         Play.Run("type UI_Mail/_MailWrite/_LabelAddresseer Bob", "type UI_Mail/_MailWrite/_LabelContant Hi", "call UI_Mail/_MailWrite OnBtnSendMail");
-        Assert.True(Tip("Error_Notfriend"), "only to friends");
+        Assert.True(Tip("You can only send mail to friends."), "only to friends");
         Play.Run("call UI_Mail OnMailOneKeyObtain");
         Assert.True(Tip("UI_Mail1"), "nothing to take");
         Play.Run("call UI_Mail OnBtnClose", "wait 1");

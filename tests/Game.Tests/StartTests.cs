@@ -95,7 +95,7 @@ public class StartTests
     }
 
     [Fact]
-    public void LoginRefusesAnEmptyAccountOrPasswordWithItsTip()
+    public void LoginRefusesAnEmptyOrWrongAccountOrPasswordWithItsTip()
     {
         Play.InCity();
         Logout();
@@ -106,6 +106,9 @@ public class StartTests
         Assert.Equal(account + 1, Tips("Please enter your account."));
         Assert.Equal(pwd + 1, Tips("Please enter your password."));
         Assert.Null(Play.Find("Login/m_ServerForm"));
+        int wrong = Tips("Wrong account or password.");
+        server::Program.Push("msgLoginPlatformRes", "{\"result\":\"Error_AccountOrPassword\"}"); // the server refuses a wrong password
+        Assert.True(Play.Until(() => Tips("Wrong account or password.") > wrong));
         Play.InCity();
     }
 
