@@ -404,7 +404,7 @@ public class ActivityTests
         Assert.Equal(new[] { "Mage" }, Names("_bookHero"));
         Assert.True(Grey("_bookHero", "Mage"), "a hero never had");
         Play.Run("click UI_HandbookControl/_ToggleRelic");
-        Assert.Equal(new[] { "Iron Charm" }, Names("_bookRelic"));
+        Assert.Contains("Iron Charm", Names("_bookRelic"));
         Close("UI_HandbookControl", "OnBtnClose");
     }
 

@@ -356,10 +356,15 @@ public class BattleModeTests
         System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
         try
         {
+            void At(int hour)
+            {
+                Assert.True(server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(hour).AddMinutes(10)).ToUnixTimeSeconds() + "}"));
+                Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == hour), "the server's clock");
+            }
+            At(18);
             Play.Run("call UI_Siege OnBtnFight");
             Assert.True(Tip("UI_Siege3"), "outside the boss's hours");
-            Assert.True(server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(20).AddMinutes(10)).ToUnixTimeSeconds() + "}"));
-            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 20), "the server's clock");
+            At(20);
             SiegeData siege = CsharpSingleton<SiegeData>.Instance;
             int prayed = (siege.GetPrayData(100202)?.PrayNum ?? 0) + 1;
             server::Program.Push("msgWorldBossBuffRes", "{\"buff_id\":100202}");

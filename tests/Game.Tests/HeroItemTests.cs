@@ -300,6 +300,9 @@ public class HeroItemTests
         Play.Run("call UI_EmbattleControl/_Amulet TakeOffAmulet");
         Assert.True(Play.Until(() => PlayerData.Instance.GetRoleAttribute(-1, 1).m_lstAmuletInfo.Count == 0));
         Assert.Null(Play.Find("UI_EmbattleControl/_Amulet"));
+        // the Mage's own relic
+        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "call UI_EmbattleControl BtnAmulet", "wait 0.5");
+        Assert.Equal("Ember Charm", Play.Get<UILabel>("UI_EmbattleControl/_Amulet/m_LabelItemName").text);
         MessageDispatcher.msgAckCompoundRelic -= h;
         Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
     }
