@@ -567,6 +567,14 @@ public static class Program
                 EventDelegate.Add(toggle.onChange, () => eat.OnHeroTypeToggleChange(toggle.value, type));
             }
         }
+        // the jewel panel's attribute text is a text list over its label
+        foreach (UI_Jewel jewel in ui.GetComponentsInChildren<UI_Jewel>(true))
+        {
+            GameObject des = ((Component)Field(jewel, "_DesTextList").GetValue(jewel)).gameObject;
+            UITextList list = des.AddComponent<UITextList>();
+            list.textLabel = des.AddComponent<UILabel>();
+            Field(jewel, "_DesTextList").SetValue(jewel, list);
+        }
         // the race's entry page holds an icon for each of the day's five pets
         if (ui is UI_Handbookinger)
             Slots((Component)Field(ui, "m_HandbookingerEnter").GetValue(ui), "m_lstIcon", 5);

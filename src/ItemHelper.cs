@@ -13,6 +13,7 @@ public static class ItemHelper
 
     static string AttrLine(int attrId, float value, string color, string plus, string tail)
     {
+        if (!System.Enum.IsDefined(typeof(AttrType), attrId)) return string.Empty; // an empty slot (0) has no line
         return color + HeroAttribute.GetName(attrId) + plus + AttrValue(attrId, value) + tail + (string.IsNullOrEmpty(color) ? "" : "[-]") + "\n";
     }
 

@@ -362,6 +362,9 @@ public class HeroItemTests
         Play.Run("call UI_EmbattleControl/_JewelStrength LevelUpBtnDown", "wait 0.5");
         Assert.Equal(lows + 1, low());
         Assert.Null(str);
+        // the inlaid jewels' attributes, summed
+        Play.Run("call UI_EmbattleControl/m_EquipMgr/_Jewel BtnAttribute", "wait 0.5");
+        Assert.Equal("[ffe400]PhyAtk +40[-]\n", Play.Get<UILabel>("UI_EmbattleControl/m_EquipMgr/_Jewel/_DesTextList").text);
         MessageDispatcher.msgAckFuseJewel -= h3;
         Bag((8, 50001, 0));
         MessageDispatcher.msgAckEquipJewel -= h1;
