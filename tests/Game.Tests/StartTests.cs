@@ -154,10 +154,11 @@ public class StartTests
             });
             Assert.Equal("{11000}", PlayerData.Instance.GetExtraData(1));
             Assert.Contains("\"newbie_guide\":{\"key\":1,\"value\":\"{11000}\"}", log);
-            Assert.Equal("Welcome to the kingdom! The forest needs your heroes.", Text("UI_Guide/m_LabelTalk"));
-            // a talk step ends on a tap anywhere, a hand step only on its own button
+            Assert.True(Play.Until(() => Text("UI_Guide/m_LabelTalk") == "Welcome to the kingdom! The forest needs your heroes."), "the talk is typed");
+            // a talk step ends on a tap anywhere, a hand step only on its own button; its hand shows once its text is typed
             Play.Run("call UI_Guide OnBtnNext", "wait 1", "call UI_Guide OnBtnNext");
             Assert.Equal(11001, CsharpSingleton<GuideAgent>.Instance.CurrentGuide);
+            Assert.True(Play.Until(() => Play.Find("UI_Guide/m_Hand") != null), "the hand shows");
             Play.Tap("zhucheng_fuben"); // the dungeon building: the world map opens
             Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl") != null), "the world map opens");
             Assert.Equal(0, CsharpSingleton<GuideAgent>.Instance.CurrentGuide);
