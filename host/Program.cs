@@ -232,6 +232,10 @@ public static class Program
             jewelPanel.gameObject.SetActive(false);
             Slots(jewelPanel, "m_lstLevelUpCost", 1);
             Slots(jewelPanel, "m_lstlabelCost", 1);
+            // its wash awards start hidden until asked for, and hold a row for each of the three wash tiers
+            Component award = (Component)Field(jewelPanel, "m_JewelAward").GetValue(jewelPanel);
+            award.gameObject.SetActive(false);
+            Slots(award, "m_lstJewelAwardIcon", 3);
             // the relic panel's four skill rows and its five material slots with their counts
             Component relic = (Component)Field(embattle, "_Amulet").GetValue(embattle);
             Slots(relic, "m_lstSkillIcon", 4);

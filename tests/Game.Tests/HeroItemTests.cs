@@ -362,9 +362,17 @@ public class HeroItemTests
         Play.Run("call UI_EmbattleControl/_JewelStrength LevelUpBtnDown", "wait 0.5");
         Assert.Equal(lows + 1, low());
         Assert.Null(str);
-        // the inlaid jewels' attributes, summed
+        // washed for coins, its roll (+25) is saved: the jewel's lines hold it and its wash awards count it (two tiers of three reached)
+        const string panel = "UI_EmbattleControl/_JewelStrength";
+        Play.Run("click " + panel + "/_ToggleLevelUp", "click " + panel + "/_ToggleChange", "call " + panel + " On_ToggleValue true", "call " + panel + " ChangeBtnDown");
+        Assert.True(Play.Until(() => Play.Get<UILabel>(panel + "/m_LabelChangeAfter").text == "[ffe400]PhyAtk +65 (+25)[-]\n"));
+        Play.Run("call " + panel + " SaveBtnDown");
+        Assert.True(Play.Until(() => Play.Get<UILabel>(panel + "/m_LabelLevelUpBefore").text == "[ffe400]PhyAtk +65[-]\n"));
+        Play.Run("call " + panel + " BtnJewelAward");
+        Assert.Equal(new[] { "Max", "Max", "25/30" }, Enumerable.Range(0, 3).Select(i => Play.Get<UILabel>(panel + "/m_JewelAward/m_lstJewelAwardIcon[" + i + "]/m_LabelSliderNum").text));
+        // the inlaid jewels' attributes, summed: 40 at +2, the saved 25 and its two tiers' 5 and 10
         Play.Run("call UI_EmbattleControl/m_EquipMgr/_Jewel BtnAttribute", "wait 0.5");
-        Assert.Equal("[ffe400]PhyAtk +40[-]\n", Play.Get<UILabel>("UI_EmbattleControl/m_EquipMgr/_Jewel/_DesTextList").text);
+        Assert.Equal("[ffe400]PhyAtk +80[-]\n", Play.Get<UILabel>("UI_EmbattleControl/m_EquipMgr/_Jewel/_DesTextList").text);
         MessageDispatcher.msgAckFuseJewel -= h3;
         Bag((8, 50001, 0));
         MessageDispatcher.msgAckEquipJewel -= h1;
