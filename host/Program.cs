@@ -186,6 +186,8 @@ public static class Program
             Component root = (Component)Field(ui, "m_ArenaRoot").GetValue(ui);
             Slots(root, "_HerosIcon", 5);
             Slots(root, "m_lstZhuIcon", 5);
+            // its records, rank list, rule tips and a rival's gear start hidden until asked for
+            foreach (string part in new[] { "_arenaRecord", "_arenaRank", "_Ruletip", "_RuleNextAwardTip", "m_LookFormationEquip" }) ((Component)Field(root, part).GetValue(root)).gameObject.SetActive(false);
         }
         // the valley's three places of its 3D scene, each with its collider, named as Farm.OnClick tells them apart
         if (ui is UI_Farm)
@@ -195,6 +197,7 @@ public static class Program
         if (ui is UI_Siege)
         {
             ui.transform.Find("_PraySkill").gameObject.SetActive(false);
+            foreach (string part in new[] { "_SiegeRank", "_SiegeSkill", "_SieRuleTip" }) ui.transform.Find(part).gameObject.SetActive(false); // rank, skills and rules too
             Slots(ui.transform.Find("_PraySkill").GetComponent<UI_SiegeParySkill>(), "_PraySkillIcons", 3);
         }
         string[] panels;
@@ -324,6 +327,10 @@ public static class Program
             Component ectype = map.transform.Find("_mapEctype").GetComponent<UI_MapEctype>();
             foreach (string field in new[] { "_ListLevelIcons", "m_lstBoxOpenGobj", "m_lstBoxCloseGobj", "m_lstOpenEffect" }) Slots(ectype, field, field == "_ListLevelIcons" ? 2 : 3);
             Slots(ectype, "m_lstAwardIcon", 5);
+            // the random boss's name, head and clock sit in its entry; the award preview and the elite hint start hidden
+            foreach (string part in new[] { "m_LabelRandomBossTime", "m_RandomBossIcon", "m_LabelRamdomBoss" })
+                ectype.transform.Find(part).SetParent(((GameObject)Field(ectype, "m_RandomBoss").GetValue(ectype)).transform, false);
+            foreach (string part in new[] { "m_AwardTipGobj", "m_EliteTips" }) ((GameObject)Field(ectype, part).GetValue(ectype)).SetActive(false);
             // each star box, open or closed, is a button that the prefab wires to BtnBox with its index
             for (int i = 0; i < 3; i++)
             {
@@ -377,6 +384,8 @@ public static class Program
                 ((UI_Tower)ui)._listTowerFloors.Add(floor);
             }
             Slots((Component)Field(ui, "_TowerRank").GetValue(ui), "_listRankIcons", 3);
+            // its rank, awards, rules and first clear's award start hidden until asked for
+            foreach (string part in new[] { "_TowerRank", "_TowerAwards", "_TowerRuleTip", "_FirstThroughAward" }) ((Component)Field(ui, part).GetValue(ui)).gameObject.SetActive(false);
         }
         // the challenge's level icons (each team icon stands for its sub-type) and its star box's award icons are laid out in the prefab
         if (ui is UI_Challenge)
@@ -386,10 +395,20 @@ public static class Program
             ((List<UI_ChallengeTeamLevelIcon>)Field(ui, "_ListTeamIcons").GetValue(ui))[0].Subtype = EctypeSubType.TeamCure;
             ((List<UI_ChallengeTeamLevelIcon>)Field(ui, "_ListTeamIcons").GetValue(ui))[1].Subtype = EctypeSubType.TeamKill;
             Slots(ui, "_lstAwardIcon", 5);
+            // its star award, rank and rule tips start hidden until asked for; the random boss's name, head and clock sit in its entry
+            foreach (string part in new[] { "_GameObjectStarAward", "_ChallengeRank", "_Ruletip", "_RuleNextAwardTip" }) ui.transform.Find(part).gameObject.SetActive(false);
+            foreach (string part in new[] { "m_LabelRandomBossTime", "m_RandomBossIcon", "m_LabelRamdomBoss" })
+                ui.transform.Find(part).SetParent(((GameObject)Field(ui, "m_RandomBoss").GetValue(ui)).transform, false);
         }
         // the activity dungeons' difficulties (at most two to a chapter in the table): each has its unlock label and its stars in the prefab
         if (ui is UI_ActivityEctype)
+        {
             foreach (string list in new[] { "m_UnlockList", "m_ListActivityDifficultyIcon" }) Slots((Component)Field(ui, "m_Difficulty").GetValue(ui), list, 2);
+            // the difficulties start hidden until a chapter is picked; the random boss's name, head and clock sit in its entry
+            ((Component)Field(ui, "m_Difficulty").GetValue(ui)).gameObject.SetActive(false);
+            foreach (string part in new[] { "m_LabelRandomBoss", "m_SpriteRandomBoss", "m_RandomBossTime" })
+                ui.transform.Find(part).SetParent(((GameObject)Field(ui, "m_GobjRandomBoss").GetValue(ui)).transform, false);
+        }
         // the achievements' tabs: the prefab wires the team toggles to ToggleClick and the award toggle to BtnAward; an award icon holds two award slots
         UI_Achievement achieve = ui as UI_Achievement;
         if (achieve != null)
@@ -502,7 +521,10 @@ public static class Program
             Slots(ui, "m_HirePosMarks", 5);
         // the encounter's award icons are laid out in the prefab
         if (ui is UI_Encounter)
+        {
             Slots(ui, "_listAwardItems", 3);
+            ((Component)Field(ui, "_RuleTip").GetValue(ui)).gameObject.SetActive(false); // its rules start hidden until asked for
+        }
         // the pet screen's three food icons and three pet places
         if (ui is UI_Pet)
         {

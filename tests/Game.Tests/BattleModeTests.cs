@@ -35,6 +35,7 @@ public class BattleModeTests
         Assert.True(Play.Until(() => Play.Find(Map + "m_LabelStarNum") != null && Text(Map + "m_LabelStarNum") == "4"), "3 + 1 stars");
         Assert.Equal("Forest Path", Text(Map + "_ListLevelIcons[0]/_labelLevelName"));
         Assert.Equal("Chapter 1", Text(Map + "_LabelCharactor"));
+        Assert.True(Play.Find(Map + "m_AwardTipGobj") == null && Play.Find(Map + "m_LabelRandomBossTime") == null, "no award preview nor boss clock before asked");
         Play.Run("call " + Map.TrimEnd('/') + " HideTips", "click " + Map + "m_lstBoxCloseGobj[1]");
         Assert.NotNull(Play.Find(Map + "m_AwardTipGobj"));
         Assert.Equal(("Diamond", "Exp Potion"), (Text(Map + "m_lstAwardIcon[0]/m_LabelShowName"), Text(Map + "m_lstAwardIcon[1]/m_LabelShowName")));
@@ -141,6 +142,7 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_Tower/_ButtonReset"));
         Play.Run("call UI_Tower/_listTowerFloors[2] OnBtnFloor", "wait 2.5");
         Assert.Null(Play.Find("UI_Ectype")); // floor 3 is not the next one
+        Assert.Null(Play.Find("UI_Tower/_TowerRank"));
         Play.Run("call UI_Tower OnBtnRank");
         Assert.True(Play.Until(() => Play.Find("UI_Tower/_TowerRank") != null && Text("UI_Tower/_TowerRank/_LabelRank") == "2"), "the rank opens");
         Assert.Equal(("Alice", "Hero"), (Text("UI_Tower/_TowerRank/_listRankIcons[0]/_LabelName"), Text("UI_Tower/_TowerRank/_listRankIcons[1]/_LabelName")));
@@ -184,6 +186,7 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_Challenge/_ListSoloIcons[1]"));
         Assert.Null(Play.Find("UI_Challenge/_ListTeamIcons[1]"));
         Assert.Equal(("0", "3"), (Text("UI_Challenge/_LableCurSoloStarNum"), Text("UI_Challenge/_ChallengeBox/_LabelStarNum")));
+        Assert.Null(Play.Find("UI_Challenge/_GameObjectStarAward"));
         Play.Run("call UI_Challenge/_ChallengeBox OnBtnBox");
         Assert.NotNull(Play.Find("UI_Challenge/_GameObjectStarAward"));
         Assert.Equal(("Gold", "Diamond"), (Text("UI_Challenge/_lstAwardIcon[0]/m_LabelShowName"), Text("UI_Challenge/_lstAwardIcon[1]/m_LabelShowName")));
@@ -226,7 +229,7 @@ public class BattleModeTests
         Assert.True(Play.Until(() => Play.Find("/knight(Clone)") != null, 20), "the rival walks in the city");
         Play.Tap("/knight(Clone)");
         Assert.True(Play.Until(() => Play.Find("UI_Encounter") != null && Text("UI_Encounter/_Rival.m_LabelName") == "Drifter"), "the rival arrives");
-        Assert.Equal(("[00ff00]3[-]", "5"), (Text("UI_Encounter/_LabelEncounterNum"), Text("UI_Encounter/_LableEncounterMaxNum")));
+        Assert.Equal(("[00ff00]3[-]", "5", "7"), (Text("UI_Encounter/_LabelEncounterNum"), Text("UI_Encounter/_LableEncounterMaxNum"), Text("UI_Encounter/_Rival.m_LabelRank")));
         Assert.Equal(("Exp Potion", "Iron Ore"), (Text("UI_Encounter/_listAwardItems[0]/m_LabelShowName"), Text("UI_Encounter/_listAwardItems[1]/m_LabelShowName")));
         Assert.Null(Play.Find("UI_Encounter/_listAwardItems[2]"));
         Assert.Null(Play.Find("UI_Encounter/_ButtonRefeshRival")); // a new rival only after the 60 s wait
@@ -352,6 +355,7 @@ public class BattleModeTests
         Play.Tap("zhucheng_sword");
         Play.Run("wait 1", "call UI_SiegeCOC OnBtnSiege");
         Assert.True(Play.Until(() => Play.Find("UI_Siege/_LabelSiegeName") != null && Text("UI_Siege/_LabelSiegeName") == "Dragon Siege"), "the boss arrives");
+        Assert.Equal("25.00 %", Text("UI_Siege/_LabelProgress")); // 600 of its 800 hp left
         Assert.Equal(("Mage Master", "3"), (Text("UI_Siege/_LabelMayorName"), Text("UI_Siege/_LabelLeftTimes")));
         System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
         try

@@ -104,6 +104,7 @@ public class BattleTests
         Play.InCity();
         Play.Tap("zhucheng_jingjichang");
         Assert.True(Play.Until(() => Play.Find("UI_Arena/m_ArenaRoot/m_Hero1.m_LabelName") != null && Play.Get<UILabel>("UI_Arena/m_ArenaRoot/m_Hero1.m_LabelName").text == "Rival"), "the rival shows");
+        Assert.Equal(("9", "120"), (Play.Get<UILabel>("UI_Arena/m_ArenaRoot/m_LabelRanking").text, Play.Get<UILabel>("UI_Arena/m_ArenaRoot/m_LabelHoner").text));
         Play.Run("call UI_Arena/m_ArenaRoot OnBtnChallenge 0");
         Assert.True(Play.Until(() => Object.FindObjectOfType<PSArenaControl>()?.enabled == true), "the arena scene starts its fight");
         PSArenaCommon arena = CsharpSingleton<PSArenaCommon>.Instance;
@@ -115,6 +116,7 @@ public class BattleTests
         MessageDispatcher.msgPVPFightEndRes += h;
         Assert.True(Play.Until(() => res != null && Play.Get<UILabel>("UI_BattleControl/_BatterSettlementArena/_LabelNewRank")?.text == "5", 60), "the settlement shows the new rank");
         Assert.Null(Play.Find("UI_BattleControl/_BatteSettlementEctype")); // the dungeons' settlement stays hidden
+        Assert.Equal("5", Play.Get<UILabel>("UI_BattleControl/_BatterSettlementArena/_LabelHisrtoryMasterRank").text);
         MessageDispatcher.msgPVPFightEndRes -= h;
         Assert.True(won == true && arena.listRightRole.All(r => !r.Valid()) && arena.listLeftRole.Any(r => r.Valid()), "the rival's side fell");
         Play.Run("call UI_BattleControl/_BatterSettlementArena OnBtnReturn");
@@ -156,6 +158,7 @@ public class BattleTests
         Play.Tap("huodongfb");
         Play.Run("wait 0.5", "call UI_ChallengeActivityEctype OnBtnActivityEctype");
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_ActivityEctype/m_LabelMiddle")?.text == "The king's gold lies behind the vault gate"), "the list");
+        Assert.True(Play.Find("UI_ActivityEctype/m_Difficulty") == null && Play.Find("UI_ActivityEctype/m_RandomBossTime") == null, "no difficulties nor boss clock before a pick");
         Play.Run("call UI_ActivityEctype OnBtnMiddle", "wait 0.5");
         Assert.Equal("Unlocks at level 15", Play.Get<UILabel>("UI_ActivityEctype/m_Difficulty/m_UnlockList[1]").text); // the second, locked at the role's 12
         Play.Run("call UI_ActivityEctype/m_Difficulty OnBtnDifficulty 0");
