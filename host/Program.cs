@@ -777,6 +777,13 @@ public static class Program
         Component challenge = (Component)Field(ui, "_battleChallenge").GetValue(ui);
         Slots(challenge, "_ListSkillsIcons", 3);
         ((Component)Field(challenge, "_SkillAoyiIcon").GetValue(challenge)).gameObject.SetActive(false);
+        // the dungeons' settlement: the fail paths and the lost fight's retry sit in its lost area, each gold label in its own money row; its
+        // first clear's awards, VIP sign and shop button start hidden
+        Component ectype = (Component)Field(ui, "_BatteSettlementEctype").GetValue(ui);
+        foreach ((string part, string holder) in new[] { ("_FailIconEquip", "_LostArea"), ("_FailIconHero", "_LostArea"), ("m_LostRepeat", "_LostArea"),
+            ("_LabelMoney", "m_NormalMoney"), ("m_LabelTowerMoney", "m_TowerMoney") })
+            ectype.transform.Find(part).SetParent(((GameObject)Field(ectype, holder).GetValue(ectype)).transform, false);
+        foreach (string part in new[] { "_FisrtThroughArea", "_VIPSign", "m_ReturnShop" }) ((GameObject)Field(ectype, part).GetValue(ectype)).SetActive(false);
         // the raid settlement's other members: four heads with their dkp, laid out in the prefab
         foreach (string list in new[] { "_listRiadHeros", "_listRiadLabelDKP" }) Slots((Component)Field(ui, "_BatteSettlemenGuildEctype").GetValue(ui), list, 4);
         // each settlement panel plays the show of its kind, which its prefab sets

@@ -112,8 +112,8 @@ public class BattleModeTests
         Assert.Equal(paused, Text(Timer));
         Play.Run("call " + Battle + "_BatterTimer OnBtnResume");
         server::Program.Push("msgFightEndRes", "{\"win\":false}");
-        Assert.True(Play.Until(() => Play.Find(Lost + "_WinArea") == null && Text(Lost + "_FailIconEquip/_LabelAdvice") == "Wear a piece in every slot"), "the lost fight's settlement");
-        Assert.Equal(("Your party has no healer", "Recruit a healer in the gacha"), (Text(Lost + "_FailIconHero/_LabelDescribe"), Text(Lost + "_FailIconHero/_LabelAdvice")));
+        Assert.True(Play.Until(() => Play.Find(Lost + "_WinArea") == null && Text(Lost + "_LostArea/_FailIconEquip/_LabelAdvice") == "Wear a piece in every slot"), "the lost fight's settlement");
+        Assert.Equal(("Your party has no healer", "Recruit a healer in the gacha"), (Text(Lost + "_LostArea/_FailIconHero/_LabelDescribe"), Text(Lost + "_LostArea/_FailIconHero/_LabelAdvice")));
         Play.Run("call " + Battle + "_BatteSettlementEctype OnBtnReturn");
         Assert.True(Play.Until(() => Object.FindObjectOfType<UI_WorldMapControl>() != null, 30), "back on the world map");
         Play.Run("wait 1", "call UI_WorldMapControl OnReturnBtnClick");
@@ -265,7 +265,7 @@ public class BattleModeTests
             server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(12).AddMinutes(30)).ToUnixTimeSeconds() + "}");
             server::Program.Push("msgNotifyGuildBossInfo", "{\"guild_boss\":{\"ectype_id\":20001}}");
             Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12 && guild.Boss.ectype_id == 20001), "raid hours, the boss");
-            guild.GuildLevel = 5; // the raid's guild level
+            guild.GuildLevel = 2; // the guild table's top level, where raids open
             Play.Run("call MainCity OnBtnGuildBoss", "wait 1", "call UI_GuildNestLookup BtnTeam", "wait 0.5");
             Assert.True(Play.Until(() => Play.Find("UI_BossRainTeam/m_GuildBossLst") != null), "the raid teams open");
         }

@@ -30,6 +30,8 @@ public class BattleTests
         MessageDispatcher.msgFightEndRes += h;
         Assert.True(Play.Until(() => end != null && Play.Find("UI_BattleControl/_BatteSettlementEctype") != null, 300), "the settlement opens");
         MessageDispatcher.msgFightEndRes -= h;
+        const string Won = "UI_BattleControl/_BatteSettlementEctype/";
+        if (end.win) Assert.True(Play.Find(Won + "_FailIconEquip") == null && Play.Find(Won + "m_LabelTowerMoney") == null && Play.Find(Won + "m_NormalMoney/_LabelMoney") != null, "a won fight's pieces only");
         Play.Run("wait 1", "call UI_BattleControl/_BatteSettlementEctype OnBtnReturn");
         Assert.True(Play.Until(() => Object.FindObjectOfType<UI_WorldMapControl>() != null, 30), "back on the world map");
         Play.Run("wait 1");
@@ -196,6 +198,7 @@ public class BattleTests
             Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.dicRacePet.Count == 5 && Play.Find("UI_Handbookinger") != null), "the day's pets arrive");
             Play.Run("call UI_Handbookinger WatchPlayer");
             Assert.Equal("Bob", Play.Get<UILabel>(Enter + "/m_LabelTittle").text); // the entry page's first by rank
+            Assert.Equal(("30%", "20"), (Play.Get<UILabel>(Enter + "/m_LabelRate").text, Play.Get<UILabel>(Enter + "/m_LabelAward").text)); // its odds and award
             // the fourth by rank is Dee's, race index 5
             Play.Run("click " + Enter + "/m_lstIcon[3]", "call " + Enter + " BtnChoosePetDown", "call UI_Handbookinger/m_HandbookingerPetLookUp BtnDownYes");
             Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.betMineIndex == 5), "the bet");
