@@ -519,6 +519,15 @@ public static class Program
         // the guild line-up's five helper place marks are laid out in the prefab
         if (ui is UI_GuildEmbattle)
             Slots(ui, "m_HirePosMarks", 5);
+        // the guild nest's chapter copies its level and boss icons from prefabs (not in the scene); its rules start hidden, as do the look-up's rank,
+        // boss skills and contributions
+        if (ui is UI_GuildNestChapter)
+        {
+            foreach (string template in new[] { "m_PrefabIcon", "m_PrefabBoss" }) ((Component)Field(ui, template).GetValue(ui)).transform.SetParent(Resources.Load<GameObject>("LoopGridItems").transform, false);
+            ((Component)Field(ui, "m_GuildRule").GetValue(ui)).gameObject.SetActive(false);
+        }
+        if (ui is UI_GuildNestLookup)
+            foreach (string part in new[] { "m_GuildRank", "m_SkillInfo", "m_Contribute" }) ((Component)Field(ui, part).GetValue(ui)).gameObject.SetActive(false);
         // the encounter's award icons are laid out in the prefab
         if (ui is UI_Encounter)
         {

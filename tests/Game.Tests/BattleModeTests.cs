@@ -413,6 +413,7 @@ public class BattleModeTests
         Assert.True(Play.Until(() => guild.GetNestEctype(2001).CurrMemberName == "Alice"), "Alice fights the boss");
         Play.Run("call UI_GuildNestChapter/m_PrefabIcon(Clone) OnBtnLevelMap");
         Assert.True(Play.Until(() => Play.Find("UI_GuildNestLookup") != null), "the level's look-up");
+        Assert.True(Play.Find("UI_GuildNestChapter/m_PrefabIcon") == null && Play.Find("UI_GuildNestLookup/m_GuildRank") == null, "no icon template nor rank before asked");
         Play.Run("call UI_GuildNestLookup BtnRank");
         Assert.True(Play.Until(() => Play.Find("UI_GuildNestLookup/m_GuildRank/m_LabelGold") != null && Text("UI_GuildNestLookup/m_GuildRank/m_LabelGold") != ""), "the rank's reward");
         Assert.Equal(("2", "50", "1000"), (Text("UI_GuildNestLookup/m_GuildRank/_LabelSelfRank"), Text("UI_GuildNestLookup/m_GuildRank/m_LabelHonour"), Text("UI_GuildNestLookup/m_GuildRank/m_LabelGold")));
