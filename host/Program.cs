@@ -425,6 +425,10 @@ public static class Program
                 EventDelegate.Add(toggle.onChange, () => { if (page == equips) equips.OnToggleEquipeQuality(toggle.value, value); else heroes.OnToggleHeroType(toggle.value, value); });
             }
         }
+        // the first pay's award list is its four award icons
+        if (ui is UI_FirstPay)
+            foreach (string award in new[] { "Award1", "Award2", "Award3", "Award4" })
+                ((List<ItemIcon>)Field(ui, "m_lstAward").GetValue(ui)).Add((ItemIcon)Field(ui, award).GetValue(ui));
         // the sign-in's 31 days each hold a tick, a claim-again mark and a VIP badge in a frame of its own; five chest labels
         if (ui is UI_Sign)
         {
@@ -629,8 +633,12 @@ public static class Program
         // falls through to MainCity, which raycasts the scene
         foreach (string building in new[] { "zhucheng_baicengta", "zhucheng_yingxiongzhaomu", "zhucheng_zahuodian", "zhucheng_wuqijia", "zhucheng_renwu",
             "zhucheng_youxiang", "zhucheng_baoguo", "Master", "zhucheng_fuben", "zhucheng_sword", "zhucheng_jingjichang", "zhucheng_gonghui",
-            "zhucheng_gonggao", "huodongfb", "TYyang", "TYshirenmo" })
+            "zhucheng_gonggao", "huodongfb", "TYyang" })
             new GameObject(building).AddComponent<BoxCollider>();
+        // the mystery shop's merchant is its walker, which MainCity shows only while the shop is open
+        Component merchant = (Component)Field(city, "_SecretWalker").GetValue(city);
+        merchant.name = "TYshirenmo";
+        merchant.gameObject.AddComponent<BoxCollider>();
         UICamera.fallThrough = city.gameObject;
         yield return typeof(MainSetting);
         // its head and frame pickers start hidden

@@ -25,6 +25,7 @@ public class ActivityTests
         Assert.Equal("Welcome! Fresh goods every day.", Play.Get<UILabel>("UI_Shop/_LabelNpcSpeack").text);
         Assert.True(PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy);
         // the next refresh counts down within the shop's cycle
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Shop/m_LabelTime").text != ""));
         string left = Play.Get<UILabel>("UI_Shop/m_LabelTime").text;
         Assert.True(Play.Until(() => TimeSpan.Parse(Play.Get<UILabel>("UI_Shop/m_LabelTime").text) < TimeSpan.Parse(left)), "the refresh timer counts down from " + left);
         Play.Run("call UI_Shop/m_GoodsList[0] OnBuyClick", "call SceneCommon/m_MessageBoxItem OnButtonYes");
@@ -37,10 +38,12 @@ public class ActivityTests
     public void MysteryShopOpensOnItsNotice()
     {
         Play.InCity();
+        server::Program.Push("msgSecretShopNotyfy", "{\"star_time\":0}");
+        Assert.True(Play.Until(() => !UI_Shop.IsSecretShopAppear && Play.Find("TYshirenmo") == null), "no merchant in the city while the shop is closed");
         long now = DateTimeOffset.Now.ToUnixTimeSeconds();
         server::Program.Push("msgSecretShopNotyfy", "{\"star_time\":" + now + "}");
         server::Program.Push("msgCommShopRes", "{\"shop_type\":\"enumShopType_Secret\",\"item_info\":{\"shop_type\":\"enumShopType_Secret\",\"item_info\":[{\"index\":1,\"item_id\":20001,\"item_num\":1,\"can_buy\":true,\"res_type\":\"ResourceType_DIAMOND\",\"price\":50}],\"refresh_time\":" + now + "}}");
-        Assert.True(Play.Until(() => UI_Shop.IsSecretShopAppear && PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Secret) != null), "the mystery shop appears");
+        Assert.True(Play.Until(() => Play.Find("TYshirenmo") != null && PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Secret) != null), "the mystery shop's merchant appears");
         Play.Tap("TYshirenmo");
         Assert.True(Shown("UI_Shop"));
         string name = DataLoad.Instance.GetItemData(20001).Name;
@@ -92,8 +95,13 @@ public class ActivityTests
     {
         Play.InCity();
         int diamond = (int)PlayerData.Instance.Diamond;
+        Assert.NotNull(Play.Find("MainCity/m_FirstPay")); // the city offers the server's first pay event
         Play.Run("call MainCity OnBtnFirstPay");
         Assert.True(Shown("UI_FirstPay"), "the first pay award opens");
+        Assert.True(Play.Until(() => Play.Get<ItemIcon>("UI_FirstPay/Hero").ItemId == 30002), "its hero");
+        Assert.Equal(2, Play.Get<ItemIcon>("UI_FirstPay/Award1").ItemId);
+        Assert.NotNull(Play.Find("UI_FirstPay/m_PayButton"));
+        Assert.Null(Play.Find("UI_FirstPay/m_AwardButton"));
         Play.Run("call UI_FirstPay OnBtnAward", "wait 1");
         Assert.Equal(0, (int)PlayerData.Instance._Pay);
         Assert.Equal(diamond, (int)PlayerData.Instance.Diamond);
@@ -125,7 +133,7 @@ public class ActivityTests
         server::Program.Push("msgSecretShopNotyfy", "{\"star_time\":" + now + "}");
         server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":5}");
         server::Program.Push("msgCommShopRes", "{\"shop_type\":\"enumShopType_Secret\",\"item_info\":{\"shop_type\":\"enumShopType_Secret\",\"item_info\":[{\"index\":1,\"item_id\":20001,\"item_num\":1,\"can_buy\":true,\"res_type\":\"ResourceType_DIAMOND\",\"price\":50}],\"refresh_time\":" + now + "}}");
-        Assert.True(Play.Until(() => UI_Shop.IsSecretShopAppear && (int)PlayerData.Instance.Diamond == 5 && PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Secret) != null));
+        Assert.True(Play.Until(() => Play.Find("TYshirenmo") != null && (int)PlayerData.Instance.Diamond == 5 && PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Secret) != null));
         Play.Tap("TYshirenmo");
         Assert.True(Shown("UI_Shop"));
         Play.Run("call UI_Shop OnBtnRefresh", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
@@ -285,7 +293,7 @@ public class ActivityTests
     {
         Play.InCity();
         long now = DateTimeOffset.Now.ToUnixTimeSeconds();
-        server::Program.Push("msgNotifyEvent", "{\"event\":[{\"ID\":7,\"type\":\"EventType_TotalLogin\",\"name\":\"Log in daily\",\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + ",\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":" + (now + 86400)
+        server::Program.Push("msgNotifyAddEvent", "{\"event\":[{\"ID\":7,\"type\":\"EventType_TotalLogin\",\"name\":\"Log in daily\",\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + ",\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":" + (now + 86400)
             + ",\"bin\":{\"eventAward\":[{\"ID\":1,\"check\":[{\"type\":\"CheckType_Login\",\"value\":1}],\"awardItem\":{\"drop\":[{\"id\":10001,\"num\":1}]}}]}}]}");
         Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(7)));
         Play.Run("call MainCity OnBtnActivity");
@@ -296,8 +304,8 @@ public class ActivityTests
         Play.Run("call UI_Activity/_GridGroup/_VipToggle(Clone) OnVipToggleClick True");
         Assert.Equal("VIP 2 pack", Play.Get<UILabel>("UI_Activity/_VipPackage/_Grid/itemParent/itemPrefab(Clone)/_LableName")?.text);
         Close("UI_Activity", "OnBtnClose");
-        server::Program.Push("msgNotifyEvent", "{\"event\":[]}");
-        Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.Count == 0));
+        server::Program.Push("msgNotifyDelEvent", "{\"id\":[7]}");
+        Assert.True(Play.Until(() => !CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(7)));
     }
 
     [Fact]

@@ -337,6 +337,8 @@ public class BattleModeTests
         Play.Run("call UI_GoldTouch OnBtnBuyGold");
         Assert.True(Play.Until(() => PlayerData.Instance.BuyMoneyTimes == 1), "one gold touch");
         Assert.Equal("[00ff00]9/[-]10", Text("UI_GoldTouch/_LeftTime"));
+        Assert.Equal("12000", Text("UI_GoldTouch/_LabelNMoney")); // VIP 1's gold a touch
+        Assert.Equal("[d2691e]12000[-]", CsharpSingleton<GlobalSet>.Instance.GoldTouchRecord.Last());
         Play.Run("call UI_GoldTouch OnBtnClose");
         Assert.Null(Play.Find("UI_GoldTouch"));
     }

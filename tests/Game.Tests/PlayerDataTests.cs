@@ -36,6 +36,7 @@ public class PlayerDataTests
         Assert.Same(guild.SelfMember, guild.Chairman);
         Assert.Equal(new[] { 1, 2 }, P.m_MainTask.Keys.OrderBy(k => k));
         Assert.Equal(100, P.GetShop(enumShopType.enumShopType_Comm).GetGoods(1).Price);
+        Assert.Equal("0/1200", Play.Get<UILabel>("PlayerIcon/m_LabelArrayExp").text); // the city's head: level 12's exp, not the last level
     }
 
     [Fact]
