@@ -191,10 +191,11 @@ public static class Program
         if (ui is UI_Farm)
             foreach (string place in new[] { "Pet", "Mine", "Product" })
                 new GameObject(place).AddComponent<BoxCollider>().transform.SetParent(((Component)Field(ui, "_Farm").GetValue(ui)).transform, false);
-        // the siege's prayer panel starts hidden, before its prayers arrive; it holds an icon for each of its three
+        // the siege's prayer panel starts hidden, before its prayers arrive, as do its rank, boss skill and rule panels; the prayer panel holds
+        // an icon for each of its three prayers
         if (ui is UI_Siege)
         {
-            ui.transform.Find("_PraySkill").gameObject.SetActive(false);
+            foreach (string panel in new[] { "_PraySkill", "_SiegeRank", "_SiegeSkill", "_SieRuleTip" }) ui.transform.Find(panel).gameObject.SetActive(false);
             Slots(ui.transform.Find("_PraySkill").GetComponent<UI_SiegeParySkill>(), "_PraySkillIcons", 3);
         }
         string[] panels;
@@ -312,7 +313,16 @@ public static class Program
             // its auction panel and the panel's bid confirmation hold their scripts too
             UI_GuildAuction auction = ui.transform.Find("m_GuildRoot/m_AuctionPanel").gameObject.AddComponent<UI_GuildAuction>();
             auction.transform.Find("_objConfirmPanel").gameObject.AddComponent<UI_GuildAuctionConfirm>();
+            // its level-up, auction and rule panels, the auction's rule and bid confirmation and the nest's rule start hidden until asked for
+            foreach (string panel in new[] { "m_GuildRoot/m_LevelUp", "m_GuildRoot/m_AuctionPanel", "m_GuildRoot/m_Rule", "m_GuildRoot/m_AuctionPanel/_objRulePanel", "m_GuildRoot/m_AuctionPanel/_objConfirmPanel", "m_GuildRoot/m_GuildNest/m_GuildRule" })
+                ui.transform.Find(panel).gameObject.SetActive(false);
         }
+        // the nest chapter's rule panel starts hidden, and its level and boss icons are templates that only their copies show
+        if (ui is UI_GuildNestChapter)
+            foreach (string part in new[] { "m_GuildRule", "m_PrefabIcon", "m_PrefabBoss" }) ui.transform.Find(part).gameObject.SetActive(false);
+        // the nest level's look-up: its rank, boss skill and contribution panels start hidden until asked for
+        if (ui is UI_GuildNestLookup)
+            foreach (string part in new[] { "m_GuildRank", "m_SkillInfo", "m_Contribute" }) ui.transform.Find(part).gameObject.SetActive(false);
         // the world map's chapter icons and progress marks, a chapter's level icons, star boxes and their award icons are laid out in the prefab
         UI_WorldMapControl map = ui as UI_WorldMapControl;
         if (map != null)
@@ -336,7 +346,10 @@ public static class Program
         if (ui is UI_Rank)
         {
             Component group = (Component)Field(ui, "ToogleGroup").GetValue(ui);
+            UnityEngine.Object.Destroy(((Component)Field(group, "m_ArenaRank").GetValue(group)).gameObject);
             Field(group, "m_ArenaRank").SetValue(group, Field(ui, "m_ArenaRank").GetValue(ui));
+            // its rule, a player's details, line-up and actions start hidden until asked for
+            foreach (string panel in new[] { "m_Rule", "m_ArenaRank/m_DetialGobj", "m_ArenaRank/m_LookFormation", "m_ArenaRank/m_Operator" }) ui.transform.Find(panel).gameObject.SetActive(false);
         }
         // the chat's and the rank's tabs: the prefab wires each toggle to its handler
         string[] tabs = ui is UIChat ? new[] { "_toggleCamp", "OnToggleCamp", "_toggleWorld", "OnToggleWorld", "_toggleGuild", "OnToggleGuild", "_toggleFriend", "OnToggleFriend", "_toggleShield", "OnToggleShield" }
@@ -353,7 +366,16 @@ public static class Program
                 Field(mails, "_mail").SetValue(mails, ui);
             UI_MailRead read = ui.GetComponentsInChildren<UI_MailRead>(true)[0];
             Field(read, "_Mail").SetValue(read, ui);
+            UnityEngine.Object.Destroy(((Component)Field(read, "_MailWrite").GetValue(read)).gameObject);
             Field(read, "_MailWrite").SetValue(read, Field(ui, "_MailWrite").GetValue(ui));
+        }
+        // the friends' list, the recommended players and the applications each sit in their page, which the tabs show one at a time;
+        // the mail writer starts hidden until asked for
+        if (ui is UI_Friend)
+        {
+            foreach (string list in new[] { "m_FriendGrid", "m_IntroGrid", "m_ApplyGrid" })
+                ui.transform.Find(list).SetParent(((GameObject)Field(ui, list.Replace("Grid", "Root")).GetValue(ui)).transform, false);
+            ui.transform.Find("m_WriteMail").gameObject.SetActive(false);
         }
         // the level look-up's swipe rewards refer to the form's own look-up, as in its prefab (not a second one that also answers the fight request);
         // the look-up shows its sweep's result in that same panel, which starts hidden with its mystery shop button
@@ -538,6 +560,8 @@ public static class Program
             Slots(dots, "_listDots", 3);
             // its situation panel's fighter lists sit in a scroll view
             ((Component)Field(ui, "_suituation").GetValue(ui)).gameObject.AddComponent<UIScrollView>();
+            // its rule, a point's detail, the situation and the fight confirmation start hidden until asked for
+            foreach (string panel in new[] { "_COCRuleTip", "_MapDots/_DotDetail", "_suituation", "_FightConfirmYesNo" }) ui.transform.Find(panel).gameObject.SetActive(false);
         }
         // the bag's tabs: the prefab wires each to OnToggleChange with its index
         UI_Bag bag = ui as UI_Bag;

@@ -44,6 +44,7 @@ public class SocialTests
         Guild();
         Assert.NotNull(Play.Find("UI_Guild/m_GuildRoot"));
         Assert.Equal("Knights", Play.Get<UILabel>("UI_Guild/m_GuildRoot/m_LabelName").text);
+        Assert.All(new[] { "m_LevelUp", "m_AuctionPanel", "m_Rule" }, panel => Assert.Null(Play.Find("UI_Guild/m_GuildRoot/" + panel))); // until asked for
         Play.Run("call UI_Guild/m_GuildRoot OnBtnSign", "wait 1");
         Assert.NotNull(Play.Find("UI_Guild/m_GuildRoot/m_GuildSign"));
         Assert.Equal("10", Play.Get<UILabel>("UI_Guild/m_GuildRoot/m_GuildSign/m_LabelContrible").text);
@@ -89,6 +90,8 @@ public class SocialTests
         Play.Tap("zhucheng_youxiang");
         Play.Run("wait 1", "call UI_Mail/_MailUnRead/itemParent/itemPrefab(Clone) OnIconClick", "wait 1");
         Assert.Equal("Welcome", Play.Get<UILabel>("UI_Mail/_MailRead/_MailTitle").text);
+        Assert.Equal(System.DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd"), Play.Get<UILabel>("UI_Mail/_MailUnRead/itemParent/itemPrefab(Clone)/_LabelDate").text); // sent an hour ago
+        Assert.Null(Play.Find("UI_Mail/_MailRead/_MailWrite"));
         Assert.Equal("Hello hero, take your gift", Play.Get<UILabel>("UI_Mail/_MailRead/_MailContant").text);
         Assert.Equal(0, CsharpSingleton<Maildata>.Instance.UnreadMailCount);
         Play.Run("call UI_Mail OnBtnWriteMail", "type UI_Mail/_MailWrite/_LabelTitle Hi", "type UI_Mail/_MailWrite/_LabelAddresseer Pal",
@@ -133,8 +136,10 @@ public class SocialTests
         Assert.NotNull(Play.Find("UI_SiegeCOC"));
         Play.Run("call UI_SiegeCOC OnBtnCOC", "wait 1");
         Assert.True(Play.Until(() => COCData.Instance.ClashState == clientmsg.enumClashResults.enumClashResults_NONE), "the camp war state arrives");
+        Assert.All(new[] { "_suituation", "_FightConfirmYesNo", "_MapDots/_DotDetail" }, panel => Assert.Null(Play.Find("UI_COC/" + panel))); // until asked for
         Play.Run("call UI_COC OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnSiege", "wait 1");
         Assert.True(Play.Until(() => CsharpSingleton<SiegeData>.Instance.BossOpen), "the world boss is open");
+        Assert.All(new[] { "_SiegeRank", "_SiegeSkill", "_SieRuleTip" }, panel => Assert.Null(Play.Find("UI_Siege/" + panel)));
         Play.Run("call UI_Siege OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnClose", "wait 1");
         Assert.Null(Play.Find("UI_SiegeCOC"));
     }
@@ -213,7 +218,7 @@ public class SocialTests
     }
 
     // the request list's icons (the grid's own template holds no one)
-    static FriendIcon[] Asking() => Play.Get<UI_Friend>("UI_Friend").transform.Find("m_ApplyGrid").GetComponentsInChildren<FriendIcon>().Where(f => f.RoleName != null).ToArray();
+    static FriendIcon[] Asking() => Play.Get<UI_Friend>("UI_Friend").transform.Find("m_ApplyRoot/m_ApplyGrid").GetComponentsInChildren<FriendIcon>().Where(f => f.RoleName != null).ToArray();
 
     [Fact]
     public void FriendRequestsAcceptRefuseAndAFullList()
@@ -223,6 +228,7 @@ public class SocialTests
         server::Program.Push("AddFriendNotify", "{\"friendinfo\": {\"charid\": 3101, \"name\": \"Ann\", \"lv\": 9}}");
         Assert.True(Play.Until(() => FriendData.Instance.GetApply(3101) != null), "the request arrives");
         Play.Run("call MainCity OnBtnFriend", "wait 1", "call UI_Friend OnBtnFriendApply", "wait 1");
+        Assert.DoesNotContain(Play.Get<UI_Friend>("UI_Friend").GetComponentsInChildren<FriendIcon>(), f => f.RoleName == "Pal"); // the requests in place of the friends
         FriendIcon first = Asking()[0];
         // a full list: fifty friends
         server::Program.Push("RequestUserFriendListRes", "{\"friendlist\": [" + string.Join(", ", Enumerable.Range(5000, 50).Select(i => "{\"charid\": " + i + ", \"name\": \"F" + i + "\"}")) + "]}");
@@ -320,6 +326,7 @@ public class SocialTests
         // the arena board: a player's line-up
         server::Program.Push("msgRequestRankingRes", "{\"data\": [{\"charid\": 3003, \"name\": \"Pal\", \"lv\": 15, \"rank\": 1}]}");
         Assert.True(Play.Until(() => RankRow("Pal") != null), "the arena board");
+        Assert.Null(Play.Find("UI_Rank/m_ArenaRank/m_LookFormation")); // until a player's line-up is asked for
         Click(Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().First(r => r.GetComponentsInChildren<UILabel>().Any(l => l.text == "Pal")), "OnBtnFormation");
         Assert.NotNull(Play.Find("UI_Rank/m_ArenaRank/m_LookFormation"));
         Play.Run("call UI_Rank CloseButtonDown", "wait 1");
@@ -524,8 +531,10 @@ public class SocialTests
         Play.Run("call UI_Guild/m_GuildRoot OnBtnBoss", "wait 1", "call UI_Guild/m_GuildRoot/m_GuildNest OnBtnChapter 1");
         Assert.True(Play.Until(() => Play.Find("UI_GuildNestChapter/m_PrefabIcon(Clone)") != null));
         Play.Run("wait 0.5", "call UI_GuildNestChapter/m_PrefabIcon(Clone) OnBtnLevelMap");
+        Assert.Null(Play.Find("UI_GuildNestChapter/m_PrefabIcon")); // the template of its level icons
         Assert.True(Play.Until(() => Play.Find("UI_GuildNestLookup") != null));
         Play.Run("wait 1");
+        Assert.Null(Play.Find("UI_GuildNestLookup/m_Contribute"));
         // the seed's board: one's own healing opens its tab, the best first, those without any left out
         Play.Run("call UI_GuildNestLookup BtnContribute", "wait 1");
         Assert.Equal(new[] { "Bob 80", "Hero 50" }, Board());

@@ -112,6 +112,26 @@ public class StartTests
         Play.InCity();
     }
 
+    // Job 2: a forgotten password is set anew for the device and logs in with it; a new account registers and is logged in.
+    [Fact]
+    public void AForgottenPasswordIsSetAnewAndANewAccountRegisters()
+    {
+        Play.InCity();
+        Logout();
+        int changed = Tips("Password changed."), registered = Tips("Registered successfully.");
+        Play.Run("call Login/m_SyrimexLogin InitLoginForm", "type Login/m_SyrimexLogin/_LoginInputAccount tester", "call Login/m_SyrimexLogin OnBtnLogin_ForgotPwd");
+        Assert.True(Play.Until(() => Play.Find("Login/m_SyrimexLogin/_fromSetNewPwd") != null), "the new password's form");
+        Play.Run("type Login/m_SyrimexLogin/_SetNewPwd1Input newpw1", "type Login/m_SyrimexLogin/_SetNewPwd2Input newpw1", "call Login/m_SyrimexLogin OnBtnSNP_SubmitSetPwd");
+        Assert.True(Play.Until(() => Tips("Password changed.") > changed && Play.Find("Login/m_ServerForm") != null), "changed and logged in");
+        Play.Run("call Login OnBtnEnterGame");
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "the main city opens");
+        Logout();
+        Play.Run("call Login/m_SyrimexLogin OnBtnLogin_ToRegisterForm", "type Login/m_SyrimexLogin/_RegisterInputAccount newguy1", "type Login/m_SyrimexLogin/_RegisterInputPwd pw1234",
+            "type Login/m_SyrimexLogin/_RegisterInputPwdProtection 13800000000", "call Login/m_SyrimexLogin OnBtnRegister_Register");
+        Assert.True(Play.Until(() => Tips("Registered successfully.") > registered && Play.Find("Login/m_ServerForm") != null), "registered and logged in");
+        Play.InCity();
+    }
+
     [Fact]
     public void CreateRoleRefusesAnEmptyNameThenANamedRoleReachesTheMainCity()
     {
