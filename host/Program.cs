@@ -624,6 +624,8 @@ public static class Program
         // each camp's marks sit in a group of their own, which the other camp's choice hides
         Panel(form, "_SpriteLMMarks");
         Panel(form, "_SpriteBLMarks");
+        // each camp's notice starts hidden until its camp is chosen
+        foreach (string tip in new[] { "_LMTip", "_BLTip" }) form.transform.Find(tip).gameObject.SetActive(false);
         Transform select = form.transform.Find("_ProSelect");
         select.SetParent(null, false);
         select.gameObject.SetActive(false);

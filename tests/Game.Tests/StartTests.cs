@@ -51,6 +51,7 @@ public class StartTests
         Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<UI_CreateRole>() != null), "the create-role scene opens");
         Play.Run("wait 3", "call UI_CreateRole OnBtnLM", "wait 2");
         Assert.NotNull(Play.Find("UI_CreateRole/_LMTip")); // the camp's notice
+        Assert.Null(Play.Find("UI_CreateRole/_BLTip")); // not the other camp's
         Play.Run("call UI_CreateRole OnConfirmClick", "wait 2");
         Assert.NotNull(Play.Find("_ProSelect"));
         // the Alliance starts on its profession type 4, chosen as its row comes into view (a drag down the list)
