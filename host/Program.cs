@@ -351,6 +351,9 @@ public static class Program
             // its rule, a player's details, line-up and actions start hidden until asked for
             foreach (string panel in new[] { "m_Rule", "m_ArenaRank/m_DetialGobj", "m_ArenaRank/m_LookFormation", "m_ArenaRank/m_Operator" }) ui.transform.Find(panel).gameObject.SetActive(false);
         }
+        // the chat's friend, member and recent-whisper pickers, a member's menu and the horn start hidden until asked for
+        if (ui is UIChat)
+            foreach (string panel in new[] { "_friendGrid", "_memberGrid", "_whisperGrid", "_memberMenu", "_chatHorn" }) ui.transform.Find(panel).gameObject.SetActive(false);
         // the chat's and the rank's tabs: the prefab wires each toggle to its handler
         string[] tabs = ui is UIChat ? new[] { "_toggleCamp", "OnToggleCamp", "_toggleWorld", "OnToggleWorld", "_toggleGuild", "OnToggleGuild", "_toggleFriend", "OnToggleFriend", "_toggleShield", "OnToggleShield" }
             : ui is UI_Rank ? new[] { "m_ToogleArean", "OnToogleArena", "m_ToogleTower", "OnToogleTower", "m_ToogleWorldBoss", "OnToogleWorldboss" } : new string[0];

@@ -106,6 +106,7 @@ public class SocialTests
     {
         Play.InCity();
         WorldChat();
+        Assert.All(new[] { "_friendGrid", "_memberGrid", "_memberMenu", "_chatHorn" }, panel => Assert.Null(Play.Find("UIChat/" + panel))); // until asked for
         // one message in five seconds
         Play.Run("wait 5", "type UIChat/_inputWorld Hello world", "call UIChat OnInputWorld", "wait 1");
         Assert.Contains(Play.Get<UIChat>("UIChat").GetComponentsInChildren<UILabel>(), l => l.text != null && l.text.Contains("Hello world"));
