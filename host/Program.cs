@@ -541,8 +541,12 @@ public static class Program
         }
         // the guild pets' scene: three hunting places, each with its head, gift badge and count, bars, model root and lock
         if (ui is UI_GuildPet)
+        {
             foreach (string list in new[] { "m_lstSheepHeadIcon", "m_GobjAwardTip", "m_GobjSlider", "m_lstLabel", "m_lstPetRoot", "m_LockPet" })
                 Slots(ui, list, 3);
+            // its pet panel and hunt rules start hidden until asked for; the other players' pet name is a template that only its copies show
+            foreach (string part in new[] { "_petInspector", "m_PetRole", "m_LblOtherPetName" }) ui.transform.Find(part).gameObject.SetActive(false);
+        }
         // the profession screen's three job nodes, each button with its press scale
         if (ui is UI_Profession)
         {

@@ -558,6 +558,7 @@ public class SocialTests
         Play.Run("call UI_Guild/m_GuildRoot OnBtnPet");
         Assert.True(Play.Until(() => Play.Find("UI_GuildPet") != null, 30), "the guild pets' scene");
         Play.Run("wait 1");
+        Assert.Null(Play.Find("UI_GuildPet/_petInspector")); // until a place is tapped
         // to an empty place, confirmed: the seed's answer has it hunting since long ago
         Play.Run("call UI_GuildPet Button0", "call UI_GuildPet/_petInspector OnBtnHuntRest", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => pets.IsPetOnHunt(1)), "hunting");
