@@ -348,8 +348,8 @@ public static class Program
             Component group = (Component)Field(ui, "ToogleGroup").GetValue(ui);
             UnityEngine.Object.Destroy(((Component)Field(group, "m_ArenaRank").GetValue(group)).gameObject);
             Field(group, "m_ArenaRank").SetValue(group, Field(ui, "m_ArenaRank").GetValue(ui));
-            // its rule, a player's details, line-up and actions start hidden until asked for
-            foreach (string panel in new[] { "m_Rule", "m_ArenaRank/m_DetialGobj", "m_ArenaRank/m_LookFormation", "m_ArenaRank/m_Operator" }) ui.transform.Find(panel).gameObject.SetActive(false);
+            // its rule, a player's details, line-up and actions start hidden until asked for, as does the board tab's template (its copies are the tabs)
+            foreach (string panel in new[] { "m_Rule", "m_ArenaRank/m_DetialGobj", "m_ArenaRank/m_LookFormation", "m_ArenaRank/m_Operator", "ToogleGroup" }) ui.transform.Find(panel).gameObject.SetActive(false);
         }
         // the chat's friend, member and recent-whisper pickers, a member's menu and the horn start hidden until asked for
         if (ui is UIChat)

@@ -328,6 +328,7 @@ public class SocialTests
         server::Program.Push("msgRequestRankingRes", "{\"data\": [{\"charid\": 3003, \"name\": \"Pal\", \"lv\": 15, \"rank\": 1}]}");
         Assert.True(Play.Until(() => RankRow("Pal") != null), "the arena board");
         Assert.Null(Play.Find("UI_Rank/m_ArenaRank/m_LookFormation")); // until a player's line-up is asked for
+        Assert.Null(Play.Find("UI_Rank/ToogleGroup")); // the board tabs' template
         Click(Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().First(r => r.GetComponentsInChildren<UILabel>().Any(l => l.text == "Pal")), "OnBtnFormation");
         Assert.NotNull(Play.Find("UI_Rank/m_ArenaRank/m_LookFormation"));
         Play.Run("call UI_Rank CloseButtonDown", "wait 1");
