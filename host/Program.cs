@@ -350,6 +350,8 @@ public static class Program
             Field(group, "m_ArenaRank").SetValue(group, Field(ui, "m_ArenaRank").GetValue(ui));
             // its rule, a player's details, line-up and actions start hidden until asked for, as does the board tab's template (its copies are the tabs)
             foreach (string panel in new[] { "m_Rule", "m_ArenaRank/m_DetialGobj", "m_ArenaRank/m_LookFormation", "m_ArenaRank/m_Operator", "ToogleGroup" }) ui.transform.Find(panel).gameObject.SetActive(false);
+            // a player's line-up shows five heads, places and master marks, laid out in the prefab
+            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" }) Slots(ui.transform.Find("m_ArenaRank/m_LookFormation").GetComponent<UI_LookFormationEquip>(), list, 5);
         }
         // the chat's friend, member and recent-whisper pickers, a member's menu and the horn start hidden until asked for
         if (ui is UIChat)
