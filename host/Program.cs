@@ -193,11 +193,11 @@ public static class Program
         if (ui is UI_Farm)
             foreach (string place in new[] { "Pet", "Mine", "Product" })
                 new GameObject(place).AddComponent<BoxCollider>().transform.SetParent(((Component)Field(ui, "_Farm").GetValue(ui)).transform, false);
-        // the siege's prayer panel starts hidden, before its prayers arrive; it holds an icon for each of its three
+        // the siege's prayer panel starts hidden, before its prayers arrive, as do its rank, boss skill and rule panels; the prayer panel holds
+        // an icon for each of its three prayers
         if (ui is UI_Siege)
         {
-            ui.transform.Find("_PraySkill").gameObject.SetActive(false);
-            foreach (string part in new[] { "_SiegeRank", "_SiegeSkill", "_SieRuleTip" }) ui.transform.Find(part).gameObject.SetActive(false); // rank, skills and rules too
+            foreach (string panel in new[] { "_PraySkill", "_SiegeRank", "_SiegeSkill", "_SieRuleTip" }) ui.transform.Find(panel).gameObject.SetActive(false);
             Slots(ui.transform.Find("_PraySkill").GetComponent<UI_SiegeParySkill>(), "_PraySkillIcons", 3);
         }
         string[] panels;
@@ -315,7 +315,16 @@ public static class Program
             // its auction panel and the panel's bid confirmation hold their scripts too
             UI_GuildAuction auction = ui.transform.Find("m_GuildRoot/m_AuctionPanel").gameObject.AddComponent<UI_GuildAuction>();
             auction.transform.Find("_objConfirmPanel").gameObject.AddComponent<UI_GuildAuctionConfirm>();
+            // its level-up, auction and rule panels, the auction's rule and bid confirmation and the nest's rule start hidden until asked for
+            foreach (string panel in new[] { "m_GuildRoot/m_LevelUp", "m_GuildRoot/m_AuctionPanel", "m_GuildRoot/m_Rule", "m_GuildRoot/m_AuctionPanel/_objRulePanel", "m_GuildRoot/m_AuctionPanel/_objConfirmPanel", "m_GuildRoot/m_GuildNest/m_GuildRule" })
+                ui.transform.Find(panel).gameObject.SetActive(false);
         }
+        // the nest chapter's rule panel starts hidden, and its level and boss icons are templates that only their copies show
+        if (ui is UI_GuildNestChapter)
+            foreach (string part in new[] { "m_GuildRule", "m_PrefabIcon", "m_PrefabBoss" }) ui.transform.Find(part).gameObject.SetActive(false);
+        // the nest level's look-up: its rank, boss skill and contribution panels start hidden until asked for
+        if (ui is UI_GuildNestLookup)
+            foreach (string part in new[] { "m_GuildRank", "m_SkillInfo", "m_Contribute" }) ui.transform.Find(part).gameObject.SetActive(false);
         // the world map's chapter icons and progress marks, a chapter's level icons, star boxes and their award icons are laid out in the prefab
         UI_WorldMapControl map = ui as UI_WorldMapControl;
         if (map != null)
@@ -343,8 +352,16 @@ public static class Program
         if (ui is UI_Rank)
         {
             Component group = (Component)Field(ui, "ToogleGroup").GetValue(ui);
+            UnityEngine.Object.Destroy(((Component)Field(group, "m_ArenaRank").GetValue(group)).gameObject);
             Field(group, "m_ArenaRank").SetValue(group, Field(ui, "m_ArenaRank").GetValue(ui));
+            // its rule, a player's details, line-up and actions start hidden until asked for, as does the board tab's template (its copies are the tabs)
+            foreach (string panel in new[] { "m_Rule", "m_ArenaRank/m_DetialGobj", "m_ArenaRank/m_LookFormation", "m_ArenaRank/m_Operator", "ToogleGroup" }) ui.transform.Find(panel).gameObject.SetActive(false);
+            // a player's line-up shows five heads, places and master marks, laid out in the prefab
+            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" }) Slots(ui.transform.Find("m_ArenaRank/m_LookFormation").GetComponent<UI_LookFormationEquip>(), list, 5);
         }
+        // the chat's friend, member and recent-whisper pickers, a member's menu and the horn start hidden until asked for
+        if (ui is UIChat)
+            foreach (string panel in new[] { "_friendGrid", "_memberGrid", "_whisperGrid", "_memberMenu", "_chatHorn" }) ui.transform.Find(panel).gameObject.SetActive(false);
         // the chat's and the rank's tabs: the prefab wires each toggle to its handler
         string[] tabs = ui is UIChat ? new[] { "_toggleCamp", "OnToggleCamp", "_toggleWorld", "OnToggleWorld", "_toggleGuild", "OnToggleGuild", "_toggleFriend", "OnToggleFriend", "_toggleShield", "OnToggleShield" }
             : ui is UI_Rank ? new[] { "m_ToogleArean", "OnToogleArena", "m_ToogleTower", "OnToogleTower", "m_ToogleWorldBoss", "OnToogleWorldboss" } : new string[0];
@@ -360,7 +377,16 @@ public static class Program
                 Field(mails, "_mail").SetValue(mails, ui);
             UI_MailRead read = ui.GetComponentsInChildren<UI_MailRead>(true)[0];
             Field(read, "_Mail").SetValue(read, ui);
+            UnityEngine.Object.Destroy(((Component)Field(read, "_MailWrite").GetValue(read)).gameObject);
             Field(read, "_MailWrite").SetValue(read, Field(ui, "_MailWrite").GetValue(ui));
+        }
+        // the friends' list, the recommended players and the applications each sit in their page, which the tabs show one at a time;
+        // the mail writer starts hidden until asked for
+        if (ui is UI_Friend)
+        {
+            foreach (string list in new[] { "m_FriendGrid", "m_IntroGrid", "m_ApplyGrid" })
+                ui.transform.Find(list).SetParent(((GameObject)Field(ui, list.Replace("Grid", "Root")).GetValue(ui)).transform, false);
+            ui.transform.Find("m_WriteMail").gameObject.SetActive(false);
         }
         // the level look-up's swipe rewards refer to the form's own look-up, as in its prefab (not a second one that also answers the fight request);
         // the look-up shows its sweep's result in that same panel, which starts hidden with its mystery shop button
@@ -551,8 +577,12 @@ public static class Program
         }
         // the guild pets' scene: three hunting places, each with its head, gift badge and count, bars, model root and lock
         if (ui is UI_GuildPet)
+        {
             foreach (string list in new[] { "m_lstSheepHeadIcon", "m_GobjAwardTip", "m_GobjSlider", "m_lstLabel", "m_lstPetRoot", "m_LockPet" })
                 Slots(ui, list, 3);
+            // its pet panel and hunt rules start hidden until asked for; the other players' pet name is a template that only its copies show
+            foreach (string part in new[] { "_petInspector", "m_PetRole", "m_LblOtherPetName" }) ui.transform.Find(part).gameObject.SetActive(false);
+        }
         // the profession screen's three job nodes, each button with its press scale
         if (ui is UI_Profession)
         {
@@ -573,6 +603,8 @@ public static class Program
             Slots(dots, "_listDots", 3);
             // its situation panel's fighter lists sit in a scroll view
             ((Component)Field(ui, "_suituation").GetValue(ui)).gameObject.AddComponent<UIScrollView>();
+            // its rule, a point's detail, the situation and the fight confirmation start hidden until asked for
+            foreach (string panel in new[] { "_COCRuleTip", "_MapDots/_DotDetail", "_suituation", "_FightConfirmYesNo" }) ui.transform.Find(panel).gameObject.SetActive(false);
         }
         // the bag's tabs: the prefab wires each to OnToggleChange with its index
         UI_Bag bag = ui as UI_Bag;
@@ -635,6 +667,8 @@ public static class Program
         // each camp's marks sit in a group of their own, which the other camp's choice hides
         Panel(form, "_SpriteLMMarks");
         Panel(form, "_SpriteBLMarks");
+        // each camp's notice starts hidden until its camp is chosen
+        foreach (string tip in new[] { "_LMTip", "_BLTip" }) form.transform.Find(tip).gameObject.SetActive(false);
         Transform select = form.transform.Find("_ProSelect");
         select.SetParent(null, false);
         select.gameObject.SetActive(false);

@@ -51,6 +51,7 @@ public class StartTests
         Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<UI_CreateRole>() != null), "the create-role scene opens");
         Play.Run("wait 3", "call UI_CreateRole OnBtnLM", "wait 2");
         Assert.NotNull(Play.Find("UI_CreateRole/_LMTip")); // the camp's notice
+        Assert.Null(Play.Find("UI_CreateRole/_BLTip")); // not the other camp's
         Play.Run("call UI_CreateRole OnConfirmClick", "wait 2");
         Assert.NotNull(Play.Find("_ProSelect"));
         // the Alliance starts on its profession type 4, chosen as its row comes into view (a drag down the list)
@@ -109,6 +110,26 @@ public class StartTests
         int wrong = Tips("Wrong account or password.");
         server::Program.Push("msgLoginPlatformRes", "{\"result\":\"Error_AccountOrPassword\"}"); // the server refuses a wrong password
         Assert.True(Play.Until(() => Tips("Wrong account or password.") > wrong));
+        Play.InCity();
+    }
+
+    // Job 2: a forgotten password is set anew for the device and logs in with it; a new account registers and is logged in.
+    [Fact]
+    public void AForgottenPasswordIsSetAnewAndANewAccountRegisters()
+    {
+        Play.InCity();
+        Logout();
+        int changed = Tips("Password changed."), registered = Tips("Registered successfully.");
+        Play.Run("call Login/m_SyrimexLogin InitLoginForm", "type Login/m_SyrimexLogin/_LoginInputAccount tester", "call Login/m_SyrimexLogin OnBtnLogin_ForgotPwd");
+        Assert.True(Play.Until(() => Play.Find("Login/m_SyrimexLogin/_fromSetNewPwd") != null), "the new password's form");
+        Play.Run("type Login/m_SyrimexLogin/_SetNewPwd1Input newpw1", "type Login/m_SyrimexLogin/_SetNewPwd2Input newpw1", "call Login/m_SyrimexLogin OnBtnSNP_SubmitSetPwd");
+        Assert.True(Play.Until(() => Tips("Password changed.") > changed && Play.Find("Login/m_ServerForm") != null), "changed and logged in");
+        Play.Run("call Login OnBtnEnterGame");
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "the main city opens");
+        Logout();
+        Play.Run("call Login/m_SyrimexLogin OnBtnLogin_ToRegisterForm", "type Login/m_SyrimexLogin/_RegisterInputAccount newguy1", "type Login/m_SyrimexLogin/_RegisterInputPwd pw1234",
+            "type Login/m_SyrimexLogin/_RegisterInputPwdProtection 13800000000", "call Login/m_SyrimexLogin OnBtnRegister_Register");
+        Assert.True(Play.Until(() => Tips("Registered successfully.") > registered && Play.Find("Login/m_ServerForm") != null), "registered and logged in");
         Play.InCity();
     }
 
