@@ -264,7 +264,7 @@ public class BattleModeTests
         {
             server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(12).AddMinutes(30)).ToUnixTimeSeconds() + "}");
             server::Program.Push("msgNotifyGuildBossInfo", "{\"guild_boss\":{\"ectype_id\":20001}}");
-            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12 && guild.Boss.ectype_id == 20001), "raid hours, the boss");
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12 && DateTimeHelper.Now.Minute == 30 && guild.Boss.ectype_id == 20001), "raid hours, the boss");
             guild.GuildLevel = 2; // the guild table's top level, where raids open
             Play.Run("call MainCity OnBtnGuildBoss", "wait 1", "call UI_GuildNestLookup BtnTeam", "wait 0.5");
             Assert.True(Play.Until(() => Play.Find("UI_BossRainTeam/m_GuildBossLst") != null), "the raid teams open");
@@ -308,7 +308,7 @@ public class BattleModeTests
         try
         {
             server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(12).AddMinutes(30)).ToUnixTimeSeconds() + "}");
-            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12), "raid hours");
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12 && DateTimeHelper.Now.Minute == 30), "raid hours");
             Play.Tap("TYyang"); // the valley, and back
             Assert.True(Play.Until(() => Play.Find("UI_Farm/MainInfo") != null), "the valley opens");
             Play.Run("call UI_Farm CloseFarm");
@@ -365,7 +365,7 @@ public class BattleModeTests
             void At(int hour)
             {
                 Assert.True(server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(hour).AddMinutes(10)).ToUnixTimeSeconds() + "}"));
-                Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == hour), "the server's clock");
+                Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == hour && DateTimeHelper.Now.Minute == 10), "the server's clock");
             }
             At(18);
             Play.Run("call UI_Siege OnBtnFight");
@@ -489,7 +489,7 @@ public class BattleModeTests
         try
         {
             server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(20).AddMinutes(10)).ToUnixTimeSeconds() + "}");
-            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 20), "the boss's hours");
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 20 && DateTimeHelper.Now.Minute == 10), "the boss's hours");
             siege.SiegeLeftTimes = 0; // the day's tries used
             Play.Run("call UI_Siege OnBtnFight");
             Assert.Equal("Reset the tries for 50 diamonds?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));

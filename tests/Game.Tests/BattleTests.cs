@@ -192,7 +192,7 @@ public class BattleTests
         Assert.True(server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(8)).ToUnixTimeSeconds() + "}"));
         try
         {
-            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 8), "before race hours");
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 8 && DateTimeHelper.Now.Minute == 0), "before race hours");
             Play.Run("call MainCity OnBtnPetRace");
             const string Enter = "UI_Handbookinger/m_HandbookingerEnter";
             Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.dicRacePet.Count == 5 && Play.Find("UI_Handbookinger") != null), "the day's pets arrive");
@@ -204,7 +204,7 @@ public class BattleTests
             Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.betMineIndex == 5), "the bet");
             Play.Run("call UI_Handbookinger Close", "wait 1");
             Assert.True(server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(12)).ToUnixTimeSeconds() + "}"));
-            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12), "the server's clock");
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 12 && DateTimeHelper.Now.Minute == 0), "the server's clock");
             Play.Run("call MainCity OnBtnPetRace");
             Assert.True(Play.Until(() => HandbookingerData.Instance.todayData.dicRacePet.Count == 5 && Play.Find("UI_Handbookinger") != null), "the day's pets arrive");
             Assert.NotNull(Play.Find("UI_Pet")); // opened in the same frame, under the race

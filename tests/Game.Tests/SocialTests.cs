@@ -477,7 +477,7 @@ public class SocialTests
     static void Clock(int hour)
     {
         server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(hour)).ToUnixTimeSeconds() + "}");
-        Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == hour), "the server's clock");
+        Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == hour && DateTimeHelper.Now.Minute == 0), "the server's clock");
     }
 
     [Fact]
