@@ -571,13 +571,14 @@ public static class Program
                 EventDelegate.Add(toggle.onChange, () => eat.OnHeroTypeToggleChange(toggle.value, type));
             }
         }
-        // the jewel panel's attribute text is a text list over its label
-        foreach (UI_Jewel jewel in ui.GetComponentsInChildren<UI_Jewel>(true))
+        // the jewel panel's attribute text and an item's description are text lists over their labels
+        foreach (MonoBehaviour owner in ui.GetComponentsInChildren<UI_Jewel>(true).Concat<MonoBehaviour>(ui.GetComponentsInChildren<ItemDes>(true)))
         {
-            GameObject des = ((Component)Field(jewel, "_DesTextList").GetValue(jewel)).gameObject;
+            System.Reflection.FieldInfo field = owner is UI_Jewel ? Field(owner, "_DesTextList") : typeof(ItemDes).GetField("_DesTextList", F);
+            GameObject des = ((Component)field.GetValue(owner)).gameObject;
             UITextList list = des.AddComponent<UITextList>();
             list.textLabel = des.AddComponent<UILabel>();
-            Field(jewel, "_DesTextList").SetValue(jewel, list);
+            field.SetValue(owner, list);
         }
         // the race's entry page holds an icon for each of the day's five pets
         if (ui is UI_Handbookinger)

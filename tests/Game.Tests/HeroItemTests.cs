@@ -56,6 +56,7 @@ public class HeroItemTests
         OpenBag();
         ClickSlot(1);
         Assert.True(Shows("UI_Bag/_BagContentGo/m_UIDescPanel", "Exp Potion"), "the slot shows its table name");
+        Assert.Equal("Gives a hero 100 exp", Play.Get<UILabel>("UI_Bag/_BagContentGo/m_UIDescPanel/m_UIDesc/_DesTextList").text);
         Play.Run("call UI_Bag/_BagContentGo/m_UIDescPanel/m_UIDesc OnSell", "wait 0.5", "call SceneCommon/m_MessageBoxItemYesNo OnButtonYes");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 50350), "the coins come back");
         // Knight Soul is not tradeble: a tip, no box
@@ -226,7 +227,7 @@ public class HeroItemTests
         Assert.Null(res);
         // enchant with 3 of the 4 weapon runes; at the top enchant level a tip
         Play.Run("click UI_EmbattleControl/m_EquipMgr/m_ToggleEnchant", "wait 0.5");
-        Assert.Contains(HeroAttribute.GetName(6) + " +10", Play.Get<UILabel>("UI_EmbattleControl/m_ContainerEnchant/m_LabelAttributeAfter").text);
+        Assert.Equal("Physical Attack +71", Play.Get<UILabel>("UI_EmbattleControl/m_ContainerEnchant/m_LabelAttributeAfter").text); // 50 + 10 at +1 and 10%, and the enchant's 10, on one line
         Play.Run("call UI_EmbattleControl/m_ContainerEnchant OnEnchantClick");
         Assert.True(Play.Until(() => res != null));
         Assert.Equal(clientmsg.ItemUseType.ItemUseType_FM, res.type);
@@ -365,14 +366,14 @@ public class HeroItemTests
         // washed for coins, its roll (+25) is saved: the jewel's lines hold it and its wash awards count it (two tiers of three reached)
         const string panel = "UI_EmbattleControl/_JewelStrength";
         Play.Run("click " + panel + "/_ToggleLevelUp", "click " + panel + "/_ToggleChange", "call " + panel + " On_ToggleValue true", "call " + panel + " ChangeBtnDown");
-        Assert.True(Play.Until(() => Play.Get<UILabel>(panel + "/m_LabelChangeAfter").text == "[ffe400]PhyAtk +65 (+25)[-]\n"));
+        Assert.True(Play.Until(() => Play.Get<UILabel>(panel + "/m_LabelChangeAfter").text == "[ffe400]Physical Attack +65 (+25)[-]\n"));
         Play.Run("call " + panel + " SaveBtnDown");
-        Assert.True(Play.Until(() => Play.Get<UILabel>(panel + "/m_LabelLevelUpBefore").text == "[ffe400]PhyAtk +65[-]\n"));
+        Assert.True(Play.Until(() => Play.Get<UILabel>(panel + "/m_LabelLevelUpBefore").text == "[ffe400]Physical Attack +65[-]\n"));
         Play.Run("call " + panel + " BtnJewelAward");
         Assert.Equal(new[] { "Max", "Max", "25/30" }, Enumerable.Range(0, 3).Select(i => Play.Get<UILabel>(panel + "/m_JewelAward/m_lstJewelAwardIcon[" + i + "]/m_LabelSliderNum").text));
         // the inlaid jewels' attributes, summed: 40 at +2, the saved 25 and its two tiers' 5 and 10
         Play.Run("call UI_EmbattleControl/m_EquipMgr/_Jewel BtnAttribute", "wait 0.5");
-        Assert.Equal("[ffe400]PhyAtk +80[-]\n", Play.Get<UILabel>("UI_EmbattleControl/m_EquipMgr/_Jewel/_DesTextList").text);
+        Assert.Equal("[ffe400]Physical Attack +80[-]\n", Play.Get<UILabel>("UI_EmbattleControl/m_EquipMgr/_Jewel/_DesTextList").text);
         MessageDispatcher.msgAckFuseJewel -= h3;
         Bag((8, 50001, 0));
         MessageDispatcher.msgAckEquipJewel -= h1;
@@ -424,6 +425,7 @@ public class HeroItemTests
         Assert.True(Play.Until(() => Play.Find("UI_StarControl") != null));
         Play.Run("wait 0.5");
         Assert.Equal("[00ff00]20[-]/10", Play.Get<UILabel>("UI_StarControl/m_GridConditions/m_HeroNumPanel/m_HeroNum").text);
+        Assert.Equal("280", Play.Get<UILabel>("UI_StarControl/m_LabelNextPower").text); // the 5-star row grows faster
         server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
         Play.Run("call UI_StarControl OnConfirmClick", "wait 0.5");
