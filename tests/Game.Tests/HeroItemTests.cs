@@ -121,6 +121,7 @@ public class HeroItemTests
     public void HeroEatsJustEnoughExpPotionsButNotPastThePlayer()
     {
         Play.InCity();
+        Assert.Equal(PlayerData.Instance.RoleExp + "/1200", Play.Get<UILabel>("PlayerIcon/m_LabelArrayExp").text); // level 12 is not the top
         Open("Master", UIFlag.UI_Embattle);
         clientmsg.msgUserOperateItemRes res = null;
         MessageHandler<clientmsg.msgUserOperateItemRes>.DelegateProcess h = m => res = m;
