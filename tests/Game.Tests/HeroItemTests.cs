@@ -150,6 +150,11 @@ public class HeroItemTests
         Open("Master", UIFlag.UI_Embattle);
         var team = PlayerData.Instance.EctypeArray;
         Assert.Equal(5, team[1].HeroIndex);
+        // the teams' drop-down waits for its button
+        Assert.Null(Play.Find("UI_EmbattleControl/m_Fubenxiala"));
+        Play.Run("call UI_EmbattleControl ShowChangeArryButton");
+        Assert.NotNull(Play.Find("UI_EmbattleControl/m_Fubenxiala"));
+        Play.Run("call UI_EmbattleControl CloseChoseArray");
         // picking the hero already in place (the change button, then its head atop the list) takes it off; the empty place opens the
         // list itself, and the hero goes back
         const string Head = "call UI_EmbattleControl/m_Embattle/m_Grid/itemParent/itemPrefab(Clone) OnButtonClick";
