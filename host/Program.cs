@@ -225,8 +225,9 @@ public static class Program
             }).ToArray());
             Slots(embattle, "ItemList", 8);
             Slots(embattle, "m_lstEquiMark", 8);
-            // the list of all heroes, a place's pick list, the masters' switch list and the teams' drop-downs start hidden until asked for
-            foreach (string list in new[] { "m_AllHero", "m_Embattle", "m_ChangeHerolst" }) ((Component)Field(embattle, list).GetValue(embattle)).gameObject.SetActive(false);
+            // the list of all heroes, a place's pick list, the masters' switch list, the teams' drop-downs, the exp feeding, the relic panel,
+            // the compose panel, the recommended gear and the form's yes/no box start hidden until asked for
+            foreach (string list in new[] { "m_AllHero", "m_Embattle", "m_ChangeHerolst", "m_EatExp", "_Amulet", "_ItemCompose", "m_RecommendUI", "m_MessageBoxYesNo" }) ((Component)Field(embattle, list).GetValue(embattle)).gameObject.SetActive(false);
             foreach (string list in new[] { "m_Fubenxiala", "m_JJCxiala" }) ((GameObject)Field(embattle, list).GetValue(embattle)).SetActive(false);
             // the jewel panel starts hidden until a jewel is picked, and holds one cost icon with its label
             Component jewelPanel = (Component)Field(embattle, "_JewelStrength").GetValue(embattle);

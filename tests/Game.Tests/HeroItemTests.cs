@@ -150,8 +150,8 @@ public class HeroItemTests
         Open("Master", UIFlag.UI_Embattle);
         var team = PlayerData.Instance.EctypeArray;
         Assert.Equal(5, team[1].HeroIndex);
-        // the teams' drop-down waits for its button
-        Assert.Null(Play.Find("UI_EmbattleControl/m_Fubenxiala"));
+        // the teams' drop-down and the exp feeding wait for their buttons
+        Assert.All(new[] { "m_Fubenxiala", "m_EatExp" }, part => Assert.Null(Play.Find("UI_EmbattleControl/" + part)));
         Play.Run("call UI_EmbattleControl ShowChangeArryButton");
         Assert.NotNull(Play.Find("UI_EmbattleControl/m_Fubenxiala"));
         Play.Run("call UI_EmbattleControl CloseChoseArray");
