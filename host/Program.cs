@@ -228,8 +228,10 @@ public static class Program
             }).ToArray());
             Slots(embattle, "ItemList", 8);
             Slots(embattle, "m_lstEquiMark", 8);
-            // the list of all heroes, a place's pick list and the masters' switch list start hidden until asked for
-            foreach (string list in new[] { "m_AllHero", "m_Embattle", "m_ChangeHerolst" }) ((Component)Field(embattle, list).GetValue(embattle)).gameObject.SetActive(false);
+            // the list of all heroes, a place's pick list, the masters' switch list, the teams' drop-downs, the exp feeding, the relic panel,
+            // the compose panel, the recommended gear and the form's yes/no box start hidden until asked for
+            foreach (string list in new[] { "m_AllHero", "m_Embattle", "m_ChangeHerolst", "m_EatExp", "_Amulet", "_ItemCompose", "m_RecommendUI", "m_MessageBoxYesNo" }) ((Component)Field(embattle, list).GetValue(embattle)).gameObject.SetActive(false);
+            foreach (string list in new[] { "m_Fubenxiala", "m_JJCxiala" }) ((GameObject)Field(embattle, list).GetValue(embattle)).SetActive(false);
             // the jewel panel starts hidden until a jewel is picked, and holds one cost icon with its label
             Component jewelPanel = (Component)Field(embattle, "_JewelStrength").GetValue(embattle);
             jewelPanel.gameObject.SetActive(false);
@@ -638,13 +640,14 @@ public static class Program
                 EventDelegate.Add(toggle.onChange, () => eat.OnHeroTypeToggleChange(toggle.value, type));
             }
         }
-        // the jewel panel's attribute text is a text list over its label
-        foreach (UI_Jewel jewel in ui.GetComponentsInChildren<UI_Jewel>(true))
+        // the jewel panel's attribute text and an item's description are text lists over their labels
+        foreach (MonoBehaviour owner in ui.GetComponentsInChildren<UI_Jewel>(true).Concat<MonoBehaviour>(ui.GetComponentsInChildren<ItemDes>(true)))
         {
-            GameObject des = ((Component)Field(jewel, "_DesTextList").GetValue(jewel)).gameObject;
+            System.Reflection.FieldInfo field = owner is UI_Jewel ? Field(owner, "_DesTextList") : typeof(ItemDes).GetField("_DesTextList", F);
+            GameObject des = ((Component)field.GetValue(owner)).gameObject;
             UITextList list = des.AddComponent<UITextList>();
             list.textLabel = des.AddComponent<UILabel>();
-            Field(jewel, "_DesTextList").SetValue(jewel, list);
+            field.SetValue(owner, list);
         }
         // the race's entry page holds an icon for each of the day's five pets
         if (ui is UI_Handbookinger)
