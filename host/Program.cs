@@ -91,6 +91,7 @@ public static class Program
         SceneCommon.Instance.Hide(); // its pop-ups start hidden, as in its prefab (Hide leaves out the big yes/no box)
         SceneCommon.Instance.transform.Find("m_MessageBoxMaxYesNo").gameObject.SetActive(false);
         Templates(SceneCommon.Instance);
+        TextLists(SceneCommon.Instance);
         // the set bonus pop-up holds its set panels
         Component sets = (Component)Field(SceneCommon.Instance, "_EquipeSet").GetValue(SceneCommon.Instance);
         Slots(sets, "_listIcons", 2);
@@ -640,15 +641,7 @@ public static class Program
                 EventDelegate.Add(toggle.onChange, () => eat.OnHeroTypeToggleChange(toggle.value, type));
             }
         }
-        // the jewel panel's attribute text and an item's description are text lists over their labels
-        foreach (MonoBehaviour owner in ui.GetComponentsInChildren<UI_Jewel>(true).Concat<MonoBehaviour>(ui.GetComponentsInChildren<ItemDes>(true)))
-        {
-            System.Reflection.FieldInfo field = owner is UI_Jewel ? Field(owner, "_DesTextList") : typeof(ItemDes).GetField("_DesTextList", F);
-            GameObject des = ((Component)field.GetValue(owner)).gameObject;
-            UITextList list = des.AddComponent<UITextList>();
-            list.textLabel = des.AddComponent<UILabel>();
-            field.SetValue(owner, list);
-        }
+        TextLists(ui);
         // the race's entry page holds an icon for each of the day's five pets
         if (ui is UI_Handbookinger)
             Slots((Component)Field(ui, "m_HandbookingerEnter").GetValue(ui), "m_lstIcon", 5);
@@ -896,6 +889,22 @@ public static class Program
             GameObject go = new GameObject(field + "[" + i + "]");
             go.transform.SetParent(owner.transform, false);
             list.Add(type == typeof(GameObject) ? (object)go : go.AddComponent(type));
+        }
+    }
+
+    // A text that the code writes to a text list or a label (_DesTextList, declared MonoBehaviour: the jewel panel's attributes, an
+    // item's description, the item box's) is a text list over its label.
+    static void TextLists(Component root)
+    {
+        foreach (MonoBehaviour owner in root.GetComponentsInChildren<MonoBehaviour>(true))
+        for (Type t = owner.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+        {
+            System.Reflection.FieldInfo field = t.GetField("_DesTextList", F);
+            if (field == null || field.FieldType != typeof(MonoBehaviour) || field.GetValue(owner) is UITextList) continue;
+            GameObject des = ((Component)field.GetValue(owner)).gameObject;
+            UITextList list = des.AddComponent<UITextList>();
+            list.textLabel = des.AddComponent<UILabel>();
+            field.SetValue(owner, list);
         }
     }
 

@@ -28,7 +28,9 @@ public class ActivityTests
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Shop/m_LabelTime").text != ""));
         string left = Play.Get<UILabel>("UI_Shop/m_LabelTime").text;
         Assert.True(Play.Until(() => TimeSpan.Parse(Play.Get<UILabel>("UI_Shop/m_LabelTime").text) < TimeSpan.Parse(left)), "the refresh timer counts down from " + left);
-        Play.Run("call UI_Shop/m_GoodsList[0] OnBuyClick", "call SceneCommon/m_MessageBoxItem OnButtonYes");
+        Play.Run("call UI_Shop/m_GoodsList[0] OnBuyClick");
+        Assert.Contains(DataLoad.Instance.GetItemData(PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).ItemId).Description, Play.Get<UILabel>("SceneCommon/m_MessageBoxItem/_DesTextList").text);
+        Play.Run("call SceneCommon/m_MessageBoxItem OnButtonYes");
         Assert.True(Play.Until(() => !PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy), "the bought goods are sold out");
         Close("UI_Shop", "OnBtnClose");
         PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy = true;
