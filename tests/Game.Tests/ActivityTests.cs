@@ -27,7 +27,7 @@ public class ActivityTests
         // the next refresh counts down within the shop's cycle
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Shop/m_LabelTime").text != ""));
         string left = Play.Get<UILabel>("UI_Shop/m_LabelTime").text;
-        Assert.True(Play.Until(() => TimeSpan.Parse(Play.Get<UILabel>("UI_Shop/m_LabelTime").text) < TimeSpan.Parse(left)), "the refresh timer counts down from " + left);
+        Assert.True(Play.Until(() => TimeSpan.Parse(Play.Get<UILabel>("UI_Shop/m_LabelTime").text) < TimeSpan.Parse(left)), "the refresh timer counts down from " + left + " to " + Play.Get<UILabel>("UI_Shop/m_LabelTime").text + " at " + DateTimeHelper.Now + ", refreshed " + PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).RefreshTime);
         Play.Run("call UI_Shop/m_GoodsList[0] OnBuyClick");
         Assert.Contains(DataLoad.Instance.GetItemData(PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).ItemId).Description, Play.Get<UILabel>("SceneCommon/m_MessageBoxItem/_DesTextList").text);
         Play.Run("call SceneCommon/m_MessageBoxItem OnButtonYes");
@@ -133,7 +133,7 @@ public class ActivityTests
         // the mystery shop refreshes for diamonds: without them the purchase box offers to pay
         long now = DateTimeOffset.Now.ToUnixTimeSeconds();
         server::Program.Push("msgSecretShopNotyfy", "{\"star_time\":" + now + "}");
-        server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":5}");
+        server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":5,\"honor\":120}");
         server::Program.Push("msgCommShopRes", "{\"shop_type\":\"enumShopType_Secret\",\"item_info\":{\"shop_type\":\"enumShopType_Secret\",\"item_info\":[{\"index\":1,\"item_id\":20001,\"item_num\":1,\"can_buy\":true,\"res_type\":\"ResourceType_DIAMOND\",\"price\":50}],\"refresh_time\":" + now + "}}");
         Assert.True(Play.Until(() => Play.Find("TYshirenmo") != null && (int)PlayerData.Instance.Diamond == 5 && PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Secret) != null));
         Play.Tap("TYshirenmo");
@@ -142,7 +142,7 @@ public class ActivityTests
         Assert.True(Showing(DataLoad.Instance.GetClientTips("MessagePurchase3")), "short of diamonds, the purchase box opens");
         Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnYes");
         Assert.True(Shown("UI_Pay"), "its yes opens the pay screen");
-        server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":300}");
+        server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":300,\"honor\":120}");
         Assert.True(Play.Until(() => (int)PlayerData.Instance.Diamond == 300));
     }
 

@@ -45,7 +45,7 @@ public class HeroItemTests
     // the seed's coins again, as the server's follow-up to an item request changes them
     static void SeedCoins()
     {
-        server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":300,\"guild\":120}");
+        server::Program.Push("msgRefreshResource", "{\"money\":50000,\"diamond\":300,\"guild\":120,\"honor\":120}");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 50000));
     }
 
@@ -108,7 +108,7 @@ public class HeroItemTests
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
         Play.Run("call SceneCommon/m_MessageBoxPurchase OnBtnNo", "call UI_GachaControl OnGachaOneClick");
         Assert.True(Play.Until(() => Shows("UI_GachaControl", "Exp Potion"), 15), "the one draw is shown");
-        server::Program.Push("msgRefreshResource", "{\"money\":100000,\"diamond\":300,\"guild\":120}");
+        server::Program.Push("msgRefreshResource", "{\"money\":100000,\"diamond\":300,\"guild\":120,\"honor\":120}");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 100000));
         Play.Run("call UI_GachaControl OnBtnHideItem", "call UI_GachaControl OnGachaTenClick", "wait 0.5", "call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => Shows("UI_GachaControl", "Iron Ore"), 15), "the ten draw is shown");
@@ -213,7 +213,7 @@ public class HeroItemTests
         // strengthen the sword: 1000 coins and 2 of the 5 crystals; with 100 coins the gold offer opens instead
         Play.Run("call SceneCommon/_EquipeSet OnCloseClick", "call UI_EmbattleControl OnWeaponClick", "wait 0.5", "click UI_EmbattleControl/m_EquipMgr/m_ToggleStrength", "wait 0.5");
         Assert.Equal("[4eff00]5[-]/2", Play.Get<UILabel>("UI_EmbattleControl/m_ContainerStr/m_LabelMaterial").text);
-        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120,\"honor\":120}");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
         Play.Run("call UI_EmbattleControl/m_ContainerStr OnStrengthClick", "wait 0.5");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
@@ -286,7 +286,7 @@ public class HeroItemTests
         // the Knight has none yet: his first, the Iron Charm, takes 2000 coins and 5 Iron Ore; with 100 coins the gold offer
         Play.Run("call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl BtnAmulet", "wait 0.5");
         Assert.Equal("Iron Charm", Play.Get<UILabel>("UI_EmbattleControl/_Amulet/m_LabelItemName").text);
-        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120,\"honor\":120}");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
         Play.Run("call UI_EmbattleControl/_Amulet BtnLevelUp", "wait 0.5");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
@@ -341,7 +341,7 @@ public class HeroItemTests
         Assert.Equal(50001u, put.jewelID);
         // +1 costs 500 coins and 2 of the 20 Iron Ore; with 100 coins the gold offer opens instead
         Assert.Equal("[4eff00]20[-]/[4eff00]2", Play.Get<UILabel>("UI_EmbattleControl/_JewelStrength/m_lstlabelCost[0]").text);
-        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120,\"honor\":120}");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
         Play.Run("call UI_EmbattleControl/_JewelStrength LevelUpBtnDown", "wait 0.5");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
@@ -416,7 +416,7 @@ public class HeroItemTests
         Assert.Equal("[ffffff]150[-]", Play.Get<UILabel>(meteor + "/m_LabelCost").text);
         Assert.True(Shows("UI_EmbattleControl/m_HeroMgr/m_Kizuna", "Mend"), "the bond's skill");
         // with 100 coins (the panel counts them as it opens) a tap on the skill opens the gold offer; with the coins back it buys a level
-        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120,\"honor\":120}");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
         Play.Run("call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl OnBtnHero1", "wait 0.5", "click " + meteor + "/_ButtonSkill", "wait 0.5");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
@@ -432,7 +432,7 @@ public class HeroItemTests
         Play.Run("wait 0.5");
         Assert.Equal("[00ff00]20[-]/10", Play.Get<UILabel>("UI_StarControl/m_GridConditions/m_HeroNumPanel/m_HeroNum").text);
         Assert.Equal("280", Play.Get<UILabel>("UI_StarControl/m_LabelNextPower").text); // the 5-star row grows faster
-        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120,\"honor\":120}");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
         Play.Run("call UI_StarControl OnConfirmClick", "wait 0.5");
         Assert.NotNull(Play.Find("SceneCommon/m_MessageBoxPurchase"));
@@ -565,7 +565,7 @@ public class HeroItemTests
         server::Program.Push("msgUnlockSkillRes", "{\"job_type\":1}");
         Assert.True(Play.Until(() => Play.Get<UILabel>(cur + "/m_LabelLv").text == "[de8623]lv.1"));
         // lv.2 costs 120 coins: with 100 the gold offer, nothing sent; with the coins back a tap buys it
-        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120}");
+        server::Program.Push("msgRefreshResource", "{\"money\":100,\"diamond\":300,\"guild\":120,\"honor\":120}");
         Assert.True(Play.Until(() => PlayerData.Instance.Money == 100));
         Assert.Equal("[ff0000]120[-]", Play.Get<UILabel>(cur + "/m_LabelCost").text);
         Play.Run("click " + cur + "/_ButtonSkill", "wait 0.5");

@@ -72,7 +72,7 @@ public class PlayerDataTests
         Assert.Equal(250, P.GetCoin(ResourceType.ResourceType_DIAMOND));
         int bought = P.BuyMoneyTimes;
         Push("msgSpotGoldRes", "{}", () => P.BuyMoneyTimes == bought + 1);
-        Push("msgRefreshResource", "{\"diamond\":300,\"money\":50000,\"guild\":120}", () => P.Money == 50000);
+        Push("msgRefreshResource", "{\"diamond\":300,\"money\":50000,\"guild\":120,\"honor\":120}", () => P.Money == 50000);
     }
 
     [Fact]
