@@ -26,8 +26,9 @@ public class ActivityTests
         Assert.True(PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).CanBuy);
         // the next refresh counts down within the shop's cycle
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Shop/m_LabelTime").text != ""));
+        Play.Run("wait 1"); // the label counts every fifth frame: a mystery shop of the last visit left its own time in it
         string left = Play.Get<UILabel>("UI_Shop/m_LabelTime").text;
-        Assert.True(Play.Until(() => TimeSpan.Parse(Play.Get<UILabel>("UI_Shop/m_LabelTime").text) < TimeSpan.Parse(left)), "the refresh timer counts down from " + left + " to " + Play.Get<UILabel>("UI_Shop/m_LabelTime").text + " at " + DateTimeHelper.Now + ", refreshed " + PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).RefreshTime);
+        Assert.True(Play.Until(() => TimeSpan.Parse(Play.Get<UILabel>("UI_Shop/m_LabelTime").text) < TimeSpan.Parse(left)), "the refresh timer counts down from " + left);
         Play.Run("call UI_Shop/m_GoodsList[0] OnBuyClick");
         Assert.Contains(DataLoad.Instance.GetItemData(PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).GetGoods(1).ItemId).Description, Play.Get<UILabel>("SceneCommon/m_MessageBoxItem/_DesTextList").text);
         Play.Run("call SceneCommon/m_MessageBoxItem OnButtonYes");
