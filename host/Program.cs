@@ -322,12 +322,6 @@ public static class Program
             foreach (string panel in new[] { "m_GuildRoot/m_LevelUp", "m_GuildRoot/m_AuctionPanel", "m_GuildRoot/m_Rule", "m_GuildRoot/m_AuctionPanel/_objRulePanel", "m_GuildRoot/m_AuctionPanel/_objConfirmPanel", "m_GuildRoot/m_GuildNest/m_GuildRule" })
                 ui.transform.Find(panel).gameObject.SetActive(false);
         }
-        // the nest chapter's rule panel starts hidden, and its level and boss icons are templates that only their copies show
-        if (ui is UI_GuildNestChapter)
-            foreach (string part in new[] { "m_GuildRule", "m_PrefabIcon", "m_PrefabBoss" }) ui.transform.Find(part).gameObject.SetActive(false);
-        // the nest level's look-up: its rank, boss skill and contribution panels start hidden until asked for
-        if (ui is UI_GuildNestLookup)
-            foreach (string part in new[] { "m_GuildRank", "m_SkillInfo", "m_Contribute" }) ui.transform.Find(part).gameObject.SetActive(false);
         // the world map's chapter icons and progress marks, a chapter's level icons, star boxes and their award icons are laid out in the prefab
         UI_WorldMapControl map = ui as UI_WorldMapControl;
         if (map != null)
