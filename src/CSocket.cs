@@ -61,7 +61,7 @@ public class CSocket
                 }
                 RecvWritePosition += m_Socket.Receive(RecvBuffer, RecvWritePosition, m_Socket.Available, SocketFlags.None);
             }
-            else if (m_Socket.Poll(0, SelectMode.SelectRead))
+            else if (m_Socket.Poll(0, SelectMode.SelectRead) && m_Socket.Available == 0) // readable with nothing to read: closed
             {
                 Shutdown();
             }

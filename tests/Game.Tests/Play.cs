@@ -62,12 +62,13 @@ public static class Play
         return go == null ? null : go.GetComponent<T>();
     }
 
-    // Back in the main city with no screen open, whatever an earlier test left; from the login scene by job 2, as a user does it.
+    // Back in the main city with no screen open and no reply awaited, whatever an earlier test left; from the login scene by job 2, as a user does it.
     public static void InCity(string account = "tester")
     {
         Boot();
         UIManager ui = CsharpSingleton<UIManager>.Instance;
         for (int i = 0; i < 20 && ui.GetShowUIFrom() != null; i++) ui.CloseUI(ui.GetShowUIFrom().UIID);
+        Assert.True(Until(() => Find("SceneCommon/m_LoadingPanel") == null), "the client's own requests are answered");
         if (UnityEngine.Object.FindObjectOfType<MainCity>() != null) return;
         if (Find("Login") == null)
         {
