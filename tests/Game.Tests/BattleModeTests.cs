@@ -226,7 +226,7 @@ public class BattleModeTests
         Play.Tap("zhucheng_fuben");
         Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl") != null), "the world map");
         Play.Run("call UI_WorldMapControl OnReturnBtnClick");
-        Assert.True(Play.Until(() => Play.Find("/knight(Clone)") != null, 20), "the rival walks in the city");
+        Assert.True(Play.Until(() => Object.FindObjectOfType<MainCityEncouterWalker>() != null, 20), "the rival walks in the city"); // the city's own walkers are knights too
         Play.Tap("/knight(Clone)");
         Assert.True(Play.Until(() => Play.Find("UI_Encounter") != null && Text("UI_Encounter/_Rival.m_LabelName") == "Drifter"), "the rival arrives");
         Assert.Equal(("[00ff00]3[-]", "5", "7"), (Text("UI_Encounter/_LabelEncounterNum"), Text("UI_Encounter/_LableEncounterMaxNum"), Text("UI_Encounter/_Rival.m_LabelRank")));
