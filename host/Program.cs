@@ -517,9 +517,11 @@ public static class Program
             EventDelegate.Add(main.onChange, () => task.OnToggleMain(main.value));
             EventDelegate.Add(daily.onChange, () => task.OnToggleDaily(daily.value));
         }
-        // the pay form: the VIP page's paging arrows each sit in a button of their own; its pages' pay buttons show the form's pay goods page
+        // the pay form: the VIP page's paging arrows each sit in a button of their own; its pages' pay buttons show the form's pay goods page,
+        // which holds the goods' list
         if (ui is UI_Pay)
         {
+            ui.transform.Find("_PayGrid").SetParent(ui.transform.Find("_PayGo"), false);
             UI_VIPManager vip = ui.GetComponentsInChildren<UI_VIPManager>(true)[0];
             foreach (string arrow in new[] { "_LeftSignGo", "_RightSignGo" })
             {

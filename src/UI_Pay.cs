@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 充值: the pay goods page, or the VIP page when opened with true (the VIP button). A pay goods'
-/// button pays its Pay table row through the platform's pay service.
+/// 充值: the pay goods page, or the VIP page when opened with true (the VIP button). The pay goods page
+/// lists the Pay table's open rows; a row's button pays its row through the platform's pay service.
 /// </summary>
 public class UI_Pay : UIForm
 {
@@ -10,6 +11,8 @@ public class UI_Pay : UIForm
     private UI_VIPManager m_VipManager;
     [SerializeField]
     private GameObject _PayGo;
+    [SerializeField]
+    private UI_PayGrid _PayGrid;
 
     public override void OnShowForm(object exData)
     {
@@ -20,6 +23,13 @@ public class UI_Pay : UIForm
         {
             m_VipManager.Init();
         }
+        _PayGrid.Init(new List<Pay>(CsharpSingleton<DataLoad>.Instance.m_Pay.Values).FindAll(pay => pay.IsOpen), OnPayInit);
+    }
+
+    private void OnPayInit(UI_PayCell cell, Pay pay)
+    {
+        cell.Init(pay);
+        cell.DelegatePay = OnBtnPay;
     }
 
     public void OnBtnPay(int index)
@@ -36,5 +46,40 @@ public class UI_Pay : UIForm
     public void OnBtnClose()
     {
         CsharpSingleton<UIManager>.Instance.CloseUI(UIID);
+    }
+}
+
+public class UI_PayGrid : UI_LoopGrid<UI_PayCell, Pay> { }
+
+/// <summary>
+/// One pay goods row: its name, price (the table's cents in whole units) and diamonds; its button pays it.
+/// </summary>
+public class UI_PayCell : MonoBehaviour
+{
+    public System.Action<int> DelegatePay;
+
+    [SerializeField]
+    private UILabel _LabelName;
+    [SerializeField]
+    private UILabel _LabelMoney;
+    [SerializeField]
+    private UILabel _LabelDiamond;
+
+    private int m_Index;
+
+    public void Init(Pay pay)
+    {
+        m_Index = pay.Index;
+        _LabelName.SetTextEx(pay.ProductName);
+        _LabelMoney.SetTextEx((pay.Money / 100).ToString());
+        _LabelDiamond.SetTextEx(pay.Diamond.ToString());
+    }
+
+    public void OnBtnPay()
+    {
+        if (DelegatePay != null)
+        {
+            DelegatePay(m_Index);
+        }
     }
 }

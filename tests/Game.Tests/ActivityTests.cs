@@ -176,6 +176,24 @@ public class ActivityTests
     }
 
     [Fact]
+    public void DiamondButtonListsThePayGoodsAndARowPaysUnpaid()
+    {
+        Play.InCity();
+        int diamond = (int)PlayerData.Instance.Diamond;
+        Play.Run("call MainCity OnBtnDiamond");
+        Assert.True(Shown("UI_Pay"));
+        const string rows = "UI_Pay/_PayGo/_PayGrid/itemParent";
+        Assert.Equal(new[] { "60 Diamonds", "6", "60", "Month Card", "30", "300" }, Play.Find(rows)?.GetComponentsInChildren<UILabel>().Select(l => l.text)); // name, price, diamonds
+        bool? paid = null;
+        PlatformFactory.Pay.On_PayCallback = result => paid = result;
+        Play.Run("call " + rows + "/itemPrefab(Clone)#2 OnBtnPay");
+        Assert.True(Play.Until(() => paid == false), "the month card's order reaches the pay service, which answers unpaid");
+        PlatformFactory.Pay.On_PayCallback = null;
+        Assert.Equal(diamond, (int)PlayerData.Instance.Diamond);
+        Close("UI_Pay", "OnBtnClose");
+    }
+
+    [Fact]
     public void VipPackIsClaimedOnceThenRefused()
     {
         Play.InCity();
