@@ -232,25 +232,44 @@ public class ActivityTests
     }
 
     [Fact]
+    public void DungeonTaskIsClaimedOnceItsLevelIsCleared()
+    {
+        Play.InCity();
+        server::Program.Push("msgTask", "{\"quests\":{\"only_quests\":[{\"quests_id\":1},{\"quests_id\":2}]}}");
+        Assert.True(Play.Until(() => PlayerData.Instance.m_MainTask.Count == 2));
+        // task 1 names the first dungeon level, the Forest Path, which the seed's role has cleared: the screen opens on it, to claim
+        Play.Tap("zhucheng_renwu");
+        Assert.True(Shown("UI_Task"));
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Task/m_LabelName").text == "First Steps" && Play.Find("UI_Task/m_ButtonReward") != null), "task 1 to claim");
+        Play.Run("call UI_Task OnBtnReward");
+        Assert.True(Play.Until(() => !PlayerData.Instance.m_MainTask.ContainsKey(1)), "task 1 is claimed");
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Task/m_LabelDesc").text == "Reach team level 10\nDone 10/10"), "the next task's goal and progress");
+        server::Program.Push("msgTask", "{\"quests\":{\"only_quests\":[{\"quests_id\":1},{\"quests_id\":2}]}}"); // the seed's tasks back, in the open screen's list too
+        Assert.True(Play.Until(() => PlayerData.Instance.m_MainTask.Count == 2 && Play.Find("UI_Task/m_Grid/itemParent").GetComponentsInChildren<TaskIcon>().Length == 2));
+        Close("UI_Task", "OnBtnClose");
+    }
+
+    [Fact]
     public void DoneTaskIsClaimedForItsAwardAndAnUndoneOneIsNot()
     {
         Play.InCity();
         server::Program.Push("msgTask", "{\"quests\":{\"only_quests\":[{\"quests_id\":1},{\"quests_id\":2}]}}");
         Assert.True(Play.Until(() => PlayerData.Instance.m_MainTask.Count == 2));
+        Play.RoleLevel(9); // task 2 asks for team level 10
         Play.Tap("zhucheng_renwu");
         Assert.True(Shown("UI_Task"));
         TaskIcon Icon(int id) => Array.Find(Play.Find("UI_Task/m_Grid/itemParent").GetComponentsInChildren<TaskIcon>(), i => i.Index == id);
         Assert.True(Play.Until(() => Icon(1) != null && Icon(2) != null), "the task list");
         UI_Task tasks = Play.Get<UI_Task>("UI_Task");
-        tasks.OnTaskSelect(Icon(1)); // the icon's button, as the prefab wires it
-        Play.Run("call UI_Task OnBtnReward", "wait 1");
-        Assert.True(PlayerData.Instance.m_MainTask.ContainsKey(1), "a task not done is not claimed");
+        tasks.OnTaskSelect(Icon(2)); // the icon's button, as the prefab wires it
+        Assert.Null(Play.Find("UI_Task/m_ButtonReward")); // a task not done offers no claim, only its go-to
+        Play.RoleLevel(12);
         tasks.OnTaskSelect(Icon(2));
         Play.Run("call UI_Task OnBtnReward");
         Assert.True(Play.Until(() => !PlayerData.Instance.m_MainTask.ContainsKey(2) && Icon(2) == null), "the done task is claimed and leaves the list");
+        server::Program.Push("msgTask", "{\"quests\":{\"only_quests\":[{\"quests_id\":1},{\"quests_id\":2}]}}"); // the seed's tasks back, in the open screen's list too
+        Assert.True(Play.Until(() => PlayerData.Instance.m_MainTask.Count == 2 && Play.Find("UI_Task/m_Grid/itemParent").GetComponentsInChildren<TaskIcon>().Length == 2));
         Close("UI_Task", "OnBtnClose");
-        server::Program.Push("msgTask", "{\"quests\":{\"only_quests\":[{\"quests_id\":1},{\"quests_id\":2}]}}"); // the seed's tasks back
-        Assert.True(Play.Until(() => PlayerData.Instance.m_MainTask.Count == 2));
     }
 
     [Fact]

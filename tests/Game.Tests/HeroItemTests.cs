@@ -461,6 +461,27 @@ public class HeroItemTests
         Play.Run("call UI_StarControl OnReturnClick", "wait 1");
     }
     [Fact]
+    public void MageAtLevelTenRaisesASkill()
+    {
+        Play.InCity();
+        // the skill table has a row for each level the Mage reaches, not only the seed's 8
+        server::Program.Push("msgUserdDataUpdata", "{\"data\":[{\"role\":false,\"index\":5,\"lv\":10,\"exp\":10}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetRoleAttribute(5, 0).Level == 10));
+        Open("Master", UIFlag.UI_Embattle);
+        clientmsg.msgUserSkillUpRes skill = null;
+        MessageHandler<clientmsg.msgUserSkillUpRes>.DelegateProcess h = m => skill = m;
+        MessageDispatcher.msgUserSkillUpRes += h;
+        Play.Run("call UI_EmbattleControl OnBtnHero1", "wait 0.5", "click UI_EmbattleControl/m_HeroMgr/m_ContainerSkill/m_SkillList[0]/_ButtonSkill");
+        Assert.True(Play.Until(() => skill != null), "Meteor's next level is bought");
+        MessageDispatcher.msgUserSkillUpRes -= h;
+        // the Mage as the seed has him
+        server::Program.Push("msgUserSkillUpRes", "{\"id\":5,\"skill_id\":100202,\"skill_lv\":1}");
+        server::Program.Push("msgUserdDataUpdata", "{\"data\":[{\"role\":false,\"index\":5,\"lv\":8,\"exp\":10}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.GetRoleAttribute(5, 0).Level == 8 && PlayerData.Instance.GetRoleAttribute(5, 0).SkillDict[100202] == 1));
+        Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
+
+    [Fact]
     public void ProfessionUnlocksWithEnoughHeroSouls()
     {
         Play.InCity();
