@@ -38,6 +38,7 @@ public static class Program
     static readonly Dictionary<string, string[]> FormPanels = new Dictionary<string, string[]>
     {
         { "UI_Bag", new[] { "m_UIDesc", "m_UIDescPanel/m_UIDesc/m_LabelPrice" } },
+        { "UI_Embattle", new[] { "_ItemDes/m_LabelPrice" } },
         { "UI_Achievement", new[] { "_Grid", "_AwardGrid" } },
         { "UI_Star", new[] { "m_GoldNum", "m_MatNum", "m_HeroNum" } },
         { "UI_Activity", new[] { "_ActivityGrid", "_ActivityGroupBuy", "_ActivityJJCGrid", "_ActivityGridNoTime", "m_LabelTittle" } },
@@ -53,7 +54,7 @@ public static class Program
 
     // forms built asleep (and those with an icon list), so that their Awake and OnEnable find what the host gives them below, as they find
     // it in the prefab; UIManager wakes them
-    static readonly Type[] Asleep = { typeof(UI_Arena), typeof(UI_Siege), typeof(UI_Mail), typeof(UI_BossRainTeam), typeof(UI_Bag), typeof(UI_Handbookinger) };
+    static readonly Type[] Asleep = { typeof(UI_Arena), typeof(UI_Siege), typeof(UI_Mail), typeof(UI_BossRainTeam), typeof(UI_Bag), typeof(UI_Handbookinger), typeof(UI_Rank) };
 
     // the private fields that a prefab fills
     const System.Reflection.BindingFlags F = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
@@ -187,6 +188,9 @@ public static class Program
             Component root = (Component)Field(ui, "m_ArenaRoot").GetValue(ui);
             Slots(root, "_HerosIcon", 5);
             Slots(root, "m_lstZhuIcon", 5);
+            // its rule tips hold icons for this rank's awards and the next rank's
+            foreach ((string tip, string list) in new[] { ("_Ruletip", "_listItemIcon"), ("_RuleNextAwardTip", "_listItemIcon"), ("_RuleNextAwardTip", "_listNextItemIcon") })
+                Slots((Component)Field(root, tip).GetValue(root), list, 3);
             // its records, rank list, rule tips and a rival's gear start hidden until asked for
             foreach (string part in new[] { "_arenaRecord", "_arenaRank", "_Ruletip", "_RuleNextAwardTip", "m_LookFormationEquip" }) ((Component)Field(root, part).GetValue(root)).gameObject.SetActive(false);
         }
@@ -345,11 +349,12 @@ public static class Program
                     UIEventListener.Get(((List<GameObject>)Field(ectype, list).GetValue(ectype))[box]).onClick += go => ((UI_MapEctype)ectype).BtnBox(box);
             }
         }
-        // the rank's board tab (a template for each board of the table) shows its board in the form's own list, as in its prefab
+        // the rank's board tab (a template that the form copies on waking for each board of the table) shows its board in the form's own list, as in
+        // its prefab: its own list goes at once, or the copies would carry one each
         if (ui is UI_Rank)
         {
             Component group = (Component)Field(ui, "ToogleGroup").GetValue(ui);
-            UnityEngine.Object.Destroy(((Component)Field(group, "m_ArenaRank").GetValue(group)).gameObject);
+            UnityEngine.Object.DestroyImmediate(((Component)Field(group, "m_ArenaRank").GetValue(group)).gameObject);
             Field(group, "m_ArenaRank").SetValue(group, Field(ui, "m_ArenaRank").GetValue(ui));
             // its rule, a player's details, line-up and actions start hidden until asked for, as does the board tab's template (its copies are the tabs)
             foreach (string panel in new[] { "m_Rule", "m_ArenaRank/m_DetialGobj", "m_ArenaRank/m_LookFormation", "m_ArenaRank/m_Operator", "ToogleGroup" }) ui.transform.Find(panel).gameObject.SetActive(false);
@@ -384,6 +389,10 @@ public static class Program
             foreach (string list in new[] { "m_FriendGrid", "m_IntroGrid", "m_ApplyGrid" })
                 ui.transform.Find(list).SetParent(((GameObject)Field(ui, list.Replace("Grid", "Root")).GetValue(ui)).transform, false);
             ui.transform.Find("m_WriteMail").gameObject.SetActive(false);
+            // a friend's look-up shows a head for each of his five line-up heroes, hidden until it comes
+            HeroHeadIcon[] heads = Enumerable.Range(0, 5).Select(i => new GameObject("m_HeroList[" + i + "]").AddComponent<HeroHeadIcon>()).ToArray();
+            foreach (HeroHeadIcon head in heads) { head.transform.SetParent(ui.transform, false); head.gameObject.SetActive(false); }
+            Field(ui, "m_HeroList").SetValue(ui, heads);
         }
         // the level look-up's swipe rewards refer to the form's own look-up, as in its prefab (not a second one that also answers the fight request);
         // the look-up shows its sweep's result in that same panel, which starts hidden with its mystery shop button

@@ -170,6 +170,30 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_Tower"));
     }
 
+    // Job 15: the arena's rules show the awards of the seed's rank 9 (ranks 2-10) and of the next rank (1); at rank 1 its own alone.
+    [Fact]
+    public void ArenaRulesShowThisAndTheNextRanksAwards()
+    {
+        Play.InCity();
+        Play.Tap("zhucheng_jingjichang");
+        Assert.True(Play.Until(() => Play.Find("UI_Arena/m_ArenaRoot") != null), "the arena opens");
+        Play.Run("wait 1", "call UI_Arena/m_ArenaRoot OnBtnRuleTip", "wait 0.5");
+        string[] Awards(string tip) => Play.Find("UI_Arena/m_ArenaRoot/" + tip)?.GetComponentsInChildren<UILabel>().Where(l => l.name == "m_LabelNum").Select(l => l.text).ToArray();
+        Assert.Equal(new[] { "300", "30000", "500", "50000" }, Awards("_RuleNextAwardTip"));
+        Play.Run("call UI_Arena/m_ArenaRoot/_RuleNextAwardTip OnHideTouch");
+        // the server's rank refresh
+        void Rank(int rank)
+        {
+            server::Program.Push("msgRankRefreshRes", "{\"refresh\": {\"data\": [{\"type\": \"FivePVPOrder\", \"name\": \"Hero\", \"rank\": " + rank + "}]}}");
+            Assert.True(Play.Until(() => CsharpSingleton<ArenaData>.Instance.m_SelfRank == rank));
+        }
+        Rank(1);
+        Play.Run("call UI_Arena/m_ArenaRoot OnBtnRuleTip", "wait 0.5");
+        Assert.Equal(new[] { "500", "50000" }, Awards("_Ruletip"));
+        Rank(9);
+        Play.Run("call UI_Arena/m_ArenaRoot/_Ruletip OnHideTouch", "call UI_Arena/m_ArenaRoot OnBtnClose", "wait 1");
+    }
+
     // Job 16: from the activity dungeon building's hub, the challenge lists the server's solo and team levels with the passes left;
     // its star box previews its award until reached; a team level with no passes a day is refused; a solo fight's settlement (by its
     // message) names its trial and its goals and returns; closing goes back through the hub to the city.

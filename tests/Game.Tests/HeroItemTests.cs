@@ -251,6 +251,32 @@ public class HeroItemTests
         Play.Run("call UI_EmbattleControl BtnEquioClose", "call UI_EmbattleControl OnBtnClose", "wait 1");
     }
 
+    // Job 7: a bag gear's tap shows its details over the hero screen (level, description, stats, its wear button); the button wears it, and
+    // the worn gear's tap shows its details with the take-off button
+    [Fact]
+    public void GearDetailsShowOnATapAndTheirButtonWearsIt()
+    {
+        Play.InCity();
+        Bag((5, 20002, 1));
+        Open("Master", UIFlag.UI_Embattle);
+        Play.Run("call UI_EmbattleControl OnBtnHero0", "wait 0.5", "call UI_EmbattleControl OnHelmetClick", "wait 0.5");
+        Assert.True(EngineHost.Call(Play.Find("UI_EmbattleControl/m_ContainerEquipe").GetComponentsInChildren<ItemIcon>().First(i => i.Index == 5).gameObject, "OnClick", null));
+        Play.Run("wait 0.5");
+        Assert.Equal("Lv.1\nA plain helmet\nPhysical Defense +30\nMax HP +100[-]", Play.Find("UI_EmbattleControl/_ItemDes/_DesTextList")?.GetComponent<UILabel>().text);
+        Assert.Equal("tx-10", Play.Get<UISprite>("UI_EmbattleControl/_ItemDes/m_SpriteLeft").spriteName);
+        Play.Run("click UI_EmbattleControl/_ItemDes/m_Btnleft");
+        CFormation hero = CsharpSingleton<EmbattleData>.Instance.Formation;
+        Assert.True(Play.Until(() => hero.GetEquipFromPart(clientmsg.enumPartsType.enumParts_Helmet) == 5), "the helmet is worn");
+        Play.Run("wait 0.5", "call UI_EmbattleControl OnHelmetClick", "wait 0.5");
+        Assert.Equal("Iron Helmet", Play.Find("UI_EmbattleControl/_ItemDes/m_LabelName")?.GetComponent<UILabel>().text);
+        Assert.Equal("tx-9", Play.Get<UISprite>("UI_EmbattleControl/_ItemDes/m_SpriteLeft").spriteName);
+        // the helmet off again and the bag as the seed has it
+        server::Program.Push("msgUserEquipSetRes", "{\"formation\":{\"team_pos\":0,\"equip_index\":[{\"parts_type\":\"enumParts_Helmet\",\"equip_id\":5}]},\"b_up\":false,\"formation_index\":1}");
+        Assert.True(Play.Until(() => hero.GetEquipFromPart(clientmsg.enumPartsType.enumParts_Helmet) == 0));
+        Bag((5, 20002, 0));
+        Play.Run("call UI_EmbattleControl BtnEquioClose", "call UI_EmbattleControl OnBtnClose", "wait 1");
+    }
+
     [Fact]
     public void GearIsDecomposedButNotWhatIsWorn()
     {

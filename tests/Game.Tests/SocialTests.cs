@@ -351,6 +351,52 @@ public class SocialTests
         Assert.Null(Play.Find("UI_Rank"));
     }
 
+    // back in the city from the world map: the city's screens are built anew
+    static void CityAnew()
+    {
+        Play.Tap("zhucheng_fuben");
+        Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl") != null, 30), "the world map opens");
+        Play.Run("wait 1", "call UI_WorldMapControl OnReturnBtnClick");
+        Assert.True(Play.Until(() => Object.FindObjectOfType<MainCity>() != null), "back in the city");
+        Play.Run("wait 1");
+    }
+
+    // Job 26: the rank first opened at level 20: the power board fills the form's one rank panel, and a player's look-up from the arena
+    // board shows his line-up there alone
+    [Fact]
+    public void RankBoardsFillTheFormsPanelAndALookUpShowsTheLineUp()
+    {
+        Play.InCity();
+        Play.RoleLevel(20);
+        CityAnew();
+        Play.Tap("zhucheng_gonggao");
+        Assert.True(Play.Until(() => Board(1) != null), "the rank opens with its boards");
+        Click(Board(1), "On_Toogle");
+        Assert.True(Play.Until(() => Play.Find("UI_Rank/m_ArenaRank").GetComponentsInChildren<UILabel>().Any(l => l.name == "_LabelName" && l.text == "Alice")), "the power board");
+        Play.Run("click UI_Rank/m_GridToogle/m_ToogleArean");
+        Assert.True(Play.Until(() => Play.Find("SceneCommon/m_LoadingPanel") == null), "the arena board's own answer");
+        server::Program.Push("msgRequestRankingRes", "{\"data\": [{\"charid\": 3003, \"name\": \"Pal\", \"lv\": 15, \"rank\": 1}]}");
+        Assert.True(Play.Until(() => RankRow("Pal") != null), "the arena board");
+        Click(Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().First(r => r.GetComponentsInChildren<UILabel>().Any(l => l.text == "Pal")), "OnBtnFormation");
+        UI_LookFormationEquip lineUp = Assert.Single(Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_LookFormationEquip>());
+        Assert.Equal("[f7c411]lv[-]12", lineUp.transform.Find("HeadList[0]/m_LabelLv").GetComponent<UILabel>().text); // the seed's line-up: his master
+        Play.Run("call UI_Rank CloseButtonDown", "wait 1");
+        Play.RoleLevel(12);
+        CityAnew(); // the boards' tabs of level 20 go with the screen
+    }
+
+    // Job 23: a friend's look-up shows a head for each hero of his line-up (the seed's: his master, level 12) and none for the empty places
+    [Fact]
+    public void FriendLookUpShowsHisLineUpsHeads()
+    {
+        Play.InCity();
+        Play.Run("call MainCity OnBtnFriend", "wait 1");
+        Click(Play.Get<UI_Friend>("UI_Friend").GetComponentsInChildren<FriendIcon>().Single(f => f.RoleName == "Pal"), "OnBtnClick");
+        HeroHeadIcon head = Assert.Single(Play.Get<UI_Friend>("UI_Friend").GetComponentsInChildren<HeroHeadIcon>());
+        Assert.Equal("[f7c411]lv[-]12", head.transform.Find("m_LabelLv").GetComponent<UILabel>().text);
+        Play.Run("call UI_Friend OnBtnFriendClose", "wait 1");
+    }
+
     static T Cell<T>(string label) where T : Component => Play.Get<UI_Guild>("UI_Guild").GetComponentsInChildren<T>().First(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == label));
 
     [Fact]
