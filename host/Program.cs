@@ -106,6 +106,9 @@ public static class Program
         TypewriterEffect writer = guide.transform.Find("m_LabelTalk").gameObject.AddComponent<TypewriterEffect>();
         Field(guide, "m_WriterEffect").SetValue(guide, writer);
         EventDelegate.Add(writer.onFinished, guide.OnWriterFinished);
+        // the hand, its effects, the arrow, the picture, the talk and the head sit in the mask, which the guide hides as it ends
+        foreach (string part in new[] { "m_Hand", "m_Effect", "m_Effect2", "m_Helper", "m_Texture", "m_LabelTalk", "m_SpriteHead" })
+            guide.transform.Find(part).SetParent(guide.transform.Find("m_Guide"), false);
     }
 
     // One command; false on quit.
@@ -297,6 +300,7 @@ public static class Program
                 Slots(ui, list, 5);
             Slots(ui, "ItemList", 8);
             Slots(ui, "m_lstEquiMark", 8);
+            ((Component)Field(ui, "m_Embattle").GetValue(ui)).gameObject.SetActive(false); // its pick list starts hidden until asked for
         }
         // the gacha's NPC models carry their animations
         if (ui is UI_GachaControl)
@@ -333,7 +337,8 @@ public static class Program
             Component ectype = map.transform.Find("_mapEctype").GetComponent<UI_MapEctype>();
             foreach (string field in new[] { "_ListLevelIcons", "m_lstBoxOpenGobj", "m_lstBoxCloseGobj", "m_lstOpenEffect" }) Slots(ectype, field, field == "_ListLevelIcons" ? 2 : 3);
             Slots(ectype, "m_lstAwardIcon", 5);
-            // the random boss's name, head and clock sit in its entry; the award preview and the elite hint start hidden
+            // the award icons sit in the award preview; the random boss's name, head and clock sit in its entry; the preview and the elite hint start hidden
+            foreach (ItemIcon icon in (List<ItemIcon>)Field(ectype, "m_lstAwardIcon").GetValue(ectype)) icon.transform.SetParent(((GameObject)Field(ectype, "m_AwardTipGobj").GetValue(ectype)).transform, false);
             foreach (string part in new[] { "m_LabelRandomBossTime", "m_RandomBossIcon", "m_LabelRamdomBoss" })
                 ectype.transform.Find(part).SetParent(((GameObject)Field(ectype, "m_RandomBoss").GetValue(ectype)).transform, false);
             foreach (string part in new[] { "m_AwardTipGobj", "m_EliteTips" }) ((GameObject)Field(ectype, part).GetValue(ectype)).SetActive(false);
@@ -358,7 +363,16 @@ public static class Program
         }
         // the chat's friend, member and recent-whisper pickers, a member's menu and the horn start hidden until asked for
         if (ui is UIChat)
+        {
             foreach (string panel in new[] { "_friendGrid", "_memberGrid", "_whisperGrid", "_memberMenu", "_chatHorn" }) ui.transform.Find(panel).gameObject.SetActive(false);
+            // each channel's input shows with its tab, as the prefab's toggle switches it
+            foreach (string channel in new[] { "Camp", "World", "Guild", "Friend" })
+            {
+                UIToggle toggle = (UIToggle)Field(ui, "_toggle" + channel).GetValue(ui);
+                GameObject input = ((Component)Field(ui, "_input" + channel).GetValue(ui)).gameObject;
+                EventDelegate.Add(toggle.onChange, () => input.SetActive(toggle.value));
+            }
+        }
         // the chat's and the rank's tabs: the prefab wires each toggle to its handler
         string[] tabs = ui is UIChat ? new[] { "_toggleCamp", "OnToggleCamp", "_toggleWorld", "OnToggleWorld", "_toggleGuild", "OnToggleGuild", "_toggleFriend", "OnToggleFriend", "_toggleShield", "OnToggleShield" }
             : ui is UI_Rank ? new[] { "m_ToogleArean", "OnToogleArena", "m_ToogleTower", "OnToogleTower", "m_ToogleWorldBoss", "OnToogleWorldboss" } : new string[0];
@@ -418,7 +432,9 @@ public static class Program
             ((List<UI_ChallengeTeamLevelIcon>)Field(ui, "_ListTeamIcons").GetValue(ui))[0].Subtype = EctypeSubType.TeamCure;
             ((List<UI_ChallengeTeamLevelIcon>)Field(ui, "_ListTeamIcons").GetValue(ui))[1].Subtype = EctypeSubType.TeamKill;
             Slots(ui, "_lstAwardIcon", 5);
-            // its star award, rank and rule tips start hidden until asked for; the random boss's name, head and clock sit in its entry
+            // its award icons sit in its star award, which starts hidden until asked for, as do its rank and rule tips; the random boss's name,
+            // head and clock sit in its entry
+            foreach (ItemIcon icon in (List<ItemIcon>)Field(ui, "_lstAwardIcon").GetValue(ui)) icon.transform.SetParent(ui.transform.Find("_GameObjectStarAward"), false);
             foreach (string part in new[] { "_GameObjectStarAward", "_ChallengeRank", "_Ruletip", "_RuleNextAwardTip" }) ui.transform.Find(part).gameObject.SetActive(false);
             foreach (string part in new[] { "m_LabelRandomBossTime", "m_RandomBossIcon", "m_LabelRamdomBoss" })
                 ui.transform.Find(part).SetParent(((GameObject)Field(ui, "m_RandomBoss").GetValue(ui)).transform, false);
@@ -471,15 +487,11 @@ public static class Program
         if (ui is UI_FirstPay)
             foreach (string award in new[] { "Award1", "Award2", "Award3", "Award4" })
                 ((List<ItemIcon>)Field(ui, "m_lstAward").GetValue(ui)).Add((ItemIcon)Field(ui, award).GetValue(ui));
-        // the sign-in's 31 days each hold a tick, a claim-again mark and a VIP badge in a frame of its own; five chest labels
+        // the sign-in's 31 days each hold a tick (hidden until the day is signed), a claim-again mark and a VIP badge in a frame of its own; five
+        // chest labels
         if (ui is UI_Sign)
         {
-            UISprite[] ticks = (UISprite[])Field(ui, "m_SignList").GetValue(ui);
-            for (int i = 0; i < ticks.Length; i++)
-            {
-                ticks[i] = new GameObject("m_SignList[" + i + "]").AddComponent<UISprite>();
-                ticks[i].transform.SetParent(ui.transform, false);
-            }
+            foreach (UISprite tick in (UISprite[])Field(ui, "m_SignList").GetValue(ui)) tick.gameObject.SetActive(false);
             Slots(ui, "m_SpriiteSignBg", 31);
             Slots(ui, "m_SpriiteVipLv", 31);
             for (int i = 0; i < 31; i++) Panel(ui, "m_SpriiteVipLv[" + i + "]");
@@ -508,6 +520,9 @@ public static class Program
                 Component rows = (Component)Field(ui, list).GetValue(ui);
                 Slots((Component)rows.GetType().BaseType.GetField("itemPrefab", F).GetValue(rows), "_ListItemIcons", 5);
             }
+            // its tabs' templates (only their copies are tabs) and the pages that the tabs open start hidden
+            foreach (string part in new[] { "m_ActivityToggle", "_Action", "_VipToggle", "m_LimitPackageToggle", "_ShareToggle", "_VipPackage", "_VipLimitPackage", "_SharePageObj", "m_Wucan", "m_LimitBoxFree" })
+                ui.transform.Find(part).gameObject.SetActive(false);
         }
         // the task screen's tabs: the prefab wires each toggle to its handler with its state
         UI_Task task = ui as UI_Task;
@@ -516,6 +531,9 @@ public static class Program
             UIToggle main = (UIToggle)Field(task, "m_ToggleMain").GetValue(task), daily = (UIToggle)Field(task, "m_ToggleDaily").GetValue(task);
             EventDelegate.Add(main.onChange, () => task.OnToggleMain(main.value));
             EventDelegate.Add(daily.onChange, () => task.OnToggleDaily(daily.value));
+            // a task's row is a button wired to OnTaskSelect with its row
+            Component rows = (Component)Field(task, "m_Grid").GetValue(task);
+            Wire((Component)rows.GetType().BaseType.GetField("itemPrefab", F).GetValue(rows), row => UIEventListener.Get(row).onClick += go => task.OnTaskSelect(row.GetComponent<TaskIcon>()));
         }
         // the pay form: the VIP page's paging arrows each sit in a button of their own; its pages' pay buttons show the form's pay goods page
         if (ui is UI_Pay)
@@ -542,6 +560,7 @@ public static class Program
             }
             Component grid = (Component)Field(list, "m_Grid").GetValue(list);
             Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", F).GetValue(grid), "m_SpriteLogo", 5);
+            ((Component)Field(ui, "m_CreatTeam").GetValue(ui)).gameObject.SetActive(false); // its team creation starts hidden until asked for
         }
         // the guild line-up's five helper place marks are laid out in the prefab
         if (ui is UI_GuildEmbattle)
@@ -559,7 +578,7 @@ public static class Program
         if (ui is UI_Encounter)
         {
             Slots(ui, "_listAwardItems", 3);
-            ((Component)Field(ui, "_RuleTip").GetValue(ui)).gameObject.SetActive(false); // its rules start hidden until asked for
+            foreach (string part in new[] { "_RuleTip", "_LookFormationEquip" }) ((Component)Field(ui, part).GetValue(ui)).gameObject.SetActive(false); // its rules and line-ups start hidden until asked for
         }
         // the pet screen's three food icons and three pet places
         if (ui is UI_Pet)
@@ -571,6 +590,7 @@ public static class Program
             Slots(settlement, "_ListPetSeekIcon", 3);
             seek.gameObject.SetActive(false);
             Field(settlement, "_PeekSeek").SetValue(settlement, seek);
+            ((GameObject)Field(seek, "_FindMonsterRareEffect").GetValue(seek)).SetActive(false); // a rare find's effect, only for a rare one
         }
         // the guild pets' scene: three hunting places, each with its head, gift badge and count, bars, model root and lock
         if (ui is UI_GuildPet)
@@ -592,6 +612,14 @@ public static class Program
             }
             // its exp feeding panel and its new job's show start hidden
             foreach (string panel in new[] { "_ProEatExpWaterControl", "_ShowPro" }) ((Component)Field(ui, panel).GetValue(ui)).gameObject.SetActive(false);
+            // a job tab's toggle is wired to the tab's OnToggle
+            Component jobs = (Component)Field(ui, "_GridToggles").GetValue(ui);
+            Wire((Component)jobs.GetType().BaseType.GetField("itemPrefab", F).GetValue(jobs), row =>
+            {
+                ProfessionToggleIcon tab = row.GetComponent<ProfessionToggleIcon>();
+                UIToggle toggle = (UIToggle)Field(tab, "_Toggle").GetValue(tab);
+                EventDelegate.Add(toggle.onChange, () => tab.OnToggle(toggle.value));
+            });
         }
         // the camp war's map holds a point for each row of the dot table, in its order
         if (ui is UI_COC)
@@ -636,9 +664,12 @@ public static class Program
             }
         }
         TextLists(ui);
-        // the race's entry page holds an icon for each of the day's five pets
+        // the race's entry page holds an icon for each of the day's five pets; a pet's look-up, the results and the rules start hidden until asked for
         if (ui is UI_Handbookinger)
+        {
             Slots((Component)Field(ui, "m_HandbookingerEnter").GetValue(ui), "m_lstIcon", 5);
+            foreach (string part in new[] { "m_HandbookingerPetLookUp", "m_HandbookingerResult", "m_Rule" }) ((Component)Field(ui, part).GetValue(ui)).gameObject.SetActive(false);
+        }
         Templates(ui);
     }
 
@@ -659,6 +690,9 @@ public static class Program
         Panel(form, "_SpriteBLMarks");
         // each camp's notice starts hidden until its camp is chosen
         foreach (string tip in new[] { "_LMTip", "_BLTip" }) form.transform.Find(tip).gameObject.SetActive(false);
+        // each notice holds its title, name and text
+        foreach (string label in new[] { "_LabelLmTipTitle", "_LabelLmTipName", "_LabelLmTip", "_LabelBLTipTitle", "_LabelBLTipName", "_LabelBLTip" })
+            form.transform.Find(label).SetParent(form.transform.Find(label.StartsWith("_LabelLm") ? "_LMTip" : "_BLTip"), false);
         Transform select = form.transform.Find("_ProSelect");
         select.SetParent(null, false);
         select.gameObject.SetActive(false);
@@ -884,6 +918,16 @@ public static class Program
             go.transform.SetParent(owner.transform, false);
             list.Add(type == typeof(GameObject) ? (object)go : go.AddComponent(type));
         }
+    }
+
+    // A grid's row that its prefab wires to its own parts: each copy of the row wires itself as it wakes (the stand-in's copy keeps the row's
+    // handlers, bound to the row)
+    static void Wire(Component row, Action<GameObject> wire) => row.gameObject.AddComponent<Wiring>().wire = wire;
+
+    class Wiring : MonoBehaviour
+    {
+        public Action<GameObject> wire;
+        void Awake() => wire?.Invoke(gameObject);
     }
 
     // A text that the code writes to a text list or a label (_DesTextList, declared MonoBehaviour: the jewel panel's attributes, an

@@ -68,6 +68,22 @@ public class ActivityTests
     }
 
     [Fact]
+    public void TappedTaskShowsItsGoalAndAward()
+    {
+        Play.InCity();
+        Play.Tap("zhucheng_renwu");
+        Assert.True(Shown("UI_Task"));
+        // the row of task 1 (First Steps), by its place in the list
+        TaskIcon[] rows = null;
+        Assert.True(Play.Until(() => Array.Exists(rows = Play.Find("UI_Task/m_Grid/itemParent").GetComponentsInChildren<TaskIcon>(), i => i.Index == 1)), "the task list");
+        Play.Run("click UI_Task/m_Grid/itemParent/itemPrefab(Clone)#" + (1 + Array.FindIndex(rows, i => i.Index == 1)));
+        Assert.Equal("First Steps", Play.Get<UILabel>("UI_Task/m_LabelName").text);
+        Assert.StartsWith("Clear one dungeon", Play.Get<UILabel>("UI_Task/m_LabelDesc").text);
+        Assert.Equal(DataLoad.Instance.GetTask(1).AwardList[0].Key, Play.Get<ItemIcon>("UI_Task/m_RewardIcons0").ItemId);
+        Close("UI_Task", "OnBtnClose");
+    }
+
+    [Fact]
     public void AchievementAndHandbookOpenAndClose()
     {
         Play.InCity();

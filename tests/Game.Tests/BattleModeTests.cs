@@ -38,8 +38,8 @@ public class BattleModeTests
         Assert.True(Play.Find(Map + "m_AwardTipGobj") == null && Play.Find(Map + "m_LabelRandomBossTime") == null, "no award preview nor boss clock before asked");
         Play.Run("call " + Map.TrimEnd('/') + " HideTips", "click " + Map + "m_lstBoxCloseGobj[1]");
         Assert.NotNull(Play.Find(Map + "m_AwardTipGobj"));
-        Assert.Equal(("Diamond", "Exp Potion"), (Text(Map + "m_lstAwardIcon[0]/m_LabelShowName"), Text(Map + "m_lstAwardIcon[1]/m_LabelShowName")));
-        Assert.Null(Play.Find(Map + "m_lstAwardIcon[2]"));
+        Assert.Equal(("Diamond", "Exp Potion"), (Text(Map + "m_AwardTipGobj/m_lstAwardIcon[0]/m_LabelShowName"), Text(Map + "m_AwardTipGobj/m_lstAwardIcon[1]/m_LabelShowName")));
+        Assert.Null(Play.Find(Map + "m_AwardTipGobj/m_lstAwardIcon[2]"));
         Assert.DoesNotContain(2u, PlayerData.Instance.m_StarAwardList);
         Play.Run("click " + Map + "m_lstBoxCloseGobj[0]");
         Assert.True(Play.Until(() => PlayerData.Instance.m_StarAwardList.Contains(1u)), "box 1 (3 stars) claimed");
@@ -189,8 +189,8 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_Challenge/_GameObjectStarAward"));
         Play.Run("call UI_Challenge/_ChallengeBox OnBtnBox");
         Assert.NotNull(Play.Find("UI_Challenge/_GameObjectStarAward"));
-        Assert.Equal(("Gold", "Diamond"), (Text("UI_Challenge/_lstAwardIcon[0]/m_LabelShowName"), Text("UI_Challenge/_lstAwardIcon[1]/m_LabelShowName")));
-        Assert.Null(Play.Find("UI_Challenge/_lstAwardIcon[2]"));
+        Assert.Equal(("Gold", "Diamond"), (Text("UI_Challenge/_GameObjectStarAward/_lstAwardIcon[0]/m_LabelShowName"), Text("UI_Challenge/_GameObjectStarAward/_lstAwardIcon[1]/m_LabelShowName")));
+        Assert.Null(Play.Find("UI_Challenge/_GameObjectStarAward/_lstAwardIcon[2]"));
         Assert.DoesNotContain(4u, PlayerData.Instance.m_StarAwardList);
         Play.Run("call UI_Challenge OnBtnCloseStarAward", "call UI_Challenge/_ListTeamIcons[0] OnBtnLevel");
         Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the team level's look-up");

@@ -175,11 +175,11 @@ public class StartTests
             });
             Assert.Equal("{11000}", PlayerData.Instance.GetExtraData(1));
             Assert.Contains("\"newbie_guide\":{\"key\":1,\"value\":\"{11000}\"}", log);
-            Assert.True(Play.Until(() => Text("UI_Guide/m_LabelTalk") == "Welcome to the kingdom! The forest needs your heroes."), "the talk is typed");
+            Assert.True(Play.Until(() => Text("UI_Guide/m_Guide/m_LabelTalk") == "Welcome to the kingdom! The forest needs your heroes."), "the talk is typed");
             // a talk step ends on a tap anywhere, a hand step only on its own button; its hand shows once its text is typed
             Play.Run("call UI_Guide OnBtnNext", "wait 1", "call UI_Guide OnBtnNext");
             Assert.Equal(11001, CsharpSingleton<GuideAgent>.Instance.CurrentGuide);
-            Assert.True(Play.Until(() => Play.Find("UI_Guide/m_Hand") != null), "the hand shows");
+            Assert.True(Play.Until(() => Play.Find("UI_Guide/m_Guide/m_Hand") != null), "the hand shows");
             Play.Tap("zhucheng_fuben"); // the dungeon building: the world map opens
             Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl") != null), "the world map opens");
             Assert.Equal(0, CsharpSingleton<GuideAgent>.Instance.CurrentGuide);
@@ -189,6 +189,23 @@ public class StartTests
             Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<MainCity>() != null), "back to the city");
         }
         finally { BackToSampleRole(); }
+    }
+
+    // Job 36: a step's hand and talk go with the guide's mask when the step ends (the city's Battle step, its building tapped).
+    [Fact]
+    public void GuideHandAndTalkLeaveWhenTheStepEnds()
+    {
+        Play.InCity();
+        const string talk = "Tap Battle to march into the forest.";
+        string[] Guide() => Play.Find("UI_Guide").GetComponentsInChildren<Transform>().Select(t => t.GetComponent<UILabel>()?.text ?? t.name).ToArray(); // what shows: labels by text
+        Assert.True(Play.Until(() => Play.Find("MainCity") != null, 20), "the city's look-around is over");
+        CsharpSingleton<GuideAgent>.Instance.Hide(); // a step left running
+        CsharpSingleton<GuideAgent>.Instance.StartGuide(11001, true); // the Battle step, as the city resumes a step left off
+        Assert.True(Play.Until(() => Guide().Contains("m_Hand") && Guide().Contains(talk)), "the hand and the talk show");
+        Play.Tap("zhucheng_fuben");
+        Assert.True(Play.Until(() => Play.Find("UI_WorldMapControl") != null), "the world map opens");
+        Assert.DoesNotContain("m_Hand", Guide());
+        Assert.DoesNotContain(talk, Guide());
     }
 
     [Fact]
