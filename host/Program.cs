@@ -191,6 +191,7 @@ public static class Program
             Component root = (Component)Field(ui, "m_ArenaRoot").GetValue(ui);
             Slots(root, "_HerosIcon", 5);
             Slots(root, "m_lstZhuIcon", 5);
+            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" }) Slots((Component)Field(root, "m_LookFormationEquip").GetValue(root), list, 5);
             // its rule tips hold icons for this rank's awards and the next rank's
             foreach ((string tip, string list) in new[] { ("_Ruletip", "_listItemIcon"), ("_RuleNextAwardTip", "_listItemIcon"), ("_RuleNextAwardTip", "_listNextItemIcon") })
                 Slots((Component)Field(root, tip).GetValue(root), list, 3);
@@ -589,6 +590,7 @@ public static class Program
         if (ui is UI_Encounter)
         {
             Slots(ui, "_listAwardItems", 3);
+            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" }) Slots((Component)Field(ui, "_LookFormationEquip").GetValue(ui), list, 5);
             foreach (string part in new[] { "_RuleTip", "_LookFormationEquip" }) ((Component)Field(ui, part).GetValue(ui)).gameObject.SetActive(false); // its rules and line-ups start hidden until asked for
         }
         // the pet screen's three food icons and three pet places

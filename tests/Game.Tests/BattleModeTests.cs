@@ -257,6 +257,8 @@ public class BattleModeTests
         Assert.Equal(("Exp Potion", "Iron Ore"), (Text("UI_Encounter/_listAwardItems[0]/m_LabelShowName"), Text("UI_Encounter/_listAwardItems[1]/m_LabelShowName")));
         Assert.Null(Play.Find("UI_Encounter/_listAwardItems[2]"));
         Assert.Null(Play.Find("UI_Encounter/_ButtonRefeshRival")); // a new rival only after the 60 s wait
+        Play.Run("call UI_Encounter OnBtnRivalInfo");
+        Assert.True(Play.Find("UI_Encounter/_LookFormationEquip/HeadList[0]") != null, "the rival's line-up");
         Play.Run("call UI_Encounter OnBtnCallFriend");
         Assert.Equal("Call a friend for 10 Diamond?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
