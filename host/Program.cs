@@ -505,6 +505,9 @@ public static class Program
             Slots(ui, "m_SpriiteSignBg", 31);
             Slots(ui, "m_SpriiteVipLv", 31);
             for (int i = 0; i < 31; i++) Panel(ui, "m_SpriiteVipLv[" + i + "]");
+            // the claim-again marks and the VIP badges' frames, too, start hidden until the month's awards show them
+            foreach (UISprite mark in (List<UISprite>)Field(ui, "m_SpriiteSignBg").GetValue(ui)) mark.gameObject.SetActive(false);
+            foreach (UISprite badge in (List<UISprite>)Field(ui, "m_SpriiteVipLv").GetValue(ui)) badge.transform.parent.gameObject.SetActive(false);
             Slots(ui, "m_lstLabelCheckBox", 5);
         }
         // the feast page: its three tier toggles wired to OnFeastToggleValue, a tip mark per tier, the shortfall label in a panel of its own;
