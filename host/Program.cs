@@ -191,7 +191,7 @@ public static class Program
             Component root = (Component)Field(ui, "m_ArenaRoot").GetValue(ui);
             Slots(root, "_HerosIcon", 5);
             Slots(root, "m_lstZhuIcon", 5);
-            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" }) Slots((Component)Field(root, "m_LookFormationEquip").GetValue(root), list, 5);
+            LineUp((Component)Field(root, "m_LookFormationEquip").GetValue(root));
             // its rule tips hold icons for this rank's awards and the next rank's
             foreach ((string tip, string list) in new[] { ("_Ruletip", "_listItemIcon"), ("_RuleNextAwardTip", "_listItemIcon"), ("_RuleNextAwardTip", "_listNextItemIcon") })
                 Slots((Component)Field(root, tip).GetValue(root), list, 3);
@@ -221,12 +221,11 @@ public static class Program
         if (embattle != null)
         {
             Component heroes = (Component)Field(embattle, "m_HeroMgr").GetValue(embattle);
-            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" })
-                Slots(heroes, list, 5);
+            LineUp(heroes);
             // a row of the hero panel's bond list shows a head for each of up to five companions
             Component kizuna = (Component)Field(heroes, "m_Kizuna").GetValue(heroes);
             Component bonds = (Component)Field(kizuna, "_Grid").GetValue(kizuna);
-            Slots((Component)bonds.GetType().BaseType.GetField("itemPrefab", F).GetValue(bonds), "m_LstHeadIcon", 5);
+            Slots(RowTemplate(bonds), "m_LstHeadIcon", 5);
             // the hero's skill panel holds a row for the ultra skill and each talent
             Component skills = (Component)Field(heroes, "m_ContainerSkill").GetValue(heroes);
             Field(skills, "m_SkillList").SetValue(skills, Enumerable.Range(0, 4).Select(i =>
@@ -257,7 +256,7 @@ public static class Program
             Slots(relic, "m_LabelNeedCost", 5);
             // a row of its grades list holds three grades, each with its icon, frame, effect, back and lock
             Component grades = (Component)Field(relic, "_Grid").GetValue(relic);
-            Component row = (Component)grades.GetType().BaseType.GetField("itemPrefab", F).GetValue(grades);
+            Component row = RowTemplate(grades);
             foreach (string list in new[] { "m_lstSkillIcon", "m_lstSpriteKuang", "m_lstEffect", "m_lstSpriteBg", "m_lstLabelLock" })
                 Slots(row, list, 3);
             // the gear panel's containers are the form's own, and its tabs are one toggle group wired to OnToggleClick
@@ -301,8 +300,7 @@ public static class Program
         // the line-up form (heroes' and fast line-up): five line-up places, eight equipment slots with their marks
         if (ui is UI_FasetSetArry)
         {
-            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" })
-                Slots(ui, list, 5);
+            LineUp(ui);
             Slots(ui, "ItemList", 8);
             Slots(ui, "m_lstEquiMark", 8);
             ((Component)Field(ui, "m_Embattle").GetValue(ui)).gameObject.SetActive(false); // its pick list starts hidden until asked for
@@ -365,7 +363,7 @@ public static class Program
             // its rule, a player's details, line-up and actions start hidden until asked for, as does the board tab's template (its copies are the tabs)
             foreach (string panel in new[] { "m_Rule", "m_ArenaRank/m_DetialGobj", "m_ArenaRank/m_LookFormation", "m_ArenaRank/m_Operator", "ToogleGroup" }) ui.transform.Find(panel).gameObject.SetActive(false);
             // a player's line-up shows five heads, places and master marks, laid out in the prefab
-            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" }) Slots(ui.transform.Find("m_ArenaRank/m_LookFormation").GetComponent<UI_LookFormationEquip>(), list, 5);
+            LineUp(ui.transform.Find("m_ArenaRank/m_LookFormation").GetComponent<UI_LookFormationEquip>());
         }
         // the chat's friend, member and recent-whisper pickers, a member's menu and the horn start hidden until asked for
         if (ui is UIChat)
@@ -523,7 +521,7 @@ public static class Program
             }
             Slots(feast, "m_lstToggleTip", 3);
             Component grid = (Component)Field(feast, "_Grid").GetValue(feast);
-            Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", F).GetValue(grid), "m_lstAwardIcon", 4);
+            Slots(RowTemplate(grid), "m_lstAwardIcon", 4);
             // an event's row holds an icon for each of up to five awards; the grids' panels sit in the normal page of the events' page
             Transform normal = ui.transform.Find("NormalPage");
             normal.SetParent(ui.transform.Find("_NormalActivityPage"), false);
@@ -531,7 +529,7 @@ public static class Program
             {
                 ui.transform.Find(list + "Panel").SetParent(normal, false);
                 Component rows = (Component)Field(ui, list).GetValue(ui);
-                Slots((Component)rows.GetType().BaseType.GetField("itemPrefab", F).GetValue(rows), "_ListItemIcons", 5);
+                Slots(RowTemplate(rows), "_ListItemIcons", 5);
             }
             // its tabs' templates (only their copies are tabs) and the pages that the tabs open start hidden
             foreach (string part in new[] { "m_ActivityToggle", "_Action", "_VipToggle", "m_LimitPackageToggle", "_ShareToggle", "_VipPackage", "_VipLimitPackage", "_SharePageObj", "m_Wucan", "m_LimitBoxFree" })
@@ -546,7 +544,7 @@ public static class Program
             EventDelegate.Add(daily.onChange, () => task.OnToggleDaily(daily.value));
             // a task's row is a button wired to OnTaskSelect with its row
             Component rows = (Component)Field(task, "m_Grid").GetValue(task);
-            Wire((Component)rows.GetType().BaseType.GetField("itemPrefab", F).GetValue(rows), row => UIEventListener.Get(row).onClick += go => task.OnTaskSelect(row.GetComponent<TaskIcon>()));
+            Wire(RowTemplate(rows), row => UIEventListener.Get(row).onClick += go => task.OnTaskSelect(row.GetComponent<TaskIcon>()));
         }
         // the pay form: the VIP page's paging arrows each sit in a button of their own; its pages' pay buttons show the form's pay goods page,
         // which holds the goods' list
@@ -574,7 +572,7 @@ public static class Program
                 Field(owner, field).SetValue(owner, part);
             }
             Component grid = (Component)Field(list, "m_Grid").GetValue(list);
-            Slots((Component)grid.GetType().BaseType.GetField("itemPrefab", F).GetValue(grid), "m_SpriteLogo", 5);
+            Slots(RowTemplate(grid), "m_SpriteLogo", 5);
             ((Component)Field(ui, "m_CreatTeam").GetValue(ui)).gameObject.SetActive(false); // its team creation starts hidden until asked for
         }
         // the guild line-up's five helper place marks are laid out in the prefab
@@ -593,7 +591,7 @@ public static class Program
         if (ui is UI_Encounter)
         {
             Slots(ui, "_listAwardItems", 3);
-            foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" }) Slots((Component)Field(ui, "_LookFormationEquip").GetValue(ui), list, 5);
+            LineUp((Component)Field(ui, "_LookFormationEquip").GetValue(ui));
             foreach (string part in new[] { "_RuleTip", "_LookFormationEquip" }) ((Component)Field(ui, part).GetValue(ui)).gameObject.SetActive(false); // its rules and line-ups start hidden until asked for
         }
         // the pet screen's three food icons and three pet places
@@ -630,7 +628,7 @@ public static class Program
             foreach (string panel in new[] { "_ProEatExpWaterControl", "_ShowPro" }) ((Component)Field(ui, panel).GetValue(ui)).gameObject.SetActive(false);
             // a job tab's toggle is wired to the tab's OnToggle
             Component jobs = (Component)Field(ui, "_GridToggles").GetValue(ui);
-            Wire((Component)jobs.GetType().BaseType.GetField("itemPrefab", F).GetValue(jobs), row =>
+            Wire(RowTemplate(jobs), row =>
             {
                 ProfessionToggleIcon tab = row.GetComponent<ProfessionToggleIcon>();
                 UIToggle toggle = (UIToggle)Field(tab, "_Toggle").GetValue(tab);
@@ -935,6 +933,15 @@ public static class Program
             list.Add(type == typeof(GameObject) ? (object)go : go.AddComponent(type));
         }
     }
+
+    // A line-up's five heads, places and master marks, laid out in the prefab
+    static void LineUp(Component owner)
+    {
+        foreach (string list in new[] { "HeadList", "SelectList", "m_ZHUBG" }) Slots(owner, list, 5);
+    }
+
+    // A grid's row template (UI_LoopGrid's itemPrefab)
+    static Component RowTemplate(Component grid) => (Component)grid.GetType().BaseType.GetField("itemPrefab", F).GetValue(grid);
 
     // A grid's row that its prefab wires to its own parts: each copy of the row wires itself as it wakes (the stand-in's copy keeps the row's
     // handlers, bound to the row)
