@@ -290,12 +290,10 @@ public static class Program
             EventDelegate.Add(decompose.onChange, () => disposal.SetActive(decompose.value));
             UIToggle[] pages = new[] { "m_ToggleEquip", "m_ToggleEnchant", "m_ToggleStrength", "m_ToggleDecompose", "m_ToggleJewel" }.Select(t => (UIToggle)Field(equip, t).GetValue(equip)).ToArray();
             foreach (UIToggle page in pages)
-                EventDelegate.Add(page.onChange, () =>
-                {
-                    if (!page.value) return;
-                    foreach (UIToggle other in pages) if (other != page) other.SetState(false);
-                    EngineHost.Call(equip.gameObject, "OnToggleClick", "true");
-                });
+            {
+                page.group = 3;
+                EventDelegate.Add(page.onChange, () => { if (page.value) EngineHost.Call(equip.gameObject, "OnToggleClick", "true"); });
+            }
         }
         // the line-up form (heroes' and fast line-up): five line-up places, eight equipment slots with their marks
         if (ui is UI_FasetSetArry)
@@ -364,6 +362,8 @@ public static class Program
             foreach (string panel in new[] { "m_Rule", "m_ArenaRank/m_DetialGobj", "m_ArenaRank/m_LookFormation", "m_ArenaRank/m_Operator", "ToogleGroup" }) ui.transform.Find(panel).gameObject.SetActive(false);
             // a player's line-up shows five heads, places and master marks, laid out in the prefab
             LineUp(ui.transform.Find("m_ArenaRank/m_LookFormation").GetComponent<UI_LookFormationEquip>());
+            // each board tab (a copy of the template) is one of the form's tabs, its toggle wired to its On_Toogle
+            Wire(group, row => { UI_RankGroup board = row.GetComponent<UI_RankGroup>(); Tab(board, "_Toggle", 2, on => board.On_Toogle()); });
         }
         // the chat's friend, member and recent-whisper pickers, a member's menu and the horn start hidden until asked for
         if (ui is UIChat)
@@ -377,13 +377,13 @@ public static class Program
                 EventDelegate.Add(toggle.onChange, () => input.SetActive(toggle.value));
             }
         }
-        // the chat's and the rank's tabs: the prefab wires each toggle to its handler
+        // the chat's and the rank's tabs: the prefab wires each toggle to its handler; each screen's tabs are one group
         string[] tabs = ui is UIChat ? new[] { "_toggleCamp", "OnToggleCamp", "_toggleWorld", "OnToggleWorld", "_toggleGuild", "OnToggleGuild", "_toggleFriend", "OnToggleFriend", "_toggleShield", "OnToggleShield" }
             : ui is UI_Rank ? new[] { "m_ToogleArean", "OnToogleArena", "m_ToogleTower", "OnToogleTower", "m_ToogleWorldBoss", "OnToogleWorldboss" } : new string[0];
         for (int i = 0; i < tabs.Length; i += 2)
         {
             string handler = tabs[i + 1];
-            EventDelegate.Add(((UIToggle)Field(ui, tabs[i]).GetValue(ui)).onChange, () => EngineHost.Call(ui.gameObject, handler, null));
+            Tab(ui, tabs[i], ui is UIChat ? 1 : 2, on => EngineHost.Call(ui.gameObject, handler, null));
         }
         // the mail's lists and reader refer to the form and its writer, as in its prefab
         if (ui is UI_Mail)
@@ -456,30 +456,32 @@ public static class Program
             foreach (string part in new[] { "m_LabelRandomBoss", "m_SpriteRandomBoss", "m_RandomBossTime" })
                 ui.transform.Find(part).SetParent(((GameObject)Field(ui, "m_GobjRandomBoss").GetValue(ui)).transform, false);
         }
-        // the achievements' tabs: the prefab wires the team toggles to ToggleClick and the award toggle to BtnAward; an award icon holds two award slots
+        // the achievements' tabs (one group): the prefab wires the team toggles to ToggleClick and the award toggle to BtnAward; an award icon holds two
+        // award slots
         UI_Achievement achieve = ui as UI_Achievement;
         if (achieve != null)
         {
             foreach (string tab in new[] { "_ToggleTeam", "_ToggleResource", "_ToggleEctype", "_ToggleTask", "_ToggleAward" })
             {
                 UIToggle toggle = (UIToggle)Field(achieve, tab).GetValue(achieve);
+                toggle.group = 4;
                 if (tab == "_ToggleAward") EventDelegate.Add(toggle.onChange, () => achieve.BtnAward(toggle.value));
                 else EventDelegate.Add(toggle.onChange, () => achieve.ToggleClick(toggle.value));
             }
             Slots(achieve.transform.Find("_AwardGridPanel/_AwardGrid/itemPrefab").GetComponent<UI_AchievementAwardIcon>(), "m_lstAward", 2);
         }
-        // the handbook's tabs: the prefab wires each toggle to OnToggleClick with its page (equipment 1, heroes 2, relics 3); they are one
-        // radio group: a tab turned on turns the others off
+        // the handbook's tabs: the prefab wires each toggle to OnToggleClick with its page (equipment 1, heroes 2, relics 3); they are one group
         UI_HandbookControl book = ui as UI_HandbookControl;
         if (book != null)
             foreach (string tab in new[] { "_ToggleEquipe", "_ToggleHero", "_ToggleRelic" })
             {
                 UIToggle toggle = (UIToggle)Field(book, tab).GetValue(book);
+                toggle.group = 5;
                 int page = tab == "_ToggleEquipe" ? 1 : tab == "_ToggleHero" ? 2 : 3;
                 EventDelegate.Add(toggle.onChange, () => book.OnToggleClick(toggle.value, page));
-                EventDelegate.Add(toggle.onChange, () => { if (toggle.value) foreach (string other in new[] { "_ToggleEquipe", "_ToggleHero", "_ToggleRelic" }) if (other != tab) ((UIToggle)Field(book, other).GetValue(book)).value = false; });
             }
-        // the handbook pages' own tabs: each equipment toggle to OnToggleEquipeQuality with its quality, each hero toggle to OnToggleHeroType with its type
+        // the handbook pages' own tabs (a group on each page): each equipment toggle to OnToggleEquipeQuality with its quality, each hero toggle to
+        // OnToggleHeroType with its type
         if (book != null)
         {
             UI_BookEquip equips = book.GetComponentsInChildren<UI_BookEquip>(true)[0];
@@ -488,6 +490,7 @@ public static class Program
                 (equips, "_ToggleOrange", 5), (heroes, "_ToggleCure", 1), (heroes, "_ToggleMagic", 2), (heroes, "_ToggleDefend", 3), (heroes, "_TogglePhysical", 4) })
             {
                 UIToggle toggle = (UIToggle)Field(page, tab).GetValue(page);
+                toggle.group = page == equips ? 6 : 7;
                 EventDelegate.Add(toggle.onChange, () => { if (page == equips) equips.OnToggleEquipeQuality(toggle.value, value); else heroes.OnToggleHeroType(toggle.value, value); });
             }
         }
@@ -508,7 +511,7 @@ public static class Program
             foreach (UISprite badge in (List<UISprite>)Field(ui, "m_SpriiteVipLv").GetValue(ui)) badge.transform.parent.gameObject.SetActive(false);
             Slots(ui, "m_lstLabelCheckBox", 5);
         }
-        // the feast page: its three tier toggles wired to OnFeastToggleValue, a tip mark per tier, the shortfall label in a panel of its own;
+        // the feast page: its three tier toggles (one group) wired to OnFeastToggleValue, a tip mark per tier, the shortfall label in a panel of its own;
         // a milestone row holds four award icons
         if (ui is UI_Activity)
         {
@@ -517,6 +520,7 @@ public static class Program
             foreach (string tab in new[] { "_ToggleLevel1", "_ToggleLevel2", "_ToggleLevel3" })
             {
                 UIToggle toggle = (UIToggle)Field(feast, tab).GetValue(feast);
+                toggle.group = 9;
                 EventDelegate.Add(toggle.onChange, () => feast.OnFeastToggleValue(toggle.value));
             }
             Slots(feast, "m_lstToggleTip", 3);
@@ -535,16 +539,30 @@ public static class Program
             foreach (string part in new[] { "m_ActivityToggle", "_Action", "_VipToggle", "m_LimitPackageToggle", "_ShareToggle", "_VipPackage", "_VipLimitPackage", "_SharePageObj", "m_Wucan", "m_LimitBoxFree" })
                 ui.transform.Find(part).gameObject.SetActive(false);
         }
-        // the task screen's tabs: the prefab wires each toggle to its handler with its state
+        // the task screen's tabs (one group): the prefab wires each toggle to its handler with its state
         UI_Task task = ui as UI_Task;
         if (task != null)
         {
             UIToggle main = (UIToggle)Field(task, "m_ToggleMain").GetValue(task), daily = (UIToggle)Field(task, "m_ToggleDaily").GetValue(task);
+            main.group = daily.group = 10;
             EventDelegate.Add(main.onChange, () => task.OnToggleMain(main.value));
             EventDelegate.Add(daily.onChange, () => task.OnToggleDaily(daily.value));
             // a task's row is a button wired to OnTaskSelect with its row
             Component rows = (Component)Field(task, "m_Grid").GetValue(task);
             Wire(RowTemplate(rows), row => UIEventListener.Get(row).onClick += go => task.OnTaskSelect(row.GetComponent<TaskIcon>()));
+        }
+        // the activity screen's tabs (the hidden templates' copies: an event's, the VIP packs', the limited packs', the stamina's, the share's) are one
+        // group, each toggle wired to its tab's handler; the pages that they open, and the rules, start hidden
+        if (ui is UI_Activity)
+        {
+            foreach ((string template, string toggle, string handler) in new[] { ("m_ActivityToggle", "_Toggle", "OnToggle"), ("_VipToggle", "m_Toggle", "OnVipToggleClick"),
+                ("m_LimitPackageToggle", "_Toogle", "OnToggleClick"), ("_Action", "_Toggle", "OnToggle"), ("_ShareToggle", "_Toggle", "OnToggle") })
+            {
+                Type type = Field(ui, template).FieldType;
+                Wire((Component)Field(ui, template).GetValue(ui), row => Tab(row.GetComponent(type), toggle, 8, on => EngineHost.Call(row, handler, on.ToString())));
+            }
+            foreach (string page in new[] { "m_ActivityShow", "m_DoubleAward", "m_ActivityTimerBox", "m_ActivityBuy", "m_NewPeopleAward", "m_RuleTip" }) ((Component)Field(ui, page).GetValue(ui)).gameObject.SetActive(false);
+            foreach (string page in new[] { "m_VipPackage", "m_LimitPackage" }) ((GameObject)Field(ui, page).GetValue(ui)).SetActive(false);
         }
         // the pay form: the VIP page's paging arrows each sit in a button of their own; its pages' pay buttons show the form's pay goods page,
         // which holds the goods' list
@@ -626,14 +644,8 @@ public static class Program
             }
             // its exp feeding panel and its new job's show start hidden
             foreach (string panel in new[] { "_ProEatExpWaterControl", "_ShowPro" }) ((Component)Field(ui, panel).GetValue(ui)).gameObject.SetActive(false);
-            // a job tab's toggle is wired to the tab's OnToggle
-            Component jobs = (Component)Field(ui, "_GridToggles").GetValue(ui);
-            Wire(RowTemplate(jobs), row =>
-            {
-                ProfessionToggleIcon tab = row.GetComponent<ProfessionToggleIcon>();
-                UIToggle toggle = (UIToggle)Field(tab, "_Toggle").GetValue(tab);
-                EventDelegate.Add(toggle.onChange, () => tab.OnToggle(toggle.value));
-            });
+            // each job tab (a row of its grid) is wired to its OnToggle
+            Wire(RowTemplate((Component)Field(ui, "_GridToggles").GetValue(ui)), ProfessionTab);
         }
         // the camp war's map holds a point for each row of the dot table, in its order
         if (ui is UI_COC)
@@ -645,7 +657,7 @@ public static class Program
             // its rule, a point's detail, the situation and the fight confirmation start hidden until asked for
             foreach (string panel in new[] { "_COCRuleTip", "_MapDots/_DotDetail", "_suituation", "_FightConfirmYesNo" }) ui.transform.Find(panel).gameObject.SetActive(false);
         }
-        // the bag's tabs: the prefab wires each to OnToggleChange with its index
+        // the bag's tabs (one group): the prefab wires each to OnToggleChange with its index
         UI_Bag bag = ui as UI_Bag;
         // the bag's grid lays its icons five to a row, a hundred apart
         if (bag != null)
@@ -659,9 +671,10 @@ public static class Program
             {
                 int index = i;
                 UIToggle tab = bag.transform.Find("_ContainerTypeToggle" + i).GetComponent<UIToggle>();
+                tab.group = 13;
                 EventDelegate.Add(tab.onChange, () => bag.OnToggleChange(tab, index));
             }
-        // the bag's exp feeding refers to the bag; its two hero-type toggles (masters 1, retinues 2) are wired to OnHeroTypeToggleChange;
+        // the bag's exp feeding refers to the bag; its two hero-type toggles (masters 1, retinues 2; one group) are wired to OnHeroTypeToggleChange;
         // it starts hidden, as do the compose panel and the item's panel, until the bag opens them; the grid and the item's panel sit in
         // the bag's content, which the exp feeding hides
         if (bag != null)
@@ -673,6 +686,7 @@ public static class Program
             foreach ((string name, int type) in new[] { ("_ToggleMaster", 1), ("_ToggleRetinue", 2) })
             {
                 UIToggle toggle = new GameObject(name).AddComponent<UIToggle>();
+                toggle.group = 14;
                 toggle.transform.SetParent(eat.transform, false);
                 EventDelegate.Add(toggle.onChange, () => eat.OnHeroTypeToggleChange(toggle.value, type));
             }
@@ -715,6 +729,8 @@ public static class Program
         grid.transform.SetParent(select, false);
         UnityEngine.Object.Destroy(select.Find("_GridToggles").gameObject);
         typeof(UI_ProfessionSlect).GetField("_GridToggles", F).SetValue(select.GetComponent<UI_ProfessionSlect>(), grid);
+        // each profession tab (a row of the grid) is wired to its OnToggle
+        Wire(RowTemplate(grid), ProfessionTab);
         Templates(form);
         Templates(select);
     }
@@ -951,6 +967,21 @@ public static class Program
     {
         public Action<GameObject> wire;
         void Awake() => wire?.Invoke(gameObject);
+    }
+
+    // A tab's toggle: one of its screen's tab set (the prefab's group), wired to its handler with its state
+    static void Tab(Component owner, string field, int group, Action<bool> handler)
+    {
+        UIToggle toggle = (UIToggle)Field(owner, field).GetValue(owner);
+        toggle.group = group;
+        EventDelegate.Add(toggle.onChange, () => handler(toggle.value));
+    }
+
+    // A profession tab (a row of the job grid): its toggle is wired to the tab's OnToggle
+    static void ProfessionTab(GameObject row)
+    {
+        ProfessionToggleIcon tab = row.GetComponent<ProfessionToggleIcon>();
+        Tab(tab, "_Toggle", 11, tab.OnToggle);
     }
 
     // A text that the code writes to a text list or a label (_DesTextList, declared MonoBehaviour: the jewel panel's attributes, an

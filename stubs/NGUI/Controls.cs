@@ -19,6 +19,11 @@ public class UIEventTrigger : MonoBehaviour { }
 
 public class UIToggle : MonoBehaviour
 {
+    // the enabled toggles, among which one turned on turns the others of its group off
+    static readonly List<UIToggle> enabledToggles = new List<UIToggle>();
+
+    // 0: on its own; else the one of its group that is on stays on until another of the group is turned on (a tap on it leaves it on)
+    public int group;
     public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     bool mIsActive, mStarted;
@@ -26,13 +31,20 @@ public class UIToggle : MonoBehaviour
     public bool value
     {
         get { return mStarted ? mIsActive : startsActive; }
-        set { if (!mStarted) startsActive = value; else Set(value); }
+        set { if (!mStarted) startsActive = value; else if (group == 0 || value) Set(value); }
     }
 
+    void OnEnable() { enabledToggles.Add(this); }
+    void OnDisable() { enabledToggles.Remove(this); }
     void Start() { if (!mStarted) { mStarted = true; mIsActive = !startsActive; Set(startsActive); } }
     void OnClick() { if (enabled) value = !value; }
 
-    public void Set(bool state) { if (value != state) ExcuteSet(state); }
+    public void Set(bool state)
+    {
+        if (value == state) return;
+        if (state && group != 0) foreach (UIToggle other in enabledToggles.ToArray()) if (other != this && other.group == group) other.Set(false);
+        ExcuteSet(state);
+    }
     public void SetState(bool state) { if (mStarted) mIsActive = state; else startsActive = state; }
     public void ExcuteSet(bool state) { SetState(state); EventDelegate.Execute(onChange); }
 }

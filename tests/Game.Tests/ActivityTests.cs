@@ -434,7 +434,7 @@ public class ActivityTests
         Close("UI_Activity", "OnBtnClose");
         Play.Run("call MainCity BtnNewActivity");
         Assert.True(Shown("UI_Activity"));
-        Play.Run("click " + feast + "/_ToggleLevel3"); // the open form keeps its tab: a tap on it redraws the bought tier's days
+        Play.Run("click " + feast + "/_ToggleLevel2", "click " + feast + "/_ToggleLevel3"); // the open form keeps its tab: another tier and back redraws the bought tier's days
         Assert.True(Play.Until(() => Row("Day 1")?.transform.Find("m_LabelCanGet").GetComponent<UILabel>().text == "Collect"));
         int answers = 0;
         MessageHandler<clientmsg.msgAckGetNewActivityAward>.DelegateProcess count = m => answers++;

@@ -271,12 +271,8 @@ public class SocialTests
         Assert.Null(Play.Find("UI_Mail"));
     }
 
-    // a chat tab turned on, as a touch does (the stand-in's toggles keep no group: one still on is turned off first)
-    static void Tab(string toggle)
-    {
-        if (Play.Get<UIToggle>("UIChat/" + toggle).value) Play.Run("click UIChat/" + toggle);
-        Play.Run("click UIChat/" + toggle, "wait 1");
-    }
+    // a chat tab turned on, as a touch does
+    static void Tab(string toggle) => Play.Run("click UIChat/" + toggle, "wait 1");
 
     [Fact]
     public void ChatGuildHornAndBlackList()
@@ -305,7 +301,6 @@ public class SocialTests
         ChatBlackListCell shut = Play.Get<UIChat>("UIChat").GetComponentsInChildren<ChatBlackListCell>().Single(c => c.GetComponentsInChildren<UILabel>().Any(l => l.text == "Loud"));
         Click(shut, "OnBtnRemove");
         Assert.False(CsharpSingleton<ChatData>.Instance.InBlackList("Loud"));
-        Play.Run("click UIChat/_toggleShield");
         Tab("_toggleWorld");
         Play.Run("call UIChat OnBtnClose", "wait 1");
         Assert.Null(Play.Find("UIChat"));
@@ -337,13 +332,11 @@ public class SocialTests
         Play.Tap("zhucheng_gonggao");
         Play.Run("wait 1");
         Assert.NotNull(Board(2));
-        // the power board and the guild board, from the server
-        Click(Board(1), "On_Toogle"); // the first board's tab starts on
+        // the power board (its tab starts on) and the guild board, from the server
         Assert.True(Play.Until(() => RankRow("Alice") != null), "the power board");
         Assert.Equal("5000", RankRow("Alice").Single(l => l.name == "_LabelValue").text);
         Assert.Equal("2", Play.Get<UILabel>("UI_Rank/m_ArenaRank/_LableRankSelf").text);
         UICamera.Click(Board(3).transform.Find("_Toggle").gameObject); // the clones share one path
-        Click(Board(3), "On_Toogle");
         Assert.True(Play.Until(() => RankRow("Knights") != null), "the guild board");
         Assert.Equal("1", RankRow("Knights").Single(l => l.name == "_LabelValue").text);
         Play.Run("call UI_Rank CloseButtonDown", "wait 1");
@@ -371,7 +364,6 @@ public class SocialTests
         CityAnew();
         Play.Tap("zhucheng_gonggao");
         Assert.True(Play.Until(() => Board(1) != null), "the rank opens with its boards");
-        Click(Board(1), "On_Toogle");
         Assert.True(Play.Until(() => Play.Find("UI_Rank/m_ArenaRank").GetComponentsInChildren<UILabel>().Any(l => l.name == "_LabelName" && l.text == "Alice")), "the power board");
         Play.Run("click UI_Rank/m_GridToogle/m_ToogleArean");
         Assert.True(Play.Until(() => Play.Find("SceneCommon/m_LoadingPanel") == null), "the arena board's own answer");
@@ -383,6 +375,29 @@ public class SocialTests
         Play.Run("call UI_Rank CloseButtonDown", "wait 1");
         Play.RoleLevel(12);
         CityAnew(); // the boards' tabs of level 20 go with the screen
+    }
+
+    // Job 26: the rank opens on the power board, filled from the server; a tap on the guild board's tab asks for that board and shows it in
+    // the power board's place
+    [Fact]
+    public void RankOpensOnThePowerBoardAndABoardsTabShowsItsBoard()
+    {
+        Play.InCity();
+        Play.RoleLevel(20);
+        CityAnew();
+        Play.Tap("zhucheng_gonggao");
+        Assert.True(Play.Until(() => Play.Find("UI_Rank") != null && RankRow("Alice") != null), "the power board");
+        int asked = 0;
+        MessageHandler<clientmsg.msgAckOrderInfo>.DelegateProcess count = m => asked++;
+        MessageDispatcher.msgAckOrderInfo += count;
+        Play.Run("click UI_Rank/m_GridToogle/ToogleGroup(Clone)#3/_Toggle");
+        Assert.True(Play.Until(() => RankRow("Knights") != null), "the guild board");
+        MessageDispatcher.msgAckOrderInfo -= count;
+        Assert.Equal(1, asked);
+        Assert.Null(RankRow("Alice"));
+        Play.Run("call UI_Rank CloseButtonDown", "wait 1");
+        Play.RoleLevel(12);
+        CityAnew();
     }
 
     // Job 23: a friend's look-up shows a head for each hero of his line-up (the seed's: his master, level 12) and none for the empty places

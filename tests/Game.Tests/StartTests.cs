@@ -139,8 +139,8 @@ public class StartTests
         try
         {
             ToProfessionSelect();
-            // another profession, the list's second row, shows its one model in place of the first
-            Assert.DoesNotContain("Exception", Log(() => Play.Run("call _ProSelect/_GridToggles/itemParent/itemPrefab(Clone)#2 OnToggle true", "wait 0.5"), true));
+            // a tap on another profession's tab (the list's second row) shows its one model in place of the first
+            Assert.DoesNotContain("Exception", Log(() => Play.Run("wait 0.5", "click _ProSelect/_GridToggles/itemParent/itemPrefab(Clone)#2/_Toggle", "wait 0.5"), true));
             Assert.Equal(new[] { "mage(Clone)" }, UnityEngine.Object.FindObjectsOfType<PSBattleRole>().Select(r => r.name));
             int tips = Tips("Please enter a name for your hero.");
             string log = Log(() => Play.Run("call _ProSelect OnBtnCreate", "wait 1"));
