@@ -402,9 +402,12 @@ public static class Program
             foreach (string list in new[] { "m_FriendGrid", "m_IntroGrid", "m_ApplyGrid" })
                 ui.transform.Find(list).SetParent(((GameObject)Field(ui, list.Replace("Grid", "Root")).GetValue(ui)).transform, false);
             ui.transform.Find("m_WriteMail").gameObject.SetActive(false);
-            // a friend's look-up shows a head for each of his five line-up heroes, hidden until it comes
+            // a friend's look-up holds his head, labels and duel button, and a head for each of his five line-up heroes, hidden until it comes
+            Transform lookup = ((Component)Field(ui, "m_Tweer").GetValue(ui)).transform;
+            foreach (string part in new[] { "m_SpriteHead", "m_HeadFrame", "m_LabelName", "m_LabelLevel", "m_LabelVip", "m_LabelRank", "m_LabelPower", "m_BtnWrestleGo" })
+                ui.transform.Find(part).SetParent(lookup, false);
             HeroHeadIcon[] heads = Enumerable.Range(0, 5).Select(i => new GameObject("m_HeroList[" + i + "]").AddComponent<HeroHeadIcon>()).ToArray();
-            foreach (HeroHeadIcon head in heads) { head.transform.SetParent(ui.transform, false); head.gameObject.SetActive(false); }
+            foreach (HeroHeadIcon head in heads) { head.transform.SetParent(lookup, false); head.gameObject.SetActive(false); }
             Field(ui, "m_HeroList").SetValue(ui, heads);
         }
         // the level look-up's swipe rewards refer to the form's own look-up, as in its prefab (not a second one that also answers the fight request);
@@ -495,17 +498,17 @@ public static class Program
         if (ui is UI_FirstPay)
             foreach (string award in new[] { "Award1", "Award2", "Award3", "Award4" })
                 ((List<ItemIcon>)Field(ui, "m_lstAward").GetValue(ui)).Add((ItemIcon)Field(ui, award).GetValue(ui));
-        // the sign-in's 31 days each hold a tick (hidden until the day is signed), a claim-again mark and a VIP badge in a frame of its own; five
-        // chest labels
+        // the sign-in's 31 days each hold a tick (shown: the month's awards hide the days not signed), a claim-again mark and a VIP badge in a
+        // frame of its own; five chest labels
         if (ui is UI_Sign)
         {
-            foreach (UISprite tick in (UISprite[])Field(ui, "m_SignList").GetValue(ui)) tick.gameObject.SetActive(false);
             Slots(ui, "m_SpriiteSignBg", 31);
             Slots(ui, "m_SpriiteVipLv", 31);
             for (int i = 0; i < 31; i++) Panel(ui, "m_SpriiteVipLv[" + i + "]");
             // the claim-again marks and the VIP badges' frames, too, start hidden until the month's awards show them
             foreach (UISprite mark in (List<UISprite>)Field(ui, "m_SpriiteSignBg").GetValue(ui)) mark.gameObject.SetActive(false);
             foreach (UISprite badge in (List<UISprite>)Field(ui, "m_SpriiteVipLv").GetValue(ui)) badge.transform.parent.gameObject.SetActive(false);
+            ((Component)Field(ui, "m_Tips").GetValue(ui)).gameObject.SetActive(false); // a chest's award preview starts hidden until its chest is tapped
             Slots(ui, "m_lstLabelCheckBox", 5);
         }
         // the feast page: its three tier toggles wired to OnFeastToggleValue, a tip mark per tier, the shortfall label in a panel of its own;
@@ -534,6 +537,12 @@ public static class Program
             // its tabs' templates (only their copies are tabs) and the pages that the tabs open start hidden
             foreach (string part in new[] { "m_ActivityToggle", "_Action", "_VipToggle", "m_LimitPackageToggle", "_ShareToggle", "_VipPackage", "_VipLimitPackage", "_SharePageObj", "m_Wucan", "m_LimitBoxFree" })
                 ui.transform.Find(part).gameObject.SetActive(false);
+            // the VIP packs' page and the limited packs' page are the objects that the form also names m_VipPackage and m_LimitPackage
+            foreach ((string name, string page) in new[] { ("m_VipPackage", "_VipPackage"), ("m_LimitPackage", "_VipLimitPackage") })
+            {
+                UnityEngine.Object.Destroy((GameObject)Field(ui, name).GetValue(ui));
+                Field(ui, name).SetValue(ui, ui.transform.Find(page).gameObject);
+            }
         }
         // the task screen's tabs: the prefab wires each toggle to its handler with its state
         UI_Task task = ui as UI_Task;
@@ -545,6 +554,9 @@ public static class Program
             // a task's row is a button wired to OnTaskSelect with its row
             Component rows = (Component)Field(task, "m_Grid").GetValue(task);
             Wire(RowTemplate(rows), row => UIEventListener.Get(row).onClick += go => task.OnTaskSelect(row.GetComponent<TaskIcon>()));
+            // the claim and go-to buttons and the award icons sit in the task's details, which the form hides with no task to show
+            foreach (string part in new[] { "m_ButtonReward", "m_ButtonNavigation", "m_RewardIcons0", "m_RewardIcons1", "m_RewardIcons2" })
+                task.transform.Find(part).SetParent(((GameObject)Field(task, "m_DetailRoot").GetValue(task)).transform, false);
         }
         // the pay form: the VIP page's paging arrows each sit in a button of their own; its pages' pay buttons show the form's pay goods page,
         // which holds the goods' list

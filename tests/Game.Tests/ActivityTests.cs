@@ -79,7 +79,7 @@ public class ActivityTests
         Play.Run("click UI_Task/m_Grid/itemParent/itemPrefab(Clone)#" + (1 + Array.FindIndex(rows, i => i.Index == 1)));
         Assert.Equal("First Steps", Play.Get<UILabel>("UI_Task/m_LabelName").text);
         Assert.StartsWith("Clear one dungeon", Play.Get<UILabel>("UI_Task/m_LabelDesc").text);
-        Assert.Equal(DataLoad.Instance.GetTask(1).AwardList[0].Key, Play.Get<ItemIcon>("UI_Task/m_RewardIcons0").ItemId);
+        Assert.Equal(DataLoad.Instance.GetTask(1).AwardList[0].Key, Play.Get<ItemIcon>("UI_Task/m_DetailRoot/m_RewardIcons0").ItemId);
         Close("UI_Task", "OnBtnClose");
     }
 
@@ -274,7 +274,7 @@ public class ActivityTests
         // task 1 names the first dungeon level, the Forest Path, which the seed's role has cleared: the screen opens on it, to claim
         Play.Tap("zhucheng_renwu");
         Assert.True(Shown("UI_Task"));
-        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Task/m_LabelName").text == "First Steps" && Play.Find("UI_Task/m_ButtonReward") != null), "task 1 to claim");
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Task/m_LabelName").text == "First Steps" && Play.Find("UI_Task/m_DetailRoot/m_ButtonReward") != null), "task 1 to claim");
         Play.Run("call UI_Task OnBtnReward");
         Assert.True(Play.Until(() => !PlayerData.Instance.m_MainTask.ContainsKey(1)), "task 1 is claimed");
         Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Task/m_LabelDesc").text == "Reach team level 10\nDone 10/10"), "the next task's goal and progress");
@@ -296,7 +296,7 @@ public class ActivityTests
         Assert.True(Play.Until(() => Icon(1) != null && Icon(2) != null), "the task list");
         UI_Task tasks = Play.Get<UI_Task>("UI_Task");
         tasks.OnTaskSelect(Icon(2)); // the icon's button, as the prefab wires it
-        Assert.Null(Play.Find("UI_Task/m_ButtonReward")); // a task not done offers no claim, only its go-to
+        Assert.Null(Play.Find("UI_Task/m_DetailRoot/m_ButtonReward")); // a task not done offers no claim, only its go-to
         Play.RoleLevel(12);
         tasks.OnTaskSelect(Icon(2));
         Play.Run("call UI_Task OnBtnReward");
@@ -409,6 +409,27 @@ public class ActivityTests
         Close("UI_Sign", "OnBtnClose");
         server::Program.Push("msgNotifyDelEvent", "{\"id\":[71]}");
         Assert.True(Play.Until(() => !CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(71)));
+    }
+
+    // Job 32, sign-in: a role that has signed in on four days of the month sees those four days ticked, the fifth not.
+    [Fact]
+    public void SignInTicksEachDaySigned()
+    {
+        Play.InCity();
+        long now = DateTimeOffset.Now.ToUnixTimeSeconds();
+        string Day(int id) => "{\"ID\":" + id + ",\"check\":[{\"type\":\"CheckType_Sign\",\"value\":" + id + "}],\"awardItem\":{\"drop\":[{\"id\":10001,\"num\":" + id + "}]}}";
+        server::Program.Push("msgNotifyAddEvent", "{\"event\":[{\"ID\":72,\"type\":\"EventType_MonthSign\",\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + ",\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":" + (now + 86400) + ",\"bin\":{\"eventAward\":[" + string.Join(",", Enumerable.Range(1, 5).Select(Day)) + "]}}]}");
+        Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(72)));
+        (int signed, DateTime last) = (PlayerData.Instance.SignNum, PlayerData.Instance.SignTime);
+        (PlayerData.Instance.SignNum, PlayerData.Instance.SignTime) = (4, DateTimeHelper.Now); // as the login tells of a role that signed in today for the fourth time
+        Play.Run("call MainCity OnBtnSign");
+        Assert.True(Shown("UI_Sign"));
+        Assert.Equal("Signed in 4 days this month", Play.Get<UILabel>("UI_Sign/m_LabelTotel").text);
+        Assert.Equal(new[] { 0, 1, 2, 3 }, Enumerable.Range(0, 31).Where(i => Play.Find("UI_Sign/m_SignList[" + i + "]") != null));
+        Close("UI_Sign", "OnBtnClose");
+        (PlayerData.Instance.SignNum, PlayerData.Instance.SignTime) = (signed, last);
+        server::Program.Push("msgNotifyDelEvent", "{\"id\":[72]}");
+        Assert.True(Play.Until(() => !CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(72)));
     }
 
     // Job 32, feast: the fund is not sold short of the pay it needs; paid up it is bought; bought, a reached day's award is taken and

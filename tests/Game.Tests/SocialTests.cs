@@ -70,8 +70,8 @@ public class SocialTests
         Play.Run("call MainCity OnBtnFriend", "wait 1");
         FriendIcon pal = Play.Get<UI_Friend>("UI_Friend").GetComponentsInChildren<FriendIcon>().Single(f => f.RoleName == "Pal");
         Click(pal, "OnBtnClick");
-        Assert.Equal("Pal", Play.Get<UILabel>("UI_Friend/m_LabelName").text);
-        Assert.Equal(("5", "210"), (Play.Get<UILabel>("UI_Friend/m_LabelRank").text, Play.Get<UILabel>("UI_Friend/m_LabelPower").text)); // arena rank and line-up power
+        Assert.Equal("Pal", Play.Get<UILabel>("UI_Friend/m_Tweer/m_LabelName").text);
+        Assert.Equal(("5", "210"), (Play.Get<UILabel>("UI_Friend/m_Tweer/m_LabelRank").text, Play.Get<UILabel>("UI_Friend/m_Tweer/m_LabelPower").text)); // arena rank and line-up power
         Play.Run("type UI_Friend/m_Input Bob", "call UI_Friend OnBtnFriendInvite", "call SceneCommon/m_MessageBoxYesNo OnButtonYes", "wait 1");
         Assert.True(Tip("UI_Friend7"), "the invitation is sent");
         Play.Run("call UI_Friend OnBtnFriendDelete", "call SceneCommon/m_MessageBoxYesNo OnButtonYes", "wait 1");
