@@ -89,14 +89,23 @@ public static class Program
         new GameObject("PSPerformanceSetting").AddComponent<PSPerformanceSetting>();
         new GameObject("SceneStart").AddComponent<SceneStart>();
         Panel(new GameObject("SceneCommon").AddComponent<SceneCommon>(), "m_Loading");
-        SceneCommon.Instance.Hide(); // its pop-ups start hidden, as in its prefab (Hide leaves out the big yes/no box)
-        SceneCommon.Instance.transform.Find("m_MessageBoxMaxYesNo").gameObject.SetActive(false);
+        // its pop-ups start hidden, as in its prefab (Hide leaves out the big yes/no box, the VIP level-up and the event pop-up)
+        SceneCommon.Instance.Hide();
+        foreach (string box in new[] { "m_MessageBoxMaxYesNo", "m_MessageVIPLevelUp", "m_MessageEventTips" }) SceneCommon.Instance.transform.Find(box).gameObject.SetActive(false);
+        // a floating tip floats up for two seconds, then goes back to the pool (OnRewardFinished); the event pop-up plays its show each time
+        // it is shown, and hides at the show's end (OnShowFinished)
+        Tween<TweenPosition>((Component)Field(SceneCommon.Instance, "m_LabelTips").GetValue(SceneCommon.Instance),
+            () => SceneCommon.Instance.OnRewardFinished(UITweener.current.GetComponent<UILabel>())).to = new Vector3(0, 100, 0);
+        MessageEventTips events = (MessageEventTips)Field(SceneCommon.Instance, "m_MessageEventTips").GetValue(SceneCommon.Instance);
+        Tween<TweenAlpha>(events, events.OnShowFinished).gameObject.AddComponent<PlayOnShow>();
         Templates(SceneCommon.Instance);
         TextLists(SceneCommon.Instance);
         // the set bonus pop-up holds its set panels
         Component sets = (Component)Field(SceneCommon.Instance, "_EquipeSet").GetValue(SceneCommon.Instance);
         Slots(sets, "_listIcons", 2);
-        new GameObject("UI_Load").AddComponent<UI_Load>();
+        // the loading screen's label, tip and model root sit in its camera, which it hides when the load ends
+        UI_Load load = new GameObject("UI_Load").AddComponent<UI_Load>();
+        foreach (string part in new[] { "_lblLoading", "_lblTip", "_rootModel" }) load.transform.Find(part).SetParent(load.transform.Find("_objCamera"), false);
         new GameObject("Notification").AddComponent<Notification>();
         // the guide's mask covers the whole screen in its prefab; its skip button starts hidden
         UI_Guide guide = new GameObject("UI_Guide").AddComponent<UI_Guide>();
@@ -574,6 +583,7 @@ public static class Program
             Component grid = (Component)Field(list, "m_Grid").GetValue(list);
             Slots(RowTemplate(grid), "m_SpriteLogo", 5);
             ((Component)Field(ui, "m_CreatTeam").GetValue(ui)).gameObject.SetActive(false); // its team creation starts hidden until asked for
+            foreach (string menu in new[] { "m_OperaLeader", "m_OperaNormal" }) ((GameObject)Field(join, menu).GetValue(join)).SetActive(false); // until a member's tap
         }
         // the guild line-up's five helper place marks are laid out in the prefab
         if (ui is UI_GuildEmbattle)
@@ -603,6 +613,7 @@ public static class Program
             Component seek = (Component)Field(ui, "_PetSeek").GetValue(ui), settlement = (Component)Field(seek, "_Settlement").GetValue(seek);
             Slots(settlement, "_ListPetSeekIcon", 3);
             seek.gameObject.SetActive(false);
+            settlement.gameObject.SetActive(false); // the settlement starts hidden until the awards
             Field(settlement, "_PeekSeek").SetValue(settlement, seek);
             ((GameObject)Field(seek, "_FindMonsterRareEffect").GetValue(seek)).SetActive(false); // a rare find's effect, only for a rare one
         }
@@ -954,7 +965,7 @@ public static class Program
     }
 
     // A text that the code writes to a text list or a label (_DesTextList, declared MonoBehaviour: the jewel panel's attributes, an
-    // item's description, the item box's) is a text list over its label.
+    // item's description, the item box's) is a text list; every text list (the rules, the gold touch's record, a skill's text) is over its label.
     static void TextLists(Component root)
     {
         foreach (MonoBehaviour owner in root.GetComponentsInChildren<MonoBehaviour>(true))
@@ -962,11 +973,27 @@ public static class Program
         {
             System.Reflection.FieldInfo field = t.GetField("_DesTextList", F);
             if (field == null || field.FieldType != typeof(MonoBehaviour) || field.GetValue(owner) is UITextList) continue;
-            GameObject des = ((Component)field.GetValue(owner)).gameObject;
-            UITextList list = des.AddComponent<UITextList>();
-            list.textLabel = des.AddComponent<UILabel>();
-            field.SetValue(owner, list);
+            field.SetValue(owner, ((Component)field.GetValue(owner)).gameObject.AddComponent<UITextList>());
         }
+        foreach (UITextList list in root.GetComponentsInChildren<UITextList>(true))
+            if (list.textLabel == null) list.textLabel = list.gameObject.AddComponent<UILabel>();
+    }
+
+    // A prefab's show: a tween of two seconds, played from its start (UIPlayTween), that calls back at its end
+    static T Tween<T>(Component owner, EventDelegate.Callback finished) where T : UITweener
+    {
+        T tween = owner.gameObject.AddComponent<T>();
+        tween.duration = 2f;
+        tween.enabled = false;
+        EventDelegate.Add(tween.onFinished, finished);
+        owner.gameObject.AddComponent<UIPlayTween>().resetOnPlay = true;
+        return tween;
+    }
+
+    // a show that its prefab plays each time its object is shown (an animation that plays automatically)
+    class PlayOnShow : MonoBehaviour
+    {
+        void OnEnable() => GetComponent<UIPlayTween>().Play(true);
     }
 
     // A loop grid's template row (itemPrefab) is a prefab, out of the scene: only its copies, awake as they are made, are rows.

@@ -1,4 +1,5 @@
 // Stand-in for the NGUI plug-in: tweens (UITweener and the Tween* used, UIPlayTween), advanced by the frame loop.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UITweener : MonoBehaviour
@@ -8,6 +9,9 @@ public class UITweener : MonoBehaviour
     public Style style;
     public float duration = 1f;
     public AnimationCurve animationCurve;
+    // run when the tween ends, with current the tween that ended
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    public static UITweener current;
     protected bool mForward = true;
     bool mStarted;
     float mFactor;
@@ -30,6 +34,10 @@ public class UITweener : MonoBehaviour
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
             enabled = false;
+            UITweener before = current;
+            current = this;
+            EventDelegate.Execute(onFinished);
+            current = before;
         }
         else Sample(mFactor, false);
     }
@@ -37,7 +45,7 @@ public class UITweener : MonoBehaviour
     public void Sample(float factor, bool isFinished) => OnUpdate(Mathf.Clamp01(factor), isFinished);
     protected virtual void OnUpdate(float factor, bool isFinished) { }
 
-    public void Play(bool forward) { mForward = forward; enabled = true; Update(); }
+    public void Play(bool forward) { mForward = forward; if (!enabled) { enabled = true; mStarted = false; } Update(); }
     public void PlayForward() => Play(true);
     public void PlayReverse() => Play(false);
 
