@@ -556,6 +556,15 @@ public static class Program
                 UnityEngine.Object.Destroy((GameObject)Field(ui, name).GetValue(ui));
                 Field(ui, name).SetValue(ui, ui.transform.Find(page).gameObject);
             }
+            // the activity screen's tabs (the hidden templates' copies: an event's, the VIP packs', the limited packs', the stamina's, the share's) are one
+            // group, each toggle wired to its tab's handler; the pages that they open, and the rules, start hidden
+            foreach ((string template, string toggle, string handler) in new[] { ("m_ActivityToggle", "_Toggle", "OnToggle"), ("_VipToggle", "m_Toggle", "OnVipToggleClick"),
+                ("m_LimitPackageToggle", "_Toogle", "OnToggleClick"), ("_Action", "_Toggle", "OnToggle"), ("_ShareToggle", "_Toggle", "OnToggle") })
+            {
+                Type type = Field(ui, template).FieldType;
+                Wire((Component)Field(ui, template).GetValue(ui), row => Tab(row.GetComponent(type), toggle, 8, on => EngineHost.Call(row, handler, on.ToString())));
+            }
+            foreach (string page in new[] { "m_ActivityShow", "m_DoubleAward", "m_ActivityTimerBox", "m_ActivityBuy", "m_NewPeopleAward", "m_RuleTip" }) ((Component)Field(ui, page).GetValue(ui)).gameObject.SetActive(false);
         }
         // the task screen's tabs (one group): the prefab wires each toggle to its handler with its state
         UI_Task task = ui as UI_Task;
@@ -571,19 +580,6 @@ public static class Program
             // the claim and go-to buttons and the award icons sit in the task's details, which the form hides with no task to show
             foreach (string part in new[] { "m_ButtonReward", "m_ButtonNavigation", "m_RewardIcons0", "m_RewardIcons1", "m_RewardIcons2" })
                 task.transform.Find(part).SetParent(((GameObject)Field(task, "m_DetailRoot").GetValue(task)).transform, false);
-        }
-        // the activity screen's tabs (the hidden templates' copies: an event's, the VIP packs', the limited packs', the stamina's, the share's) are one
-        // group, each toggle wired to its tab's handler; the pages that they open, and the rules, start hidden
-        if (ui is UI_Activity)
-        {
-            foreach ((string template, string toggle, string handler) in new[] { ("m_ActivityToggle", "_Toggle", "OnToggle"), ("_VipToggle", "m_Toggle", "OnVipToggleClick"),
-                ("m_LimitPackageToggle", "_Toogle", "OnToggleClick"), ("_Action", "_Toggle", "OnToggle"), ("_ShareToggle", "_Toggle", "OnToggle") })
-            {
-                Type type = Field(ui, template).FieldType;
-                Wire((Component)Field(ui, template).GetValue(ui), row => Tab(row.GetComponent(type), toggle, 8, on => EngineHost.Call(row, handler, on.ToString())));
-            }
-            foreach (string page in new[] { "m_ActivityShow", "m_DoubleAward", "m_ActivityTimerBox", "m_ActivityBuy", "m_NewPeopleAward", "m_RuleTip" }) ((Component)Field(ui, page).GetValue(ui)).gameObject.SetActive(false);
-            foreach (string page in new[] { "m_VipPackage", "m_LimitPackage" }) ((GameObject)Field(ui, page).GetValue(ui)).SetActive(false);
         }
         // the pay form: the VIP page's paging arrows each sit in a button of their own; its pages' pay buttons show the form's pay goods page,
         // which holds the goods' list
