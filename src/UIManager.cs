@@ -57,7 +57,8 @@ public class UIManager : CsharpSingleton<UIManager>
         {
             return;
         }
-        form.gameObject.SetActive(false);
+        m_Forms.Remove(flag);
+        Object.Destroy(form.gameObject);
         if (OnCloseUI != null)
         {
             OnCloseUI(flag);

@@ -85,7 +85,7 @@ public class BattleModeTests
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => many != null), "the sweep goes out");
         MessageDispatcher.msgFighterSweepRes -= h;
-        Play.Run("call UI_Ectype OnBtnClose");
+        Play.Run("call UI_Ectype OnBtnClose", "wait 0.1");
         Assert.Null(Play.Find("UI_Ectype"));
         Play.Run("call UI_WorldMapControl OnReturnBtnClick");
         ToCity();
@@ -166,7 +166,7 @@ public class BattleModeTests
         Assert.True(Tip("TowerData2"), "no floor above the top");
         Play.Run("call " + Won.TrimEnd('/') + " OnBtnReturn");
         Assert.True(Play.Until(() => Play.Find("UI_Tower") != null && Text("UI_Tower/_LabelMaxFloor") == "[FFD800]3[-]", 30), "back on the tower, cleared");
-        Play.Run("call UI_Tower OnBtnClose");
+        Play.Run("call UI_Tower OnBtnClose", "wait 0.1");
         Assert.Null(Play.Find("UI_Tower"));
     }
 
@@ -232,7 +232,7 @@ public class BattleModeTests
         Assert.True(Play.Until(() => Play.Find("UI_Challenge") != null && Object.FindObjectOfType<MainCity>() != null, 30), "back to the challenge");
         Play.Run("wait 1", "call UI_Challenge OnBtnClose");
         Assert.True(Play.Until(() => Play.Find("UI_ChallengeActivityEctype") != null && Play.Find("UI_Challenge") == null), "back to the hub");
-        Play.Run("wait 0.2", "call UI_ChallengeActivityEctype OnBtnClose");
+        Play.Run("wait 0.2", "call UI_ChallengeActivityEctype OnBtnClose", "wait 0.1");
         Assert.Null(Play.Find("UI_ChallengeActivityEctype"));
     }
 
@@ -272,7 +272,7 @@ public class BattleModeTests
         Assert.True(EncounterData.Instance.IsEncounterOpen(), "a lost encounter stays open");
         Play.Run("call UI_BattleControl/_BatteSettlementEncounter OnBtnReturn");
         Assert.True(Play.Until(() => Play.Find("UI_Encounter") != null && Object.FindObjectOfType<MainCity>() != null, 30), "back to the encounter");
-        Play.Run("wait 1", "call UI_Encounter OnBtnClose");
+        Play.Run("wait 1", "call UI_Encounter OnBtnClose", "wait 0.1");
         Assert.Null(Play.Find("UI_Encounter"));
     }
 
@@ -320,7 +320,7 @@ public class BattleModeTests
         Assert.True(Tip("UI_BossRaidTeamCreat3"), "a name of 12 letters at most");
         Play.Run("type UI_BossRainTeam/m_CreatTeam/m_Input Hero Raid", "call UI_BossRainTeam/m_CreatTeam OnCommit");
         Assert.True(Tip("UI_BossRaidTeamCreat5", 1), "no new team within the kick's cool-down");
-        Play.Run("call UI_BossRainTeam Close");
+        Play.Run("call UI_BossRainTeam Close", "wait 0.1");
         Assert.Null(Play.Find("UI_BossRainTeam"));
     }
 
@@ -368,7 +368,7 @@ public class BattleModeTests
         Assert.Equal("[00ff00]9/[-]10", Text("UI_GoldTouch/_LeftTime"));
         Assert.Equal("12000", Text("UI_GoldTouch/_LabelNMoney")); // VIP 1's gold a touch
         Assert.Equal("[d2691e]12000[-]", CsharpSingleton<GlobalSet>.Instance.GoldTouchRecord.Last());
-        Play.Run("call UI_GoldTouch OnBtnClose");
+        Play.Run("call UI_GoldTouch OnBtnClose", "wait 0.1");
         Assert.Null(Play.Find("UI_GoldTouch"));
     }
 
@@ -417,6 +417,26 @@ public class BattleModeTests
         }
         Play.Run("wait 1", "call UI_Siege OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnClose", "wait 1");
         Assert.Null(Play.Find("UI_SiegeCOC"));
+    }
+
+    // Job 19: a closed screen goes with its close: the activity dungeons, closed before, stay closed when the siege's fast line-up closes.
+    [Fact]
+    public void ActivityDungeonsStayClosedWhenTheSiegesFastLineUpCloses()
+    {
+        Play.InCity();
+        Play.Tap("huodongfb");
+        Play.Run("wait 0.5", "call UI_ChallengeActivityEctype OnBtnActivityEctype");
+        Assert.True(Play.Until(() => Play.Find("UI_ActivityEctype") != null), "the activity dungeons");
+        Play.Run("wait 0.5", "call UI_ActivityEctype OnBtnClose", "wait 0.5", "call UI_ChallengeActivityEctype OnBtnClose");
+        Play.Tap("zhucheng_sword");
+        Play.Run("wait 1", "call UI_SiegeCOC OnBtnSiege");
+        Assert.True(Play.Until(() => Play.Find("UI_Siege/_LabelSiegeName") != null), "the siege");
+        Play.Run("call UI_Siege FastSetFormation");
+        Assert.True(Play.Until(() => Play.Find("UI_FasetSetArry") != null), "the fast line-up");
+        Play.Run("wait 0.5", "call UI_FasetSetArry OnBtnClose");
+        Assert.True(Play.Until(() => Play.Find("UI_Siege") != null && Play.Find("UI_FasetSetArry") == null), "back on the siege");
+        Assert.Null(Play.Find("UI_ActivityEctype"));
+        Play.Run("call UI_Siege OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnClose", "wait 1");
     }
 
     // Job 19: the guild nest's boss, from its chapter: refused while another member fights it (not for one's own fight); the challenge

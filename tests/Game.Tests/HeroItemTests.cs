@@ -165,6 +165,30 @@ public class HeroItemTests
         Assert.True(Play.Until(() => team.ContainsKey(1) && team[1].HeroIndex == 5), "the Mage is back");
         Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
     }
+    // Job 5: a closed screen goes with its close: with a hero outside the line-up, the hero screen's second open shows the list of all
+    // heroes again (the first's close destroyed its own)
+    [Fact]
+    public void HeroScreenShowsAllHeroesOnItsSecondOpen()
+    {
+        Play.InCity();
+        server::Program.Push("msgInitCard", "{\"card_init\":[{\"index\":602,\"id\":1002,\"level\":1}]}");
+        Assert.True(Play.Until(() => PlayerData.Instance.RetinueList.ContainsKey(602)), "a hero outside the line-up");
+        try
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                Open("Master", UIFlag.UI_Embattle);
+                Play.Run("call UI_EmbattleControl OnBtnHeroAll");
+                Assert.NotNull(Play.Find("UI_EmbattleControl/m_AllHero"));
+                Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
+            }
+        }
+        finally
+        {
+            PlayerData.Instance.RemoveRetinues(new clientmsg.msgAckDecomposeHero { roleindex = { 602 } });
+        }
+    }
+
     [Fact]
     public void BagExpPotionFeedsAHeroOnATap()
     {
