@@ -1035,14 +1035,25 @@ public static class Program
         void OnEnable() => GetComponent<UIPlayTween>().Play(true);
     }
 
-    // A loop grid's template row (itemPrefab) is a prefab, out of the scene: only its copies, awake as they are made, are rows.
+    // A loop grid's template row (itemPrefab) is a prefab, out of the scene: only its copies, awake as they are made, are rows. The rows go
+    // with the object that holds their grids (a closed form is loaded anew, with rows of its own).
     static void Templates(Component root)
     {
         Transform prefabs = Resources.Load<GameObject>("LoopGridItems").transform;
+        List<Component> rows = root.gameObject.AddComponent<Prefabs>().rows;
         foreach (MonoBehaviour grid in root.GetComponentsInChildren<MonoBehaviour>(true))
             for (Type t = grid.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(UI_LoopGrid<,>))
-                    ((Component)t.GetField("itemPrefab", F).GetValue(grid))?.transform.SetParent(prefabs, false);
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(UI_LoopGrid<,>) && t.GetField("itemPrefab", F).GetValue(grid) is Component row)
+                {
+                    row.transform.SetParent(prefabs, false);
+                    rows.Add(row);
+                }
+    }
+
+    class Prefabs : MonoBehaviour
+    {
+        public List<Component> rows = new List<Component>();
+        void OnDestroy() { foreach (Component row in rows) if (row != null) Destroy(row.gameObject); }
     }
 
     // A widget that the code shows and hides through its parent (SetParentActiveEx) sits in a panel of its own in the prefab.
