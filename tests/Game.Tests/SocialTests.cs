@@ -311,6 +311,7 @@ public class SocialTests
     static UILabel[] RankRow(string name) => Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().Select(r => r.GetComponentsInChildren<UILabel>())
         .FirstOrDefault(labels => labels.Any(l => l.name == "_LabelName" && l.text == name));
 
+    // Job 26: the boards open with the level; the power board's tab starts on and fills it, a tap on the guild board's tab shows that board
     [Fact]
     public void RankBoardsByLevelAndAPlayersLookUp()
     {
@@ -375,29 +376,6 @@ public class SocialTests
         Play.Run("call UI_Rank CloseButtonDown", "wait 1");
         Play.RoleLevel(12);
         CityAnew(); // the boards' tabs of level 20 go with the screen
-    }
-
-    // Job 26: the rank opens on the power board, filled from the server; a tap on the guild board's tab asks for that board and shows it in
-    // the power board's place
-    [Fact]
-    public void RankOpensOnThePowerBoardAndABoardsTabShowsItsBoard()
-    {
-        Play.InCity();
-        Play.RoleLevel(20);
-        CityAnew();
-        Play.Tap("zhucheng_gonggao");
-        Assert.True(Play.Until(() => Play.Find("UI_Rank") != null && RankRow("Alice") != null), "the power board");
-        int asked = 0;
-        MessageHandler<clientmsg.msgAckOrderInfo>.DelegateProcess count = m => asked++;
-        MessageDispatcher.msgAckOrderInfo += count;
-        Play.Run("click UI_Rank/m_GridToogle/ToogleGroup(Clone)#3/_Toggle");
-        Assert.True(Play.Until(() => RankRow("Knights") != null), "the guild board");
-        MessageDispatcher.msgAckOrderInfo -= count;
-        Assert.Equal(1, asked);
-        Assert.Null(RankRow("Alice"));
-        Play.Run("call UI_Rank CloseButtonDown", "wait 1");
-        Play.RoleLevel(12);
-        CityAnew();
     }
 
     // Job 23: a friend's look-up shows a head for each hero of his line-up (the seed's: his master, level 12) and none for the empty places
