@@ -474,12 +474,7 @@ public static class Program
         if (achieve != null)
         {
             foreach (string tab in new[] { "_ToggleTeam", "_ToggleResource", "_ToggleEctype", "_ToggleTask", "_ToggleAward" })
-            {
-                UIToggle toggle = (UIToggle)Field(achieve, tab).GetValue(achieve);
-                toggle.group = 4;
-                if (tab == "_ToggleAward") EventDelegate.Add(toggle.onChange, () => achieve.BtnAward(toggle.value));
-                else EventDelegate.Add(toggle.onChange, () => achieve.ToggleClick(toggle.value));
-            }
+                Tab(achieve, tab, 4, tab == "_ToggleAward" ? (Action<bool>)achieve.BtnAward : achieve.ToggleClick);
             Slots(achieve.transform.Find("_AwardGridPanel/_AwardGrid/itemPrefab").GetComponent<UI_AchievementAwardIcon>(), "m_lstAward", 2);
         }
         // the handbook's tabs: the prefab wires each toggle to OnToggleClick with its page (equipment 1, heroes 2, relics 3); they are one group
@@ -487,10 +482,8 @@ public static class Program
         if (book != null)
             foreach (string tab in new[] { "_ToggleEquipe", "_ToggleHero", "_ToggleRelic" })
             {
-                UIToggle toggle = (UIToggle)Field(book, tab).GetValue(book);
-                toggle.group = 5;
                 int page = tab == "_ToggleEquipe" ? 1 : tab == "_ToggleHero" ? 2 : 3;
-                EventDelegate.Add(toggle.onChange, () => book.OnToggleClick(toggle.value, page));
+                Tab(book, tab, 5, on => book.OnToggleClick(on, page));
             }
         // the handbook pages' own tabs (a group on each page): each equipment toggle to OnToggleEquipeQuality with its quality, each hero toggle to
         // OnToggleHeroType with its type
@@ -500,11 +493,7 @@ public static class Program
             UI_BookHero heroes = book.GetComponentsInChildren<UI_BookHero>(true)[0];
             foreach ((Component page, string tab, int value) in new (Component, string, int)[] { (equips, "_ToggleWhite", 1), (equips, "_ToggleGreen", 2), (equips, "_ToggleBlue", 3), (equips, "_TogglePurple", 4),
                 (equips, "_ToggleOrange", 5), (heroes, "_ToggleCure", 1), (heroes, "_ToggleMagic", 2), (heroes, "_ToggleDefend", 3), (heroes, "_TogglePhysical", 4) })
-            {
-                UIToggle toggle = (UIToggle)Field(page, tab).GetValue(page);
-                toggle.group = page == equips ? 6 : 7;
-                EventDelegate.Add(toggle.onChange, () => { if (page == equips) equips.OnToggleEquipeQuality(toggle.value, value); else heroes.OnToggleHeroType(toggle.value, value); });
-            }
+                Tab(page, tab, page == equips ? 6 : 7, on => { if (page == equips) equips.OnToggleEquipeQuality(on, value); else heroes.OnToggleHeroType(on, value); });
         }
         // the first pay's award list is its four award icons
         if (ui is UI_FirstPay)
@@ -529,12 +518,7 @@ public static class Program
         {
             UI_FeastActivity feast = ui.GetComponentsInChildren<UI_FeastActivity>(true)[0];
             Panel(feast, "m_LabelNeedBuy");
-            foreach (string tab in new[] { "_ToggleLevel1", "_ToggleLevel2", "_ToggleLevel3" })
-            {
-                UIToggle toggle = (UIToggle)Field(feast, tab).GetValue(feast);
-                toggle.group = 9;
-                EventDelegate.Add(toggle.onChange, () => feast.OnFeastToggleValue(toggle.value));
-            }
+            foreach (string tab in new[] { "_ToggleLevel1", "_ToggleLevel2", "_ToggleLevel3" }) Tab(feast, tab, 9, feast.OnFeastToggleValue);
             Slots(feast, "m_lstToggleTip", 3);
             Component grid = (Component)Field(feast, "_Grid").GetValue(feast);
             Slots(RowTemplate(grid), "m_lstAwardIcon", 4);
@@ -570,10 +554,8 @@ public static class Program
         UI_Task task = ui as UI_Task;
         if (task != null)
         {
-            UIToggle main = (UIToggle)Field(task, "m_ToggleMain").GetValue(task), daily = (UIToggle)Field(task, "m_ToggleDaily").GetValue(task);
-            main.group = daily.group = 10;
-            EventDelegate.Add(main.onChange, () => task.OnToggleMain(main.value));
-            EventDelegate.Add(daily.onChange, () => task.OnToggleDaily(daily.value));
+            Tab(task, "m_ToggleMain", 10, task.OnToggleMain);
+            Tab(task, "m_ToggleDaily", 10, task.OnToggleDaily);
             // a task's row is a button wired to OnTaskSelect with its row
             Component rows = (Component)Field(task, "m_Grid").GetValue(task);
             Wire(RowTemplate(rows), row => UIEventListener.Get(row).onClick += go => task.OnTaskSelect(row.GetComponent<TaskIcon>()));
