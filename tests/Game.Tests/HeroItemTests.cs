@@ -180,6 +180,8 @@ public class HeroItemTests
                 Open("Master", UIFlag.UI_Embattle);
                 Play.Run("call UI_EmbattleControl OnBtnHeroAll");
                 Assert.NotNull(Play.Find("UI_EmbattleControl/m_AllHero"));
+                Assert.True(Play.Until(() => Play.Find("UI_EmbattleControl/m_AllHero/m_ContainerHeros/m_Grid")?.GetComponentsInChildren<HeroHeadIcon>()
+                    .Any(h => h.Index == 602 && h.GetComponentsInChildren<UILabel>().Any(l => l.text == "[f7c411]lv[-]1")) == true), "the panel lists the hero outside the line-up");
                 Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
             }
         }
