@@ -509,7 +509,14 @@ public static class Program
             // the claim-again marks and the VIP badges' frames, too, start hidden until the month's awards show them
             foreach (UISprite mark in (List<UISprite>)Field(ui, "m_SpriiteSignBg").GetValue(ui)) mark.gameObject.SetActive(false);
             foreach (UISprite badge in (List<UISprite>)Field(ui, "m_SpriiteVipLv").GetValue(ui)) badge.transform.parent.gameObject.SetActive(false);
-            ((Component)Field(ui, "m_Tips").GetValue(ui)).gameObject.SetActive(false); // a chest's award preview starts hidden until its chest is tapped
+            Component tips = (Component)Field(ui, "m_Tips").GetValue(ui), grid = (Component)Field(tips, "m_Grid").GetValue(tips);
+            tips.gameObject.SetActive(false); // a chest's award preview starts hidden until its chest is tapped
+            // the preview's grid holds four award icons and their names
+            foreach (string list in new[] { "m_ItemList", "m_ItemName" })
+            {
+                Slots(tips, list, 4);
+                foreach (Component slot in (System.Collections.IList)Field(tips, list).GetValue(tips)) slot.transform.SetParent(grid.transform, false);
+            }
             Slots(ui, "m_lstLabelCheckBox", 5);
         }
         // the feast page: its three tier toggles (one group) wired to OnFeastToggleValue, a tip mark per tier, the shortfall label in a panel of its own;
