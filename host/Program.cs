@@ -599,6 +599,9 @@ public static class Program
             Slots(RowTemplate(grid), "m_SpriteLogo", 5);
             ((Component)Field(ui, "m_CreatTeam").GetValue(ui)).gameObject.SetActive(false); // its team creation starts hidden until asked for
             foreach (string menu in new[] { "m_OperaLeader", "m_OperaNormal" }) ((GameObject)Field(join, menu).GetValue(join)).SetActive(false); // until a member's tap
+            // a member's card shows its exit button only on the player's own card
+            Component card = RowTemplate((Component)Field(join, "m_Grid").GetValue(join));
+            ((GameObject)Field(card, "m_BtnExit").GetValue(card)).SetActive(false);
         }
         // the guild line-up's five helper place marks are laid out in the prefab
         if (ui is UI_GuildEmbattle)
