@@ -526,7 +526,14 @@ public static class Program
             // the claim-again marks and the VIP badges' frames, too, start hidden until the month's awards show them
             foreach (UISprite mark in (List<UISprite>)Field(ui, "m_SpriiteSignBg").GetValue(ui)) mark.gameObject.SetActive(false);
             foreach (UISprite badge in (List<UISprite>)Field(ui, "m_SpriiteVipLv").GetValue(ui)) badge.transform.parent.gameObject.SetActive(false);
-            ((Component)Field(ui, "m_Tips").GetValue(ui)).gameObject.SetActive(false); // a chest's award preview starts hidden until its chest is tapped
+            Component tips = (Component)Field(ui, "m_Tips").GetValue(ui), grid = (Component)Field(tips, "m_Grid").GetValue(tips);
+            tips.gameObject.SetActive(false); // a chest's award preview starts hidden until its chest is tapped
+            // the preview's grid holds four award icons and their names
+            foreach (string list in new[] { "m_ItemList", "m_ItemName" })
+            {
+                Slots(tips, list, 4);
+                foreach (Component slot in (System.Collections.IList)Field(tips, list).GetValue(tips)) slot.transform.SetParent(grid.transform, false);
+            }
             Slots(ui, "m_lstLabelCheckBox", 5);
         }
         // the feast page: its three tier toggles (one group) wired to OnFeastToggleValue, a tip mark per tier, the shortfall label in a panel of its own;
@@ -609,6 +616,9 @@ public static class Program
             Slots(RowTemplate(grid), "m_SpriteLogo", 5);
             ((Component)Field(ui, "m_CreatTeam").GetValue(ui)).gameObject.SetActive(false); // its team creation starts hidden until asked for
             foreach (string menu in new[] { "m_OperaLeader", "m_OperaNormal" }) ((GameObject)Field(join, menu).GetValue(join)).SetActive(false); // until a member's tap
+            // a member's card shows its exit button only on the player's own card
+            Component card = RowTemplate((Component)Field(join, "m_Grid").GetValue(join));
+            ((GameObject)Field(card, "m_BtnExit").GetValue(card)).SetActive(false);
         }
         // the guild line-up's five helper place marks are laid out in the prefab
         if (ui is UI_GuildEmbattle)
