@@ -103,9 +103,10 @@ public static class Program
         // the set bonus pop-up holds its set panels
         Component sets = (Component)Field(SceneCommon.Instance, "_EquipeSet").GetValue(SceneCommon.Instance);
         Slots(sets, "_listIcons", 2);
-        // the loading screen's label, tip and model root sit in its camera, which it hides when the load ends
+        // the loading screen's label, tip and model root sit in its camera, which starts hidden until a load's start and hides when the load ends
         UI_Load load = new GameObject("UI_Load").AddComponent<UI_Load>();
         foreach (string part in new[] { "_lblLoading", "_lblTip", "_rootModel" }) load.transform.Find(part).SetParent(load.transform.Find("_objCamera"), false);
+        load.transform.Find("_objCamera").gameObject.SetActive(false);
         new GameObject("Notification").AddComponent<Notification>();
         // the guide's mask covers the whole screen in its prefab; its skip button starts hidden
         UI_Guide guide = new GameObject("UI_Guide").AddComponent<UI_Guide>();
@@ -116,9 +117,10 @@ public static class Program
         TypewriterEffect writer = guide.transform.Find("m_LabelTalk").gameObject.AddComponent<TypewriterEffect>();
         Field(guide, "m_WriterEffect").SetValue(guide, writer);
         EventDelegate.Add(writer.onFinished, guide.OnWriterFinished);
-        // the hand, its effects, the arrow, the picture, the talk and the head sit in the mask, which the guide hides as it ends
+        // the hand, its effects, the arrow, the picture, the talk and the head sit in the mask, hidden until a step shows it and as the guide ends
         foreach (string part in new[] { "m_Hand", "m_Effect", "m_Effect2", "m_Helper", "m_Texture", "m_LabelTalk", "m_SpriteHead" })
             guide.transform.Find(part).SetParent(guide.transform.Find("m_Guide"), false);
+        guide.transform.Find("m_Guide").gameObject.SetActive(false);
     }
 
     // One command; false on quit.
