@@ -771,6 +771,13 @@ public static class Program
         GameObject frames = (GameObject)Field(setting, "m_FrameSwitch").GetValue(setting);
         frames.SetActive(false);
         frames.AddComponent<FrameSelect>();
+        // the seven setting toggles sit in the setting page, the gift code's input and label in its page, the sign input in its page and the
+        // register inputs in the register form; the code's award and the register form start hidden until a gift's reply and the bind button
+        foreach ((string page, string[] parts) in new[] { ("m_SettingPage", new[] { "m_ToggleSound", "m_ToggleMusic", "m_ToggleWing", "m_TogglePowerSaveMode",
+            "m_ToggleLuanchAction", "m_ToggleDinnerAction", "m_ToggleFullAction" }), ("m_CDKeyPage", new[] { "m_InputCDKey", "m_LabelCDKey" }),
+            ("m_SignSettingPage", new[] { "m_InputSign" }), ("_fromRegister", new[] { "_RegisterInputAccount", "_RegisterInputPwd", "_RegisterInputPwdProtection" }) })
+            foreach (string part in parts) setting.transform.Find(part).SetParent(((GameObject)Field(setting, page).GetValue(setting)).transform, false);
+        foreach (string part in new[] { "m_CodeAward", "_fromRegister" }) setting.transform.Find(part).gameObject.SetActive(false);
         // the player's head (its tap opens the settings, which start hidden), VIP and guide buttons
         GameObject player = new GameObject("PlayerIcon");
         player.SetActive(false);
