@@ -394,11 +394,22 @@ public static class Program
             string handler = tabs[i + 1];
             Tab(ui, tabs[i], ui is UIChat ? 1 : 2, on => EngineHost.Call(ui.gameObject, handler, null));
         }
-        // the mail's lists and reader refer to the form and its writer, as in its prefab
+        // the mail's lists and reader refer to the form and its writer, as in its prefab; the two lists are tab pages (one group), the
+        // unread list's shown at the start, each tab also wired to OnToggleChange
         if (ui is UI_Mail)
         {
             foreach (UI_MailContainer mails in ui.GetComponentsInChildren<UI_MailContainer>(true))
                 Field(mails, "_mail").SetValue(mails, ui);
+            foreach ((string name, string page) in new[] { ("_ToggleUnRead", "_MailUnRead"), ("_ToggleMarkRead", "_MailMarkRead") })
+            {
+                UIToggle toggle = new GameObject(name).AddComponent<UIToggle>();
+                toggle.group = 15;
+                toggle.value = page == "_MailUnRead";
+                toggle.transform.SetParent(ui.transform, false);
+                GameObject list = ((Component)Field(ui, page).GetValue(ui)).gameObject;
+                list.SetActive(toggle.value);
+                EventDelegate.Add(toggle.onChange, () => { list.SetActive(toggle.value); ((UI_Mail)ui).OnToggleChange(); });
+            }
             UI_MailRead read = ui.GetComponentsInChildren<UI_MailRead>(true)[0];
             Field(read, "_Mail").SetValue(read, ui);
             UnityEngine.Object.Destroy(((Component)Field(read, "_MailWrite").GetValue(read)).gameObject);
