@@ -422,7 +422,7 @@ public static class Program
             foreach ((string name, string page) in new[] { ("_ToggleUnRead", "_MailUnRead"), ("_ToggleMarkRead", "_MailMarkRead") })
             {
                 UIToggle toggle = new GameObject(name).AddComponent<UIToggle>();
-                toggle.group = 15;
+                toggle.group = 16;
                 toggle.value = page == "_MailUnRead";
                 toggle.transform.SetParent(ui.transform, false);
                 GameObject list = ((Component)Field(ui, page).GetValue(ui)).gameObject;
