@@ -365,9 +365,8 @@ public static class Program
             Slots(map, "m_lstWorldMapRate", 2);
             Component ectype = map.transform.Find("_mapEctype").GetComponent<UI_MapEctype>();
             foreach (string field in new[] { "_ListLevelIcons", "m_lstBoxOpenGobj", "m_lstBoxCloseGobj", "m_lstOpenEffect" }) Slots(ectype, field, field == "_ListLevelIcons" ? 2 : 3);
-            Slots(ectype, "m_lstAwardIcon", 5);
             // the award icons sit in the award preview; the random boss's name, head and clock sit in its entry; the preview and the elite hint start hidden
-            foreach (ItemIcon icon in (List<ItemIcon>)Field(ectype, "m_lstAwardIcon").GetValue(ectype)) icon.transform.SetParent(((GameObject)Field(ectype, "m_AwardTipGobj").GetValue(ectype)).transform, false);
+            Slots(ectype, "m_lstAwardIcon", 5, ((GameObject)Field(ectype, "m_AwardTipGobj").GetValue(ectype)).transform);
             foreach (string part in new[] { "m_LabelRandomBossTime", "m_RandomBossIcon", "m_LabelRamdomBoss" })
                 ectype.transform.Find(part).SetParent(((GameObject)Field(ectype, "m_RandomBoss").GetValue(ectype)).transform, false);
             foreach (string part in new[] { "m_AwardTipGobj", "m_EliteTips" }) ((GameObject)Field(ectype, part).GetValue(ectype)).SetActive(false);
@@ -481,10 +480,9 @@ public static class Program
             Slots(ui, "_ListTeamIcons", 2);
             ((List<UI_ChallengeTeamLevelIcon>)Field(ui, "_ListTeamIcons").GetValue(ui))[0].Subtype = EctypeSubType.TeamCure;
             ((List<UI_ChallengeTeamLevelIcon>)Field(ui, "_ListTeamIcons").GetValue(ui))[1].Subtype = EctypeSubType.TeamKill;
-            Slots(ui, "_lstAwardIcon", 5);
             // its award icons sit in its star award, which starts hidden until asked for, as do its rank and rule tips; the random boss's name,
             // head and clock sit in its entry
-            foreach (ItemIcon icon in (List<ItemIcon>)Field(ui, "_lstAwardIcon").GetValue(ui)) icon.transform.SetParent(ui.transform.Find("_GameObjectStarAward"), false);
+            Slots(ui, "_lstAwardIcon", 5, ui.transform.Find("_GameObjectStarAward"));
             foreach (string part in new[] { "_GameObjectStarAward", "_ChallengeRank", "_Ruletip", "_RuleNextAwardTip" }) ui.transform.Find(part).gameObject.SetActive(false);
             foreach (string part in new[] { "m_LabelRandomBossTime", "m_RandomBossIcon", "m_LabelRamdomBoss" })
                 ui.transform.Find(part).SetParent(((GameObject)Field(ui, "m_RandomBoss").GetValue(ui)).transform, false);
@@ -539,14 +537,10 @@ public static class Program
             // the claim-again marks and the VIP badges' frames, too, start hidden until the month's awards show them
             foreach (UISprite mark in (List<UISprite>)Field(ui, "m_SpriiteSignBg").GetValue(ui)) mark.gameObject.SetActive(false);
             foreach (UISprite badge in (List<UISprite>)Field(ui, "m_SpriiteVipLv").GetValue(ui)) badge.transform.parent.gameObject.SetActive(false);
-            Component tips = (Component)Field(ui, "m_Tips").GetValue(ui), grid = (Component)Field(tips, "m_Grid").GetValue(tips);
+            Component tips = (Component)Field(ui, "m_Tips").GetValue(ui);
             tips.gameObject.SetActive(false); // a chest's award preview starts hidden until its chest is tapped
             // the preview's grid holds four award icons and their names
-            foreach (string list in new[] { "m_ItemList", "m_ItemName" })
-            {
-                Slots(tips, list, 4);
-                foreach (Component slot in (System.Collections.IList)Field(tips, list).GetValue(tips)) slot.transform.SetParent(grid.transform, false);
-            }
+            foreach (string list in new[] { "m_ItemList", "m_ItemName" }) Slots(tips, list, 4, ((Component)Field(tips, "m_Grid").GetValue(tips)).transform);
             Slots(ui, "m_lstLabelCheckBox", 5);
         }
         // the feast page: its three tier toggles (one group) wired to OnFeastToggleValue, a tip mark per tier, the shortfall label in a panel of its own;
@@ -984,8 +978,8 @@ public static class Program
         return owner.GetType().GetField(field, System.Reflection.BindingFlags.Public | F);
     }
 
-    // a serialized list that the prefab fills: placeholder children up to count
-    static void Slots(Component owner, string field, int count)
+    // a serialized list that the prefab fills: placeholder children (of the owner, or of the given parent) up to count
+    static void Slots(Component owner, string field, int count, Transform parent = null)
     {
         System.Reflection.FieldInfo f = Field(owner, field);
         System.Collections.IList list = (System.Collections.IList)f.GetValue(owner);
@@ -993,7 +987,7 @@ public static class Program
         for (int i = list.Count; i < count; i++)
         {
             GameObject go = new GameObject(field + "[" + i + "]");
-            go.transform.SetParent(owner.transform, false);
+            go.transform.SetParent(parent ?? owner.transform, false);
             list.Add(type == typeof(GameObject) ? (object)go : go.AddComponent(type));
         }
     }
