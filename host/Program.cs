@@ -140,6 +140,9 @@ public static class Program
                 UICamera.Click(thing == null ? go : go.transform.parent != null ? go.transform.parent.gameObject : UICamera.fallThrough ?? go);
                 break;
             case "call": if (!EngineHost.Call(go, a[2], a.Length > 3 ? a[3] : null)) Console.WriteLine("no " + a[2] + " on " + a[1]); break;
+            // a finger's drag on a list's panel: the list moves by DX DY and the panel's clip the other way, as UIScrollView.MoveRelative moves
+            // it (the grid builds the rows that come into view; the stand-in's rows sit beside the panel, not in it, so the panel stays put)
+            case "drag": go.GetComponent<UIPanel>().clipOffset -= new Vector2(float.Parse(a[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(a[3], System.Globalization.CultureInfo.InvariantCulture)); break;
             case "type": go.GetComponent<UIInput>().value = a.Length > 2 ? line.Trim().Split(' ', 3)[2] : string.Empty; break;
             case "wait": for (float t = 0; t < float.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture); t += Step) Frame(); break;
             case "quit": EngineHost.Quit(); return false;

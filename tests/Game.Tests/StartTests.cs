@@ -55,7 +55,7 @@ public class StartTests
         Play.Run("call UI_CreateRole OnConfirmClick", "wait 2");
         Assert.NotNull(Play.Find("_ProSelect"));
         // the Alliance starts on its profession type 4, chosen as its row comes into view (a drag down the list)
-        Play.Get<UIPanel>("_ProSelect/_GridToggles/panel").clipOffset -= new UnityEngine.Vector2(0, 200);
+        Play.Run("drag _ProSelect/_GridToggles/panel 0 200");
         Assert.Equal("Sorcerer", Text("_ProSelect/_LabelProName"));
         Play.Run("call _ProSelect/_GridToggles/itemParent/itemPrefab(Clone) OnToggle true");
     }
