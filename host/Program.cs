@@ -413,7 +413,7 @@ public static class Program
             Tab(ui, tabs[i], ui is UIChat ? 1 : 2, on => EngineHost.Call(ui.gameObject, handler, null));
         }
         // the mail's lists and reader refer to the form and its writer, as in its prefab; the two lists are tab pages (one group), the
-        // unread list's shown at the start, each tab also wired to OnToggleChange
+        // unread list's shown at the start, each tab also wired to OnToggleChange; the reader's five attachment icons sit in its scroll view
         if (ui is UI_Mail)
         {
             foreach (UI_MailContainer mails in ui.GetComponentsInChildren<UI_MailContainer>(true))
@@ -432,6 +432,7 @@ public static class Program
             Field(read, "_Mail").SetValue(read, ui);
             UnityEngine.Object.Destroy(((Component)Field(read, "_MailWrite").GetValue(read)).gameObject);
             Field(read, "_MailWrite").SetValue(read, Field(ui, "_MailWrite").GetValue(ui));
+            Slots(read, "_listItemIcons", 5, ((Component)Field(read, "_ScrowView").GetValue(read)).transform);
         }
         // the friends' list, the recommended players and the applications each sit in their page, which the tabs show one at a time;
         // the mail writer starts hidden until asked for

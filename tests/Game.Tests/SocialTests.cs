@@ -259,10 +259,13 @@ public class SocialTests
         Play.InCity();
         Play.Tap("zhucheng_youxiang");
         Play.Run("wait 1");
-        server::Program.Push("msgGetMailListRes", "{\"mail_data\": [{\"mail_id\": 2, \"type\": 1, \"str_content\": \"[{\\\"title\\\":\\\"Gift\\\",\\\"body\\\":\\\"Two potions\\\"}]\", \"drop\": [{\"id\": 10001, \"num\": 2}]}]}");
+        server::Program.Push("msgGetMailListRes", "{\"mail_data\": [{\"mail_id\": 2, \"type\": 1, \"str_content\": \"[{\\\"title\\\":\\\"Gift\\\",\\\"body\\\":\\\"Gold and two potions\\\"}]\", \"resources\": [{\"res_type\": \"ResourceType_MONEY\", \"num\": 500}], \"drop\": [{\"id\": 10001, \"num\": 2}]}]}");
         Assert.True(Play.Until(() => Play.Get<UI_MailContainer>("UI_Mail/_MailUnRead").GetItem(2) != null), "the mail with a gift arrives");
         Click(Play.Get<UI_MailContainer>("UI_Mail/_MailUnRead").GetItem(2), "OnIconClick");
         Assert.Equal("Gift", Play.Get<UILabel>("UI_Mail/_MailRead/_MailTitle").text);
+        // the reader lists the gold (item 1), then the potions
+        Assert.Equal(new[] { "1 x500", "10001 x2" }, Play.Get<UIScrollView>("UI_Mail/_MailRead/_ScrowView").GetComponentsInChildren<ItemIcon>()
+            .Select(i => i.ItemId + " x" + i.transform.Find("m_LabelNum").GetComponent<UILabel>().text));
         Assert.Equal(0u, CsharpSingleton<Maildata>.Instance.GetMailFromId(2).isread); // a mail with a gift stays unread until it is taken
         Play.Run("call UI_Mail/_MailRead OnBtnObtainClick", "wait 1");
         Assert.Equal(1u, CsharpSingleton<Maildata>.Instance.GetMailFromId(2).isread);
