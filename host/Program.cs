@@ -804,12 +804,23 @@ public static class Program
         GameObject frames = (GameObject)Field(setting, "m_FrameSwitch").GetValue(setting);
         frames.SetActive(false);
         frames.AddComponent<FrameSelect>();
-        // the seven setting toggles sit in the setting page, the gift code's input and label in its page, the sign input in its page and the
-        // register inputs in the register form; the code's award and the register form start hidden until a gift's reply and the bind button
+        // the seven setting toggles sit in the setting page, the gift code's input and label in its page, the player's head, frame and labels
+        // in the info page, the info and gift code pages in theirs, the sign input in its page and the register inputs in the register form;
+        // the code's award and the register form start hidden until a gift's reply and the bind button
         foreach ((string page, string[] parts) in new[] { ("m_SettingPage", new[] { "m_ToggleSound", "m_ToggleMusic", "m_ToggleWing", "m_TogglePowerSaveMode",
             "m_ToggleLuanchAction", "m_ToggleDinnerAction", "m_ToggleFullAction" }), ("m_CDKeyPage", new[] { "m_InputCDKey", "m_LabelCDKey" }),
+            ("m_HeroInfoPage", new[] { "m_PlayerIcon", "m_HeadFrame", "m_LabelID", "m_LabelGuild", "m_LabelLv", "m_LabelExp", "m_LabelPlayerName" }),
+            ("m_InfoAndCDkeyPage", new[] { "m_HeroInfoPage", "m_CDKeyPage" }),
             ("m_SignSettingPage", new[] { "m_InputSign" }), ("_fromRegister", new[] { "_RegisterInputAccount", "_RegisterInputPwd", "_RegisterInputPwdProtection" }) })
             foreach (string part in parts) setting.transform.Find(part).SetParent(((GameObject)Field(setting, page).GetValue(setting)).transform, false);
+        // each setting toggle (no tab set) calls its handler with its value
+        foreach ((string field, Action<bool> handler) in new (string, Action<bool>)[] { ("m_ToggleSound", setting.OnToggleSound), ("m_ToggleMusic", setting.OnToggleMusic),
+            ("m_ToggleWing", setting.OnToggleWing), ("m_TogglePowerSaveMode", setting.OnTogglePowerSaveMode), ("m_ToggleLuanchAction", setting.OnToggleLuanchAction),
+            ("m_ToggleDinnerAction", setting.OnToggleDinnerAction), ("m_ToggleFullAction", setting.OnToggleFullAction) })
+        {
+            UIToggle toggle = (UIToggle)Field(setting, field).GetValue(setting);
+            EventDelegate.Add(toggle.onChange, () => handler(toggle.value));
+        }
         foreach (string part in new[] { "m_CodeAward", "_fromRegister" }) setting.transform.Find(part).gameObject.SetActive(false);
         // the player's head (its tap opens the settings, which start hidden), VIP and guide buttons
         GameObject player = new GameObject("PlayerIcon");

@@ -99,7 +99,7 @@ public class ActivityTests
     public void CodeAwardRightShowsItsDropsWrongShowsItsTip()
     {
         Play.InCity();
-        Play.Run("click PlayerIcon", "call MainSetting BtnCDKey", "type MainSetting/m_CDKeyPage/m_InputCDKey GOODCODE", "call MainSetting BtnYesOnCDKeyPage");
+        Play.Run("click PlayerIcon", "call MainSetting BtnCDKey", "type MainSetting/m_InfoAndCDkeyPage/m_CDKeyPage/m_InputCDKey GOODCODE", "call MainSetting BtnYesOnCDKeyPage");
         Assert.True(Play.Until(() => Play.Find("MainSetting/m_CodeAward") != null), "a right code shows its award");
         Play.Run("call MainSetting/m_CodeAward OnBtnReturn", "wait 1");
         server::Program.Push("msgAckCodeAward", "{\"result\":\"eResult_Error_Invalid\"}");

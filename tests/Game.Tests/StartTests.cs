@@ -219,18 +219,19 @@ public class StartTests
         PlayerData.Instance.Head = head;
         Play.Run("call MainSetting OnSwitchFrame"); // the frames held: the plain one
         Assert.Equal("Plain Frame", Play.Get<UILabel>("MainSetting/m_FrameSwitch/UnlockGrid/itemParent/itemPrefab(Clone)/m_LabelName").text);
-        Play.Run("call MainSetting OnToggleSound true");
+        // the system page's sound toggle, tapped on and off
+        Play.Run("call MainSetting BtnSetting", "wait 1", "click MainSetting/m_SettingPage/m_ToggleSound");
         Assert.Equal(1, PlayerPrefs.GetInt("ProjectS_Sound"));
         Assert.True(PSAudioController.isOpenSound);
-        Play.Run("call MainSetting OnToggleSound false");
+        Play.Run("click MainSetting/m_SettingPage/m_ToggleSound");
         Assert.Equal(0, PlayerPrefs.GetInt("ProjectS_Sound"));
         Assert.False(PSAudioController.isOpenSound);
         Assert.Equal(0f, NGUITools.soundVolume);
         // the lunch reminder is set off without a save: quitting writes it for the next start
-        Play.Run("call MainSetting OnToggleLuanchAction false");
+        Play.Run("click MainSetting/m_SettingPage/m_ToggleLuanchAction");
         Assert.False(Program.Run("quit"));
         Assert.Contains("\"ProjectS_Luanch\":\"1\"", File.ReadAllText(Path.Combine(EngineHost.PersistentDataPath, "PlayerPrefs.json")));
-        Play.Run("call MainSetting OnToggleLuanchAction true");
+        Play.Run("click MainSetting/m_SettingPage/m_ToggleLuanchAction");
         Play.Run("call MainSetting OnReturnLogin");
         Assert.Equal("Return to the login screen?", Text("SceneCommon/m_MessageBoxYesNo/m_Label"));
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonNo", "wait 1");
