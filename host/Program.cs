@@ -237,14 +237,18 @@ public static class Program
             Component kizuna = (Component)Field(heroes, "m_Kizuna").GetValue(heroes);
             Component bonds = (Component)Field(kizuna, "_Grid").GetValue(kizuna);
             Slots(RowTemplate(bonds), "m_LstHeadIcon", 5);
-            // the hero's skill panel holds a row for the ultra skill and each talent
-            Component skills = (Component)Field(heroes, "m_ContainerSkill").GetValue(heroes);
-            Field(skills, "m_SkillList").SetValue(skills, Enumerable.Range(0, 4).Select(i =>
+            // the hero's skill panel, as the all-heroes panel's, holds a row for the ultra skill and each talent
+            UI_Hero allHero = (UI_Hero)Field(embattle, "m_AllHero").GetValue(embattle);
+            foreach (Component owner in new Component[] { heroes, allHero })
             {
-                GameObject row = new GameObject("m_SkillList[" + i + "]");
-                row.transform.SetParent(skills.transform, false);
-                return row.AddComponent<UI_HeroSkill>();
-            }).ToArray());
+                Component skills = (Component)Field(owner, "m_ContainerSkill").GetValue(owner);
+                Field(skills, "m_SkillList").SetValue(skills, Enumerable.Range(0, 4).Select(i =>
+                {
+                    GameObject row = new GameObject("m_SkillList[" + i + "]");
+                    row.transform.SetParent(skills.transform, false);
+                    return row.AddComponent<UI_HeroSkill>();
+                }).ToArray());
+            }
             Slots(embattle, "ItemList", 8);
             Slots(embattle, "m_lstEquiMark", 8);
             // the list of all heroes, a place's pick list, the masters' switch list, the teams' drop-downs, the exp feeding, the relic panel,
@@ -252,8 +256,7 @@ public static class Program
             foreach (string list in new[] { "m_AllHero", "m_Embattle", "m_ChangeHerolst", "m_EatExp", "_Amulet", "_ItemCompose", "m_RecommendUI", "m_MessageBoxYesNo" }) ((Component)Field(embattle, list).GetValue(embattle)).gameObject.SetActive(false);
             foreach (string list in new[] { "m_Fubenxiala", "m_JJCxiala" }) ((GameObject)Field(embattle, list).GetValue(embattle)).SetActive(false);
             // the all-heroes panel: its list's tabs are one group wired to their filters, all heroes on at the start; a row of the list holds seven
-            // heads; the list's and the panel's batch-decompose boxes start hidden
-            UI_Hero allHero = (UI_Hero)Field(embattle, "m_AllHero").GetValue(embattle);
+            // heads; the list's and the panel's batch-decompose boxes start hidden, as do the list's batch-mode mark and its batch's success effect
             UI_ContainerHeros roster = (UI_ContainerHeros)Field(allHero, "m_ContainerHeros").GetValue(allHero);
             foreach ((string tab, Action<bool> handler) in new (string, Action<bool>)[] { ("_ToggleAll", roster.OnBtnAll), ("_ToggleMagic", roster.OnBtnMagic),
                 ("_ToggleDefend", roster.OnBtnDefend), ("_ToggleCure", roster.OnBtnCure), ("_TogglePhysic", roster.OnBtnAttack) })
@@ -261,13 +264,15 @@ public static class Program
             ((UIToggle)Field(roster, "_ToggleAll").GetValue(roster)).startsActive = true;
             Slots(RowTemplate((Component)Field(roster, "m_Grid").GetValue(roster)), "m_HeroList", 7);
             foreach (Component owner in new Component[] { roster, allHero }) ((Component)Field(owner, "_DisposalYesNo").GetValue(owner)).gameObject.SetActive(false);
+            foreach (string part in new[] { "m_SpriteBatchDecompose", "_EffectBatchSuc" }) roster.transform.Find(part).gameObject.SetActive(false);
             // its hero page: the eight gear slots and the job and star buttons sit in m_Equip, which with the skill and attribute pages starts hidden
-            // until a hero is picked; its tabs are one group calling OnToogleClick, the skill and attribute tabs showing their page
+            // until a hero is picked; its tabs are one group calling OnToogleClick, the skill and attribute tabs showing their page, the heroes'
+            // tab bringing the list back (CloseHeroPage)
             foreach (string part in new[] { "Helmet", "Shoulder", "Armor", "Shoes", "Necklace", "Weapon", "Ring", "Amulet", "m_BtnJob", "m_BtnStar" })
                 allHero.transform.Find(part).SetParent(allHero.transform.Find("m_Equip"), false);
             foreach (string part in new[] { "m_Equip", "m_ContainerSkill", "m_ContainerAttr" }) allHero.transform.Find(part).gameObject.SetActive(false);
             foreach ((string tab, string page) in new[] { ("m_ToggleSkill", "m_ContainerSkill"), ("m_ToggleAttr", "m_ContainerAttr"), ("m_ToggleHeros", null) })
-                Tab(allHero, tab, 15, on => { if (page != null) allHero.transform.Find(page).gameObject.SetActive(on); allHero.OnToogleClick(on); });
+                Tab(allHero, tab, 15, on => { if (page != null) allHero.transform.Find(page).gameObject.SetActive(on); else if (on) allHero.CloseHeroPage(); allHero.OnToogleClick(on); });
             // the jewel panel starts hidden until a jewel is picked, and holds one cost icon with its label
             Component jewelPanel = (Component)Field(embattle, "_JewelStrength").GetValue(embattle);
             jewelPanel.gameObject.SetActive(false);
