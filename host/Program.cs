@@ -365,6 +365,13 @@ public static class Program
             Slots(map, "m_lstWorldMapRate", 2);
             Component ectype = map.transform.Find("_mapEctype").GetComponent<UI_MapEctype>();
             foreach (string field in new[] { "_ListLevelIcons", "m_lstBoxOpenGobj", "m_lstBoxCloseGobj", "m_lstOpenEffect" }) Slots(ectype, field, field == "_ListLevelIcons" ? 2 : 3);
+            // a level icon's three stars sit in its normal look and its three boss stars in its boss look, each star in a holder of its own
+            foreach (UI_MapLevelIcon icon in (List<UI_MapLevelIcon>)Field(ectype, "_ListLevelIcons").GetValue(ectype))
+                foreach (string star in new[] { "_stars1", "_stars2", "_stars3", "_Bossstars1", "_Bossstars2", "_Bossstars3" })
+                {
+                    Panel(icon, star);
+                    icon.transform.Find(star + "Panel").SetParent(icon.transform.Find(star.StartsWith("_Boss") ? "_BossLevel" : "_GeneralLevel"), false);
+                }
             // the award icons sit in the award preview; the random boss's name, head and clock sit in its entry; the preview and the elite hint start hidden
             Slots(ectype, "m_lstAwardIcon", 5, ((GameObject)Field(ectype, "m_AwardTipGobj").GetValue(ectype)).transform);
             foreach (string part in new[] { "m_LabelRandomBossTime", "m_RandomBossIcon", "m_LabelRamdomBoss" })
@@ -459,6 +466,8 @@ public static class Program
             Field(swipe, "_LevelLookUp").SetValue(swipe, lookup);
             UnityEngine.Object.Destroy(((Component)Field(lookup, "_Reward").GetValue(lookup)).gameObject);
             Field(lookup, "_Reward").SetValue(lookup, swipe);
+            // the activity levels' panel starts hidden until an activity level's look-up
+            ((Component)Field(lookup, "_UI_LevelLookUpActivityEctype").GetValue(lookup)).gameObject.SetActive(false);
         }
         // the tower's floors and its rank list are laid out in the prefab
         if (ui is UI_Tower)
@@ -925,14 +934,22 @@ public static class Program
         Slots(challenge, "_ListSkillsIcons", 3);
         ((Component)Field(challenge, "_SkillAoyiIcon").GetValue(challenge)).gameObject.SetActive(false);
         // the dungeons' settlement: the fail paths and the lost fight's retry sit in its lost area, each gold label in its own money row; its
-        // first clear's awards, VIP sign and shop button start hidden
+        // first clear's awards, VIP sign, shop button and win and lost areas start hidden
         Component ectype = (Component)Field(ui, "_BatteSettlementEctype").GetValue(ui);
         foreach ((string part, string holder) in new[] { ("_FailIconEquip", "_LostArea"), ("_FailIconHero", "_LostArea"), ("m_LostRepeat", "_LostArea"),
             ("_LabelMoney", "m_NormalMoney"), ("m_LabelTowerMoney", "m_TowerMoney") })
             ectype.transform.Find(part).SetParent(((GameObject)Field(ectype, holder).GetValue(ectype)).transform, false);
-        foreach (string part in new[] { "_FisrtThroughArea", "_VIPSign", "m_ReturnShop" }) ((GameObject)Field(ectype, part).GetValue(ectype)).SetActive(false);
+        foreach (string part in new[] { "_FisrtThroughArea", "_VIPSign", "m_ReturnShop", "_WinArea", "_LostArea" }) ((GameObject)Field(ectype, part).GetValue(ectype)).SetActive(false);
         // the raid settlement's other members: four heads with their dkp, laid out in the prefab
         foreach (string list in new[] { "_listRiadHeros", "_listRiadLabelDKP" }) Slots((Component)Field(ui, "_BatteSettlemenGuildEctype").GetValue(ui), list, 4);
+        // in each settlement panel its five shows, its back and its three stars start hidden until the fight's end shows them in turn
+        foreach (string field in new[] { "_BatterSettlementArena", "_BatteSettlementEctype", "_BatteSettlemenWorldboss", "_BatteSettlemenGuildEctype",
+            "_BattleSettlementWrestle", "_BatteSettlementEncounter", "_BattleSettlementChallenge" })
+        {
+            Component panel = (Component)Field(ui, field).GetValue(ui);
+            foreach (string part in new[] { "_Show1", "_Show2", "_Show3", "_Show4", "_Show5", "_back", "_SpriteStar1", "_SpriteStar2", "_SpriteStar3" })
+                panel.transform.Find(part).gameObject.SetActive(false);
+        }
         // each settlement panel plays the show of its kind, which its prefab sets
         foreach ((string field, ShowType show) in new[] { ("_BatteSettlementEctype", ShowType.Ectype), ("_BatteSettlemenGuildEctype", ShowType.GuildEctype),
             ("_BatteSettlemenWorldboss", ShowType.Siege), ("_BatteSettlementEncounter", ShowType.Encounter), ("_BattleSettlementChallenge", ShowType.Challenge) })
