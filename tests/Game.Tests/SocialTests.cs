@@ -466,15 +466,14 @@ public class SocialTests
         server::Program.Push("msgQuitFromGuildRes", "{}");
         Assert.True(Play.Until(() => Listed("Mages") != null), "the guild list");
         Assert.All(Play.Get<UI_Guild>("UI_Guild").GetComponentsInChildren<Cell_GuildBase>(), c => Assert.NotNull(c.GuildName)); // each row a guild
-        // scrolled down to the last two of the four
-        UIPanel scroll = Play.Get<UIPanel>("UI_Guild/m_GuildList/panel");
-        scroll.clipOffset = new Vector2(0, -600);
+        // dragged down to the last two of the four
+        Play.Run("drag UI_Guild/m_GuildList/panel 0 600");
         Click(Listed("Giants"), "OnBtnApply");
         Assert.True(Tip("Cell_GuildBase4"), "a full guild (20 of 20)");
         Click(Listed("Elders"), "OnBtnApply");
         Assert.True(Tip("Cell_GuildBase5", 30), "from level 30 only");
         Assert.Empty(guild.SelfApply);
-        scroll.clipOffset = Vector2.zero;
+        Play.Run("drag UI_Guild/m_GuildList/panel 0 -600");
         Click(Listed("Knights"), "OnBtnApply");
         Assert.True(guild.SelfApply.ContainsKey("Knights"), "the application is made");
         Assert.Equal(DataLoad.Instance.GetClientTips("Cell_GuildBase1"), Listed("Knights").transform.Find("m_LabelApply").GetComponent<UILabel>().text);
