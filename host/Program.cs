@@ -834,10 +834,7 @@ public static class Program
         foreach ((string field, Action<bool> handler) in new (string, Action<bool>)[] { ("m_ToggleSound", setting.OnToggleSound), ("m_ToggleMusic", setting.OnToggleMusic),
             ("m_ToggleWing", setting.OnToggleWing), ("m_TogglePowerSaveMode", setting.OnTogglePowerSaveMode), ("m_ToggleLuanchAction", setting.OnToggleLuanchAction),
             ("m_ToggleDinnerAction", setting.OnToggleDinnerAction), ("m_ToggleFullAction", setting.OnToggleFullAction) })
-        {
-            UIToggle toggle = (UIToggle)Field(setting, field).GetValue(setting);
-            EventDelegate.Add(toggle.onChange, () => handler(toggle.value));
-        }
+            Tab(setting, field, 0, handler);
         foreach (string part in new[] { "m_CodeAward", "_fromRegister" }) setting.transform.Find(part).gameObject.SetActive(false);
         // the player's head (its tap opens the settings, which start hidden), VIP and guide buttons
         GameObject player = new GameObject("PlayerIcon");
@@ -1048,7 +1045,7 @@ public static class Program
         void Awake() => wire?.Invoke(gameObject);
     }
 
-    // A tab's toggle: one of its screen's tab set (the prefab's group), wired to its handler with its state
+    // A tab's toggle: one of its screen's tab set (the prefab's group; 0: a toggle on its own), wired to its handler with its state
     static void Tab(Component owner, string field, int group, Action<bool> handler)
     {
         UIToggle toggle = (UIToggle)Field(owner, field).GetValue(owner);
