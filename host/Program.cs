@@ -627,7 +627,7 @@ public static class Program
                 Field(page, "_PayGo").SetValue(page, ui.transform.Find("_PayGo").gameObject);
         }
         // the raid teams: the team list and the joined team's panel refer to the form's own ones (the list to itself), as in its prefab;
-        // a team's icon holds a job logo for each of its places
+        // a team's icon holds a job logo for each of its places, the list's team detail a hero head for each
         if (ui is UI_BossRainTeam)
         {
             Component list = (Component)Field(ui, "m_GuildBossLst").GetValue(ui), join = (Component)Field(ui, "m_TeamJoin").GetValue(ui);
@@ -639,6 +639,9 @@ public static class Program
             }
             Component grid = (Component)Field(list, "m_Grid").GetValue(list);
             Slots(RowTemplate(grid), "m_SpriteLogo", 5);
+            Component detail = (Component)Field(list, "m_BossTeamDetail").GetValue(list);
+            Slots(detail, "m_lstHero", 5);
+            detail.gameObject.SetActive(false); // the team detail starts hidden until a row's detail button
             ((Component)Field(ui, "m_CreatTeam").GetValue(ui)).gameObject.SetActive(false); // its team creation starts hidden until asked for
             foreach (string menu in new[] { "m_OperaLeader", "m_OperaNormal" }) ((GameObject)Field(join, menu).GetValue(join)).SetActive(false); // until a member's tap
             // a member's card shows its exit button only on the player's own card

@@ -276,9 +276,9 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_Encounter"));
     }
 
-    // Job 19: in raid hours the raid boss's look-up asks for the guild's raid teams, and their list opens the screen; joining one asks
-    // first and opens the team with its members; a full team is refused; once kicked, neither a new team nor a join is allowed until the
-    // kick's cool-down ends, and a team's name must fit.
+    // Job 19: in raid hours the raid boss's look-up asks for the guild's raid teams, and their list opens the screen; a team's detail
+    // shows its members; joining one asks first and opens the team with its members; a full team is refused; once kicked, neither a new
+    // team nor a join is allowed until the kick's cool-down ends, and a team's name must fit.
     [Fact]
     public void RaidTeamsListJoinAndTheKickCoolDown()
     {
@@ -304,6 +304,9 @@ public class BattleModeTests
         Assert.True(Play.Until(() => (team = Play.Find("UI_BossRainTeam").GetComponentsInChildren<UI_BossRainIcon>().FirstOrDefault(i => i.transform.Find("_LabelName").GetComponent<UILabel>().text == "Pal Raid")) != null, 15), "the team is listed");
         Assert.Equal("[4eff00]2[-]/[ff2400]10[-]", Text("UI_BossRainTeam/m_GuildBossLst/m_LabelMaxTeam"));
         Assert.Equal("[4eff00]1[-]/[ff2400]5[-]", team.transform.Find("m_LabelMaxTeam").GetComponent<UILabel>().text);
+        Assert.Null(Play.Find("UI_BossRainTeam/m_GuildBossLst/m_BossTeamDetail")); // the team's detail, until its row's detail button
+        Play.Run("call UI_BossRainTeam/m_GuildBossLst/m_Grid/itemParent/itemPrefab(Clone)#" + (1 + System.Array.IndexOf(Play.Find("UI_BossRainTeam").GetComponentsInChildren<UI_BossRainIcon>(), team)) + " BtnDetial");
+        Assert.Equal("Pal", Text("UI_BossRainTeam/m_GuildBossLst/m_BossTeamDetail/m_lstHero[0]/m_LabelName"));
         team.BtnJoin();
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
         Assert.True(Play.Until(() => Play.Find("UI_BossRainTeam/m_TeamJoin") != null && Play.Find("UI_BossRainTeam/m_GuildBossLst") == null), "in the team");
