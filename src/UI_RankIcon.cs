@@ -22,6 +22,7 @@ public class UI_RankIcon : MonoBehaviour
 
     public void Init(AllRankType data, RankData.RankType type)
     {
+        OnDetailClik = null; DelegateFormation = null; OnChatlClik = null;
         _data = data;
         int rank = 0, level = 0, head = 0, headFrame = 0;
         string value = string.Empty;

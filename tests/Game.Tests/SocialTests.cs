@@ -343,6 +343,10 @@ public class SocialTests
         UICamera.Click(Board(3).transform.Find("_Toggle").gameObject); // the clones share one path
         Assert.True(Play.Until(() => RankRow("Knights") != null), "the guild board");
         Assert.Equal("1", RankRow("Knights").Single(l => l.name == "_LabelValue").text);
+        // a guild row's tap shows the guild's details alone, not the power board's player menu
+        UICamera.Click(Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().First(r => r.GetComponentsInChildren<UILabel>().Any(l => l.text == "Knights")).gameObject);
+        Assert.NotNull(Play.Find("UI_Rank/m_ArenaRank/m_DetialGobj"));
+        Assert.Null(Play.Find("UI_Rank/m_ArenaRank/m_Operator"));
         Play.Run("call UI_Rank CloseButtonDown", "wait 1");
         Play.RoleLevel(12);
         Assert.Null(Play.Find("UI_Rank"));
