@@ -268,9 +268,10 @@ public static class Program
             Slots(RowTemplate((Component)Field(roster, "m_Grid").GetValue(roster)), "m_HeroList", 7);
             foreach (Component owner in new Component[] { roster, allHero }) ((Component)Field(owner, "_DisposalYesNo").GetValue(owner)).gameObject.SetActive(false);
             foreach (string part in new[] { "m_SpriteBatchDecompose", "_EffectBatchSuc" }) roster.transform.Find(part).gameObject.SetActive(false);
-            // its hero page: the eight gear slots, the job and star buttons, the star and level labels and the decompose button sit in m_Equip, which with the skill and attribute pages starts hidden
-            // until a hero is picked; its tabs are one group calling OnToogleClick, the skill and attribute tabs showing their page, the heroes'
-            // tab bringing the list back (CloseHeroPage); the decompose's veil and its item start hidden until a decompose
+            // its hero page: the eight gear slots, the job and star buttons, the star and level labels and the decompose button sit in m_Equip,
+            // which with the skill and attribute pages starts hidden until a hero is picked; its tabs are one group calling OnToogleClick, the
+            // skill and attribute tabs showing their page, the heroes' tab bringing the list back (CloseHeroPage); the decompose's veil and its
+            // item start hidden until a decompose
             foreach (string part in new[] { "Helmet", "Shoulder", "Armor", "Shoes", "Necklace", "Weapon", "Ring", "Amulet", "m_BtnJob", "m_BtnStar", "m_LabelStars", "m_LabelJobLv", "m_BtnHeroDecompose" })
                 allHero.transform.Find(part).SetParent(allHero.transform.Find("m_Equip"), false);
             foreach (string part in new[] { "m_Equip", "m_ContainerSkill", "m_ContainerAttr", "m_DecomposeVeilTriger", "m_ItemDecompose" }) allHero.transform.Find(part).gameObject.SetActive(false);
