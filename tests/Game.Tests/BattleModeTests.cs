@@ -305,7 +305,7 @@ public class BattleModeTests
         Assert.Equal("[4eff00]2[-]/[ff2400]10[-]", Text("UI_BossRainTeam/m_GuildBossLst/m_LabelMaxTeam"));
         Assert.Equal("[4eff00]1[-]/[ff2400]5[-]", team.transform.Find("m_LabelMaxTeam").GetComponent<UILabel>().text);
         Assert.Null(Play.Find("UI_BossRainTeam/m_GuildBossLst/m_BossTeamDetail")); // the team's detail, until its row's detail button
-        Play.Run("call UI_BossRainTeam/m_GuildBossLst/m_Grid/itemParent/itemPrefab(Clone)#" + (1 + System.Array.IndexOf(Play.Find("UI_BossRainTeam").GetComponentsInChildren<UI_BossRainIcon>(), team)) + " BtnDetial");
+        team.BtnDetial();
         Assert.Equal("Pal", Text("UI_BossRainTeam/m_GuildBossLst/m_BossTeamDetail/m_lstHero[0]/m_LabelName"));
         team.BtnJoin();
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
