@@ -737,7 +737,7 @@ public class AchievementData : CsharpSingleton<AchievementData>
                     {
                         CFormation current2 = enumerator2.Current;
                         CHero roleAttribute = PlayerData.Instance.GetRoleAttribute(current2.HeroIndex, formationindex);
-                        if (roleAttribute.ProIndex == current.Index || roleAttribute.ProIndex - 100 == current.Index)
+                        if (roleAttribute != null && (roleAttribute.ProIndex == current.Index || roleAttribute.ProIndex - 100 == current.Index))
                         {
                             num++;
                         }
@@ -781,7 +781,7 @@ public class AchievementData : CsharpSingleton<AchievementData>
                         for (int i = 0; i < list.Count; i++)
                         {
                             CItem itemFromIndex = PlayerData.Instance.GetItemFromIndex(list[i]);
-                            if (itemFromIndex.Quality >= current.Index)
+                            if (itemFromIndex != null && itemFromIndex.Quality >= current.Index)
                             {
                                 num++;
                             }
@@ -818,6 +818,10 @@ public class AchievementData : CsharpSingleton<AchievementData>
             {
                 CFormation current = enumerator.Current;
                 CHero roleAttribute = PlayerData.Instance.GetRoleAttribute(current.HeroIndex, formationindex);
+                if (roleAttribute == null)
+                {
+                    continue;
+                }
                 if (roleAttribute.ProIndex - 100 > 0)
                 {
                     if (dictionary.ContainsKey(roleAttribute.ProIndex - 100))
@@ -879,6 +883,10 @@ public class AchievementData : CsharpSingleton<AchievementData>
             {
                 CFormation current = enumerator.Current;
                 CHero roleAttribute = PlayerData.Instance.GetRoleAttribute(current.HeroIndex, formationindex);
+                if (roleAttribute == null)
+                {
+                    continue;
+                }
                 if (roleAttribute.JobLoaction == JobLocationType.Defend)
                 {
                     flag = true;
@@ -1215,13 +1223,16 @@ public class AchievementData : CsharpSingleton<AchievementData>
                     {
                         return true;
                     }
-                    return false;
+                    continue;
                 }
                 else
                 {
                     if (!CsharpSingleton<AchievementData>.Instance.m_lstAchievementAwardAlreadyGet.Contains((uint)current.Index))
                     {
-                        return grade >= current.NeedGrade;
+                        if (grade >= current.NeedGrade)
+                        {
+                            return true;
+                        }
                     }
                     continue;
                 }
