@@ -651,7 +651,8 @@ public class ActivityData : CsharpSingleton<ActivityData>
                     value = 0u
                 };
                 userEventAwardData.check.Add(item);
-                this.m_DicPlayerActivityEvent[id].awardData.Add(userEventAwardData);
+                list.AddRange(userEventAwardData.check);
+                return list;
             }
             using (List<UserEventAwardData>.Enumerator enumerator = this.m_DicPlayerActivityEvent[id].awardData.GetEnumerator())
             {
@@ -919,6 +920,10 @@ public class ActivityData : CsharpSingleton<ActivityData>
                         {
                             KeyValuePair<int, Event> current = enumerator.Current;
                             if (current.Value.type != EventType.EventType_NewbiePrivilege)
+                            {
+                                continue;
+                            }
+                            if (current.Value.bin == null)
                             {
                                 continue;
                             }
@@ -1438,6 +1443,7 @@ public class ActivityData : CsharpSingleton<ActivityData>
                         continue;
                     }
                     iD = (int)current.ID;
+                    this.GetActivityTime(iD);
                     if (current.bin.check[j].timeRange != null)
                     {
                         TimeSpan timeSpan2 = default(TimeSpan);
@@ -1729,6 +1735,10 @@ public class ActivityData : CsharpSingleton<ActivityData>
         float num2 = 0f;
         if (this.m_DicActivityEvent.ContainsKey(id))
         {
+            if (this.m_DicActivityEvent[id].bin == null)
+            {
+                return 0f;
+            }
             // Maps the first claimable award to a scroll position from 0 to 1. Each award counts
             // as 5 units, and 13 units are taken off for the visible part. For example, with 10
             // awards the range is 50 - 13 = 37. A first claimable award at index 3 gives 15 / 37,
