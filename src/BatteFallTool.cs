@@ -338,8 +338,11 @@ public class BatteFallTool : CsharpSingleton<BatteFallTool>
         bool flag3 = false;
         foreach (KeyValuePair<int, CFormation> current in PlayerData.Instance.EctypeArray)
         {
-            // Unlike the other checks, this does not test the formation for null before reading
-            // HeroIndex.
+            // Like the other checks, this skips an empty formation before reading HeroIndex.
+            if (current.Value == null)
+            {
+                continue;
+            }
             CHero roleAttribute = PlayerData.Instance.GetRoleAttribute(current.Value.HeroIndex);
             if (roleAttribute == null)
             {
