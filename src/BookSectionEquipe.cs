@@ -13,8 +13,9 @@ public class BookSectionEquipe : BookSection
         set
         {
             quality = value;
-            // Setting Quality rebuilds pages but leaves ToTalPages at its old value.
+            // Setting Quality rebuilds pages and refreshes ToTalPages.
             InitSectionData();
+            ToTalPages = DicEquipePage.Count;
         }
     }
     private Dictionary<int, BookEquipePage> DicEquipePage = new Dictionary<int, BookEquipePage>();
