@@ -121,8 +121,8 @@ public class COCData: COCPlayer
         }
     }
     /// <summary>
-    /// Start of the next battle day. Once today's start time is more than one second past, the
-    /// offset moves one day further out.
+    /// Start of the next battle day. Once today's start time is more than one second past on a
+    /// battle day, the offset moves to the following battle day.
     /// </summary>
     public DateTime COC_NextDayStartTime
     {
@@ -132,8 +132,8 @@ public class COCData: COCPlayer
             int cocdays;
             // A difference of exactly one second or less still counts as today, so a battle that
             // has just started does not move to the next scheduled day.
-            if ((DateTimeHelper.Now.TimeOfDay.TotalSeconds-timespan.TotalSeconds>1))
-                cocdays = COC_FromNextDays+1;
+            if ((DateTimeHelper.Now.TimeOfDay.TotalSeconds-timespan.TotalSeconds>1) && COC_FromNextDays == 0)
+                cocdays = NextBattleDayAfterToday();
             else
                 cocdays = COC_FromNextDays;
             DateTime nextday = DateTimeHelper.Now.AddDays(cocdays);//今天之后的第一个给定的时间需要往后加
@@ -175,6 +175,17 @@ public class COCData: COCPlayer
             return 0;
            
         }
+    }
+    private int NextBattleDayAfterToday()
+    {
+        List<int> listcoctime = ClashRule.GetListIntFromTag("ClashTime3");
+        int today = (int)DateTime.Now.DayOfWeek;
+        for (int day = 1; day <= 7; day++)
+        {
+            if (listcoctime.Contains((today + day) % 7))
+                return day;
+        }
+        return 0;
     }
     //过滤LM得条件
     private bool MatchLM(int index)
