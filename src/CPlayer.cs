@@ -705,8 +705,7 @@ public class CPlayer : CRole
         //如果为主角且翅膀id不为0则添加翅膀属性
         if (role.Index < 0 && WingID != 0)
         {
-            if (partEquip == null)
-                partEquip = new Dictionary<enumPartsType, int>();
+            partEquip = (partEquip == null) ? new Dictionary<enumPartsType, int>() : new Dictionary<enumPartsType, int>(partEquip);
             partEquip[enumPartsType.enumParts_Wing] = WingID;
         }
 
