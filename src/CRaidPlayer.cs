@@ -52,7 +52,7 @@ public class CRaidPlayer : CPlayer
         foreach (var i in ItemList)
         {
             EquipData e = i.Value.EquipData;
-            if (e == null)
+            if (e == null || !FormationDick.ContainsKey(0))
                 continue;
 
             // Each equip type keeps one slot, so a later item of the same type replaces the
