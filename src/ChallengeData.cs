@@ -150,18 +150,18 @@ public class ChallengeData : CsharpSingleton<ChallengeData>
         }
 
         // Orders by value descending, ties by char_id ascending. Example: values 50, 80, 80 with
-        // ids 7, 3, 9 give 80/3, 80/9, 50/7. The differences are cast to int, so values or ids far
-        // apart can overflow and flip the order.
+        // ids 7, 3, 9 give 80/3, 80/9, 50/7. Values and ids are compared directly, so large
+        // differences keep the order.
         msg.brief_info.order_brief_info.Sort(
             delegate(SingleChallengeOrderBriefInfo A, SingleChallengeOrderBriefInfo B)
                 {
                     if (A.value != B.value)
                     {
-                        return (int) (B.value - A.value);
+                        return B.value.CompareTo(A.value);
                     }
                     else
                     {
-                        return (int) (A.char_id - B.char_id);
+                        return A.char_id.CompareTo(B.char_id);
                     }
                 });
 
