@@ -601,8 +601,7 @@ public partial class DataLoad : CsharpSingleton<DataLoad>
         }
         var roleSkillList = m_RoleSkillStudy[ProIndex];
         // Probes level keys 1 through Count in ascending order and returns the first level whose
-        // row grants skillId. Within a row UltraSkill is checked before Skill1–Skill4, and Skill5
-        // and Skill6 are not checked.
+        // row grants skillId. Within a row UltraSkill is checked before Skill1–Skill6.
         for (int i = 0; i < roleSkillList.Count; i++)
         {
             int j = i + 1;
@@ -626,6 +625,14 @@ public partial class DataLoad : CsharpSingleton<DataLoad>
                     return skillStudy.Level;
                 }
                 if (skillStudy.Skill4 == skillId && skillStudy.SkillLv4 > 0)
+                {
+                    return skillStudy.Level;
+                }
+                if (skillStudy.Skill5 == skillId && skillStudy.SkillLv5 > 0)
+                {
+                    return skillStudy.Level;
+                }
+                if (skillStudy.Skill6 == skillId && skillStudy.SkillLv6 > 0)
                 {
                     return skillStudy.Level;
                 }
