@@ -185,9 +185,11 @@ public partial class DataLoad : CsharpSingleton<DataLoad>
     private bool NeedRead(string file)
     {
         // A table is read on the first call, and again only when the checksum stored for the bare
-        // file name differs from the latest one for "file.data". A failed read stores nothing, so
+        // file name differs from the latest one for "file.data", or the one stored for "filePatch"
+        // differs from the latest one for "filePatch.data". A failed read stores nothing, so
         // the next call tries again.
-        if (m_AssetMD5.ContainsKey(file) && m_AssetMD5[file] == CsharpSingleton<LoaderManager>.Instance.LatestMD5(file + ".data"))
+        if (m_AssetMD5.ContainsKey(file) && m_AssetMD5[file] == CsharpSingleton<LoaderManager>.Instance.LatestMD5(file + ".data")
+            && m_AssetMD5.ContainsKey(file + "Patch") && m_AssetMD5[file + "Patch"] == CsharpSingleton<LoaderManager>.Instance.LatestMD5(file + "Patch.data"))
         {
             //Have read once and the md5 code is same
             return false;
