@@ -360,11 +360,11 @@ public class EquipMgr : MonoBehaviour
             this.m_SpriteHeroBGGobj.SetActiveEx(false);
             this._AvatarRoot.SetActiveEx(false);
             this._Jewel.SetActiveEx(true);
+            this.InitAvatar();
             // Index is the clicked item, passed on so the jewel panel can open on it. Only this
             // entry path passes it.
             this._Jewel.Init(CsharpSingleton<EmbattleData>.Instance.Formation, Index);
             this.m_RoleGobj.SetActiveEx(false);
-            this.InitAvatar();
             this._BtnJewelDetailObj.SetActiveEx(false);
             this._JewelLeftButton.SetActiveEx(true);
             this._JewelRightButton.SetActiveEx(true);
@@ -821,7 +821,7 @@ public class EquipMgr : MonoBehaviour
             return;
         }
 
-        var npc = PlayerData.Instance.GetRoleAttribute(CsharpSingleton<EmbattleData>.Instance.Formation.HeroIndex, 0);
+        var npc = PlayerData.Instance.GetRoleAttribute(CsharpSingleton<EmbattleData>.Instance.Formation.HeroIndex, CsharpSingleton<EmbattleData>.Instance.FormationIndex);
         if(npc == null)
         {
             return;
@@ -832,6 +832,8 @@ public class EquipMgr : MonoBehaviour
         {
             return;
         }
+
+        this._Avatar = part;
 
         //翅膀和光环的逻辑判断
         part.transform.InitParentAndTransform(this._AvatarCameraJewel.transform);
@@ -844,8 +846,8 @@ public class EquipMgr : MonoBehaviour
             if (null != equip && PlayerData.Instance.ShowWing)
             {
                 var spine1 = part.transform.GetBestAllChild("Bip01 Spine1");
-                // A model without the "Bip01 Spine1" bone returns before _Avatar is assigned. The
-                // created model then stays in the scene without being tracked.
+                // A model without the "Bip01 Spine1" bone returns early without a wing. The
+                // created model is already tracked in _Avatar.
                 if (null == spine1)
                     return;
                 var wing = CsharpSingleton<PSLoadPrefab>.Instance.InstantiateModel(equip.Model);
