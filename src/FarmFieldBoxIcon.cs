@@ -34,6 +34,8 @@ public class FarmFieldBoxIcon : MonoBehaviour
 
     private int _BgIndex;
 
+    private bool _EffectScaled;
+
     string[] BgName = { "ston1"
                            , "ston2"
                            , "ston3"
@@ -102,7 +104,11 @@ public class FarmFieldBoxIcon : MonoBehaviour
     {
         HideArr();
         m_Effect.SetActiveEx(false);
-        ScaleEffect(m_Effect, 0.3f);
+        if (!_EffectScaled)
+        {
+            ScaleEffect(m_Effect, 0.3f);
+            _EffectScaled = true;
+        }
         m_SpriteHammerEffect.SetActiveEx(false);
         m_SpriteEffect.SetActiveEx(false);
         m_SpriteDetectLight.SetActiveEx(false);
@@ -359,7 +365,7 @@ public class FarmFieldBoxIcon : MonoBehaviour
 
     /// <summary>
     /// Plays the hammer for the given delay, then sends the dig request. CanShowHammer is also
-    /// called after the wait without a null check.
+    /// called after the wait when it is assigned.
     /// </summary>
     IEnumerator ShowHammer(float time)
     {
@@ -372,7 +378,10 @@ public class FarmFieldBoxIcon : MonoBehaviour
 
         yield return new WaitForSeconds(time);
        
-        CanShowHammer(false, this);
+        if (CanShowHammer != null)
+        {
+            CanShowHammer(false, this);
+        }
         NetMsg.Instance.SendmsgReqMine((uint)_Index);
     }
 
@@ -531,7 +540,7 @@ public class FarmFieldBoxIcon : MonoBehaviour
 
     /// <summary>
     /// Scales the transform and also the particle start size and speed, because scaling the
-    /// transform alone does not shrink particles. Init scales by 0.3 each time it runs.
+    /// transform alone does not shrink particles. Init scales by 0.3 only the first time it runs.
     /// </summary>
     void ScaleEffect(GameObject objEffect, float scale)
     {
