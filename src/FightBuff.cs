@@ -471,7 +471,10 @@ public class FightBuff
 		{
 			HeartBeat();
 			// Adding an infinite interval keeps non-periodic effects from executing again.
-			_startTimePoint += _interval;
+			if (float.IsPositiveInfinity(_interval))
+			{
+				_startTimePoint += _interval;
+			}
 			_lastHeartBestTimePoint = UnUltraTime.time;
 		}
 	}
