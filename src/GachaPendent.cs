@@ -47,7 +47,7 @@ public class GachaPendent : MonoBehaviour
     {
         if (this._IsAppear)
         {
-            if (this._AppearStartTime > 0f && this._AppearStartTime < 2f)
+            if (this._AppearStartTime >= 0f && this._AppearStartTime < 2f)
             {
                 float alpha = Mathf.Lerp(0f, 1f, this._AppearStartTime / 2f);
                 this.UpdateDisappear(alpha);
@@ -61,7 +61,7 @@ public class GachaPendent : MonoBehaviour
         }
         if (this._IsDisAppear)
         {
-            if (this._AppearStartTime > 0f && this._AppearStartTime < 2f)
+            if (this._AppearStartTime >= 0f && this._AppearStartTime < 2f)
             {
                 float alpha2 = Mathf.Lerp(1f, 0f, this._AppearStartTime / 2f);
                 this.UpdateDisappear(alpha2);
