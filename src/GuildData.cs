@@ -314,10 +314,10 @@ public class GuildData : CsharpSingleton<GuildData>
         {
             return 0;
         }
-        // Hours are counted from the start of the year, e.g. day 10 at 14:00 gives 254 and slot
-        // 42; across a new year the difference can go negative.
-        int nowHour =  curTime.DayOfYear * 24 + curTime.Hour;
-        int lastHour = RewardTime.DayOfYear * 24 + RewardTime.Hour;
+        // Hours are counted from DateTime.MinValue, so the slot difference holds across a new
+        // year.
+        int nowHour =  (int)(curTime.Date - DateTime.MinValue).TotalDays * 24 + curTime.Hour;
+        int lastHour = (int)(RewardTime.Date - DateTime.MinValue).TotalDays * 24 + RewardTime.Hour;
         // Slots are fixed blocks 0-5, 6-11 and so on, not six hours after the last claim: 05:59 to
         // 06:00 already counts one.
         int num = UnityEngine.Mathf.Min(4, (nowHour / 6) - (lastHour / 6));
