@@ -52,9 +52,8 @@ public class HandbookingerData : CsharpSingleton<HandbookingerData>
 
             for (int i = 0; i < petList.Count; i++)
             {
-                // Keys come from the unsorted message order and values from the rank-sorted list,
-                // so key order and pet rank do not need to match.
-                oneDayData.dicRacePet[(int)(msg.lstRacePet[i].raceIndex)] = petList[i];
+                // Each pet is keyed by its own race index; pets are added in rank order.
+                oneDayData.dicRacePet[(int)(petList[i].raceIndex)] = petList[i];
             }
         }
 
