@@ -319,7 +319,11 @@ public class HeroMgr : MonoBehaviour {
 			{
 				if (CsharpSingleton<EmbattleData>.Instance.Array[e].HeroIndex < 0)
 				{
-					m_ZHUBG[PosList.IndexOf(CsharpSingleton<EmbattleData>.Instance.Array[e].ArrayPos)].SetActiveEx(true);
+					int bgIndex = PosList.IndexOf(CsharpSingleton<EmbattleData>.Instance.Array[e].ArrayPos);
+					if (bgIndex >= 0)
+					{
+						m_ZHUBG[bgIndex].SetActiveEx(true);
+					}
 				}
 			}
 		}
