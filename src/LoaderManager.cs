@@ -334,7 +334,7 @@ public class LoaderManager : CsharpSingleton<LoaderManager>
                 outputStream.Write(BitConverter.GetBytes((long)inputStream.Length), 0, 8);
                 coder.Code(inputStream, outputStream, inputStream.Length, -1, null);
 
-                outputBuf = outputStream.GetBuffer();
+                outputBuf = outputStream.ToArray();
             }
         }
         return outputBuf;
