@@ -119,6 +119,7 @@ public class MainCityCamera : MonoBehaviour
         }
 
         // Marks that a later UnGazeAt has a saved pose to go back to; it is cleared only there.
+        bool wasGazed = _isGazed;
         _isGazed = true;
         _state = State.Gaze;
 
@@ -127,9 +128,12 @@ public class MainCityCamera : MonoBehaviour
 
         _lookedTimePoint = Time.time;
         // The pose saved before the first gaze is what UnGazeAt restores to, so a second GazeAt
-        // overwrites it with the already-moved pose.
-        _initPos = _camera.transform.position;
-        _initQua = _camera.transform.rotation;
+        // keeps it instead of saving the already-moved pose.
+        if (!wasGazed)
+        {
+            _initPos = _camera.transform.position;
+            _initQua = _camera.transform.rotation;
+        }
 
         _desPos = target.position + offset;
         _desQua = target.rotation;
