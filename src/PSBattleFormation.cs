@@ -100,7 +100,7 @@ public static class PSBattleFormation
 	{
 		0, -1,
 		1, -2,
-		2, -2.8f,
+		2, 2.8f,
 		0, -2.8f,
 		1.2f, -1.2f,
 	};
