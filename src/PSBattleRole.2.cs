@@ -521,7 +521,7 @@ public partial class PSBattleRole : PauseObject, IComparable
 					continue;
 				}
 
-				dicAllSkill.Add(levelSkillPair.Key, levelSkillPair.Value);
+				dicAllSkill[levelSkillPair.Key] = levelSkillPair.Value;
 
 				List<int> tempSkillList = singleSkillData.listDonateSkillId;
 				for (int i = 0; i < tempSkillList.Count; i++)
