@@ -385,9 +385,9 @@ public partial class PSBattleRole : PauseObject, System.IComparable
             return;
         }
 
-        // The percent is in units of 1/10000 and the damage is negated so the result is a heal.
+        // The percent is in units of 1/10000 and the amount is negated when passed on so the result is a heal.
         // For example, 1000 damage at 500 (5%) with a flat 10 gives a 60 HP heal.
-        int addHpValue = Mathf.CeilToInt(-damage * 0.0001f * (int)fightAttribute.GetClampValue(AttrType.HitAddHpPercent))
+        int addHpValue = Mathf.CeilToInt(damage * 0.0001f * (int)fightAttribute.GetClampValue(AttrType.HitAddHpPercent))
             + (int)fightAttribute.GetClampValue(AttrType.HitAddHpValue);
         DealDamage(this, 0, -addHpValue, 0, false, false, false, true);
     }
@@ -403,7 +403,7 @@ public partial class PSBattleRole : PauseObject, System.IComparable
         }
 
         // The same scaling as HitAddHp, using the attributes for being hit.
-        int addHpValue = Mathf.CeilToInt(-damage * 0.0001f * (int)fightAttribute.GetClampValue(AttrType.BeHitAddHpPercent))
+        int addHpValue = Mathf.CeilToInt(damage * 0.0001f * (int)fightAttribute.GetClampValue(AttrType.BeHitAddHpPercent))
             + (int)fightAttribute.GetClampValue(AttrType.BeHitAddHpValue);
         DealDamage(this, 0, -addHpValue, 0, false, false, false, true);
     }
