@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 [RequireComponent(typeof(Camera))]
 public class PSCameraListener : MonoBehaviour {
@@ -17,6 +18,11 @@ public class PSCameraListener : MonoBehaviour {
 	/// The camera manager.
 	/// </summary>
 	private PSCameraManager _cameraManager;
+
+	/// <summary>
+	/// The listener most recently registered for each tag.
+	/// </summary>
+	private static readonly Dictionary<CameraTag, PSCameraListener> _registered = new Dictionary<CameraTag, PSCameraListener>();
     
 	/// <summary>
 	/// The cam.
@@ -58,11 +64,16 @@ public class PSCameraListener : MonoBehaviour {
 			_backgroundParent = transform;
 		}
         _cameraManager.Register(_cameraTag, this);
+        _registered[_cameraTag] = this;
 	}
 
     private void OnDestroy()
     {
-        _cameraManager.UnRegister(_cameraTag);
+        PSCameraListener current;
+        if(_registered.TryGetValue(_cameraTag, out current) && current == this){
+            _registered.Remove(_cameraTag);
+            _cameraManager.UnRegister(_cameraTag);
+        }
 		_cameraManager = null;
 		_cam = null;
     }
