@@ -81,6 +81,10 @@ public class PSCgEvent : MonoBehaviour
 			List<PSCgRole> list = CsharpSingleton<PSEctypeCommon>.Instance.cgInfo.GetCgRoleList(_cgRoleType);
 			foreach (PSCgRole role in list)
 			{
+				if (null == role)
+				{
+					continue;
+				}
 				role.Show();
 			}
 		}
@@ -90,6 +94,10 @@ public class PSCgEvent : MonoBehaviour
 			List<PSCgRole> list = CsharpSingleton<PSEctypeCommon>.Instance.cgInfo.GetCgRoleList(_cgRoleType);
 			foreach (PSCgRole role in list)
 			{
+				if (null == role)
+				{
+					continue;
+				}
 				role.Hide();
 			}
 		}
@@ -108,6 +116,10 @@ public class PSCgEvent : MonoBehaviour
 			List<PSCgRole> list = CsharpSingleton<PSEctypeCommon>.Instance.cgInfo.GetCgRoleList(_cgRoleType);
 			foreach (PSCgRole role in list)
 			{
+				if (null == role)
+				{
+					continue;
+				}
 				PSRoleAnim	anim = role.roleAnim;
 				if (null == anim)
 				{
@@ -136,6 +148,10 @@ public class PSCgEvent : MonoBehaviour
 			List<PSCgRole> list = CsharpSingleton<PSEctypeCommon>.Instance.cgInfo.GetCgRoleList(_cgRoleType);
 			foreach (PSCgRole role in list)
 			{
+				if (null == role)
+				{
+					continue;
+				}
 				foreach (CgRoleMethodInfo info in _methodInfos)
 				{
 					role.Invoke(info.methodName, eventTime * info.timeRatio);
