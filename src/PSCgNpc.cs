@@ -65,6 +65,10 @@ public class PSCgNpc : PSCgRole
 		if( _editorMode )
 		{
 			tmpObject = Resources.LoadAssetAtPath("Assets/" + prefabPath + _prefabName + ".prefab", typeof(GameObject)) as GameObject ;
+			if( null != tmpObject )
+			{
+				tmpObject = GameObject.Instantiate(tmpObject) as GameObject ;
+			}
 		}
 		else
 		{
