@@ -88,6 +88,8 @@ public class PSEffect : PauseObject
 			this._duration = duration;
 			this._initPoint = initPoint;
 			this._endPoint = endPoint;
+			this._initPos = null != initPoint ? initPoint.position : Vector3.zero;
+			this._endPos = null != endPoint ? endPoint.position : this._initPos;
 			this._isUsePoint = true;
 			this._canMove = true;
 		}
