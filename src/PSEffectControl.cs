@@ -123,7 +123,7 @@ public class PSEffectControl : MonoBehaviour
 	{
 		if (null == effect)
 			return;
-		if (null == effect.transform.GetChild(0))
+		if (0 == effect.transform.childCount)
 			return;
 		float baseScale = effect.scale;
 		// Scale is stored as an absolute value, so only the ratio is applied to the child.
