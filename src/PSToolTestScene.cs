@@ -137,10 +137,10 @@ public class PSToolTestScene : MonoBehaviour
     // 地下城
     public void EnterTestEctype()
     {
-        // Test data is generated only when this dungeon exists in the table, and the load is
-        // skipped otherwise.
+        // Test data is generated only when this dungeon and the master job exist in the table,
+        // and the load is skipped otherwise.
         Ectype ectype = CsharpSingleton<DataLoad>.Instance.GetEctype(99999);
-        if (null == ectype)
+        if (null == ectype || null == CsharpSingleton<DataLoad>.Instance.GetJob(_testRoleIdInfo.masterJobId))
         {
             return;
         }
