@@ -272,13 +272,17 @@ public class PSWayLine : MonoBehaviour
 	private Vector2 GetProjectPoint(Vector2 p1, Vector2 p2, Vector2 pOut)
 	{
 		Vector2 zero = Vector2.zero;
-		// A vertical segment gives an infinite slope, which makes the general formula below reduce
-		// to x = p1.x.
+		// A vertical segment gives an infinite slope, which is handled as x = p1.x.
 		float num = (p2.x - p1.x != 0f) ? (p2.y - p1.y) / (p2.x - p1.x) : float.PositiveInfinity;
 		if (num == 0f)
 		{
 			zero.x = pOut.x;
 			zero.y = p1.y;
+		}
+		else if (float.IsInfinity(num))
+		{
+			zero.x = p1.x;
+			zero.y = pOut.y;
 		}
 		else
 		{
