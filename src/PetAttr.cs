@@ -40,15 +40,14 @@ public class PetAttr
     /// </summary>
     public int Love
     {
-        // Only the hour and day fields of the two times are subtracted, so a change of month or
-        // year, or a span longer than a day, gives wrong offsets. Example: 23:00 to 01:00 gives
-        // hourAtte -22.
+        // Hour and day offsets count the hour and calendar-day boundaries crossed since the decay
+        // time, across months and years. Example: 23:00 to 01:00 the next day gives hourAtte 2.
         get
         {
             int ret = InitLove;
             DateTime curTime = DateTimeHelper.Now;
-            int hourAtte = curTime.Hour - AttenuatonTime.Hour;
-            int dayAtte = curTime.Day - AttenuatonTime.Day;
+            int hourAtte = (int)(curTime.Date.AddHours(curTime.Hour) - AttenuatonTime.Date.AddHours(AttenuatonTime.Hour)).TotalHours;
+            int dayAtte = (curTime.Date - AttenuatonTime.Date).Days;
             PetLoveRatio temp = DataLoad.Instance.GetPetLoveRatio();
             if (null == temp) { return 0; }
             for (int i = 0; i < temp.ListAtte.Count; i++)
@@ -78,9 +77,8 @@ public class PetAttr
                     }
                 }
             }
-            // This overwrites the result of the hunger-band loop above, so only the daily decay
-            // reaches the caller.
-            ret = Mathf.Clamp(InitLove + dayAtte * temp.DaliyAttenuaton, 0, 100);
+            // The daily decay is applied on top of the result of the hunger-band loop above.
+            ret = Mathf.Clamp(ret + dayAtte * temp.DaliyAttenuaton, 0, 100);
             return ret;
         }
     }
@@ -94,7 +92,7 @@ public class PetAttr
         {
             int ret = InitHungry;
             DateTime curTime = DateTimeHelper.Now;
-            int hourAtte = curTime.Hour - AttenuatonTime.Hour;
+            int hourAtte = (int)(curTime.Date.AddHours(curTime.Hour) - AttenuatonTime.Date.AddHours(AttenuatonTime.Hour)).TotalHours;
             PetHungryRatio temp = DataLoad.Instance.GetPetHungryRatio();
             if (null == temp) { return 0; }
             // Hunger moves by HourlyAttenuation per hour and is clamped to 0 to 100. Example: 80 +
