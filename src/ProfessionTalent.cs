@@ -55,16 +55,16 @@ public class ProfessionDate : CsharpSingleton<ProfessionDate>
         types.Sort(delegate(int a, int b)
         {
             Job baseJobA = CsharpSingleton<ProfessionDate>.Instance.GetBaseJobFromType(a);
-            // A missing base job returns -1 whichever side it is on, so the comparison is not
-            // symmetric.
+            // A type with no base job sorts before the types that have one; two such types compare
+            // equal.
             if(baseJobA == null)
              {
-                 return -1;
+                 return CsharpSingleton<ProfessionDate>.Instance.GetBaseJobFromType(b) == null ? 0 : -1;
              }
             Job baseJobB = CsharpSingleton<ProfessionDate>.Instance.GetBaseJobFromType(b);
             if(baseJobB == null)
             {
-                return -1;
+                return 1;
             }
             int LevelA = 0;
             int LevelB = 0;
