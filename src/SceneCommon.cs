@@ -836,7 +836,9 @@ public class SceneCommon : MonoBehaviour
         for (int i = 0; i < array.Count; i++)
         {
             // Each retinue is looked up by index using 0 as the formation argument.
-            LoadParams retinue = GetRetinue(PlayerData.Instance.GetRetinueFromIndex(array[i], 0), PlayerData.Instance, isPvp);
+            var retinueHero = PlayerData.Instance.GetRetinueFromIndex(array[i], 0);
+            if (retinueHero == null) return;
+            LoadParams retinue = GetRetinue(retinueHero, PlayerData.Instance, isPvp);
             if (retinue == null) return;
             if (!dicBattles.ContainsKey(retinue.index))
             {
