@@ -3,6 +3,7 @@ using UnityEngine;
 public class ShadowProjector : ShadowBase
 {
     private Projector _projector;
+    private float _baseFieldOfView;
 
     public ShadowProjector()
         : base()
@@ -14,12 +15,13 @@ public class ShadowProjector : ShadowBase
 
         if (null != _mapInfo)
         {
-            // A free projector takes its height and far clip from the map and keeps its current
+            // A free projector takes its height and far clip from the map and keeps its original
             // field of view.
             if (_mapInfo.isFreeProjector)
             {
                 _projector.transform.SetLocalPosY(_mapInfo.projectorHeight);
                 _projector.farClipPlane = _mapInfo.projectorFarClipPlane;
+                _projector.fieldOfView = _baseFieldOfView;
             }
             else
             {
@@ -39,6 +41,10 @@ public class ShadowProjector : ShadowBase
     {
         base.Awake();
         _projector = GetComponentInChildren<Projector>();
+        if (null != _projector)
+        {
+            _baseFieldOfView = _projector.fieldOfView;
+        }
     }
 
     private void SetIntensity(Projector projector, float intensity)
