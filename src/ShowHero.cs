@@ -214,6 +214,10 @@ public class ShowHero : MonoBehaviour
     {
         if (null != _Avtar)
         {
+            if (null != _ShadowGo)
+            {
+                _ShadowGo.parent = null;
+            }
             UnityEngine.GameObject.Destroy(_Avtar);
         }
         // Toggling the effect off and on restarts it on every load.
