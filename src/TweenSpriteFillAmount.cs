@@ -30,6 +30,8 @@ public class TweenSpriteFillAmount : MonoBehaviour
 	
 	void OnDisable ()
 	{
+		CancelInvoke("PlayTween");
+		StopAllCoroutines();
 		if (null == _sprite)
 		{
 			return;
