@@ -275,7 +275,7 @@ public class UI_AchievementIcon : MonoBehaviour
                 if (allCount > 0)
                 {
                     m_LabelScrollbar.SetTextEx("[ff0000]" + equipStarCount + "[-]/[4eff00]" + allCount + "[-]");
-                    SetExpBar(equipStarCount / achievement.m_lstAchievementRequest[0].Index);
+                    SetExpBar(equipStarCount / allCount);
                 }
             }
             else
@@ -525,8 +525,11 @@ public class UI_AchievementIcon : MonoBehaviour
                         heroLst.Add(job);
                     }
                 }
-                heroLst.Sort((Job a, Job b) => { return b.Star - a.Star; });
-                value = heroLst[0].Star;
+                if (heroLst.Count > 0)
+                {
+                    heroLst.Sort((Job a, Job b) => { return b.Star - a.Star; });
+                    value = heroLst[0].Star;
+                }
                 m_LabelScrollbar.SetTextEx("[ff0000]" + value + "[-]/[4eff00]" + achievement.m_lstAchievementRequest[0].Index + "[-]");
                 float percent = value / achievement.m_lstAchievementRequest[0].Index;
                 SetExpBar(percent);
