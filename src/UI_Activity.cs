@@ -287,6 +287,7 @@ public class UI_Activity : UIForm
         {
             ShowTopandDown(4);
         }
+        index = 0;
         foreach (Event info in TEMPm_lstActivityinfo)
         {
             if (!CsharpSingleton<ActivityData>.Instance.ActivityIsInTime((int)info.ID))
@@ -328,8 +329,7 @@ public class UI_Activity : UIForm
             toggleCell.Init((int)info.ID);
             MTExtensions.SetActiveEx(toggleCell, true);
             // In mode 1 the first in-time tab starts selected and the rest start unselected. index
-            // is a field and is never reset here. A second Init in the same instance leaves no tab
-            // selected.
+            // is a field and is reset before the loop, so each Init selects its own first tab.
             if (m_WhichActivity == 1)
             {
                 if (CsharpSingleton<ActivityData>.Instance.ActivityIsInTime((int)info.ID))
