@@ -188,8 +188,9 @@ public class UI_ActivityCell : MonoBehaviour
             }
         }
 
-        // Reached even when awardItem is null, because the null check above guards only the flag
-        // branch; the price and drop code below also assume awardItem is set.
+        // The price and drop code below need awardItem, so a tier without one stops here.
+        if (eventaward.awardItem == null)
+            return;
         choose = eventaward.awardItem.choose;
 
         //钻石购买价格
@@ -630,8 +631,9 @@ public class UI_ActivityCell : MonoBehaviour
             case (int)EventType.EventType_Login:
                 {
                     int currencyPay = 0;
-                    // Indexes m_DicPlayerActivityEvent[id] directly, so Login events need a player
-                    // record for this event.
+                    // Reads the player record for this event when there is one; without it the pay
+                    // so far counts as 0.
+                    if (CsharpSingleton<ActivityData>.Instance.m_DicPlayerActivityEvent.ContainsKey(id))
                     foreach (UserEventAwardData itemAward in CsharpSingleton<ActivityData>.Instance.m_DicPlayerActivityEvent[id].awardData)
                     {
                         if (itemAward.ID == index)
