@@ -62,6 +62,7 @@ public class UI_ActivityEctype : UIForm
 
     private float mDragAmount = 0;
     private bool mDraging = false;
+    private Vector3 mMiddleScale = Vector3.one;
     #endregion
     #region Common
     /// <summary>
@@ -74,6 +75,7 @@ public class UI_ActivityEctype : UIForm
         CsharpSingleton<UIManager>.Instance.OnOpenUI += OnOpenUI;
         CsharpSingleton<UIManager>.Instance.OnCloseUI += OnCloseUI;
         PlayerData.DelegateRandomBoss += NotifyRandomBoss;
+        mMiddleScale = m_SpriteMiddle.transform.localScale;
         Init();
     }
 
@@ -307,6 +309,7 @@ public class UI_ActivityEctype : UIForm
         if (ListHelper.IsNullOrEmpty(ChapterList))
             return;
         this.Middle = Mathf.Clamp(middle, 0, ChapterList.Count - 1);
+        middle = this.Middle;
         // These are the four neighbours of the middle entry, wrapping around the list. With 6
         // chapters and Middle 0: t=4, l=5, r=1, e=2. With fewer than 5 chapters the same chapter
         // can appear in several slots.
@@ -340,6 +343,7 @@ public class UI_ActivityEctype : UIForm
 
 
         m_SpriteMiddle.SetSpriteEx(Level[ChapterList[middle]]);
+        m_SpriteMiddle.transform.SetLocalScale(mMiddleScale);
         m_SpriteMiddle.transform.SetLocalPos(new Vector3(0, -9, 0));
         // The middle entry and its side neighbours turn gray when closed. The outer two slots are
         // never tinted.
