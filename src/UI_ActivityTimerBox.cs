@@ -280,11 +280,11 @@ public class UI_ActivityTimerBox : MonoBehaviour
         {
             if (item.awardItem.choose)
             {
-                 // For choose-one boxes only the drop whose id matches msg.awardID is shown. The
-                 // same awardID is also used above to look up the EventAward entry.
+                 // For choose-one boxes only the drop whose id matches the selected icon's item is
+                 // shown. msg.awardID is used above to look up the EventAward entry.
                  foreach (var task in item.awardItem.drop)
                  {
-                     if (task.id == msg.awardID)
+                     if (TheLastSelectIcon != null && (int)task.id == (int)TheLastSelectIcon.ItemId)
                      {
                          lst.Add(new KeyValuePair<int, int>((int)task.id, (int)task.num));
                      }
