@@ -283,10 +283,10 @@ public class UI_AmuletSkillIcon : UI_AmuletSkill
             return false;
         }
         List<int> strengtCosthByLevel = new List<int>();
-        // Cost lookup spans from the level before this batch began (current level minus the m_UpLv
-        // levels already counted) to the next level; element 0 is read as the first cost and
+        // Cost lookup spans from the held level to the level after the m_UpLv levels already
+        // counted in this batch; element 0 is read as the first cost and
         // element 1 as the second, so a list with one element throws below.
-        strengtCosthByLevel.AddRange(CsharpSingleton<DataLoad>.Instance.GetAmuletStrengtCosthByLevel(amuletStrengthByIndex.StrengthLv - this.m_UpLv, amuletStrengthByIndex.StrengthLv + 1, amuletStrengthByIndex.ItemID));
+        strengtCosthByLevel.AddRange(CsharpSingleton<DataLoad>.Instance.GetAmuletStrengtCosthByLevel(amuletStrengthByIndex.StrengthLv, amuletStrengthByIndex.StrengthLv + this.m_UpLv + 1, amuletStrengthByIndex.ItemID));
         if (ListHelper.IsNullOrEmpty<int>(strengtCosthByLevel))
         {
             return false;
@@ -323,15 +323,18 @@ public class UI_AmuletSkillIcon : UI_AmuletSkill
         }
         else
         {
-            SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ComposeItemPanel2"), true, TipsType.None);
-            return false;
+            CItem item3 = PlayerData.Instance.GetItemFromID(amuletStrengthByIndex.Cost1);
+            if ((item3 == null) || ((int) item3.ItemNum < strengtCosthByLevel[0]))
+            {
+                SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ComposeItemPanel2"), true, TipsType.None);
+                return false;
+            }
         }
         if (amuletStrengthByIndex.Cost2 == 1)
         {
-            // For a currency second cost this compares against m_Matreial, the cached count of the
-            // second cost item set by SetSkillInfo and RefreshItem, not against PlayerData.Money
-            // as the first cost does.
-            if (this.m_Matreial < strengtCosthByLevel[1])
+            // For a currency second cost this compares against PlayerData.Money, as the first
+            // cost does.
+            if ((int) PlayerData.Instance.Money < strengtCosthByLevel[1])
             {
                 return SceneCommon.Instance.OpenMessageBoxPurchase(PurchaseType.Gold, false);
             }
