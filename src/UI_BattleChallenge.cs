@@ -358,9 +358,10 @@ public class UI_BattleChallenge : PauseObject
         //更新_ShowValue值
         var speed = Mathf.Clamp(100.0f / CsharpSingleton<ChallengeData>.Instance.ChallengePoints, 4 * Time.unscaledDeltaTime, 1.0f);//设置最小差异 4
 
-        // The cast truncates each frame, so the shown value creeps toward the target and may stop
-        // a point or two short of it.
-        _ShowValue = (int)Mathf.Lerp(_ShowValue, CsharpSingleton<ChallengeData>.Instance.ChallengePoints, speed);
+        // Each frame the value is rounded away from the current one, so the shown value creeps
+        // toward the target and reaches it.
+        var lerpValue = Mathf.Lerp(_ShowValue, CsharpSingleton<ChallengeData>.Instance.ChallengePoints, speed);
+        _ShowValue = lerpValue >= _ShowValue ? Mathf.CeilToInt(lerpValue) : Mathf.FloorToInt(lerpValue);
 
         // A limit of 100000000 or more means the target is not shown, only the running score.
         if (data.countLimit >= 100000000)//记分板不用现实Target Value
