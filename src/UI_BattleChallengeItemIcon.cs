@@ -201,7 +201,7 @@ public class UI_BattleChallengeItemIcon : PauseObject
     /// </summary>
     public void Epilogue()
     {
-        _isDisable = false;
+        _isDisable = true;
         SetIconDisable(_isCooling);
         _Btn.isEnabled = false;
     }
