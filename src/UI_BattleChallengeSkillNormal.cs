@@ -213,9 +213,9 @@ public class UI_BattleChallengeSkillNormal : UI_BattleChallengeSkill
             {
                 if (i == 0)
                 {
-                    // Returning here skips the increment below, so later first calls would enter
-                    // the cooldown again.
+                    // Returning here skips the increment below, so the call is counted first.
                     EnterCD();
+                    i++;
                     return;
                 }
                 if (!_isCooling)
