@@ -89,7 +89,11 @@ public class UI_BattleChllengeSkillAoyi : UI_BattleChallengeSkill
 
              // Restriction outranks readiness: the icon stays lit but cannot be clicked, and the
              // effect returns once the restriction lifts.
-             if (IsRoleRestricted())
+             if (!IsLearned())
+              {
+                SetState(enumStates.UnLearned);
+              }
+        else if (IsRoleRestricted())
               {
                 SetState(enumStates.ShowLight);
               }
