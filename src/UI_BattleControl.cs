@@ -736,7 +736,7 @@ public class UI_BattleControl : SceneSingleton<UI_BattleControl>
     {
         if (null != _listHpBars[bloodBarId])
         {
-            Destroy(_listHpBars[bloodBarId]);
+            Destroy(_listHpBars[bloodBarId].gameObject);
         }
     }
 
