@@ -122,8 +122,9 @@ public class UI_BattlerIcon : MonoBehaviour
             {
                 return;
             }
-            // The handler is added on every Owner Init without being removed first, so calling
-            // Init again subscribes it again and fires it once per call.
+            // The handler is removed before it is added, so calling Init again keeps a single
+            // subscription.
+            m_ChangeJob.On_ClickChangeJob -= new UI_BattlerJob.ChangeJobHandler(On_ClickChangJob);
             m_ChangeJob.On_ClickChangeJob += new UI_BattlerJob.ChangeJobHandler(On_ClickChangJob);
             // The flags array is sized to the button count, so the Enable and Disable calls by
             // index are bounded by it.
