@@ -121,13 +121,13 @@ public class UI_ContainerAttribute : MonoBehaviour
 
 
 	/// <summary>
-	/// The refresh calls Init without an index, so the formation index is reset to 0.
+	/// The refresh calls Init with the stored formation index.
 	/// </summary>
 	private void OnUpdateAttribute(int charId)
 	{
 		if (m_CharID==charId)
 		{
-			Init(charId);
+			Init(charId,m_FormationIndex);
 		}
 	}
 }
