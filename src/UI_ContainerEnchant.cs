@@ -140,6 +140,7 @@ public class UI_ContainerEnchant : MonoBehaviour
         int nextLv = currentLv + 1;
         if (currentLv >= enchantAttr.MaxEnchantLv)
         {
+            m_UnMaxGo.SetActiveEx(false);
             // Below quality 3, a maxed item shows "Max" on both sides. Quality 3 and above shows
             // the current stats and the strength cap.
             if(item.Quality < 3)
@@ -155,7 +156,7 @@ public class UI_ContainerEnchant : MonoBehaviour
             }
         }else
         {
-            // m_UnMaxGo is switched on here but never switched off in this class.
+            // m_UnMaxGo is switched on here and switched off in the max branch above.
             m_UnMaxGo.SetActiveEx(true);
             m_LabelAttributeBefore.SetTextEx(PlayerData.Instance.CombineAttrString((int)item.StrengthLv, part, (int)item.ItemID, currentLv, enchantAttr,m_Formation));
             m_LabelAttributeAfter.SetTextEx(PlayerData.Instance.CombineAttrString((int)item.StrengthLv, part, (int)item.ItemID, nextLv, enchantAttr,m_Formation));
@@ -672,10 +673,14 @@ public class UI_ContainerEnchant : MonoBehaviour
     //Msg Enchat
     private void OnMsgEnchant(msgUserOperateItemRes msg)
     {
-        // The response is handled even if it concerns a different item index. Stats and data come
-        // from the slot's item, and the new level comes from msg.item_index.
+        // Only enchant responses for the slot's item are handled. Stats and data come from the
+        // slot's item, and the new level comes from msg.item_index.
         CItem item = m_Formation != null ? PlayerData.Instance.GetItemFromIndex(m_Formation.GetEquipFromPart(m_part)) : null;
         if (item == null)
+        {
+            return;
+        }
+        if ((msg.type != ItemUseType.ItemUseType_FM && msg.type != ItemUseType.ItemUseType_FM_OneKey) || (int)msg.item_index != (int)item.Index)
         {
             return;
         }
