@@ -112,9 +112,9 @@ public class UI_ContainerEquipe : UnityEngine.MonoBehaviour {
 		if (null == _list) {
 			return;
 		}
-		// Grabs the keys of the previous _ItemList before it is replaced. These become the
-		// trailing, non-clickable entries, not the keys of lstOtherArrayEquip.
-		m_EquiplstOther = new System.Collections.Generic.List<int>(_ItemList.Keys);
+		// Grabs the keys of lstOtherArrayEquip. These become the
+		// trailing, non-clickable entries.
+		m_EquiplstOther = new System.Collections.Generic.List<int>(lstOtherArrayEquip.Keys);
 		_ItemList = new System.Collections.Generic.SortedList<int, CItem>(lstEquip);
 		System.Collections.Generic.List<int> keyEquipList = new System.Collections.Generic.List<int>(_ItemList.Keys);
 
