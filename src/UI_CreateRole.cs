@@ -411,8 +411,8 @@ public class UI_CreateRole : MonoBehaviour
         {
             return;
         }
-        // This delay is the state's normalizedTime, not its clip length.
-        Invoke("OnSwapCameraAnimationCom", animationState.normalizedTime);
+        // Reverse playback runs at double speed, so the delay is half the clip length.
+        Invoke("OnSwapCameraAnimationCom", animationState.length / 2f);
     }
 
 
