@@ -335,8 +335,7 @@ public class UI_EmbattleControl : UIForm
     private void OnEnable()
     {
         CsharpSingleton<GuideAgent>.Instance.EnterModule("Embattle");
-        // The fast put-on and take-off delegates are added on each enable. OnDisable removes only
-        // FastTakeoff, so DelegateFastPutOn gains another handler every time the form is enabled.
+        // The fast put-on and take-off delegates are added on each enable. OnDisable removes both.
         if (PlayerData.Instance.Level >= CsharpSingleton<DataLoad>.Instance.enumValue("DoubleClick"))
         {
             m_ContainerEquipe.DelegateFastPutOn += FastPutOn;
@@ -415,6 +414,7 @@ public class UI_EmbattleControl : UIForm
 
         if (PlayerData.Instance.Level >= CsharpSingleton<DataLoad>.Instance.enumValue("DoubleClick"))
         {
+            m_ContainerEquipe.DelegateFastPutOn -= FastPutOn;
             m_ContainerEquipe.FastTakeoff -= FastTakeOffEquip;
         }
         m_ChangeHerolst.HeadClick -= OnHeroHeadClick;
