@@ -389,13 +389,15 @@ public class UI_FarmField : MonoBehaviour
         // a random stock line is shown instead of a direction.
         if (awardID == 0)
         {
-            // Random.Range with int arguments excludes the upper bound, so this picks 0 to 2,
-            // which assumes all three ExMineText entries were non-blank in Init; if fewer were
-            // added, indexing _NpcTalk throws.
-            int a = UnityEngine.Random.Range(0, 3);
+            // Random.Range with int arguments excludes the upper bound, so this picks an index
+            // among the non-blank ExMineText entries added in Init.
+            int a = UnityEngine.Random.Range(0, _NpcTalk.Count);
             m_SpriteNpcTalk.SetActiveEx(false);
             m_SpriteNpcTalk.SetActiveEx(true);
-            m_NpcLabelTalk.SetTextEx(_NpcTalk[a]);
+            if (a < _NpcTalk.Count)
+            {
+                m_NpcLabelTalk.SetTextEx(_NpcTalk[a]);
+            }
         }
         else
         {
