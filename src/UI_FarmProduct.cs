@@ -422,9 +422,12 @@ public class UI_FarmProduct : MonoBehaviour
         else
         {
             InitItemPanel((int)msg.compose_item.itemid);
-            // This assumes an icon is still selected; a craft can only start from the panel opened
-            // by a click.
-            this.TheLastIcon.SetForcus(true);
+            // The selection may have been cleared by browsing another level while the reply was
+            // pending.
+            if (null != this.TheLastIcon)
+            {
+                this.TheLastIcon.SetForcus(true);
+            }
             foreach (ItemIcon icon in m_lstCompose)
             {
                 if (null == icon)
@@ -563,6 +566,7 @@ public class UI_FarmProduct : MonoBehaviour
         _Panel.SetActiveEx(false);
         m_ThisLevelObj.SetActiveEx(false);
         m_NextLevelObj.SetActiveEx(true);
+        this._ComposeShowLevel = (int)CsharpSingleton<FarmData>.Instance.m_ComposeInfo.level;
         this.InitItem(CsharpSingleton<DataLoad>.Instance.GetCompostItem((int)CsharpSingleton<FarmData>.Instance.m_ComposeInfo.level));
     }
 
