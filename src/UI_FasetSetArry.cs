@@ -1186,10 +1186,6 @@ public class UI_FasetSetArry : UIForm
             ArrayType = enumArray.PVPFiveArray;
             NetMsg.Instance.ChoseArray(PlayerData.Instance.PvPArray, MyFormationType);
             m_JJCxiala.SetActiveEx(false);
-            if (Formation == null)
-            {
-                return;
-            }
         }
         else
         {
