@@ -980,15 +980,21 @@ public class UI_GachaControl : UIForm
                 if (job == null)
                 {
                     Debug.Log("Job.id:" + rewardList[0].obj_id);
-                    // yield break leaves the coroutine before isDone and SetGachaMsgState(true)
-                    // run, so a failed lookup leaves the buttons hidden. The multi-reward loop
+                    // yield break leaves the coroutine early, so isDone and SetGachaMsgState(true)
+                    // run here first to bring the buttons back. The multi-reward loop
                     // uses continue instead and still finishes.
+                    isDone = true;
+                    SetGachaMsgState(true);
+                    ResetButtonPendent();
                     yield break;
                 }
                 GameObject assetHero = CsharpSingleton<PSLoadPrefab>.Instance.InstantiateModel(job.Model);
                 if (null == assetHero)
                 {
                     Debug.Log("asset:" + job.Model);
+                    isDone = true;
+                    SetGachaMsgState(true);
+                    ResetButtonPendent();
                     yield break;
                 }
                 m_RewardIcon[2].SetModel(assetHero, job.Star);
@@ -1015,6 +1021,9 @@ public class UI_GachaControl : UIForm
                 if (item == null)
                 {
                     Debug.Log("ItemID:" + rewardList[0].obj_id);
+                    isDone = true;
+                    SetGachaMsgState(true);
+                    ResetButtonPendent();
                     yield break;
                 }
 
