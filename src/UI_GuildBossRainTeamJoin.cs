@@ -61,12 +61,14 @@ public class UI_GuildBossRainTeamJoin : MonoBehaviour {
         if (data.charinfo.name.Equals(PlayerData.Instance.Name))
         {
             m_SpriteDI.SetColorEx(new Color(0.5725f, 0.7925f, 0f));
-            // The exit button is only ever switched on here, so a reused card that showed the
-            // player keeps it visible for other members.
+            // The exit button is shown only on the player's own card and hidden for other members.
             m_BtnExit.SetActiveEx(true);
         }
         else
+        {
             m_SpriteDI.SetColorEx(Color.white);
+            m_BtnExit.SetActiveEx(false);
+        }
 
         // With no head frame name the frame is hidden, so no stale texture from a previous member
         // stays on screen.
