@@ -7,11 +7,14 @@ public class UI_GuildHelpers : MonoBehaviour
     UI_HeroGrid playerGrid;
     //最终所选
     List<int> _selcetArray = new List<int>();
+    //传入的列表
+    List<int> _srcArray;
 
     //传入之前选定协助的
     public void Init(List<int> array)
     {
-        // Copies the caller's list so toggling helpers here never changes the list passed in.
+        // Copies the caller's list so toggling helpers here changes the list passed in only on confirm.
+        _srcArray = array;
         _selcetArray = new List<int>(array);
         InitIcons();
 
@@ -54,6 +57,11 @@ public class UI_GuildHelpers : MonoBehaviour
     }
     public void OnConfirmBtnClick()
     {
+        if (_srcArray != null)
+        {
+            _srcArray.Clear();
+            _srcArray.AddRange(_selcetArray);
+        }
         gameObject.SetActive(false);
     }
     //右上角返回按鈕
