@@ -93,10 +93,10 @@ public class UI_GuildMemberOperator : MonoBehaviour
             {
                 m_Vice.SetActiveEx(false);
             }
-            // These two lines run after the branch above, so m_Normal is always switched on for a
-            // vice, even next to the vice group.
+            // These two lines run after the branch above; m_Normal is switched on for a vice only
+            // when the vice group is not shown.
             m_ChairMan.SetActiveEx(false);
-            m_Normal.SetActiveEx(true);
+            m_Normal.SetActiveEx(m_Target.OfficeID != enumGuildPosition.enumGuildPosition_Member);
 
         }
         this.SetActiveEx(true);
