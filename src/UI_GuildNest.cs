@@ -124,12 +124,12 @@ public class UI_GuildNest : MonoBehaviour
             else
                 findComplete = nestChapter != null ? nestChapter.Complete : false;
             List<KeyValuePair<int, Monster>> monsterlist = CsharpSingleton<DataLoad>.Instance.GetChapterBossList(chapter.ChapterID, EctypeType.Raid);
-            // Returns rather than continues, so chapters after one with no boss list or no stages
-            // are not refreshed.
-            if (monsterlist == null) return;
+            // Continues, so a chapter with no boss list or no stages is skipped and the chapters
+            // after it are still refreshed.
+            if (monsterlist == null) continue;
             Ectype bossEctype = CsharpSingleton<DataLoad>.Instance.GetEctype((int)CsharpSingleton<GuildData>.Instance.Boss.ectype_id);
             List<Ectype> ectypelist = CsharpSingleton<DataLoad>.Instance.GetEctypeSortFromChapter(chapter.ChapterID, EctypeType.Raid);
-            if (ListHelper.IsNullOrEmpty(ectypelist)) return;
+            if (ListHelper.IsNullOrEmpty(ectypelist)) continue;
 
             bool chapterKilled = CsharpSingleton<GuildData>.Instance.Boss.kill_chapter_id.Contains((uint)chapter.ChapterID);
             // The current boss stage's position in the sorted stages gives how many bosses before
