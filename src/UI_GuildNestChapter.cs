@@ -126,6 +126,10 @@ public class UI_GuildNestChapter : UIForm
         {
             icon.SetActiveEx(false);
         }
+        foreach (UI_GuildNestBoss boss in m_BossIcon)
+        {
+            boss.SetActiveEx(false);
+        }
 
         GuildNestChapter chapter = CsharpSingleton<GuildData>.Instance.GetNestChapter(chapterId);
         if (chapter == null)
