@@ -62,7 +62,15 @@ public class UI_GuildNestIcon : MonoBehaviour
             return;
         }
         
-        SetGenaralLevel(ectype);
+        string bossPath = GetEctypeBoss(ectype);
+        if (ectype.ectypeType == EctypeType.Raid && !StringHelper.IsNullOrBlank(bossPath))
+        {
+            SetBossLevel(bossPath, bossRoot, bossCamera, ectypeCamera);
+        }
+        else
+        {
+            SetGenaralLevel(ectype);
+        }
         
         m_ProgressBar.fillAmount = progress;
         NGUIExtensions.SetTextEx(m_LabelName, ectype.mapDispName);
