@@ -138,11 +138,10 @@ public class UI_Handbookinger : UIForm
 			}
             //判断是否需要申请今日宠物信息
             DateTime tempTime = HandbookingerData.Instance.m_TodayMsgSendTime;
-            // Same time-of-day trick: a send time before the start means today's entrants have not
+            // A send time before today's race start means today's entrants have not
             // been requested since the window opened. Stamping now before sending limits it to one
             // request.
-            TimeSpan tempTimeSpan = new TimeSpan(tempTime.Hour, tempTime.Minute, tempTime.Second);
-            if (tempTimeSpan < GlobalValue.TimePetRaceStartTime)
+            if (tempTime < DateTimeHelper.Now.Date + GlobalValue.TimePetRaceStartTime)
             {
                 HandbookingerData.Instance.m_TodayMsgSendTime = DateTimeHelper.Now;
                 NetMsg.Instance.SendmsgReqRaceInfo(false);
@@ -152,10 +151,9 @@ public class UI_Handbookinger : UIForm
         {
             //判断是否需要申请昨日宠物信息
             DateTime tempTime = HandbookingerData.Instance.m_YesterdayMsgSendTime;
-            TimeSpan tempTimeSpan = new TimeSpan(tempTime.Hour, tempTime.Minute, tempTime.Second);
             // After the race ends, both yesterday's data (true) and today's (false) are refetched
-            // once, gated by a send time earlier than the end time.
-            if (tempTimeSpan < GlobalValue.TimePetRaceEndTime)
+            // once, gated by a send time earlier than today's end time.
+            if (tempTime < DateTimeHelper.Now.Date + GlobalValue.TimePetRaceEndTime)
             {
                 HandbookingerData.Instance.m_YesterdayMsgSendTime = DateTimeHelper.Now;
                 NetMsg.Instance.SendmsgReqRaceInfo(true);
