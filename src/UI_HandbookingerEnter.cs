@@ -97,7 +97,7 @@ public class UI_HandbookingerEnter : MonoBehaviour
     public void Init(List<RacePet> m_lstInfo)
     {
         // Both the entrant list and the icon list need at least five entries. InitPetIcon indexes
-        // the icons by entrant position, so more entrants than icons would overrun the icon list.
+        // the icons by entrant position, so entrants beyond the icon count are not shown.
         if (m_lstInfo.Count < 5)
         {
             return;
@@ -121,7 +121,7 @@ public class UI_HandbookingerEnter : MonoBehaviour
         {
             return;
         }
-        for (int i = 0; i < m_lstInfo.Count; i++)
+        for (int i = 0; i < m_lstInfo.Count && i < m_lstIcon.Count; i++)
         {
             m_lstIcon[i].Init((int)m_lstInfo[i].petTableID, (int)m_lstInfo[i].winRate, (int)m_lstInfo[i].winDiamond, (int)m_lstInfo[i].raceIndex);
             m_lstIcon[i].DelegateClick = BtnIconClick;
