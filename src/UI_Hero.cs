@@ -229,13 +229,9 @@ public class UI_Hero : MonoBehaviour {
 			return powerA - powerB;
 		});
 		m_HeroList.Clear();
-		// Heroes that IsOnArray reports for this formation are left out, so m_HeroList keeps the
-		// sorted order minus those entries. m_Index and ShowArrows both work on this filtered
-		// list.
+		// Every hero is listed once, so m_HeroList keeps the sorted order. m_Index and ShowArrows
+		// both work on this list.
 		foreach (CHero item in heroes) {
-			if (PlayerData.Instance.IsOnArray((int)item.Index, FormationIndex)) {
-				continue;
-			}
 			m_HeroList.Add((int)item.Index);
 		}
 	}
@@ -311,8 +307,8 @@ public class UI_Hero : MonoBehaviour {
 		RefreshHeroList();
 		int Index = 0;
 		this.Index = 0;
-		// Selects hero index 0 only if it is in the filtered list; otherwise the current view is
-		// left unchanged.
+		// Selects hero index 0 only if it is in the list; otherwise the current view is left
+		// unchanged.
 		if (!m_HeroList.Contains(Index)) return;
 		InitChar(m_HeroList.IndexOf(Index));
 	}
@@ -329,8 +325,8 @@ public class UI_Hero : MonoBehaviour {
 		m_Array2.SetActiveEx(false);
 		int Index = 0;
 		this.Index = 0;
-		// Selects hero index 0 only if it is in the filtered list; otherwise the current view is
-		// left unchanged.
+		// Selects hero index 0 only if it is in the list; otherwise the current view is left
+		// unchanged.
 		if (!m_HeroList.Contains(Index)) return;
 		InitChar(m_HeroList.IndexOf(Index));
 	}
@@ -360,6 +356,8 @@ public class UI_Hero : MonoBehaviour {
 		go.transform.localScale = Vector3.one;
 		go.transform.localRotation = Quaternion.Euler(new Vector3(0, -90f, 0));
 		go.transform.localPosition = Vector3.zero;
+		// m_Avatar is assigned once the model is placed, so it is tracked even if a mount is missing.
+		m_Avatar = go;
 
 		m_AvatarPanel.InitScrutinize(go.transform);
 
@@ -399,9 +397,6 @@ public class UI_Hero : MonoBehaviour {
 			// mount point, so the 90 degree turn is kept.
 			effect.transform.localEulerAngles = new Vector3(0f, 0f, 90f);
 		}
-
-		// m_Avatar is assigned only after all mounts succeed.
-		m_Avatar = go;
 	}
 
 	private void OnBtnIcon(HeroHeadIcon icon) { //	点击重新设置不同的英雄包括数值提升一系列效果
