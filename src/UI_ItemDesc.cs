@@ -247,6 +247,7 @@ public class UI_ItemDesc : ItemDes, IItemDescribe
     {
         this.m_ItemIndex = -1;
         this.m_ItemId = ItemId;
+        this.RecommendItemID = ItemId;
         ItemData itemData = CsharpSingleton<DataLoad>.Instance.GetItemData(this.m_ItemId);
         if (itemData == null)
         {
