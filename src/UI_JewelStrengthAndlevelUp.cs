@@ -492,10 +492,12 @@ public class UI_JewelStrengthAndlevelUp : MonoBehaviour
 			{
 				SceneCommon.Instance.OpenMessageBoxJewelYesNo(DataLoad.Instance.GetClientTips("UI_JewelStrengthAndlevelUp13"), ChangeDes, BtnYesNo, null);
 			}
-			// The page is switched even while the dialog is open. Clearing CanSave here means a
-			// "yes" answer in that dialog reaches BtnSave with CanSave false, and the save request
-			// is not sent.
-			CanSave = false;
+			// The page is switched even while the dialog is open. CanSave is kept while that
+			// dialog is pending, so a "yes" answer can still send the save request.
+			else
+			{
+				CanSave = false;
+			}
 			_LevelUpPage.SetActiveEx(true);
 			_ChangePage.SetActiveEx(false);
 			_JewelFuse.SetActiveEx(false);
