@@ -301,7 +301,7 @@ public class UI_KizunaCell : MonoBehaviour
                 // miss holds the positions already drawn, so the later passes skip them.
                 miss.Add(i1);
             }
-            else if (proIndexList.Contains(kizunaProindexList[i1] + 100))
+            else if (proIndexList.Contains(kizunaProindexList[i1] + 100) || proIndexList.Contains(kizunaProindexList[i1]))
             {
                 int star = 0;
                 if (dicCanChose.ContainsKey(kizunaProindexList[i1] + 100))
@@ -326,6 +326,15 @@ public class UI_KizunaCell : MonoBehaviour
                         if (dicCanChose[kizunaProindexList[i1] + 100].Count == 1)
                             hj = CsharpSingleton<DataLoad>.Instance.GetJob(dicCanChose[kizunaProindexList[i1] + 100][0]);
                         if (hj != null)
+                            star = hj.Star;
+                    }
+                }
+                else if (dicCanChose.ContainsKey(kizunaProindexList[i1]))
+                {
+                    foreach (int id in dicCanChose[kizunaProindexList[i1]])
+                    {
+                        Job hj = CsharpSingleton<DataLoad>.Instance.GetJob(id);
+                        if (hj != null && hj.Star > star)
                             star = hj.Star;
                     }
                 }
