@@ -203,6 +203,11 @@ public class UI_LookFormationEquip : MonoBehaviour
     {
         if (m_Formation.Count == 0)
         {
+            PosList.Clear();
+            foreach (var head in HeadList)
+            {
+                head.SetActiveEx(false);
+            }
             return;
         }
 
@@ -226,9 +231,11 @@ public class UI_LookFormationEquip : MonoBehaviour
                 
                 if (data == null)
                 {
-                    // A missing hero stops the loop here, so later slots keep their previous state
-                    // and the free-position padding below is skipped.
-                    return;
+                    // A missing hero hides its slot but keeps its position, so later slots stay
+                    // aligned with PosList.
+                    HeadList[i].SetActiveEx(false);
+                    PosList.Add(_Array[i].ArrayPos);
+                    continue;
                 }
                 HeadList[i].SetActiveEx(true);
                 HeadList[i].SetHeadImageValue(data.Head);
@@ -327,8 +334,8 @@ public class UI_LookFormationEquip : MonoBehaviour
         m_SpriteJob.SetActiveEx(null != formation);
 		if(formation != null)
 		{
-	        // Reads the hero with PvPArray even when the view was opened for ECTYPE.
-	        CHero data = m_PlayerInfo.GetRoleAttribute(formation.HeroIndex, m_PlayerInfo.PvPArray);
+	        // Reads the hero with the line-up number of the type the view was opened for.
+	        CHero data = m_PlayerInfo.GetRoleAttribute(formation.HeroIndex, _type == (int)pvp_type.ECTYPE ? m_PlayerInfo.PvEArray : m_PlayerInfo.PvPArray);
 	        if (data == null)
 	        {
 	            return;
