@@ -203,15 +203,15 @@ public class UI_LoopGrid<Item, Data> : MonoBehaviour where Item : MonoBehaviour
             {
                 pos.x = i / MaxPerLine * -cellWidth;
                 pos.y = i % MaxPerLine * -cellHeight;
-                pos.x = -itemPivotOffset.x * cellWidth + pos.x - paddingWidth;
-                pos.y = (1 - itemPivotOffset.y) * cellHeight + pos.y;
+                pos.x = (itemPivotOffset.x - 1) * cellWidth + pos.x - paddingWidth;
+                pos.y = (itemPivotOffset.y - 1) * cellHeight + pos.y;
             }
             else if (movement == Movement.DownToUp)
             {
                 pos.x = i % MaxPerLine * cellWidth;
                 pos.y = i / MaxPerLine * cellHeight;
                 pos.x = itemPivotOffset.x * cellWidth + pos.x;
-                pos.y = (1 - itemPivotOffset.y) * cellHeight + pos.y - paddingHeight;
+                pos.y = itemPivotOffset.y * cellHeight + pos.y - paddingHeight;
             }
             var leftX = -itemPivotOffset.x * cellWidth + pos.x;
             var downY = -itemPivotOffset.y * cellHeight + pos.y;
