@@ -280,12 +280,12 @@ public class UI_MapEctype : MonoBehaviour
         List<Ectype> listEctypes = DataLoad.Instance.GetEctypeSortFromChapter(_ChapterId, _DifMode);
         if (null == listEctypes) return 0;
 
-        if (listEctypes.Count < _ListLevelIcons.Count) return 0;
+        int count = Math.Min(listEctypes.Count, _ListLevelIcons.Count);
 
         // Only the first _ListLevelIcons.Count stages are summed, so a chapter with more stages
         // than icon slots counts only the shown ones. If the chapter has fewer stages than slots,
-        // the total is 0.
-        for (int i = 0; i < _ListLevelIcons.Count; i++)
+        // all of its stages are summed.
+        for (int i = 0; i < count; i++)
         {
             // Locked stages hold -1 and must not lower the sum. For example, stars 3, 3, 0, -1, -1
             // add up to 6.
@@ -308,9 +308,9 @@ public class UI_MapEctype : MonoBehaviour
 
         if (value < 0 || value > listAward.Count - 1) return false;
 
-        // Uses the same summing rule as GetStarNum. It indexes listEctypes by icon slot, so it
-        // expects at least as many stages as slots.
-        for (int i = 0; i < _ListLevelIcons.Count; i++)
+        // Uses the same summing rule as GetStarNum. It indexes listEctypes by icon slot, up to
+        // the smaller of the stage and slot counts.
+        for (int i = 0; i < _ListLevelIcons.Count && i < listEctypes.Count; i++)
         {
             if (ectypeStar[listEctypes[i].ectypeId] < 0) continue;
             num += ectypeStar[listEctypes[i].ectypeId];
