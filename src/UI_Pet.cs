@@ -941,7 +941,7 @@ public class UI_Pet : UIForm
         Eff.transform.parent = PetGo.transform;
         Eff.transform.SetLocalPos(Vector3.zero);
 
-        _LevelUpEffectGo.SetActiveEx(true);
+        Eff.SetActiveEx(true);
     }
 
     /// <summary>
