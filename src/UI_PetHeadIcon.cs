@@ -61,9 +61,10 @@ public class UI_PetHeadIcon : MonoBehaviour {
 	}
 	private void Update()
 	{
-		// Runs every frame, but only while the pet is on the guild hunt cooldown.
+		// Runs every frame; off the guild hunt cooldown it only keeps the label hidden.
 		if (!CsharpSingleton<PetData>.Instance.IsGuildPetOnCD(_index))
 		{
+			ExiteHuntCD();
 			return;
 		}
 		var attr = CsharpSingleton<PetData>.Instance.GetGuildPetFromIndex(_index);
@@ -80,11 +81,11 @@ public class UI_PetHeadIcon : MonoBehaviour {
 		{
 			diff = new TimeSpan(0);
 		}
-		// At zero the label is hidden, but the following lines show it again showing 00:00:00
-		// until IsGuildPetOnCD turns false.
+		// At zero the label is hidden.
 		if( diff.TotalSeconds == 0)
 		{
 			ExiteHuntCD();
+			return;
 		}
 		_LabelGuildHuntCD.SetActiveEx(true);
 		// Hours come from diff.Hours, so a cooldown of one day or more drops the whole days from
