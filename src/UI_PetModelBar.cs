@@ -99,6 +99,10 @@ public class UI_PetModelBar : MonoBehaviour {
 			// At zero, Init runs again and reads IsInTouchCD afresh; while it stays true the
 			// countdown keeps showing 00:00:00.
 			ExitTouchCountDownCD();
+			if (!_isInTouchCD)
+			{
+				return;
+			}
 		}
 		if (!_LabelTouchCountDown.isActiveAndEnabled)
 		{
