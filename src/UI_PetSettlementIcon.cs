@@ -91,8 +91,8 @@ public class UI_PetSettlementIcon : MonoBehaviour {
 
 	    SetSpritefillamount(_SpriteExp, petAttr.EXP*1.0f/petlv.Exp);
 
-        // The shown current exp is capped at 100 even if the bar fill uses the uncapped value.
-        _LabelExp.SetTextEx(Mathf.Clamp(petAttr.EXP, 0, 100).ToString() + "/" + petlv.Exp.ToString());
+        // The shown current exp matches the value the bar fill uses.
+        _LabelExp.SetTextEx(petAttr.EXP.ToString() + "/" + petlv.Exp.ToString());
 		_LabelLv.SetTextEx("Lv"+petAttr.Level.ToString());
         SceneCommon.Instance.StartCoroutine(CsharpSingleton<UICommom>.Instance.TweeenNum(_AddExp, 0, seekEvent.PetExp));
         // Target is the cached starting exp plus the event's reward, animated across level
