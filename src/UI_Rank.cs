@@ -201,11 +201,18 @@ public class UI_Rank : UIForm
 
     /// <summary>
     /// Adds one group cell for each rank config entry. Entry 3 is gated by GuildUnlock, and entries
-    /// 1 and 2 are gated by level 18. This runs on every enable after the list is cleared, but
-    /// earlier instances stay under the grid.
+    /// 1 and 2 are gated by level 18. This runs on every enable after earlier instances are
+    /// destroyed and the list is cleared.
     /// </summary>
     void InintToogleGroup()
     {
+        foreach (var oldGroup in _listRankGroup)
+        {
+            if (null != oldGroup)
+            {
+                Destroy(oldGroup.gameObject);
+            }
+        }
         _listRankGroup.Clear();
         foreach (var kv in CsharpSingleton<DataLoad>.Instance.GetRankInfo())
         {
