@@ -286,14 +286,18 @@ public class UI_Shop : UIForm
     {
         //初始化商品
         int i;
-        // At most eight goods slots are filled. Slots past shop.Goods.Count keep whatever they
-        // showed for the previous shop.
+        // At most eight goods slots are filled. Slots past shop.Goods.Count are hidden.
         int count = Mathf.Min(shop.Goods.Count, 8);
         CGoods tempGoods;
         for (i = 0; i < count; i++)
         {
             tempGoods = shop.Goods[i];
+            m_GoodsList[i].gameObject.SetActive(true);
             m_GoodsList[i].Init(tempGoods, shop.ShopType);
+        }
+        for (; i < m_GoodsList.Length; i++)
+        {
+            m_GoodsList[i].gameObject.SetActive(false);
         }
 
         //初始化刷新信息
