@@ -45,7 +45,7 @@ public class UI_ShowProfession : ShowHero
     }
 
     /// <summary>
-    /// Hides every stage so the next enable starts blank. It calls base.OnEnable, not
+    /// Hides every stage so the next enable starts blank. It then calls
     /// base.OnDisable.
     /// </summary>
     protected override void OnDisable()
@@ -62,7 +62,7 @@ public class UI_ShowProfession : ShowHero
             _ListWorlds[i].SetActiveEx(false);
         }
 
-        base.OnEnable();
+        base.OnDisable();
     }
 
     public override void Init(int jobId)
