@@ -88,6 +88,7 @@ public class UI_Siege : UIForm
         }
         MessageDispatcher.msgWorldBossDayResetRes += new MessageHandler<msgWorldBossDayResetRes>.DelegateProcess(this.OnReSetTime);
         MessageDispatcher.msgWorldBossFightRes += new MessageHandler<msgWorldBossFightRes>.DelegateProcess(this.OnFightRes);
+        MessageDispatcher.msgErrorResult += new MessageHandler<msgErrorResult>.DelegateProcess(this.OnFightError);
         MessageDispatcher.msgWorldBossRankRes += new MessageHandler<msgWorldBossRankRes>.DelegateProcess(this.MsgWorldBossRankRes);
         MessageDispatcher.msgRequestWorldBossRes += new MessageHandler<msgRequestWorldBossRes>.DelegateProcess(this.OnMsgWorldBoss);
         ClearSiege();
@@ -98,6 +99,7 @@ public class UI_Siege : UIForm
         CsharpSingleton<GuideAgent>.Instance.ExitModule("Siege");
         MessageDispatcher.msgWorldBossDayResetRes -= new MessageHandler<msgWorldBossDayResetRes>.DelegateProcess(this.OnReSetTime);
         MessageDispatcher.msgWorldBossFightRes -= new MessageHandler<msgWorldBossFightRes>.DelegateProcess(this.OnFightRes);
+        MessageDispatcher.msgErrorResult -= new MessageHandler<msgErrorResult>.DelegateProcess(this.OnFightError);
         MessageDispatcher.msgWorldBossRankRes -= new MessageHandler<msgWorldBossRankRes>.DelegateProcess(this.MsgWorldBossRankRes);
         MessageDispatcher.msgRequestWorldBossRes -= new MessageHandler<msgRequestWorldBossRes>.DelegateProcess(this.OnMsgWorldBoss);
     }
@@ -502,11 +504,19 @@ public class UI_Siege : UIForm
 		return !(timeOfDay < GlobalValue.TimeWorldBossStart) && !(timeOfDay > GlobalValue.TimeWorldBossEnd);
 	}
 	/// <summary>
+	/// A refused fight request ends the wait, so the fight button works again.
+	/// </summary>
+	private void OnFightError(msgErrorResult msg)
+	{
+		this._Sending = false;
+	}
+	/// <summary>
 	/// The fight reply does not read msg. The dungeon id comes from SiegeData, and an attempt is
 	/// used only when its dungeon is found.
 	/// </summary>
 	public void OnFightRes(msgWorldBossFightRes msg)
 	{
+		this._Sending = false;
 		int num = (int)CsharpSingleton<SiegeData>.Instance.ectypeId;
         CsharpSingleton<GlobalSet>.Instance.EctypeId = num;
 		Ectype ectype = CsharpSingleton<DataLoad>.Instance.GetEctype(CsharpSingleton<GlobalSet>.Instance.EctypeId);
