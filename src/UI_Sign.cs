@@ -260,6 +260,7 @@ public class UI_Sign : UIForm
         {
 	        return;
         }
+        bool steppedBack = false;
         for (int i = 0; i < 31;i++)
         {
 	        if (i >= m_ItemList.Count)
@@ -271,9 +272,9 @@ public class UI_Sign : UIForm
 		        return;
 	        }
 
-	        // CanSignAgain is read on every pass, so this block also runs on every pass; the
+	        // The step back to today's slot is taken at most once per Init; the
 	        // Signnum >= 1 guard keeps the index valid.
-	        if (this.CanSignAgain == true)
+	        if (!steppedBack && this.CanSignAgain == true)
 	        {
 		        if (Signnum >= 1)
 		        {
@@ -282,6 +283,7 @@ public class UI_Sign : UIForm
 		        m_Effect.SetActiveEx(true);
 		        m_Effect.SetLocalPos(m_ItemList[Signnum].transform.localPosition);
 		        canSigntwo = true;
+		        steppedBack = true;
 	        }
 	        var item = DoubleSign(i);
 
