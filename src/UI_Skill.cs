@@ -328,10 +328,9 @@ public class UI_Skill : MonoBehaviour
                 count++;
             }
         }
-        // If lv is above every cap, Number equals the list length and the index below goes out of
-        // range.
+        // If lv is above every cap, Number equals the list length and the cost falls back to 0.
         int Number = sMoeny.m_lstSkillMoneyDrop.Count - count;
-        if (Number>=0)
+        if (Number>=0 && Number < sMoeny.m_lstSkillMoneyDrop.Count)
         {
             int i;
             if (Number < 1) //如果数值在第一个段中
