@@ -51,9 +51,9 @@ public class UI_StarSuccess : MonoBehaviour
         _Avtar.transform.localEulerAngles = new Vector3(0, 145, 0);
 
         Invoke("PlayAnimation", 0.2f);
-		// Free runs 0.01 s after the Win clip length, so the model is removed only after the clip
+		// Free runs 0.01 s after the delayed Win clip ends, so the model is removed only after the clip
 		// has ended. _roleAnim must exist on the model.
-		Invoke("Free", _roleAnim.GetAnimLength("Win")+0.01f);
+		Invoke("Free", 0.2f + _roleAnim.GetAnimLength("Win")+0.01f);
 	}
 	
 	void SetStars(int star)
