@@ -488,6 +488,7 @@ public class UI_Tower : UIForm
 		_RunState = RunState.Runing;
 		if (null == _Player)
 		{
+			_RunState = stateTemp;
 			yield break;
 		}
 		PSRoleAnim roleAnim = _Player.GetComponent<PSRoleAnim>();
