@@ -335,8 +335,8 @@ public class UI_VipAwards : MonoBehaviour
         {
             return true;
         }
-        // This line throws if the level has no VIP row, because PriceDropList is null.
-        return PriceDropList.Contains(AwardID);
+        // A level with no VIP row or no list does not contain the award.
+        return null != PriceDropList && PriceDropList.Contains(AwardID);
     }
 
     public void OnBtnClose()
