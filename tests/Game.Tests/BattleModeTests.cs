@@ -216,6 +216,9 @@ public class BattleModeTests
         Assert.Equal(("Gold", "Diamond"), (Text("UI_Challenge/_GameObjectStarAward/_lstAwardIcon[0]/m_LabelShowName"), Text("UI_Challenge/_GameObjectStarAward/_lstAwardIcon[1]/m_LabelShowName")));
         Assert.Null(Play.Find("UI_Challenge/_GameObjectStarAward/_lstAwardIcon[2]"));
         Assert.DoesNotContain(4u, PlayerData.Instance.m_StarAwardList);
+        server::Program.Push("msgAckChallengeSelfRank", "{\"brief_info\":{\"order_brief_info\":[{\"char_id\":3000000000,\"value\":50},{\"char_id\":1001,\"value\":50}]}}");
+        Assert.True(Play.Until(() => ChallengeData.Instance.SelfRank != 0), "the rank arrives");
+        Assert.Equal((1, "Your rank: 1"), (ChallengeData.Instance.SelfRank, Text("UI_Challenge/_Ruletip/_LabelTop"))); // equal points: the lower id ranks first
         Play.Run("call UI_Challenge OnBtnCloseStarAward", "call UI_Challenge/_ListTeamIcons[0] OnBtnLevel");
         Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the team level's look-up");
         Play.Run("wait 0.2", "call UI_Ectype/m_Lookup OnBtnChallenge");
