@@ -139,6 +139,22 @@ public class SocialTests
         Play.Run("call UI_SiegeCOC OnBtnCOC", "wait 1");
         Assert.True(Play.Until(() => COCData.Instance.ClashState == clientmsg.enumClashResults.enumClashResults_NONE), "the camp war state arrives");
         Assert.All(new[] { "_suituation", "_FightConfirmYesNo", "_MapDots/_DotDetail" }, panel => Assert.Null(Play.Find("UI_COC/" + panel))); // until asked for
+        // closed at 21:00, an hour past today's 20:00 start: the clock counts to 20:00 of the next battle day (Monday, Wednesday, Friday)
+        System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
+        try
+        {
+            server::Program.Push("msgNotifySyncTime", "{\"cursec\":" + new System.DateTimeOffset(System.DateTime.Today.AddHours(21)).ToUnixTimeSeconds() + "}");
+            server::Program.Push("msgCampInfoRes", "{\"fight_results\":\"enumClashResults_NOOPEN\"}");
+            Assert.True(Play.Until(() => DateTimeHelper.Now.Hour == 21 && !COCData.Instance.IsCOC_Open && Play.Find("UI_COC/_LabelTimeToStart") != null), "the camp war closed at 21:00");
+            int days = Enumerable.Range(1, 7).First(d => new[] { 1, 3, 5 }.Contains(((int)System.DateTime.Now.DayOfWeek + d) % 7));
+            Assert.StartsWith((days * 24 - 2).ToString("D2") + ":59:", Play.Get<UILabel>("UI_COC/_LabelTimeToStart").text);
+        }
+        finally
+        {
+            DateTimeHelper.Now = System.DateTime.Now + offset; // the clock the other tests run on
+            server::Program.Push("msgCampInfoRes", null); // the seed's open camp war
+            Assert.True(Play.Until(() => COCData.Instance.IsCOC_Open));
+        }
         Play.Run("call UI_COC OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnSiege", "wait 1");
         Assert.True(Play.Until(() => CsharpSingleton<SiegeData>.Instance.BossOpen), "the world boss is open");
         Assert.All(new[] { "_SiegeRank", "_SiegeSkill", "_SieRuleTip" }, panel => Assert.Null(Play.Find("UI_Siege/" + panel)));
