@@ -500,8 +500,9 @@ public class PSEffect : PauseObject
 	protected virtual void Awake()
 	{
 		_mTrans = transform;
-		// Assumes the root has at least one child; GetChild throws when there is none.
-		_child = _mTrans.GetChild(0);
+		// A root with no child leaves _child empty, and the child property then makes a placeholder.
+		if (0 != _mTrans.childCount)
+			_child = _mTrans.GetChild(0);
 		if (null != _child)
 			_objEffectChild = child.gameObject;
 
