@@ -87,6 +87,16 @@ public class BattleTests
         Assert.Equal(80, Formula.SkillDamage(random, 100104, 1, hero, foe, 1f, false, 1f, 0).value);
         Set(hero, AttrType.CureRatio, 5000); Set(hero, AttrType.CureValue, 7);
         Assert.Equal(127, Formula.SkillDamage(random, 100104, 1, hero, foe, 1f, false, 1f, 0).value);
+        // lifesteal and the heal on being hit: 1/10000 of the damage plus the flat value, 1000 at 5% plus 10 heals 60
+        Set(hero, AttrType.HitAddHpPercent, 500); Set(hero, AttrType.HitAddHpValue, 10);
+        Set(hero, AttrType.BeHitAddHpPercent, 500); Set(hero, AttrType.BeHitAddHpValue, 10);
+        int hp = hero.curHp;
+        hero.HitAddHp(1000);
+        Assert.Equal(hp + 60, hero.curHp);
+        hero.BeHitAddHp(1000);
+        Assert.Equal(hp + 120, hero.curHp);
+        Set(hero, AttrType.HitAddHpPercent, 0); Set(hero, AttrType.HitAddHpValue, 0); Set(hero, AttrType.BeHitAddHpPercent, 0); Set(hero, AttrType.BeHitAddHpValue, 0);
+        hero.curHp = hp;
         // Iron Skin (+50 defence for 2 s) works from the next frames and ends on time
         int def = hero.fightAttribute.GetClampValue(AttrType.PhyDef);
         hero.TriggerBuff(CsharpSingleton<DataLoad>.Instance.GetStatus(900001), 1, 100103, 0, hero);
