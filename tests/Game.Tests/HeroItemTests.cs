@@ -593,6 +593,18 @@ public class HeroItemTests
         Assert.True(EngineHost.Call(Play.Find("UI_Pet/_listFoodIcons[0]"), "OnClick", null));
         Assert.True(Tip("UI_Pet6"));
         Assert.Null(fed);
+        // a day later the same sheep is hungry again and eats
+        System.TimeSpan offset = DateTimeHelper.Now - System.DateTime.Now;
+        try
+        {
+            DateTimeHelper.Now = DateTimeHelper.Now.AddDays(1);
+            Assert.True(EngineHost.Call(Play.Find("UI_Pet/_listFoodIcons[0]"), "OnClick", null));
+            Assert.True(Play.Until(() => fed != null), "a day later the sheep eats");
+        }
+        finally
+        {
+            DateTimeHelper.Now = System.DateTime.Now + offset; // the clock the other tests run on
+        }
         // no hunts left today
         server::Program.Push("msgAckSeekPet", "{\"seek_remain\":0,\"last_seek_time\":" + DateTimeHelper.ToTimestamp(DateTimeHelper.Now) + "}");
         Assert.True(Play.Until(() => CsharpSingleton<PetData>.Instance.SeekLeftTimes == 0));
