@@ -362,6 +362,20 @@ public class ActivityTests
         Close("UI_Activity", "OnBtnClose");
         server::Program.Push("msgNotifyDelEvent", "{\"id\":[7]}");
         Assert.True(Play.Until(() => !CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(7)));
+        // the event list, as the login sends it, with a login-gift event the role has no record of yet: its tier counts no top-up so far
+        string firstPay = "{\"ID\":9,\"type\":\"EventType_FirstPay\",\"name\":\"First pay\",\"beginTime\":" + (now - 3600) + ",\"endTime\":4102444800,\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":4102444800,"
+            + "\"bin\":{\"eventAward\":[{\"ID\":1,\"awardItem\":{\"drop\":[{\"id\":30002,\"num\":1},{\"id\":2,\"num\":100},{\"id\":10001,\"num\":5}]}}]}}"; // the seed's
+        server::Program.Push("msgNotifyEvent", "{\"event\":[" + firstPay + ",{\"ID\":8,\"type\":\"EventType_Login\",\"name\":\"Top-up gift\",\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + ",\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":" + (now + 86400)
+            + ",\"bin\":{\"eventAward\":[{\"ID\":1,\"check\":[{\"type\":\"CheckType_TeamLevel\",\"value\":1},{\"type\":\"CheckType_TotalPay\",\"value\":600}],\"awardItem\":{\"drop\":[{\"id\":10001,\"num\":1}]}}]}}]}");
+        Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(8)));
+        Play.Run("call MainCity OnBtnActivity");
+        Assert.True(Shown("UI_Activity"));
+        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Activity/_GridGroup/m_ActivityToggle(Clone)/_LabelToggle")?.text == "Top-up gift"), "the event's tab");
+        Play.Run("call UI_Activity/_GridGroup/m_ActivityToggle(Clone) OnToggle true");
+        Assert.Equal("Needs a top-up of 6 (level 1 reached)", Play.Get<UILabel>("UI_Activity/_NormalActivityPage/NormalPage/_ActivityGridPanel/_ActivityGrid/itemParent/itemPrefab(Clone)/_LabelTitle")?.text);
+        Close("UI_Activity", "OnBtnClose");
+        server::Program.Push("msgNotifyEvent", "{\"event\":[" + firstPay + "]}");
+        Assert.True(Play.Until(() => !CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(8)));
     }
 
     [Fact]
