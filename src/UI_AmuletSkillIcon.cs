@@ -361,8 +361,12 @@ public class UI_AmuletSkillIcon : UI_AmuletSkill
         }
         else
         {
-            SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ComposeItemPanel2"), true, TipsType.None);
-            return false;
+            CItem item4 = PlayerData.Instance.GetItemFromID(amuletStrengthByIndex.Cost2);
+            if ((item4 == null) || ((int) item4.ItemNum < strengtCosthByLevel[1]))
+            {
+                SceneCommon.Instance.ShowTips(CsharpSingleton<DataLoad>.Instance.GetClientTips("UI_ComposeItemPanel2"), true, TipsType.None);
+                return false;
+            }
         }
         return true;
     }
@@ -798,9 +802,8 @@ public class UI_AmuletSkillIcon : UI_AmuletSkill
             }
             if (strength2.Cost2 == 1)
             {
-                // As in SkillUpVerify, a currency second cost is checked against the cached
-                // m_Matreial.
-                if (this.m_Matreial < strength2.CostNum2)
+                // As in SkillUpVerify, a currency second cost is checked against PlayerData.Money.
+                if ((int) PlayerData.Instance.Money < strength2.CostNum2)
                 {
                     SceneCommon.Instance.OpenMessageBoxPurchase(PurchaseType.Gold, false);
                     return;
