@@ -1681,12 +1681,6 @@ public class UI_EmbattleControl : UIForm
             CsharpSingleton<GlobalSet>.Instance.ArrayIndex = 2;
             NetMsg.Instance.ChoseArray(PlayerData.Instance.PvPArray, CsharpSingleton<EmbattleData>.Instance.MyFormationType);
             m_JJCxiala.SetActiveEx(false);
-            // When the chosen PvP team has no hero here, the method returns early and the view is
-            // not refreshed.
-            if (CsharpSingleton<EmbattleData>.Instance.Formation == null)
-            {
-                return;
-            }
         }
         else
         {
