@@ -255,6 +255,9 @@ public class ActivityTests
         Assert.Equal("3/100", Play.Get<UILabel>("UI_Farm/_FarmProduct/m_LabelExp")?.text);
         Assert.True(Play.Until(() => Play.Find("UI_Farm/_FarmProduct").GetComponentsInChildren<UILabel>().Any(l => l.text == DataLoad.Instance.GetProduceText("ComposeText1")), 1), "the keeper talks");
         Assert.Equal(42, Play.Get<ItemIcon>("UI_Farm/_FarmProduct/_Grid/itemParent/itemPrefab(Clone)").ItemId); // level 1 composes the Carrot
+        // two levels ahead, back to its own level: the previous level is refused there
+        Play.Run("call UI_Farm/_FarmProduct ShowNextLevelCanCopose", "call UI_Farm/_FarmProduct ShowNextLevelCanCopose", "call UI_Farm/_FarmProduct BtnThisLevelCanCompose", "call UI_Farm/_FarmProduct ShowBeforeLevelCompose", "wait 0.2");
+        Assert.Equal(42, Play.Get<ItemIcon>("UI_Farm/_FarmProduct/_Grid/itemParent/itemPrefab(Clone)").ItemId);
         Play.Run("call UI_Farm BtnCloseProduct", "click UI_Farm/_Farm/Mine");
         Assert.NotNull(Play.Find("UI_Farm/_FarmField/_Grid/icon(Clone)"));
         Play.Run("call UI_Farm/_FarmField/_Grid/icon(Clone) BtnClick");
