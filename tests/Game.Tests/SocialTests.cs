@@ -559,6 +559,12 @@ public class SocialTests
             Play.Run("call UI_Guild/m_GuildRoot/m_MemberOperator OnBtnKick");
             Assert.True(Tip("UI_GuildMember19"), "raid time");
             Clock(16);
+            // a vice on a plain member: the vice's buttons alone
+            server::Program.Push("msgUserGuildInfoRes", "{\"guild_id\": 7, \"position\": \"enumGuildPosition_Vice\"}");
+            Assert.True(Play.Until(() => guild.SelfMember.OfficeID == clientmsg.enumGuildPosition.enumGuildPosition_Vice));
+            Click(Cell<Cell_GuildMember>("Bob"), "OnBtnOperator");
+            Assert.NotNull(Play.Find("UI_Guild/m_GuildRoot/m_MemberOperator/m_Vice"));
+            Assert.Null(Play.Find("UI_Guild/m_GuildRoot/m_MemberOperator/m_Normal"));
             // a plain member kicks no one of his own office
             server::Program.Push("msgUserGuildInfoRes", "{\"guild_id\": 7, \"position\": \"enumGuildPosition_Member\"}");
             Assert.True(Play.Until(() => guild.SelfMember.OfficeID == clientmsg.enumGuildPosition.enumGuildPosition_Member));
