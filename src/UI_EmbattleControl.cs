@@ -1080,13 +1080,14 @@ public class UI_EmbattleControl : UIForm
         {
             return;
         }
-        CHero eHero = PlayerData.Instance.GetRoleAttribute(CsharpSingleton<EmbattleData>.Instance.Formation.HeroIndex, 0);
+        CHero eHero = PlayerData.Instance.GetRoleAttribute(CsharpSingleton<EmbattleData>.Instance.Formation.HeroIndex, CsharpSingleton<EmbattleData>.Instance.FormationIndex);
         if (eHero == null) { return; }
         GameObject go = CsharpSingleton<PSLoadPrefab>.Instance.InstantiateModel(eHero.Model);
         if (null == go) { return; }
         go.transform.InitParentAndTransform(m_AvatarRoot.transform);
         go.transform.SetLocalScale(1);
         go.transform.Rotate(new Vector3(0, -125, 0));
+        Avatar = go;
         // A negative hero index is used for the main character. Only that hero can show the
         // player's wing model, and only when the wing setting is enabled.
         if ((int)eHero.Index < 0)
@@ -1095,9 +1096,8 @@ public class UI_EmbattleControl : UIForm
             if (wingdat != null && PlayerData.Instance.ShowWing)
             {
                 Transform wingTransform = go.transform.GetBestAllChild("Bip01 Spine1");
-                // Returning early here skips the Avatar assignment below. The new model stays
-                // under m_AvatarRoot but is not tracked, so the next InitAvatar will not destroy
-                // it.
+                // The model is already tracked in Avatar, so returning early here leaves it for the
+                // next InitAvatar to destroy.
                 if (null == wingTransform) { return; }
                 GameObject wingModle = CsharpSingleton<PSLoadPrefab>.Instance.InstantiateModel(wingdat.Model);
                 if (null == wingModle) { return; }
@@ -1110,8 +1110,7 @@ public class UI_EmbattleControl : UIForm
         if (eHero.m_lstAmuletInfo.Count != 0)
         {
             Transform amuletTransform = go.transform.GetBestAllChild("Bip01 Spine1");
-            // The same early return happens when the bone or the effect is missing, so the model
-            // is left untracked in that case as well.
+            // The same early return happens when the bone or the effect is missing.
             if (null == amuletTransform) { return; }
             GameObject amuletEffect = CsharpSingleton<PSLoadPrefab>.Instance.InstantiateEffect("TX_shenqibiaoshi");
             if (null == amuletEffect) { return; }
@@ -1126,7 +1125,6 @@ public class UI_EmbattleControl : UIForm
         // Turning the effect off and then on restarts it each time the avatar is rebuilt.
         _effecGo.SetActiveEx(false);
         _effecGo.SetActiveEx(true);
-        Avatar = go;
         m_PlayerControl.InitScrutinize(Avatar.transform);
     }
 
