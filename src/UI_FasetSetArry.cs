@@ -742,8 +742,8 @@ public class UI_FasetSetArry : UIForm
         {
             return;
         }
-        // Hero data is read with team 0 here, unlike InitRole, which passes FormationIndex.
-        CHero chero = PlayerData.Instance.GetRoleAttribute(Formation.HeroIndex, 0);
+        // Hero data is read with FormationIndex, as InitRole reads it.
+        CHero chero = PlayerData.Instance.GetRoleAttribute(Formation.HeroIndex, FormationIndex);
         if (chero == null)
         {
             return;
@@ -755,6 +755,7 @@ public class UI_FasetSetArry : UIForm
         }
         go.transform.InitParentAndTransform(m_AvatarRoot.transform);
         go.transform.SetLocalScale(0.7f);
+        Avatar = go;
         // Wings go only on a master (negative index). Companions never get them.
         if ((int)chero.Index < 0)
         {
@@ -763,7 +764,7 @@ public class UI_FasetSetArry : UIForm
             if (wingInfo != null && PlayerData.Instance.ShowWing == true)
             {
                 // The wing and the amulet effect attach to this bone. A model without it gets
-                // neither, and since this returns early it is never stored in Avatar.
+                // neither; it is already stored in Avatar.
                 Transform wingRoot = go.transform.GetBestAllChild("Bip01 Spine1");
                 if (null == wingRoot)
                 {
@@ -799,7 +800,6 @@ public class UI_FasetSetArry : UIForm
         // Turning it off and on again restarts the effect on each model load.
         _effecGo.SetActiveEx(false);
         _effecGo.SetActiveEx(true);
-        Avatar = go;
         m_PlayerControl.InitScrutinize(Avatar.transform);
     }
 
@@ -1699,9 +1699,12 @@ public class UI_FasetSetArry : UIForm
             {
                 if (Array[j].HeroIndex < 0)
                 {
-                    // Expects every formation's position to be in PosList. A missing one gives -1,
-                    // which is out of range.
-                    m_ZHUBG[PosList.IndexOf(Array[j].ArrayPos)].SetActiveEx(true);
+                    // A position missing from PosList lights no background.
+                    int bgIndex = PosList.IndexOf(Array[j].ArrayPos);
+                    if (bgIndex >= 0)
+                    {
+                        m_ZHUBG[bgIndex].SetActiveEx(true);
+                    }
                 }
             }
         }
