@@ -117,17 +117,13 @@ public class UI_Handbookinger : UIForm
 		// treat the race as on.
 		if (DateTimeHelper.Now.TimeOfDay > GlobalValue.TimePetRaceStartTime && DateTimeHelper.Now.TimeOfDay < GlobalValue.TimePetRaceEndTime)
         {
-			// "RaceTime" is written when the entrant page opens. If that stamp's time of day is
-			// before the race start, the page was opened before the race began, so the player is
-			// offered a return to the pre-race page.
+			// "RaceTime" is written when the entrant page opens. If that stamp is before today's
+			// race start, the page was opened before the race began, so the player is offered a
+			// return to the pre-race page.
 			if (PlayerPrefs.HasKey("RaceTime"))
 			{
 				DateTime temptime = DateTimeHelper.Parse(PlayerPrefs.GetString("RaceTime"));
-				// Only the time of day is compared and the date is dropped. A stamp from an
-				// earlier day with a late clock time therefore counts as already inside the
-				// window.
-				TimeSpan temptimespan = new TimeSpan(temptime.Hour, temptime.Minute, temptime.Second);
-				if (temptimespan < GlobalValue.TimePetRaceStartTime)
+				if (temptime < DateTimeHelper.Now.Date + GlobalValue.TimePetRaceStartTime)
 				{
 					// Restamping to now makes the prompt appear once per crossing instead of every
 					// frame.
