@@ -434,10 +434,10 @@ public class UI_LookFormationEquip : MonoBehaviour
             return;
         }
         model.transform.InitParentAndTransform(m_AvatarRoot.transform);
-        // Wing and amulet effect are attached to the spine bone "Bip01 Spine1". If the bone or
-        // prefab is missing, the method returns before Avatar is set, so the new model is not
-        // tracked and is not destroyed on the next refresh.
+        // Wing and amulet effect are attached to the spine bone "Bip01 Spine1". Avatar is set
+        // before them, so the new model is tracked even if the bone or prefab is missing.
         model.transform.SetLocalScale(0.7f);
+        Avatar = model;
         //翅膀
         if (data.Index < 0)
         {
@@ -481,7 +481,6 @@ public class UI_LookFormationEquip : MonoBehaviour
         // Switching the effect off and on again makes it restart.
         _effecGo.SetActiveEx(false);
         _effecGo.SetActiveEx(true);
-        Avatar = model;
 
         m_PlayerControl.InitScrutinize(Avatar.transform);
     }
