@@ -182,6 +182,17 @@ public class HeroItemTests
                 Assert.NotNull(Play.Find("UI_EmbattleControl/m_AllHero"));
                 Assert.True(Play.Until(() => Play.Find("UI_EmbattleControl/m_AllHero/m_ContainerHeros/m_Grid")?.GetComponentsInChildren<HeroHeadIcon>()
                     .Any(h => h.Index == 602 && h.GetComponentsInChildren<UILabel>().Any(l => l.text == "[f7c411]lv[-]1")) == true), "the panel lists the hero outside the line-up");
+                if (i == 1)
+                {
+                    // the page of the hero outside the line-up pages on to the line-up's heroes: left shows the Mage
+                    HeroHeadIcon other = Play.Find("UI_EmbattleControl/m_AllHero/m_ContainerHeros/m_Grid").GetComponentsInChildren<HeroHeadIcon>().First(h => h.Index == 602);
+                    Play.Run("wait 1");
+                    Assert.True(EngineHost.Call(other.gameObject, "OnButtonClick", null));
+                    Play.Run("wait 0.5");
+                    Assert.Equal("lv1", Play.Get<UILabel>("UI_EmbattleControl/m_AllHero/m_Equip/m_LabelJobLv").text);
+                    Play.Run("call UI_EmbattleControl/m_AllHero OnLeftPageClick", "wait 0.5");
+                    Assert.Equal("lv" + PlayerData.Instance.GetRoleAttribute(5, 0).Level, Play.Get<UILabel>("UI_EmbattleControl/m_AllHero/m_Equip/m_LabelJobLv").text);
+                }
                 Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
             }
         }
