@@ -139,6 +139,8 @@ public class ActivityTests
         server::Program.Push("msgCommShopRes", "{\"shop_type\":\"enumShopType_Comm\",\"item_info\":{\"shop_type\":\"enumShopType_Comm\",\"item_info\":[{\"index\":1,\"item_id\":10001,\"item_num\":2,\"can_buy\":true,\"res_type\":\"ResourceType_MONEY\",\"price\":100}],\"refresh_time\":" + DateTimeOffset.Now.ToUnixTimeSeconds() + ",\"refresh_num\":0}}");
         Assert.True(Play.Until(() => PlayerData.Instance.GetShop(clientmsg.enumShopType.enumShopType_Comm).RefreshNum == 0));
         Assert.Equal("1000" + DataLoad.Instance.GetClientTips("UI_Shop1"), Play.Get<UILabel>("UI_Shop/m_LabelCost").text); // in gold, as asked
+        // one goods left: the second slot shows none of the goods before
+        Assert.True(Play.Until(() => Play.Find("UI_Shop/m_GoodsList[1]") == null), "the second slot is empty");
         Play.Run("call UI_Shop OnBtnRefresh");
         Assert.True(Showing("Refresh the goods for 1000 gold?"), "the refresh asks its price");
         Play.Run("call SceneCommon/m_MessageBoxYesNo OnButtonYes");
