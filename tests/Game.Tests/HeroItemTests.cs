@@ -759,6 +759,18 @@ public class HeroItemTests
             Play.Run("wait 0.5", "call UI_Pet/_PetSeek OnWalkCom");
             Assert.True(Play.Until(() => Play.Get<UILabel>(won + "/_LabelSeekName").text == name, 15));
         }
+        // the sheep with 150 of 200 exp: the result shows its 150, as its bar does
+        Assert.True(Play.Until(() => { Play.Run("call " + won + " OnBtnClose"); return Play.Find(won) == null; }));
+        server::Program.Push("msgNotifyUpdatePet", "{\"pet_data\":{\"pet_index\":1,\"table_id\":901,\"love\":50,\"hungry\":40,\"level\":2,\"exp\":150}}");
+        server::Program.Push("msgAckSeekPet", "{\"seek_remain\":1,\"last_seek_time\":" + DateTimeHelper.ToTimestamp(DateTimeHelper.Now) + "}");
+        Assert.True(Play.Until(() => CsharpSingleton<PetData>.Instance.SeekLeftTimes == 1 && CsharpSingleton<PetData>.Instance.GetPetFromIndex(1).EXP == 150));
+        found = null;
+        Play.Run("call UI_Pet OnBtnSeek");
+        Assert.True(Play.Until(() => found != null));
+        Play.Run("wait 0.5", "call UI_Pet/_PetSeek OnWalkCom");
+        Assert.True(Play.Until(() => Play.Find(won + "/_Show2") != null, 15), "the result's pets");
+        Play.Run("wait 0.5");
+        Assert.Equal("150/200", Play.Get<UILabel>(won + "/_ListPetSeekIcon[0]/_LabelExp").text);
         Play.Run("wait 3", "call " + won + " OnBtnClose");
         Assert.Null(Play.Find("UI_Pet/_PetSeek")); // closing the result ends the hunt
         MessageDispatcher.msgAckSeekPet -= h;
