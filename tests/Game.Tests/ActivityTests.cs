@@ -3,7 +3,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Part 9: shop and mystery shop, tasks, achievements, activities (sign-in, code award, first pay, month card), VIP and pay, farm, handbook, GM commands (jobs 28, 30-35, 39).
+// Shop and mystery shop, tasks, achievements, activities (sign-in, code award, first pay, month card), VIP and pay, farm, handbook, GM commands.
 public class ActivityTests
 {
     // the form is shown once UIManager has opened it (its OnShowForm has run)
@@ -399,7 +399,7 @@ public class ActivityTests
         Close("UI_HandbookControl", "OnBtnClose");
     }
 
-    // Job 32, sign-in: today's day of a month-sign event is claimed through the server; a second claim the same day is refused.
+    // Sign-in: today's day of a month-sign event is claimed through the server; a second claim the same day is refused.
     [Fact]
     public void SignInClaimsTodayOnceThenRefusesTheNextDay()
     {
@@ -430,7 +430,7 @@ public class ActivityTests
         Assert.True(Play.Until(() => !CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(71)));
     }
 
-    // Job 32, sign-in: a role that has signed in on four days of the month sees those four days ticked, the fifth not.
+    // Sign-in: a role that has signed in on four days of the month sees those four days ticked, the fifth not.
     [Fact]
     public void SignInTicksEachDaySigned()
     {
@@ -451,7 +451,7 @@ public class ActivityTests
         Assert.True(Play.Until(() => !CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(72)));
     }
 
-    // Job 32, feast: the fund is not sold short of the pay it needs; paid up it is bought; bought, a reached day's award is taken and
+    // Feast: the fund is not sold short of the pay it needs; paid up it is bought; bought, a reached day's award is taken and
     // a day not reached is refused (the server's three answers are the seed's msgAckNewActivityInfo list).
     [Fact]
     public void FeastFundIsSoldWhenPaidUpAndPaysReachedDaysOnly()
@@ -488,7 +488,7 @@ public class ActivityTests
         Close("UI_Activity", "OnBtnClose");
     }
 
-    // Job 35: each page lists its own entries: green gear, the guard and mage heroes by their type (a hero never had in grey), the relics.
+    // Each page lists its own entries: green gear, the guard and mage heroes by their type (a hero never had in grey), the relics.
     [Fact]
     public void HandbookPagesListTheirGearHeroesAndRelics()
     {
@@ -513,7 +513,7 @@ public class ActivityTests
         Close("UI_HandbookControl", "OnBtnClose");
     }
 
-    // Job 32, swipe rewards (the sweep's result panel; BattleModeTests checks its gold, exp and rows): its return goes back to the
+    // Swipe rewards (the sweep's result panel; BattleModeTests checks its gold, exp and rows): its return goes back to the
     // look-up, and a mystery shop that appears meanwhile is offered there and opens in the city.
     [Fact]
     public void SweepResultOffersAMysteryShopThatOpensInTheCity()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Part 7: dungeons, battle, arena, challenge, tower, encounter, bosses, gold touch and bread (jobs 13-19, 29).
+// Dungeons, battle, arena, challenge, tower, encounter, bosses, gold touch and bread.
 public class BattleModeTests
 {
     const string Map = "UI_WorldMapControl/_mapEctype/";
@@ -26,7 +26,7 @@ public class BattleModeTests
         Play.Run("wait 1");
     }
 
-    // Job 13: the world map opens the newest chapter with the seed's stars; a reached box is claimed, an unreached one previews its award.
+    // The world map opens the newest chapter with the seed's stars; a reached box is claimed, an unreached one previews its award.
     [Fact]
     public void WorldMapShowsTheChaptersStarsAndClaimsOnlyAReachedBox()
     {
@@ -49,8 +49,8 @@ public class BattleModeTests
         ToCity();
     }
 
-    // Job 13: the level look-up; a sweep needs three stars, then a ticket (else it offers to buy); a bought sweep shows its result (not
-    // before); a sweep of many goes out the same way. Job 12: the look-up's fast line-up stands in for it while open.
+    // The level look-up; a sweep needs three stars, then a ticket (else it offers to buy); a bought sweep shows its result (not
+    // before); a sweep of many goes out the same way. The look-up's fast line-up stands in for it while open.
     [Fact]
     public void LevelLookUpSweepNeedsThreeStarsThenATicketAndShowsItsResult()
     {
@@ -91,7 +91,7 @@ public class BattleModeTests
         ToCity();
     }
 
-    // Job 14: the battle screen counts down the dungeon's time, shows the master's level and the damage dealt as numbers, takes the
+    // The battle screen counts down the dungeon's time, shows the master's level and the damage dealt as numbers, takes the
     // auto-battle switch and pauses the clock; a lost fight's settlement (opened by its message) advises one gear and one hero path from
     // the fail rules, and its return leads to the world map.
     [Fact]
@@ -123,7 +123,7 @@ public class BattleModeTests
     // a tip the code shows with SceneCommon.ShowTips (its key, as the table holds no text for it)
     static bool Tip(string key, params object[] args) => Play.Until(() => SceneCommon.Instance.GetComponentsInChildren<UILabel>().Any(l => l.text == string.Format(DataLoad.Instance.GetClientTips(key), args)), 1);
 
-    // Job 17: the tower shows the floors above the current one; the rank lists the climbers; a sweep climbs to the best floor and brings its
+    // The tower shows the floors above the current one; the rank lists the climbers; a sweep climbs to the best floor and brings its
     // awards; a reset then needs one left; only the next floor opens its look-up; a won floor's settlement (opened by its message) climbs
     // the tower, offers no next floor past the top and returns to the tower, now cleared.
     [Fact]
@@ -170,7 +170,7 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_Tower"));
     }
 
-    // Job 15: the arena's rules show the awards of the seed's rank 9 (ranks 2-10) and of the next rank (1); at rank 1 its own alone.
+    // The arena's rules show the awards of the seed's rank 9 (ranks 2-10) and of the next rank (1); at rank 1 its own alone.
     [Fact]
     public void ArenaRulesShowThisAndTheNextRanksAwards()
     {
@@ -194,7 +194,7 @@ public class BattleModeTests
         Play.Run("call UI_Arena/m_ArenaRoot/_Ruletip OnHideTouch", "call UI_Arena/m_ArenaRoot OnBtnClose", "wait 1");
     }
 
-    // Job 16: from the activity dungeon building's hub, the challenge lists the server's solo and team levels with the passes left;
+    // From the activity dungeon building's hub, the challenge lists the server's solo and team levels with the passes left;
     // its star box previews its award until reached; a team level with no passes a day is refused; a solo fight's settlement (by its
     // message) names its trial and its goals and returns; closing goes back through the hub to the city.
     [Fact]
@@ -239,7 +239,7 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_ChallengeActivityEctype"));
     }
 
-    // Job 18: the encounter counts the fights left and shows the server's rival and the awards for the level; a friend's help costs
+    // The encounter counts the fights left and shows the server's rival and the awards for the level; a friend's help costs
     // diamonds, and a second call is refused while the helper stands; a lost fight's settlement (by its message) leads back to the
     // encounter, which stays open.
     [Fact]
@@ -279,7 +279,7 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_Encounter"));
     }
 
-    // Job 19: in raid hours the raid boss's look-up asks for the guild's raid teams, and their list opens the screen; a team's detail
+    // In raid hours the raid boss's look-up asks for the guild's raid teams, and their list opens the screen; a team's detail
     // shows its members; joining one asks first and opens the team with its members; a full team is refused; once kicked, neither a new
     // team nor a join is allowed until the kick's cool-down ends, and a team's name must fit.
     [Fact]
@@ -330,7 +330,7 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_BossRainTeam"));
     }
 
-    // Job 19: back in the city in raid hours, the city asks the server for the guild's raid team count, which shows its tip.
+    // Back in the city in raid hours, the city asks the server for the guild's raid team count, which shows its tip.
     [Fact]
     public void CityInRaidHoursAsksTheRaidTeamCount()
     {
@@ -352,7 +352,7 @@ public class BattleModeTests
         }
     }
 
-    // Job 29: the bread counts down to the level's stamina cap and counts buys left; gold touch counts its own.
+    // The bread counts down to the level's stamina cap and counts buys left; gold touch counts its own.
     [Fact]
     public void BreadAndGoldTouchCountTheBuysLeft()
     {
@@ -378,7 +378,7 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_GoldTouch"));
     }
 
-    // Job 19: the world boss from the siege screen: refused outside its hours (the client's clock); at 20:10 (the server's clock) a
+    // The world boss from the siege screen: refused outside its hours (the client's clock); at 20:10 (the server's clock) a
     // fight uses an attempt and loads the boss's dungeon, its party given the prayed skills, and its short time runs out; the server's answer to the fight's end shows
     // the damage and the rank, and the return leads back to the siege screen.
     [Fact]
@@ -425,7 +425,7 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_SiegeCOC"));
     }
 
-    // Job 19: a closed screen goes with its close: the activity dungeons, closed before, stay closed when the siege's fast line-up closes.
+    // A closed screen goes with its close: the activity dungeons, closed before, stay closed when the siege's fast line-up closes.
     [Fact]
     public void ActivityDungeonsStayClosedWhenTheSiegesFastLineUpCloses()
     {
@@ -445,7 +445,7 @@ public class BattleModeTests
         Play.Run("call UI_Siege OnBtnClose", "wait 1", "call UI_SiegeCOC OnBtnClose", "wait 1");
     }
 
-    // Job 19: the guild nest's boss, from its chapter: refused while another member fights it (not for one's own fight); the challenge
+    // The guild nest's boss, from its chapter: refused while another member fights it (not for one's own fight); the challenge
     // opens the line-up, whose start loads the nest's dungeon with the server's monsters; when its short time runs out the server's
     // answer to the fight's end shows the damage dealt; the attempt is counted, the boss's hp left kept, and the return leads back to
     // the chapter.
@@ -490,7 +490,7 @@ public class BattleModeTests
         Assert.Null(Play.Find("UI_GuildNestChapter"));
     }
 
-    // Job 19: the raid boss from the joined team's panel: refused below the members it needs; with the seed's three players the start
+    // The raid boss from the joined team's panel: refused below the members it needs; with the seed's three players the start
     // loads the raid's dungeon with the team on its side and the guild boss's monster; when its short time runs out the client's end and
     // the server's results (the seed's answer to it) settle the team's damage, one's own share and the other members' dkp.
     [Fact]
@@ -526,7 +526,7 @@ public class BattleModeTests
         Play.Run("wait 1");
     }
 
-    // Job 19: the world boss's tries used up, the fight offers a reset for the VIP level's first price, which the server's answer
+    // The world boss's tries used up, the fight offers a reset for the VIP level's first price, which the server's answer
     // grants; the next reset's price is more than the diamonds held, so the purchase box offers a top-up and nothing is asked of the server.
     [Fact]
     public void WorldBossResetIsBoughtWhenTheTriesRunOutAndShortOfDiamondsOffersATopUp()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Part 5: the battle and its rules (job 14), run in dungeon 1001 as the world map's chapter enters it.
+// The battle and its rules, run in dungeon 1001 as the world map's chapter enters it.
 public class BattleTests
 {
     clientmsg.msgFightEndRes end;
@@ -107,7 +107,7 @@ public class BattleTests
         FightToTheSettlementAndReturn();
     }
 
-    // Job 15: the arena screen shows the seed's rival; its challenge asks the server, the arena scene builds both sides from the
+    // The arena screen shows the seed's rival; its challenge asks the server, the arena scene builds both sides from the
     // tables and the seed, frames run until the rival's side falls; the result goes to the server, the settlement shows the new
     // rank and its return button leads back to the arena screen, where a fight past the free ones is offered at its price.
     [Fact]
@@ -144,7 +144,7 @@ public class BattleTests
         day.m_FightNum = fights;
     }
 
-    // Job 21: a special dungeon (a guide row names dungeon 1002): its helper joins the party hidden, comes in half a second into
+    // A special dungeon (a guide row names dungeon 1002): its helper joins the party hidden, comes in half a second into
     // the first group's fight, and leaves the retinue when the dungeon ends.
     [Fact]
     public void SpecialDungeonsHelperComesInAtItsGroupAndLeavesAfter()
@@ -160,8 +160,8 @@ public class BattleTests
         Assert.False(PlayerData.Instance.RetinueList.ContainsKey(1002), "it leaves the retinue");
     }
 
-    // Job 21: the activity dungeons by chapter, from the city's door and its hub; a level picked from its chapter's difficulties (a locked one shows its level)
-    // talks at its fight's start and end (job 14), each line waiting for a tap with the fight's clock held; the settlement returns to the list.
+    // The activity dungeons by chapter, from the city's door and its hub; a level picked from its chapter's difficulties (a locked one shows its level)
+    // talks at its fight's start and end, each line waiting for a tap with the fight's clock held; the settlement returns to the list.
     [Fact]
     public void ActivityDungeonTalksAtItsStartAndEndThenReturnsToTheList()
     {
@@ -191,7 +191,7 @@ public class BattleTests
         Play.Run("wait 1");
     }
 
-    // Job 20: the pet race from the city's entrance and the day's five pets from the seed: before race hours (the server's clock
+    // The pet race from the city's entrance and the day's five pets from the seed: before race hours (the server's clock
     // at 8) a pet of the entry page is bet on; at noon (race hours) watching loads the race scene, the pets run their table events
     // until all are home, and the result shows the rank of the pet bet on; closing it leads back to the pets' screen.
     [Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Part 6: the screens of heroes, bag, equipment, jewels, amulets, pets, gacha and formation (jobs 5 to 12).
+// The screens of heroes, bag, equipment, jewels, amulets, pets, gacha and formation.
 public class HeroItemTests
 {
     // a screen the city opens on a tap on one of its buildings
@@ -165,7 +165,7 @@ public class HeroItemTests
         Assert.True(Play.Until(() => team.ContainsKey(1) && team[1].HeroIndex == 5), "the Mage is back");
         Play.Run("call UI_EmbattleControl OnBtnClose", "wait 1");
     }
-    // Job 5: a closed screen goes with its close: with a hero outside the line-up, the hero screen's second open shows the list of all
+    // A closed screen goes with its close: with a hero outside the line-up, the hero screen's second open shows the list of all
     // heroes again (the first's close destroyed its own)
     [Fact]
     public void HeroScreenShowsAllHeroesOnItsSecondOpen()
@@ -288,7 +288,7 @@ public class HeroItemTests
         Play.Run("call UI_EmbattleControl BtnEquioClose", "call UI_EmbattleControl OnBtnClose", "wait 1");
     }
 
-    // Job 7: a bag gear's tap shows its details over the hero screen (level, description, stats, its wear button); the button wears it, and
+    // A bag gear's tap shows its details over the hero screen (level, description, stats, its wear button); the button wears it, and
     // the worn gear's tap shows its details with the take-off button
     [Fact]
     public void GearDetailsShowOnATapAndTheirButtonWearsIt()

@@ -62,7 +62,7 @@ public static class Play
         return go == null ? null : go.GetComponent<T>();
     }
 
-    // Back in the main city with no screen open and no reply awaited, whatever an earlier test left; from the login scene by job 2, as a user does it.
+    // Back in the main city with no screen open and no reply awaited, whatever an earlier test left; from the login scene by the login, as a user does it.
     public static void InCity(string account = "tester")
     {
         Boot();

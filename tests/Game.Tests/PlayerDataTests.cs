@@ -3,7 +3,7 @@ using System.Linq;
 using clientmsg;
 using Xunit;
 
-// Part 4: the player's data and managers (PlayerData, CPlayer, CItem, CShop, CTask, the *Data classes), fed by the server's messages.
+// The player's data and managers (PlayerData, CPlayer, CItem, CShop, CTask, the *Data classes), fed by the server's messages.
 public class PlayerDataTests
 {
     static PlayerData P { get { return PlayerData.Instance; } }

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Part 8: the screens of guild, friends, mail, chat, rank and camp war (jobs 22 to 27).
+// The screens of guild, friends, mail, chat, rank and camp war.
 public class SocialTests
 {
     // the guild from its building in the city, which opens at level 20: the seed's role (12) is raised for the tap and put back
@@ -330,7 +330,7 @@ public class SocialTests
     static UILabel[] RankRow(string name) => Play.Get<UI_Rank>("UI_Rank").GetComponentsInChildren<UI_RankIcon>().Select(r => r.GetComponentsInChildren<UILabel>())
         .FirstOrDefault(labels => labels.Any(l => l.name == "_LabelName" && l.text == name));
 
-    // Job 26: the boards open with the level; the power board's tab starts on and fills it, a tap on the guild board's tab shows that board
+    // The boards open with the level; the power board's tab starts on and fills it, a tap on the guild board's tab shows that board
     [Fact]
     public void RankBoardsByLevelAndAPlayersLookUp()
     {
@@ -378,7 +378,7 @@ public class SocialTests
         Play.Run("wait 1");
     }
 
-    // Job 26: the rank first opened at level 20: the power board fills the form's one rank panel, and a player's look-up from the arena
+    // The rank first opened at level 20: the power board fills the form's one rank panel, and a player's look-up from the arena
     // board shows his line-up there alone
     [Fact]
     public void RankBoardsFillTheFormsPanelAndALookUpShowsTheLineUp()
@@ -401,7 +401,7 @@ public class SocialTests
         CityAnew(); // the boards' tabs of level 20 go with the screen
     }
 
-    // Job 23: a friend's look-up shows a head for each hero of his line-up (the seed's: his master, level 12) and none for the empty places
+    // A friend's look-up shows a head for each hero of his line-up (the seed's: his master, level 12) and none for the empty places
     [Fact]
     public void FriendLookUpShowsHisLineUpsHeads()
     {
@@ -509,7 +509,7 @@ public class SocialTests
         Assert.Null(Play.Find("UI_Guild"));
     }
 
-    // Job 22: a vice whose president has been away past the office's time calls a vote to replace him; the running vote counts down.
+    // A vice whose president has been away past the office's time calls a vote to replace him; the running vote counts down.
     [Fact]
     public void ViceImpeachesAPresidentAwayTooLongAndTheVoteCountsDown()
     {
@@ -714,7 +714,7 @@ public class SocialTests
         Assert.Null(Play.Find("UI_SiegeCOC"));
     }
 
-    // Job 27, the siege's skills: the boss's skill list holds only its attack skills (not Fire Bolt, a plain hit); a prayer buys the
+    // The siege's skills: the boss's skill list holds only its attack skills (not Fire Bolt, a plain hit); a prayer buys the
     // next level of a prayer skill for its diamonds and shows the next price; a prayer the diamonds do not cover offers the purchase.
     [Fact]
     public void SiegeSkillsListTheBossesAttacksAndPrayersCostDiamonds()

@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Part 1: the start, the login, the create role, the guide, the settings and the notifications (jobs 1, 2, 3, 36, 38, 41); part 2: the messages.
+// The start, the login, the create role, the guide, the settings, the notifications and the messages.
 public class StartTests
 {
     // How many shown tips read text.
@@ -113,7 +113,7 @@ public class StartTests
         Play.InCity();
     }
 
-    // Job 2: a forgotten password is set anew for the device and logs in with it; a new account registers and is logged in.
+    // A forgotten password is set anew for the device and logs in with it; a new account registers and is logged in.
     [Fact]
     public void AForgottenPasswordIsSetAnewAndANewAccountRegisters()
     {
@@ -191,7 +191,7 @@ public class StartTests
         finally { BackToSampleRole(); }
     }
 
-    // Job 36: a step's hand and talk go with the guide's mask when the step ends (the city's Battle step, its building tapped).
+    // A step's hand and talk go with the guide's mask when the step ends (the city's Battle step, its building tapped).
     [Fact]
     public void GuideHandAndTalkLeaveWhenTheStepEnds()
     {
@@ -241,7 +241,7 @@ public class StartTests
         Play.InCity();
     }
 
-    // Job 38: a rename takes a rename card from the bag; the server's word asks to log in again.
+    // A rename takes a rename card from the bag; the server's word asks to log in again.
     [Fact]
     public void RenameSendsTheNewNameWithTheCardThenLogsOut()
     {

@@ -5,7 +5,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// Part 3: the static tables, loaded as the start loads them (SceneStart: LoaderManager, then DataLoad.LoadAllFiles).
+// The static tables, loaded as the start loads them (SceneStart: LoaderManager, then DataLoad.LoadAllFiles).
 public class TableTests
 {
     static DataLoad Data => CsharpSingleton<DataLoad>.Instance;
