@@ -213,7 +213,7 @@ public class UI_BattleChallengeSkillNormal : UI_BattleChallengeSkill
             {
                 if (i == 0)
                 {
-                    // Returning here skips the increment below, so the call is counted first.
+                    // The return skips the increment below, so the call is counted here.
                     EnterCD();
                     i++;
                     return;

@@ -112,8 +112,7 @@ public class UI_ContainerEquipe : UnityEngine.MonoBehaviour {
 		if (null == _list) {
 			return;
 		}
-		// Grabs the keys of lstOtherArrayEquip. These become the
-		// trailing, non-clickable entries.
+		// Grabs the keys of lstOtherArrayEquip. These become the trailing, non-clickable entries.
 		m_EquiplstOther = new System.Collections.Generic.List<int>(lstOtherArrayEquip.Keys);
 		_ItemList = new System.Collections.Generic.SortedList<int, CItem>(lstEquip);
 		System.Collections.Generic.List<int> keyEquipList = new System.Collections.Generic.List<int>(_ItemList.Keys);

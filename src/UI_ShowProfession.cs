@@ -45,8 +45,7 @@ public class UI_ShowProfession : ShowHero
     }
 
     /// <summary>
-    /// Hides every stage so the next enable starts blank. It then calls
-    /// base.OnDisable.
+    /// Hides every stage so the next enable starts blank, then calls base.OnDisable.
     /// </summary>
     protected override void OnDisable()
     {
