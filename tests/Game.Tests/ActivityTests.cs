@@ -353,14 +353,19 @@ public class ActivityTests
     public void ActivityListShowsItsEventsAndTheVipTabItsPacks()
     {
         Play.InCity();
+        // the activity screen from the city, on the event's tab
+        void OpenTab(string name)
+        {
+            Play.Run("call MainCity OnBtnActivity");
+            Assert.True(Shown("UI_Activity"));
+            Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Activity/_GridGroup/m_ActivityToggle(Clone)/_LabelToggle")?.text == name), "the event's tab");
+            Play.Run("call UI_Activity/_GridGroup/m_ActivityToggle(Clone) OnToggle true");
+        }
         long now = DateTimeOffset.Now.ToUnixTimeSeconds();
         server::Program.Push("msgNotifyAddEvent", "{\"event\":[{\"ID\":7,\"type\":\"EventType_TotalLogin\",\"name\":\"Log in daily\",\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + ",\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":" + (now + 86400)
             + ",\"bin\":{\"eventAward\":[{\"ID\":1,\"check\":[{\"type\":\"CheckType_Login\",\"value\":1}],\"awardItem\":{\"drop\":[{\"id\":10001,\"num\":1}]}}]}}]}");
         Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(7)));
-        Play.Run("call MainCity OnBtnActivity");
-        Assert.True(Shown("UI_Activity"));
-        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Activity/_GridGroup/m_ActivityToggle(Clone)/_LabelToggle")?.text == "Log in daily"), "the event's tab");
-        Play.Run("call UI_Activity/_GridGroup/m_ActivityToggle(Clone) OnToggle true");
+        OpenTab("Log in daily");
         Assert.True(Play.Find("UI_Activity/_NormalActivityPage/NormalPage/_ActivityGridPanel/_ActivityGrid/itemParent/itemPrefab(Clone)/_ListItemIcons[0]")?.GetComponent<ItemIcon>().ItemId == 10001, "its award row");
         Play.Run("call UI_Activity/_GridGroup/_VipToggle(Clone) OnVipToggleClick True");
         Assert.Equal("VIP 2 pack", Play.Get<UILabel>("UI_Activity/_VipPackage/_Grid/itemParent/itemPrefab(Clone)/_LableName")?.text);
@@ -373,10 +378,7 @@ public class ActivityTests
         server::Program.Push("msgNotifyEvent", "{\"event\":[" + firstPay + ",{\"ID\":8,\"type\":\"EventType_Login\",\"name\":\"Top-up gift\",\"beginTime\":" + (now - 3600) + ",\"endTime\":" + (now + 86400) + ",\"awardBeginTime\":" + (now - 3600) + ",\"awardEndTime\":" + (now + 86400)
             + ",\"bin\":{\"eventAward\":[{\"ID\":1,\"check\":[{\"type\":\"CheckType_TeamLevel\",\"value\":1},{\"type\":\"CheckType_TotalPay\",\"value\":600}],\"awardItem\":{\"drop\":[{\"id\":10001,\"num\":1}]}}]}}]}");
         Assert.True(Play.Until(() => CsharpSingleton<ActivityData>.Instance.m_DicActivityEvent.ContainsKey(8)));
-        Play.Run("call MainCity OnBtnActivity");
-        Assert.True(Shown("UI_Activity"));
-        Assert.True(Play.Until(() => Play.Get<UILabel>("UI_Activity/_GridGroup/m_ActivityToggle(Clone)/_LabelToggle")?.text == "Top-up gift"), "the event's tab");
-        Play.Run("call UI_Activity/_GridGroup/m_ActivityToggle(Clone) OnToggle true");
+        OpenTab("Top-up gift");
         Assert.Equal("Needs a top-up of 6 (level 1 reached)", Play.Get<UILabel>("UI_Activity/_NormalActivityPage/NormalPage/_ActivityGridPanel/_ActivityGrid/itemParent/itemPrefab(Clone)/_LabelTitle")?.text);
         Close("UI_Activity", "OnBtnClose");
         server::Program.Push("msgNotifyEvent", "{\"event\":[" + firstPay + "]}");
