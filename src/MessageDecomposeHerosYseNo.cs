@@ -122,27 +122,27 @@ public class MessageDecomposeHerosYseNo : MonoBehaviour
 
 
     /// <summary>
-    /// The dialog is hidden before the callback, so the callback can open it again; the grid is
-    /// still cleared after the callback returns.
+    /// The dialog is hidden and its grid cleared before the callback, so the callback can open it
+    /// again with a new item list.
     /// </summary>
     public void OnButtonYes()
     {
         this.SetActiveEx(false);
+        ClearGrid();
         if (CallbackObject != null)
         {
             CallbackObject(true, m_Param);
         }
-        ClearGrid();
     }
 
 
     public void OnButtonNo()
     {
         this.SetActiveEx(false);
+        ClearGrid();
         if (CallbackObject != null)
         {
             CallbackObject(false, m_Param);
         }
-        ClearGrid();
     }
 }
