@@ -548,9 +548,9 @@ public partial class PSBattleRole : PauseObject, IComparable
         }
 
         // The float product is truncated toward zero. For example, a ratio of 0.25 on 10 damage
-        // gives 2.
-        normalDamage = (Int32)(refelectRatio * normalDamage);
-        attachDamage = (Int32)(refelectRatio * attachDamage);
+        // gives 2. Healing (a negative amount) reflects nothing.
+        normalDamage = (Int32)(refelectRatio * Mathf.Max(normalDamage, 0));
+        attachDamage = (Int32)(refelectRatio * Mathf.Max(attachDamage, 0));
         AllShieldAbsorbDamage(ref normalDamage, formulaType);
         AllShieldAbsorbDamage(ref attachDamage, formulaType);
 
