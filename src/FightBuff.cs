@@ -975,9 +975,7 @@ public class FightBuff
 				}
 			}
 		}
-		// Every branch returns zero here, so the delay summed from index 1003 never reaches the
-		// revive delay field.
-		return result = 0;
+		return result;
 	}
 
 	private int GetReviveHpValue(Status status, int level)
