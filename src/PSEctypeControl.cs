@@ -2969,7 +2969,7 @@ public class PSEctypeControl : PSBattleControl
         int maxHp = leftInfo.maxHp;
         int beDamage = leftInfo.beDamage;
         List<int> list = _dicChallengeCondition[challengeIndex];
-        if ((beDamage * 1.0f / maxHp) < 0.0001f * list[1])
+        if ((beDamage * 1.0f / maxHp) < 0.0001f * list[0])
         {
             CompleteChallenge(challengeIndex);
         }
