@@ -774,6 +774,7 @@ public class PSEctypeStart : PSBattleStart
         {
             player = towerPlayerData.Player;
         }
+        CPlayer rivalData = (CPlayer)player ?? PlayerData.Instance;
 
         //加载战斗角色
         Dictionary<int, LoadParams> rightBattlerList = new Dictionary<int, LoadParams>();
@@ -804,11 +805,11 @@ public class PSEctypeStart : PSBattleStart
             GameObject objSession = null;
             if(loadParams.roleType == RoleType.Leader)
             {
-                objSession = _ectypeCommon.AddRightRole(loadParams.objRole, groupId, index, loadParams.jobId, true, player, LoadRoleDataFromType.Pvp);
+                objSession = _ectypeCommon.AddRightRole(loadParams.objRole, groupId, index, loadParams.jobId, true, rivalData, LoadRoleDataFromType.Pvp);
             }
             else
             {
-                objSession = _ectypeCommon.AddRightRole(loadParams.objRole, groupId, index, loadParams.index, false, player, LoadRoleDataFromType.Pvp);
+                objSession = _ectypeCommon.AddRightRole(loadParams.objRole, groupId, index, loadParams.index, false, rivalData, LoadRoleDataFromType.Pvp);
             }
             PSBattleRole roleCom = objSession.GetComponent<PSBattleRole>();
             if(null == roleCom)
@@ -842,6 +843,7 @@ public class PSEctypeStart : PSBattleStart
         Transform rightTrans = objRight.transform;
 
         CPVPPlayer enemyData = CsharpSingleton<EncounterData>.Instance.EncounterRivalData;
+        CPlayer rivalData = (CPlayer)enemyData ?? PlayerData.Instance;
         //加载战斗角色
         Dictionary<int, LoadParams> rightBattlerList = new Dictionary<int, LoadParams>();
         if(enemyData != null)
@@ -867,11 +869,11 @@ public class PSEctypeStart : PSBattleStart
             GameObject objSession = null;
             if(loadParams.roleType == RoleType.Leader)
             {
-                objSession = _ectypeCommon.AddRightRole(loadParams.objRole, groupId, index, loadParams.jobId, true, enemyData, LoadRoleDataFromType.Pvp);
+                objSession = _ectypeCommon.AddRightRole(loadParams.objRole, groupId, index, loadParams.jobId, true, rivalData, LoadRoleDataFromType.Pvp);
             }
             else
             {
-                objSession = _ectypeCommon.AddRightRole(loadParams.objRole, groupId, index, loadParams.index, false, enemyData, LoadRoleDataFromType.Pvp);
+                objSession = _ectypeCommon.AddRightRole(loadParams.objRole, groupId, index, loadParams.index, false, rivalData, LoadRoleDataFromType.Pvp);
             }
             PSBattleRole roleCom = objSession.GetComponent<PSBattleRole>();
             if(null == roleCom)
@@ -880,7 +882,7 @@ public class PSEctypeStart : PSBattleStart
             }
             if(loadParams.roleType == RoleType.Leader)
             {
-                roleCom.showName = enemyData.Name;
+                roleCom.showName = rivalData.Name;
             }
             //设置父节点
             objSession.transform.parent = rightTrans;
@@ -2179,11 +2181,6 @@ public class PSEctypeStart : PSBattleStart
     //释放专属先驱的虚拟数据
     void DestroyFirstBossData()
     {
-        if(_listAddMasterJobId.IsNullOrEmpty())
-        {
-            return;
-        }
-
         // Remove master
         foreach(int jobId in _listAddMasterJobId)
         {
