@@ -70,7 +70,7 @@ public static class VectorExtensions
     /// <summary>
     /// Mirror X
     /// </summary>
-    public static void MirrorX(this Vector3 v3)
+    public static void MirrorX(this ref Vector3 v3)
     {
         v3.x = -v3.x;
     }
@@ -78,7 +78,7 @@ public static class VectorExtensions
     /// <summary>
     /// Mirror Y
     /// </summary>
-    public static void MirrorY(this Vector3 v3)
+    public static void MirrorY(this ref Vector3 v3)
     {
         v3.y = -v3.y;
     }
@@ -86,7 +86,7 @@ public static class VectorExtensions
     /// <summary>
     /// Mirror Z
     /// </summary>
-    public static void MirrorZ(this Vector3 v3)
+    public static void MirrorZ(this ref Vector3 v3)
     {
         v3.z = -v3.z;
     }
@@ -119,7 +119,7 @@ public static class VectorExtensions
     /// <summary>
     /// Mirror X
     /// </summary>
-    public static void MirrorX(this Vector2 v2)
+    public static void MirrorX(this ref Vector2 v2)
     {
         v2.x = -v2.x;
     }
@@ -127,7 +127,7 @@ public static class VectorExtensions
     /// <summary>
     /// Mirror Y
     /// </summary>
-    public static void MirrorY(this Vector2 v2)
+    public static void MirrorY(this ref Vector2 v2)
     {
         v2.y = -v2.y;
     }
