@@ -96,6 +96,12 @@ public class BattleTests
         hero.BeHitAddHp(1000);
         Assert.Equal(hp + 120, hero.curHp);
         Set(hero, AttrType.HitAddHpPercent, 0); Set(hero, AttrType.HitAddHpValue, 0); Set(hero, AttrType.BeHitAddHpPercent, 0); Set(hero, AttrType.BeHitAddHpValue, 0);
+        // a foe that reflects half: Mend cast on it sends no healing back to the caster
+        hero.curHp = hp - 100;
+        Set(foe, AttrType.Refelect, 5000);
+        foe.BeSkillDamage(hero, new FightSkill(1, hero, CsharpSingleton<DataLoad>.Instance.GetSkill(100104), 1), 0, 1f, 0);
+        Assert.Equal(hp - 100, hero.curHp);
+        Set(foe, AttrType.Refelect, 0);
         hero.curHp = hp;
         // Iron Skin (+50 defence for 2 s) works from the next frames and ends on time
         int def = hero.fightAttribute.GetClampValue(AttrType.PhyDef);
@@ -104,6 +110,13 @@ public class BattleTests
         Play.Run("wait 1.5");
         Assert.Equal(def + 50, (int)hero.fightAttribute.GetClampValue(AttrType.PhyDef));
         Assert.True(Play.Until(() => hero.fightAttribute.GetClampValue(AttrType.PhyDef) == def, 1), "the buff expires");
+        // Rebirth (one revive at 50 health, 2 s after the death clip): a killing blow leaves the hero down until then
+        hero.TriggerBuff(CsharpSingleton<DataLoad>.Instance.GetStatus(900002), 1, 100103, 0, hero);
+        Play.Run("wait 0.2");
+        hero.DealDamage(foe, 0, hero.curHp, 0, false, false, false, true);
+        Play.Run("wait 1");
+        Assert.Equal(0, hero.curHp);
+        Assert.True(Play.Until(() => hero.curHp == 50, 3), "the hero revives");
         FightToTheSettlementAndReturn();
     }
 
