@@ -227,9 +227,11 @@ public class BattleModeTests
         Assert.True(Play.Until(() => Play.Find("UI_Ectype/m_Lookup") != null), "the solo level's look-up");
         Play.Run("wait 0.2", "call UI_Ectype/m_Lookup OnBtnChallenge");
         Assert.True(Play.Until(() => Play.Find("UI_BattleControl/_BattleSettlementChallenge") != null && PSBattleCommon.ectypeType == EctypeType.Challenge, 30), "the solo fight");
+        // the fight's own end checks the goals: the hero took less damage than its full health (a type 5 goal, in the level's second slot)
+        Assert.True(Play.Until(() => ChallengeData.Instance.CompleteChallenge.Contains(2), 120), "the damage goal is met");
         server::Program.Push("msgFightEndRes", "{\"win\":true,\"rating\":2}");
         Assert.True(Play.Until(() => Text("UI_BattleControl/_BattleSettlementChallenge/_LabelTypeDes") == DataLoad.Instance.GetClientTips("UI_BatteSettlementChallenge1"), 10), "the healer trial's settlement");
-        string[] goals = { "Heal more than 1000", "Keep every hero above half health", "Keep your hero above 80% health" };
+        string[] goals = { "Heal more than 1000", "Keep every hero above half health", "Take less damage than your hero's full health" };
         Assert.True(Play.Until(() => new[] { 1, 2, 3 }.Select(i => Text("UI_BattleControl/_BattleSettlementChallenge/_LabelStartDes" + i)).OrderBy(t => t).SequenceEqual(goals)), "its goals");
         Play.Run("call UI_BattleControl/_BattleSettlementChallenge OnBtnReturn");
         Assert.True(Play.Until(() => Play.Find("UI_Challenge") != null && Object.FindObjectOfType<MainCity>() != null, 30), "back to the challenge");
